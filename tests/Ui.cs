@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Test helpers: a working folder per test, the stand-in GPS server, form fields and modal dialogs.
+static class Ui
+{
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+
+    // A fresh working folder with the given files of 003_SELNODEX/data copied in, made the current directory.
+    public static string WorkDir(params string[] dataFiles)
+    {
+        string d = Path.Combine(Path.GetTempPath(), "selnodex-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(d, "temp"));
+        foreach (string f in dataFiles)
+        {
+            string src = Path.Combine(Root, "003_SELNODEX", "data", f);
+            if (Directory.Exists(src)) CopyDir(src, Path.Combine(d, f));
+            else { Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(d, f))); File.Copy(src, Path.Combine(d, f)); }
+        }
+        Directory.SetCurrentDirectory(d);
+        return d;
+    }
+
+    // The stand-in GPS server on a free port of 127.0.0.1, over a copy of its data folder; returns the port.
+    public static int Server(out GpsServer.Server server, out string data)
+    {
+        var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        data = Path.Combine(Path.GetTempPath(), "gps-data-" + Guid.NewGuid().ToString("N"));
+        CopyDir(Path.Combine(Root, "stubs", "gps-server", "data"), data);
+        server = GpsServer.Server.Start(port, data);
+        return port;
+    }
+
+    static void CopyDir(string src, string dst)
+    {
+        Directory.CreateDirectory(dst);
+        foreach (string f in Directory.GetFiles(src)) File.Copy(f, Path.Combine(dst, Path.GetFileName(f)));
+        foreach (string s in Directory.GetDirectories(src)) CopyDir(s, Path.Combine(dst, Path.GetFileName(s)));
+    }
+
+    public static T Get<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f != null) return (T)f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    // Clicks the named button the way a user does, through the handlers wired to it.
+    public static void Click(object form, string button)
+    {
+        Get<Control>(form, button).GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(Get<Control>(form, button), new object[] { EventArgs.Empty });
+    }
+
+    // Runs act; each modal dialog opened meanwhile is read (caption and texts) and closed.
+    public static List<string> Modals(Action act)
+    {
+        var seen = new List<string>();
+        var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        var t = new Timer { Interval = 100 };
+        t.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (!before.Contains(f) && f.Modal && !f.IsDisposed)
+                {
+                    seen.Add(Texts(f));
+                    f.Close();
+                }
+        };
+        t.Start();
+        try { act(); }
+        finally { t.Stop(); t.Dispose(); }
+        return seen;
+    }
+
+    static string Texts(Control c)
+    {
+        string s = c.Text;
+        FieldInfo m = c.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+        if (m != null) s += "|" + m.GetValue(c);
+        foreach (Control k in c.Controls) s += "|" + Texts(k);
+        return s;
+    }
+}
