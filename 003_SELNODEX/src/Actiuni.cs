@@ -657,29 +657,29 @@ namespace SELNODEX
 			string y=parinte.car.Text;
 			string[]p=y.Split('/');
 			string chninst;
-			if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+			if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 			{
-				chninst=((Detalii)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.server+"/gps/actiune_dispecerat.php","user="+((Detalii)((detdisper)this.parinte).parinte).parinte1.user+"&pass="+((Detalii)((detdisper)this.parinte).parinte).parinte1.pass+"&idd="+((Detalii)((detdisper)this.parinte).parinte).parinte1.iddisp+"&tip=4&nume="+((TextBox)cod).Text+"~"+((TextBox)nume).Text+"~"+p[1]+"~"+p1[3]+"&random="+System.DateTime.Now.Millisecond.ToString() +"&altedetalii=AlocareLa"+listView1.CheckedItems[0].SubItems[0].Text);
+				chninst=((disper)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((disper)((detdisper)this.parinte).parinte).parinte1.server+"/gps/actiune_dispecerat.php","user="+((disper)((detdisper)this.parinte).parinte).parinte1.user+"&pass="+((disper)((detdisper)this.parinte).parinte).parinte1.pass+"&idd="+((disper)((detdisper)this.parinte).parinte).parinte1.iddisp+"&tip=4&nume="+((TextBox)cod).Text+"~"+((TextBox)nume).Text+"~"+p[1]+"~"+p1[3]+"&random="+System.DateTime.Now.Millisecond.ToString() +"&altedetalii=AlocareLa"+listView1.CheckedItems[0].SubItems[0].Text);
 			}else
 			{
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", listView1.CheckedItems[0].SubItems[0].Text+";"+((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "alocare");			
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");			
-				chninst=((Detalii)((detdisper)this.parinte).parinte).parinte2.getPage( "http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.server+"/gps/actiune_dispecerat.php","user="+((Detalii)((detdisper)this.parinte).parinte).parinte2.user+"&pass="+((Detalii)((detdisper)this.parinte).parinte).parinte2.pass+"&idd="+((Detalii)((detdisper)this.parinte).parinte).parinte2.iddisp+"&tip=4&nume="+((TextBox)cod).Text+"~"+((TextBox)nume).Text+"~"+p[1]+"~"+p1[3]+"&random="+System.DateTime.Now.Millisecond.ToString()+"&altedetalii=AlocareLa"+listView1.CheckedItems[0].SubItems[0].Text);
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", listView1.CheckedItems[0].SubItems[0].Text+";"+((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "alocare");			
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");			
+				chninst=((disper)((detdisper)this.parinte).parinte).parinte2.getPage( "http://" + ((disper)((detdisper)this.parinte).parinte).parinte2.server+"/gps/actiune_dispecerat.php","user="+((disper)((detdisper)this.parinte).parinte).parinte2.user+"&pass="+((disper)((detdisper)this.parinte).parinte).parinte2.pass+"&idd="+((disper)((detdisper)this.parinte).parinte).parinte2.iddisp+"&tip=4&nume="+((TextBox)cod).Text+"~"+((TextBox)nume).Text+"~"+p[1]+"~"+p1[3]+"&random="+System.DateTime.Now.Millisecond.ToString()+"&altedetalii=AlocareLa"+listView1.CheckedItems[0].SubItems[0].Text);
 			}
-			if (((Detalii)((detdisper)this.parinte).parinte).gmap==1)
+			if (((disper)((detdisper)this.parinte).parinte).gmap==1)
 			{			
 				string rd="";
-				for (int i=0;i<((Detalii)((detdisper)this.parinte).parinte).nrms;i++)
+				for (int i=0;i<((disper)((detdisper)this.parinte).parinte).nrms;i++)
 				{
-					if (listView1.CheckedItems[0].SubItems[0].Text==((Detalii)((detdisper)this.parinte).parinte).masini[i].car.Text)
+					if (listView1.CheckedItems[0].SubItems[0].Text==((disper)((detdisper)this.parinte).parinte).masini[i].car.Text)
 					{
-						string[] ds=(((Detalii)((detdisper)this.parinte).parinte).masini[i].rest_date).Split('#');
+						string[] ds=(((disper)((detdisper)this.parinte).parinte).masini[i].rest_date).Split('#');
 						rd=ds[0]+","+ds[1]+","+ds[2]+","+ds[4];
 						break;
 					}
 				}
-				((Detalii)((detdisper)this.parinte).parinte).dgmap.falocare(listView1.CheckedItems[0].SubItems[0].Text+";"+p[0],rd+";"+p[1]+","+p1[0]+","+p1[1]+","+p1[2]+","+((p[1]=="car" )?p1[5]:p1[7]));
+				((disper)((detdisper)this.parinte).parinte).dgmap.falocare(listView1.CheckedItems[0].SubItems[0].Text+";"+p[0],rd+";"+p[1]+","+p1[0]+","+p1[1]+","+p1[2]+","+((p[1]=="car" )?p1[5]:p1[7]));
 			}			  
 			MessageBox.Show("Alarma a fost alocata");
 		}
@@ -693,21 +693,21 @@ namespace SELNODEX
 				return;
 			}
 			string chninst;
-			if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+			if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 			{
-				chninst=((Detalii)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.user + "&pass=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.pass + "&idd=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.iddisp + "&tip=5&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&random=" + System.DateTime.Now.Millisecond.ToString()+"&altedetalii=DezalocareDeLa"+parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")));
+				chninst=((disper)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((disper)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.user + "&pass=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.pass + "&idd=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.iddisp + "&tip=5&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&random=" + System.DateTime.Now.Millisecond.ToString()+"&altedetalii=DezalocareDeLa"+parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")));
 			}else
 			{
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")) + ";" + ((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "dezalocare");			
-				((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");
-				chninst = ((Detalii)((detdisper)this.parinte).parinte).parinte2.getPage("http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.user + "&pass=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.pass + "&idd=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.iddisp + "&tip=5&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&random=" + System.DateTime.Now.Millisecond.ToString()+"&altedetalii=DezalocareDeLa"+parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")));
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")) + ";" + ((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "dezalocare");			
+				((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");
+				chninst = ((disper)((detdisper)this.parinte).parinte).parinte2.getPage("http://" + ((disper)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.user + "&pass=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.pass + "&idd=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.iddisp + "&tip=5&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&random=" + System.DateTime.Now.Millisecond.ToString()+"&altedetalii=DezalocareDeLa"+parinte.alocate.Text.Substring(0,parinte.alocate.Text.IndexOf("/")));
 			}
-			if (((Detalii)((detdisper)this.parinte).parinte).gmap==1)
+			if (((disper)((detdisper)this.parinte).parinte).gmap==1)
 			{
 				string[] rest=parinte.rest_date.Split('#');
 				string[] p=parinte.car.Text.Split('/');
-				((Detalii)((detdisper)this.parinte).parinte).dgmap.falocare("-;"+p[0],"-;"+p[1]+","+rest[0]+","+rest[1]+","+rest[2]+","+((p[1]=="car" )?rest[5]:rest[7]));
+				((disper)((detdisper)this.parinte).parinte).dgmap.falocare("-;"+p[0],"-;"+p[1]+","+rest[0]+","+rest[1]+","+rest[2]+","+((p[1]=="car" )?rest[5]:rest[7]));
 			}			  
 			for (int i=0;i<listView1.Items.Count;i++)
 			{
@@ -742,12 +742,12 @@ namespace SELNODEX
 			{
 				mr.allocate_date.Value = new System.DateTime(8000,1,1,0,0,0,0);
 			}
-			if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+			if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 			{
-				mr.intocmitde_user.Text = ((Detalii)((detdisper)this.parinte).parinte).parinte1.user;
+				mr.intocmitde_user.Text = ((disper)((detdisper)this.parinte).parinte).parinte1.user;
 			}else
 			{
-				mr.intocmitde_user.Text = ((Detalii)((detdisper)this.parinte).parinte).parinte2.user;
+				mr.intocmitde_user.Text = ((disper)((detdisper)this.parinte).parinte).parinte2.user;
 			}
 			mr.persoane_if.Text = "NU";
 			mr.politia_an.Text = "NEANUNTATA";
@@ -756,19 +756,19 @@ namespace SELNODEX
 			mr.ShowDialog();
 			if (motiv_rezolvare.Length>0)
 			{
-				if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+				if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 				{
-					((Detalii)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.user + "&pass=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.pass + "&idd=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte1.iddisp + "&tip=6&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&motiv=" + motiv_rezolvare + "&random=" + System.DateTime.Now.Millisecond.ToString()+ "&altedetalii=");
+					((disper)((detdisper)this.parinte).parinte).parinte1.getPage( "http://" + ((disper)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.user + "&pass=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.pass + "&idd=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte1.iddisp + "&tip=6&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&motiv=" + motiv_rezolvare + "&random=" + System.DateTime.Now.Millisecond.ToString()+ "&altedetalii=");
 				}else
 				{
-					((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", ((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
-					((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "rezolvare");			
-					((Detalii)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");			
-					((Detalii)((detdisper)this.parinte).parinte).parinte2.getPage( "http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.user + "&pass=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.pass + "&idd=" + ((Detalii)((detdisper)((detdisper)this.parinte)).parinte).parinte2.iddisp + "&tip=6&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&motiv=" + motiv_rezolvare + "&random=" + System.DateTime.Now.Millisecond.ToString()+ "&altedetalii=");
+					((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp", ((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));			
+					((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.temp2", "rezolvare");			
+					((disper)((detdisper)this.parinte).parinte).parinte2.axShockwaveFlash1.SetVariable("_root.evente", "gata");			
+					((disper)((detdisper)this.parinte).parinte).parinte2.getPage( "http://" + ((disper)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.user + "&pass=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.pass + "&idd=" + ((disper)((detdisper)((detdisper)this.parinte)).parinte).parinte2.iddisp + "&tip=6&nume=" + ((TextBox)cod).Text + "~" + ((TextBox)nume).Text + "&motiv=" + motiv_rezolvare + "&random=" + System.DateTime.Now.Millisecond.ToString()+ "&altedetalii=");
 				}
-				if (((Detalii)((detdisper)this.parinte).parinte).gmap==1)
+				if (((disper)((detdisper)this.parinte).parinte).gmap==1)
 				{
-					((Detalii)((detdisper)this.parinte).parinte).dgmap.desfalocare("-;"+((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));
+					((disper)((detdisper)this.parinte).parinte).dgmap.desfalocare("-;"+((TextBox)informatii).Text.Substring(0,((TextBox)informatii).Text.IndexOf("/")));
 				}			  
 				motiv_rezolvare = "";
 				this.parinte.BackColor= Color.Gainsboro;			   
@@ -827,14 +827,14 @@ namespace SELNODEX
 				WebClient cam=new WebClient();
 				string[] lg=null;
 				string serv="";
-				if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+				if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 				{
-					lg=((Detalii)((detdisper)this.parinte).parinte).parinte1.upslog.Split('\t');
-					serv=((Detalii)((detdisper)this.parinte).parinte).parinte1.server;
+					lg=((disper)((detdisper)this.parinte).parinte).parinte1.upslog.Split('\t');
+					serv=((disper)((detdisper)this.parinte).parinte).parinte1.server;
 				}else
 				{
-					lg= ((Detalii)((detdisper)this.parinte).parinte).parinte2.upslog.Split('\t');
-					serv=((Detalii)((detdisper)this.parinte).parinte).parinte2.adresa.Substring(7);
+					lg= ((disper)((detdisper)this.parinte).parinte).parinte2.upslog.Split('\t');
+					serv=((disper)((detdisper)this.parinte).parinte).parinte2.adresa.Substring(7);
 					serv=serv.Substring(0,serv.IndexOf("/"));
 				}
 				if (lg.Length<2)
@@ -845,12 +845,12 @@ namespace SELNODEX
 				try
 				{
 					cam.DownloadFile("http://"+serv+"/gps/camere.php?user="+lg[0]+"&pass="+lg[1]+"&numep="+p1[0]+"&cod="+p1[1],Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"camere.txt");
-					if (((Detalii)((detdisper)this.parinte).parinte).cineeparinte == 1)
+					if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 					{
-						((Detalii)((detdisper)this.parinte).parinte).parinte1.getPage("http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.user + "&pass=" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.pass + "&idd=" + ((Detalii)((detdisper)this.parinte).parinte).parinte1.iddisp + "&tip=21&nume=" + ((TextBox)nume).Text + "&cod=" + ((TextBox)cod).Text + "&random=" + System.DateTime.Now.Millisecond.ToString() + "&altedetalii=");
+						((disper)((detdisper)this.parinte).parinte).parinte1.getPage("http://" + ((disper)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)this.parinte).parinte).parinte1.user + "&pass=" + ((disper)((detdisper)this.parinte).parinte).parinte1.pass + "&idd=" + ((disper)((detdisper)this.parinte).parinte).parinte1.iddisp + "&tip=21&nume=" + ((TextBox)nume).Text + "&cod=" + ((TextBox)cod).Text + "&random=" + System.DateTime.Now.Millisecond.ToString() + "&altedetalii=");
 					}else
 					{
-						((Detalii)((detdisper)this.parinte).parinte).parinte2.getPage("http://" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.user + "&pass=" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.pass + "&idd=" + ((Detalii)((detdisper)this.parinte).parinte).parinte2.iddisp + "&tip=21&nume=" + ((TextBox)nume).Text + "&cod=" + ((TextBox)cod).Text + "&random=" + System.DateTime.Now.Millisecond.ToString() + "&altedetalii=");
+						((disper)((detdisper)this.parinte).parinte).parinte2.getPage("http://" + ((disper)((detdisper)this.parinte).parinte).parinte2.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)this.parinte).parinte).parinte2.user + "&pass=" + ((disper)((detdisper)this.parinte).parinte).parinte2.pass + "&idd=" + ((disper)((detdisper)this.parinte).parinte).parinte2.iddisp + "&tip=21&nume=" + ((TextBox)nume).Text + "&cod=" + ((TextBox)cod).Text + "&random=" + System.DateTime.Now.Millisecond.ToString() + "&altedetalii=");
 					}
 				}catch(Exception err)
 				{

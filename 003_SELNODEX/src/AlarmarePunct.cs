@@ -1518,6 +1518,7 @@ namespace SELNODEX
 									}
 								}
 							}
+							frm.ShowDialog();
 						}
 						else
 						{

@@ -864,9 +864,7 @@ namespace SELNODEX
 
 								if(estedeja)
 								{
-									// The amount is stored empty, not "-". Editing this row will
-									// therefore call decimal.Parse on an empty string.
-									listView1.Items.Add(new ListViewItem(new string[]{patipanDatetoMysql(veget[0]+" "+veget[1]), nronline, veget[7], "", veget[4].Replace("\"", "").Replace(",", ""), "1", "Patipan["+veget[2]+" ~ "+veget[3]+"~"+veget[6]+"]"}));
+									listView1.Items.Add(new ListViewItem(new string[]{patipanDatetoMysql(veget[0]+" "+veget[1]), nronline, veget[7], "-", veget[4].Replace("\"", "").Replace(",", ""), "1", "Patipan["+veget[2]+" ~ "+veget[3]+"~"+veget[6]+"]"}));
 								}
 							}
 							else

@@ -9,7 +9,6 @@ namespace SELNODEX
 	using SELNODEX;
 	using AxShockwaveFlashObjects;
 	using Joaqs.UI;
-	using Excel=Microsoft.Office.Interop.Excel;
 	using GlacialComponents.Controls;
 
 	public partial class Consum : System.Windows.Forms.Form
@@ -322,7 +321,7 @@ namespace SELNODEX
 					Path.DirectorySeparatorChar+"CONSAL.html");
 				try
 				{
-					sw.Write("<html></body>"+setpagelang("Alimentari vs. Consum estimate in perioada",index_limbaj)+" "+
+					sw.Write("<html><body>"+setpagelang("Alimentari vs. Consum estimate in perioada",index_limbaj)+" "+
 						parinte.DateTimeToStringMySQL(dela.Value)+"<->"+parinte.DateTimeToStringMySQL(panala.Value)+"<br><br>"+
 						desen+"</body></html>");
 					sw.Flush();

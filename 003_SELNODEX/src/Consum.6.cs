@@ -59,7 +59,7 @@ namespace SELNODEX
 						{ 
 							string[] stringSeparators = new string[] {"\t"};
 							string[] result; 
-							result = carcar.Split(stringSeparators); 
+							result = carcar.Split(stringSeparators, StringSplitOptions.None); 
 
 							// Names match ignoring hyphens and case, so "AB-12" matches "ab12".
 							if(result[0].Replace("-","").ToLower() ==
@@ -72,14 +72,14 @@ namespace SELNODEX
 								{
 									string[] stringSeparators2 = new string[] {"~"};
 									string[] result2; 
-									result2 = result[1].Split(stringSeparators2); 
+									result2 = result[1].Split(stringSeparators2, StringSplitOptions.None); 
 									actionsproperties = new string[result2.Length, 4];
 									
 									for(int y = 0; y < result2.Length; y ++)
 									{//split every individual action
 										string[] stringSeparatorsproperties = new string[] {"#"};
 										string[] resultsproperties; 
-										resultsproperties = result2[y].Split(stringSeparatorsproperties); 
+										resultsproperties = result2[y].Split(stringSeparatorsproperties, StringSplitOptions.None); 
 										actionsproperties[y, 0] = resultsproperties[0];
 										actionsproperties[y, 1] = resultsproperties[1];
 										actionsproperties[y, 2] = resultsproperties[2];
@@ -240,7 +240,7 @@ namespace SELNODEX
 					{
 						string[] stringSeparators = new string[] {"\t"};
 						string[] result; 
-						result = lastt.Split(stringSeparators); 
+						result = lastt.Split(stringSeparators, StringSplitOptions.None); 
 						// Only samples within [dela, panala], both ends included, are used. Each
 						// line needs at least two tab-separated fields. Field 4 is parsed only
 						// inside the try blocks.
@@ -534,7 +534,7 @@ return re;
 					{
 						string[] stringSeparators = new string[] {"\t"};
 						string[] result; 
-						result = lastt.Split(stringSeparators); 
+						result = lastt.Split(stringSeparators, StringSplitOptions.None); 
 						if(parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(ldat) + 
 							" " + result[1]) >= 
 							dela.Value &&

@@ -6,7 +6,6 @@ using System.IO;
 using System.Web.UI;
 using System.Web.Security;
 using System.Web;
-using Microsoft.Office.Interop.Excel;
 using Joaqs.UI;
 
 namespace SELNODEX

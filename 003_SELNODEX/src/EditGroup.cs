@@ -1028,7 +1028,7 @@ namespace SELNODEX
 		}
 		#endregion
 
-		private void xpButton1_Click(object sender, System.EventArgs e)
+		internal void xpButton1_Click(object sender, System.EventArgs e)
 		{
 			if(server.Text.Length<2)
 				MessageBox.Show("You have no server selected!");

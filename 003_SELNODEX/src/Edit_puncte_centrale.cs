@@ -1433,7 +1433,7 @@ namespace SELNODEX
 						}
 						else
 						{
-							parinte.listView1.Items.Add(new ListViewItem(new string[]{nume.Text,label9.Text,judet.Text+"~"+adresa.Text,x.Text,y.Text,distanta.Text,timp.Text,detalii.Text,tippunct.Text,plat_plon[0].ToString(),plat_plon[1].ToString(),p1.Text,p2.Text,p3.Text,p4.Text,p5.Text,p6.Text,p7.Text,p8.Text,p9.Text,p10.Text}));
+							parinte.listView1.Items.Add(new ListViewItem(new string[]{nume.Text,label9.Text,judet.Text+"#"+adresa.Text,x.Text,y.Text,distanta.Text,timp.Text,detalii.Text,tippunct.Text,plat_plon[0].ToString(),plat_plon[1].ToString(),p1.Text,p2.Text,p3.Text,p4.Text,p5.Text,p6.Text,p7.Text,p8.Text,p9.Text,p10.Text}));
 							parinte.listView1.Refresh();
 							string mess2=parinte.adauga_client(new string[]{nume.Text,label9.Text,judet.Text+"#"+adresa.Text,x.Text,y.Text,distanta.Text,timp.Text,detalii.Text,tippunct.Text,Math.Round((decimal)plat_plon[0],3).ToString(),Math.Round((decimal)plat_plon[1],3).ToString(),p1.Text,p2.Text,p3.Text,p4.Text,p5.Text,p6.Text,p7.Text,p8.Text,p9.Text,p10.Text});
 						}

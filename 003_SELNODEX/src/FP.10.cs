@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using Excel=Microsoft.Office.Interop.Excel;
-using ExcelApp = Microsoft.Office.Interop.Excel.Application;
 using System.Web.Mail;
 
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using AxSHDocVw;
 using zipuire;
-using GlacialList;
 
 namespace SELNODEX
 {
@@ -21,10 +20,8 @@ namespace SELNODEX
 
 		private System.Windows.Forms.TreeView treeView1;
 		private System.Windows.Forms.ComboBox grup1;
-		private System.Windows.Forms.ListView lst_masini;
 		private System.Windows.Forms.ListView treeList1;
 		private System.Windows.Forms.TreeView treeView17;
-		internal int index_limbaj;
 
 		/// <summary>
 		/// Rebuilds the whole report for the chosen range: the HTML page, the raport1 list, and the

@@ -10,8 +10,6 @@ namespace SELNODEX {
     using System.Net.Mail;
     using MySQLDriverCS;
     using AxSHDocVw;
-    using Braintec.Joaqs;
-    using Microsoft.Office.Interop.Excel;
 
     using zipuire;
 
@@ -28,10 +26,8 @@ namespace SELNODEX {
         private System.Windows.Forms.ComboBox subgrup3;
 
         private System.Windows.Forms.ComboBox grup3;
-        private System.Windows.Forms.ListView lst_masini;
         private System.Windows.Forms.TreeView treeView3;
         private System.Windows.Forms.ListView treeList3;
-        internal int index_limbaj;
         private void get3_Click(object sender, System.EventArgs e) {
             if (from3.Value >= to3.Value) {
                 MessageBox.Show("Data initiala trebuie sa fie mai mica decat cea finala");

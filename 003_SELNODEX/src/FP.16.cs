@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SELNODEX;
-using Joaquin;
 using System.IO;
 using MySQLDriverCS;
 namespace SELNODEX
@@ -27,12 +26,10 @@ namespace SELNODEX
         #endregion
         private System.Windows.Forms.ComboBox grup7;
         private System.Windows.Forms.ComboBox grup8;
-        private System.Windows.Forms.ListView lst_masini;
         private System.Windows.Forms.TreeView treeView7;
         private System.Windows.Forms.TreeView treeView8;
         private System.Windows.Forms.ListView treeList7;
         private System.Windows.Forms.ListView treeList8;
-        internal int index_limbaj;
 
         private void get7_Click(object sender, System.EventArgs e)
         {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Web.Mail;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using Excel=Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using System.Runtime.CompilerServices;
 namespace SELNODEX

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Web;
 using Microsoft.Win32;
-using SELNODEX.PrintHelper;
 
 namespace SELNODEX
 {

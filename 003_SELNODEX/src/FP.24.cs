@@ -3,7 +3,6 @@ namespace SELNODEX
 	using System;
 	using System.Windows.Forms;
 	using System.Web;
-	using Joaquin;
 
 	public partial class FP : System.Windows.Forms.Form
 	{

@@ -8,13 +8,11 @@ namespace SELNODEX
 {
 	public partial class FP : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListView raport1;
 		private System.Windows.Forms.ListView raport2;
 		private System.Windows.Forms.ListView raport12;
 		private ListViewSortManager m_sortMgr12;
 		private ListViewSortManager m_sortMgr17;
 		private ListViewSortManager l_sortMgr17;
-		private System.Windows.Forms.ListView lst_masini;
 		private System.Windows.Forms.ListView raport13;
 		private AxSHDocVw.AxWebBrowser axWebBrowser13;
 		private System.Windows.Forms.TreeView treeView13;
@@ -24,7 +22,6 @@ namespace SELNODEX
 		private System.Windows.Forms.DateTimePicker from13;
 		private System.Windows.Forms.ComboBox subgrup13;
 		private System.Windows.Forms.ComboBox grup13;
-		private System.Windows.Forms.ListView treeList1;
 		private System.Windows.Forms.ListView listView3;
 		private System.Windows.Forms.ListView treeList2;
 		private System.Windows.Forms.ListView listView21;
@@ -38,7 +35,6 @@ namespace SELNODEX
 		private System.Windows.Forms.ColumnHeader day13_5;
 		private System.Windows.Forms.ColumnHeader day13_6;
 		private System.Windows.Forms.ColumnHeader day13_7;
-		internal int index_limbaj;
 
 		private void get13_Click(object sender, System.EventArgs e)
 		{

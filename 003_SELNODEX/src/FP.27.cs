@@ -5,8 +5,6 @@ using System.Web;
 using System.Web.Mail;
 using System.Timers;
 using GlacialComponents.Controls;
-using GlacialComponents.Controls.GlacialTreeList;
-using Microsoft.Office.Interop.Excel;
 using Joaqs.UI;
 using Microsoft.Win32;
         

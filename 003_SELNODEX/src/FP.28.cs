@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using SHDocVw;
-using Excel = Microsoft.Office.Interop.Excel;
 using mshtml;
 
 namespace SELNODEX

@@ -101,7 +101,7 @@ namespace SELNODEX
 												// distance go to each side. For a 120 s step of 800
 												// m, the old state ends 60 s later with +400 m, and
 												// the new state starts with 400 m.
-												zilast=DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(wtimestampstart)+" "+scrietura[1]).AddSeconds((unixtimestamp(DateToStringMySQL(wtimestampstart)+" "+scrietura[1])-unixtimestamp(d2))/2));
+												zilast=DateTimeToStringMySQL(StringMySQLToDateTime(d2).AddSeconds((unixtimestamp(DateToStringMySQL(wtimestampstart)+" "+scrietura[1])-unixtimestamp(d2))/2));
 												kmzilast=(0.5)*dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze));
 												continut=continut+"\n"+zilstav+"\t"+zilast+"\t0\t"+Math.Round(kmzilstav+(0.5)*dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze)));
 											}
@@ -138,7 +138,7 @@ namespace SELNODEX
 										{
 											if(zilast!="")
 											{
-												zilstav=DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(wtimestampstart)+" "+scrietura[1]).AddSeconds((unixtimestamp(DateToStringMySQL(wtimestampstart)+" "+scrietura[1])-unixtimestamp(d2))/2));
+												zilstav=DateTimeToStringMySQL(StringMySQLToDateTime(d2).AddSeconds((unixtimestamp(DateToStringMySQL(wtimestampstart)+" "+scrietura[1])-unixtimestamp(d2))/2));
 												kmzilstav=(0.5)*dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze));
 												continut=continut+"\n"+zilast+"\t"+zilstav+"\t1\t"+Math.Round(kmzilast+(0.5)*dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze)));
 											}

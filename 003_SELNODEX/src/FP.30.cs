@@ -4,7 +4,6 @@ using AxShockwaveFlashObjects;
 using MySQLDriverCS;
 using System.Web.Mail;
 using Microsoft.Win32;
-using Microsoft.Office.Interop.Excel;
 using AxSHDocVw;
 using mshtml;
 using MsHtmHstInterop;

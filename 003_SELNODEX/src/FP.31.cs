@@ -11,8 +11,6 @@ using System.Web;
 using AxShockwaveFlashObjects;
 using MsHtmHstInterop;
 using mshtml;
-using SHDocVw;
-using Microsoft.Office.Interop.Excel;
 using GlacialComponents.Controls;
 
 namespace SELNODEX

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// Each numbered set (grupN, subgrupN, carN) has its own identical handler. A change to one handler
 /// has to be repeated in the other three.
 /// </summary>
-public class FP : System.Windows.Forms.Form
+public partial class FP : System.Windows.Forms.Form
 {
     private System.Windows.Forms.ListView lst_subgrupuri;
     private System.Windows.Forms.ListView grupuri_subgrupuri;
@@ -26,7 +26,6 @@ public class FP : System.Windows.Forms.Form
     private System.Windows.Forms.ComboBox car17;
     private System.Windows.Forms.ComboBox subgrup17;
     private System.Windows.Forms.ComboBox grup17;
-    internal string       [] ggdd;
 
     private void subgrup14_SelectedIndexChanged(object sender, System.EventArgs e)
     {

@@ -5,7 +5,6 @@ using System.IO;
 using MySQLDriverCS;
 using System.Drawing;
 
-using Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

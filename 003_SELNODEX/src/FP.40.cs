@@ -7,19 +7,14 @@ using System.Net.NetworkInformation;
 using System.Net.Mail;
 using System.Windows.Forms;
 
-using Office = Microsoft.Office.Core;
-using Excel = Microsoft.Office.Interop.Excel;
 
 using Joaqs.UI;
 using MySQLDriverCS;
 
 using System.Xml.Serialization;
 
-using glacialComponents.Controls;
 using System.Web;
 
-using repairfile;
-using zipsharp;
 
 namespace SELNODEX
 {

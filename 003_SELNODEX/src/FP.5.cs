@@ -632,5 +632,115 @@ namespace SELNODEX
             int s = (seconds - h * 3600 - m * 60);
             return (h<10?"0"+h:h.ToString()) + ":" + (m < 10 ? "0" + m : m.ToString()) + ":" + (s < 10 ? "0" + s : s.ToString());
         }
+
+        //transforma leatitidine sau longitudine (im format graddp sau GGPPSS) in secunde
+        internal double ll_s(string ll)
+        {
+            try
+            {
+                double ss = double.Parse(ll);
+                double sr = ss >= 0 ? 1 : -1;
+                ss = Math.Abs(ss);
+                double gg = Math.Floor(ss / 1000000);
+                double pp = (ss - gg * 1000000) / 10000;
+                return sr * (gg * 3600 + pp * 60);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Eroare " + ex.ToString() + "\r\nLa valoarea " + ll);
+                return 0;
+            }
+        }
+
+        // lungimea intersectiei intervalelor [a1,b1] si [a2,b2]
+        internal int intersect(int a1, int b1, int a2, int b2)
+        {
+            if (Math.Min(b1, b2) > Math.Max(a1, a2))
+                return Math.Min(b1, b2) - Math.Max(a1, a2);
+            else
+                return 0;
+        }
+
+        internal string setpagelang(string textul, int indlim)
+        {
+            string returnare = textul;
+            if (indlim > 0)
+            {
+                if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "webmen.txt"))
+                {
+                    StreamReader r = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "webmen.txt");
+                    string ls;
+                    string[] fraze = null;
+                    while ((ls = r.ReadLine()) != null)
+                    {
+                        fraze = ls.Split('\t');
+                        if (textul.ToLower() == fraze[0].ToLower())
+                        {
+                            returnare = fraze[indlim];
+                            break;
+                        }
+                    }
+                    r.Close();
+                }
+            }
+            return returnare;
+        }
+
+        public void ProcessControls(Control ctrl, string oldt, string newt)
+        {
+            if (ctrl.Text == oldt) { ctrl.Text = newt; }
+            foreach (Control c in ctrl.Controls)
+            {
+                if (c.GetType().ToString().ToLower().IndexOf("listview") >= 0)
+                {
+                    foreach (ColumnHeader l in ((ListView)c).Columns) { if (l.Text == oldt) { l.Text = newt; } }
+                }
+                ProcessControls(c, oldt, newt);
+            }
+        }
+
+        internal void setlanguage(int tip, string oldL, string newL)
+        {
+            if (tip == 0 && File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "setari_curente.txt"))
+            {
+                StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "setari_curente.txt");
+                string line = null;
+                while ((line = sr.ReadLine()) != null)
+                {
+                    if (line.IndexOf("Limbaj:") == 0 && line.Length > 8)
+                    {
+                        limbaj = line.Substring(7).Trim().Trim('\t');
+                        if (limbaj != "romana")
+                        {
+                            if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "limbaje.txt"))
+                            {
+                                StreamReader sr2 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "limbaje.txt");
+                                string line2 = null;
+                                string[] parts = null;
+                                while ((line2 = sr2.ReadLine()) != null)
+                                {
+                                    parts = line2.Split('\t');
+                                    if (parts.Length > 1 && parts[1] == limbaj) { index_limbaj = int.Parse(parts[0]); break; }
+                                }
+                                sr2.Close();
+                            }
+                            if (index_limbaj > 0 && File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt"))
+                            {
+                                StreamReader sr2 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt");
+                                string line2 = null;
+                                string[] parts = null;
+                                while ((line2 = sr2.ReadLine()) != null)
+                                {
+                                    parts = line2.Split('\t');
+                                    ProcessControls(this, parts[3], parts[index_limbaj + 3]);
+                                }
+                                sr2.Close();
+                            }
+                        }
+                    }
+                }
+                sr.Close();
+            }
+        }
     }   
 }

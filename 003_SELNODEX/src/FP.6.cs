@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using SMK_Colections;
-using ClasaBD;
 using Joaqs.UI;
 
 namespace SELNODEX
@@ -11,7 +10,7 @@ namespace SELNODEX
 	/// <summary>
 	/// Summary description for FP.
 	/// </summary>
-	public class FP : System.Windows.Forms.Form
+	public partial class FP : System.Windows.Forms.Form
 	{
 		private Joaqs.UI.XpButton alege;
 		internal SMK_EditListView listView1;
@@ -66,12 +65,6 @@ namespace SELNODEX
 			}
 			else return 0;
 		}
-		/// <summary>
-		/// Both fields are filled by ProcessDirectory as ';'-joined lists and must be cleared by
-		/// the caller before a new scan, because the method only appends.
-		/// </summary>
-		internal string georeze="";
-		internal string georezeh="";
 		/// <summary>
 		/// Walks targetDirectory and all its subfolders. For tip "mas" it collects the .tif path of
 		/// each .mas file whose first column matches masina (dashes and case ignored) and the text
@@ -331,7 +324,6 @@ namespace SELNODEX
 			for(int i=0;i<listView2.Items.Count;i++)  indici+="~"+i.ToString();
 			if(indici.Length>1)		 indici=indici.Substring(1);
 		}
-		internal string indici="";
 		private void button2_Click(object sender, System.EventArgs e)
 		{
 			if(smK_EditListView1.Items.Count<1)

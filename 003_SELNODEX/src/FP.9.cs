@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Net.Sockets;
 using System.Management;
 using System.Runtime.InteropServices.ComTypes;
-using SHDocVw;
 namespace SELNODEX
 {
 	public partial class FP : System.Windows.Forms.Form

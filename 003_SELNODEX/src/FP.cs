@@ -1,5 +1,3 @@
-using Joaqs.UI.Controls;
-using Joaqs.UI.Search;
 using System;
 using System.IO;
 using System.ComponentModel;
@@ -20,6 +18,8 @@ namespace SELNODEX
 		private bool facut=false;
 		internal string[] luna=null;
 		internal string[] ggdd=null;
+		// Both fields are filled by ProcessDirectory as ';'-joined lists and must be cleared by
+		// the caller before a new scan, because the method only appends.
 		internal string georezeh="";
 		internal string georeze="";
 
@@ -317,8 +317,8 @@ namespace SELNODEX
 				StreamReader reader2 = File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"soferi.txt");
 				string input2=null;
 				while ((input2 = reader2.ReadLine()) != null) {
-					// Each driver line needs at least two tab-separated fields, and the combos
-					// show them joined by a space.
+					// Each driver line needs three tab-separated fields (name, first name, ID card);
+					// the combos show the first two joined by a space.
 					string[] valori=input2.Split(new char[]{'\t'});
 					driver1.Items.Add(valori[0]+" "+valori[1]);
 					driver2.Items.Add(valori[0]+" "+valori[1]);
@@ -344,7 +344,7 @@ namespace SELNODEX
 					this.cbx_soferi_g.Items.Add(valori[0]+" "+valori[1]);
 					this.listView1.cmbBoxSofer.Items.Add(valori[0]+" "+valori[1]);
 					this.smK_EditListView1.cmbBoxSofer.Items.Add(valori[0]+" "+valori[1]);
-					this.drivers.Items.Add(new ListViewItem(new string[]{valori[0],valori[1]}));
+					this.drivers.Items.Add(new ListViewItem(new string[]{valori[0],valori[1],valori[2]}));
 				}
 				reader2.Close();
 				this.cbxSofer.Items.Add("Toti");
@@ -434,7 +434,7 @@ namespace SELNODEX
 				reader2.Close();
 				this.cbxHarti.Items.Add("Toate");this.cbxHarti.Text="Toate";
 			} else {
-				MessageBox.Show("Fisierul soferi.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
+				MessageBox.Show("Fisierul harti.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
 			}
 			this.lstZone.Items.Clear();this.zonefoi.Items.Clear();this.geofs_group.Items.Clear();

@@ -272,10 +272,9 @@ namespace SELNODEX
                 else
                 {
                     lst_rez.Items.Clear();
-                    // One row is added per checked car per day, from data1 up to but not including
-                    // data2. For example, 1 to 3 gives rows for days 1 and 2, and equal dates give
-                    // no rows.
-                    for (int i1 = 0; i1 < points_car2.CheckedItems.Count; i1++) for (data11 = data1; data11 < data2; data11 = data11.AddDays(1)) lst_rez.Items.Add(new ListViewItem(new string[] { points_car2.CheckedItems[i1].SubItems[0].Text, parinte.DateToStringMySQL(data11), "", "", "", "", "" }));
+                    // One row is added per checked car per day, from data1 to data2 inclusive. For
+                    // example, 1 to 3 gives rows for days 1, 2 and 3, and equal dates give one row.
+                    for (int i1 = 0; i1 < points_car2.CheckedItems.Count; i1++) for (data11 = data1; data11 <= data2; data11 = data11.AddDays(1)) lst_rez.Items.Add(new ListViewItem(new string[] { points_car2.CheckedItems[i1].SubItems[0].Text, parinte.DateToStringMySQL(data11), "", "", "", "", "" }));
 
                     // Each row costs three sequential server requests on the UI thread, so the
                     // form does not respond until all rows are done.

@@ -5,13 +5,11 @@ using AxSHDocVw;
 using MySQLDriverCS;
 
 using System.Web;
-using Excel = Microsoft.Office.Interop.Excel;
 
 using System.Xml;
 
 using Microsoft.Win32;
 
-using Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

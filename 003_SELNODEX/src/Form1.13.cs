@@ -6,7 +6,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Xml;
 		 
-using Excel = Microsoft.Office.Interop.Excel;
 
 
 using System.Text.RegularExpressions;

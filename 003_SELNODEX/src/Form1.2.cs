@@ -14,13 +14,8 @@ using System.Windows.Forms;
 
 
 using System.Xml.Linq;
-using ExcelApp=Microsoft.Office.Interop.Excel;
 
-using Excel;
-using IE;
-using GlacialComponents.Controls.GlacialList;
 using MySQLDriverCS;
-using Joaqs.UI.Controls.Elegant;
 
 namespace SELNODEX
 {
@@ -569,6 +564,7 @@ namespace SELNODEX
 			MsHtmHstInterop.ICustomDoc doc=(MsHtmHstInterop.ICustomDoc)(object)axWebBrowser1.Document;
 			doc.SetUIHandler(this);
 			axWebBrowser1.Navigate("http://www.selnodex.example/demo/europa.html", ref PostData, ref TargetFrameName, ref Flags, ref Headers);
+			RefreshTimerD.Start();
 
 		}
 #endregion

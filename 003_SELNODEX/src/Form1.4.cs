@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Web;
-using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using MsHtmHstInterop;
 

@@ -4,15 +4,12 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
 using MsHtmHstInterop;
-using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace SELNODEX
 {
     public partial class Form1 : Form, IDocHostUIHandler
     {
-        XmlElement date;
-        internal double factor_distanta;
 
         #region Functions
         /// <summary>

@@ -13,7 +13,7 @@ namespace SELNODEX
 
         #region functii
 
-        string zona_gauss(double lat, double lon)
+        internal string zona_gauss(double lat, double lon)
         {
             // Convert arcseconds to degrees before the band arithmetic.
             double _lat = lat / 3600, _lon = lon / 3600;
@@ -101,7 +101,7 @@ namespace SELNODEX
 
             return aux;
         }
-        double[] xy_from_latlon(string localitate, double latitudine, double longitudine)
+        internal double[] xy_from_latlon(string localitate, double latitudine, double longitudine)
         {
             switch (localitate)
             {
@@ -238,7 +238,7 @@ namespace SELNODEX
                         return new double[2];
             }
         }
-        double[] latlon_from_xy(double xx, double yy, string harta)
+        internal double[] latlon_from_xy(double xx, double yy, string harta)
         {
             switch (harta)
             {
@@ -363,14 +363,14 @@ namespace SELNODEX
                 return 0;
         }
 
-        string DateToString(DateTime date)
+        internal string DateToString(DateTime date)
         {
             // luna is indexed by month-1, so it must hold 12 month names in calendar order.
             return date.Day.ToString() + "/" +
                 luna[date.Month - 1] + "/" + date.Year.ToString();
         }
 
-        string DateToStringMySQL(DateTime date)
+        internal string DateToStringMySQL(DateTime date)
         {
             // Month and day are zero-padded to the MySQL "yyyy-MM-dd" form; a year below 1000 is
             // not padded.
@@ -379,7 +379,7 @@ namespace SELNODEX
                 (date.Day < 10 ? "0" : "") + date.Day.ToString();
         }
 
-        string DateTimeToStringMySQL(DateTime date)
+        internal string DateTimeToStringMySQL(DateTime date)
         {
             return date.Year.ToString() + "-" +
                 (date.Month < 10 ? "0" : "") + date.Month.ToString() + "-" +
@@ -398,7 +398,7 @@ namespace SELNODEX
                 (date.Second < 10 ? "0" : "") + date.Second.ToString();
         }
 
-        string TimeToStringMySQL(DateTime date)
+        internal string TimeToStringMySQL(DateTime date)
         {
             return
                  (date.Hour < 10 ? "0" : "") + date.Hour.ToString() + ":" +
@@ -406,7 +406,7 @@ namespace SELNODEX
                 (date.Second < 10 ? "0" : "") + date.Second.ToString();
         }
 
-        int TimeToSeconds(string time)
+        internal int TimeToSeconds(string time)
         {
             string[] split = time.Split(':');
             // Expects exactly "h:m:s"; fewer than three parts or non-numeric parts throw instead
@@ -414,7 +414,7 @@ namespace SELNODEX
             return int.Parse(split[0]) * 3600 + int.Parse(split[1]) * 60 + int.Parse(split[2]);
         }
 
-        string SecondsToTime(int seconds)
+        internal string SecondsToTime(int seconds)
         {
             // Hours are not wrapped at 24, so 90000 s gives "25:00:00". Negative input yields
             // minus signs inside the fields.
@@ -426,7 +426,7 @@ namespace SELNODEX
                 (sec < 10 ? "0" + sec.ToString() : sec.ToString());
         }
 
-        string SecondsToHMS(int seconds)
+        internal string SecondsToHMS(int seconds)
         {
             int hours = seconds / 3600;
             int minutes = (seconds - hours * 3600) / 60;
@@ -434,7 +434,7 @@ namespace SELNODEX
             return hours.ToString() + "h " + minutes.ToString() + "m " + sec.ToString() + "s";
         }
 
-        double HMSToSeconds(string hms)
+        internal double HMSToSeconds(string hms)
         {
             // Spaces are stripped first so "1h 2m 3s" and "1h2m3s" parse alike. Each of the h, m
             // and s fields must be non-empty and the string must end in 's'; any other shape or a
@@ -482,7 +482,7 @@ namespace SELNODEX
             return new DateTime(int.Parse(text.Substring(0, 4)), int.Parse(text.Substring(5, 2)), int.Parse(text.Substring(8, 2)));
         }
 
-        DateTime StringMySQLToDateTime(string text)
+        internal DateTime StringMySQLToDateTime(string text)
         {
             // Fixed offsets of "yyyy-MM-dd HH:mm:ss"; the separators are not checked.
             return new DateTime(int.Parse(text.Substring(0, 4)), int.Parse(text.Substring(5, 2)), int.Parse(text.Substring(8, 2)),
@@ -509,7 +509,7 @@ namespace SELNODEX
              ).TotalSeconds);
         }
 
-        double gmstoseconds(string gms)
+        internal double gmstoseconds(string gms)
         {
             // din de grade minute & secunde -> secunde
             if (gms.IndexOf("g") > 0 && gms.IndexOf("m") > gms.IndexOf("g")
@@ -661,7 +661,7 @@ namespace SELNODEX
             }
         }
 
-        string[] getoras(double lat, string NS, double lon, string EW)
+        internal string[] getoras(double lat, string NS, double lon, string EW)
         {
             string[] retstr = { "", "" };
 

@@ -1,19 +1,15 @@
 using System; 
 using System.ComponentModel; 
 using System.Windows.Forms; 
-using EZGeo;
 using Microsoft.Win32; 
 using MsHtmHstInterop;
-using Glacial;  
 
 using System.Timers; 
 using System.Windows;  
 using System.Xml; 
 using System.Runtime.InteropServices;    
 using System.Threading; 
-using EZGeo.Topology;
 using Joaqs.UI;
-using  Excel=Microsoft.Office.Interop.Excel;
  
 
 

@@ -4,15 +4,12 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Data.OleDb;
 using System.Net.Mail;
-using Microsoft.Office.Interop.Excel;
 using AxShockwaveFlashObjects;
 using System.Web;
-using SHDocVw;
 namespace SELNODEX
 {
 	public partial class Form1 : System.Windows.Forms.Form ,MsHtmHstInterop.IDocHostUIHandler
 	{
-		XmlElement punct;
 
 		#region Funcţii Poligoane
 /// <summary>

@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Media;
 using MySQLDriverCS;
 using zipuire;
-using GlacialList;
 
 
 namespace SELNODEX
@@ -100,10 +99,10 @@ namespace SELNODEX
             // afterwards, whatever the login result.
             if (loggeofpuncte != "OK")//user inexistent
             {
-                autentificare tt = new autentificare(null,this);
+                autentificare ta = new autentificare(null,this);
                 try
                 {
-                    tt.ShowDialog();
+                    ta.ShowDialog();
                 }
                 catch
                 {

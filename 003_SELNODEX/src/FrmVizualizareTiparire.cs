@@ -404,9 +404,9 @@ namespace SELNODEX
             // heights and a 30-unit reserve, divided by the cell font height. Example: height
             // 1100, margins 100 and 100, four fonts of 20, cells of 15 give (1100-200-80-30)/15 =
             // 52 rows. A cell font height of 0 would throw DivideByZeroException.
-            int nrInregistrariPePagina = (((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.Landscape ? 
+            int nrInregistrariPePagina = ((((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.Landscape ? 
                 ((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.PaperSize.Width :
-                ((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.PaperSize.Height - 
+                ((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.PaperSize.Height) - 
                 ((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.Margins.Top - 
                 ((FrmDateTiparire)this.Owner).printDocument.DefaultPageSettings.Margins.Bottom - 
                 ((FrmDateTiparire)this.Owner).lblFontAntet.Font.Height - 

@@ -7,7 +7,6 @@ using System.Web;
 using System.IO;
 using System.Runtime.InteropServices.ComTypes;
 using mshtml;
-using Excel=Microsoft.Office.Interop.Excel;
 using System.Net.Mail;
 using Joaqs.UI;
 

@@ -8,7 +8,6 @@ using MySQLDriverCS;
 using System.Security.Cryptography;
 using System.Media;
 using System.Net;
-using GlacialComponents.Controls.GlacialList;
 using Microsoft.Win32;
 using Joaqs.UI;
 
@@ -156,7 +155,7 @@ namespace SELNODEX
                             dr = cmd.ExecuteReaderEx();
                             while (dr.Read())
                             {
-                                sr.WriteLine(dr.GetString(0) + "\t" +  dr.GetString(1));
+                                sr.WriteLine(dr.GetString(0) + "\t" +  dr.GetString(0));
                                 sr.Flush();
                             }
                             dr.Close();
@@ -167,7 +166,7 @@ namespace SELNODEX
                             dr = cmd.ExecuteReaderEx();
                             while (dr.Read())
                             {
-                                sr.WriteLine(dr.GetString(0) + "\t" +  dr.GetString(1));
+                                sr.WriteLine(dr.GetString(0) + "\t" +  dr.GetString(0));
                                 sr.Flush();
                             }
                             dr.Close();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Joaqs.UI;
-using Excel=Microsoft.Office.Interop.Excel;
 using Internet;
 
 namespace SELNODEX

@@ -4,7 +4,6 @@ using System.Net;
 using System.IO;
 
 using MySQLDriverCS;
-using GlacialComponents.Controls.GlacialList;
 using Joaqs.UI;
 
 namespace SELNODEX{

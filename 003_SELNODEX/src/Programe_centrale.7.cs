@@ -58,7 +58,7 @@ namespace SELNODEX
 				temp_cbx_tfp.Items.Add(temp_cbx_tfp.Text);
 			}
 
-			string[] id = this.getidtprog(temp_cbx_tfp.Text);
+			string[] id = this.getidtfp(temp_cbx_tfp.Text);
 			string m_sc = "", m_sp = "";
 
 			if (id[1] == "1")

@@ -8,9 +8,7 @@ namespace SELNODEX
 	public partial class Programe_centrale : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// These fields are internal, so any type in the assembly can assign them. None has an
-		/// initializer here, so the strings and index_limbaj start as null and zero until something
-		/// sets them.
+		/// These fields are internal, so any type in the assembly can assign them.
 		/// </summary>
 		internal string limbaj;
 		internal int index_limbaj;
@@ -18,20 +16,16 @@ namespace SELNODEX
 		/// parinte is typed as FP. Being internal, it can be set from outside this form.
 		/// </summary>
 		internal FP parinte;
-		internal string georezeh;
-		internal string georeze;
-		internal string server_selnodex;
-		/// <summary>
-		/// The array fields have no fixed length here. They stay null until assigned, so indexing
-		/// them earlier throws.
-		/// </summary>
-		internal string[] pb;
+		internal string georezeh = "";
+		internal string georeze = "";
+		internal string server_selnodex = "http://203.0.113.10/gps";
+		internal string[] pb = new string[] { "", "", "" };
 		/// <summary>
 		/// The form holds one MySQLConnection in a field rather than one per call. It is null until
 		/// assigned, and nothing in this class opens or closes it.
 		/// </summary>
 		internal MySQLConnection conexiune;
-		internal string[] sbaza;
+		internal string[] sbaza = new string[] { "", "", "", "" };
 		internal string firma;
 		internal string upsloggeofpuncte;
 		

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using AxSHDocVw;
 using mshtml;
-using Microsoft.Office.Interop.Excel;
 using System.Security.Cryptography;
 using System.Net.Mail;
 using Joaqs.UI;

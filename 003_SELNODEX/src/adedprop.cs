@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Joaqs.UI;
 using System.IO;
 
-using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using MySQLDriverCS;
 

@@ -86,7 +86,7 @@ namespace SELNODEX
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components = null;
-        internal string zonazoster;
+        internal string zonazoster = "Romania";
         internal string limbaj = "romana";
         internal int index_limbaj = 0;
         internal string server = "";

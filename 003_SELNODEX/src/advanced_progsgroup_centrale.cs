@@ -746,7 +746,8 @@ namespace SELNODEX
 				for(int j=0;j<parinte.def_progs.Items.Count;j++)
 				{
 					// A row counts as a duplicate when both name and map match an existing
-					// program. Only the first nine columns are copied to the parent list.
+					// program. Nine columns are copied to the parent list, lat/lon (9, 10) in
+					// the place of X/Y.
 					if(listView1.Items[i].SubItems[0].Text == parinte.def_progs.Items[j].SubItems[0].Text && listView1.Items[i].SubItems[1].Text == parinte.def_progs.Items[j].SubItems[1].Text)
 					{
 						ok = false;
@@ -755,7 +756,7 @@ namespace SELNODEX
 				}
 				if(ok)
 				{
-					parinte.def_progs.Items.Add(new ListViewItem(new string[]{listView1.Items[i].SubItems[0].Text, listView1.Items[i].SubItems[1].Text, listView1.Items[i].SubItems[2].Text, listView1.Items[i].SubItems[3].Text, listView1.Items[i].SubItems[4].Text, listView1.Items[i].SubItems[5].Text, listView1.Items[i].SubItems[6].Text, listView1.Items[i].SubItems[7].Text, listView1.Items[i].SubItems[8].Text}));
+					parinte.def_progs.Items.Add(new ListViewItem(new string[]{listView1.Items[i].SubItems[0].Text, listView1.Items[i].SubItems[1].Text, listView1.Items[i].SubItems[2].Text, listView1.Items[i].SubItems[9].Text, listView1.Items[i].SubItems[10].Text, listView1.Items[i].SubItems[5].Text, listView1.Items[i].SubItems[6].Text, listView1.Items[i].SubItems[7].Text, listView1.Items[i].SubItems[8].Text}));
 				}
 			}
 		}

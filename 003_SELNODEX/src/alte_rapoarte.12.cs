@@ -19,7 +19,6 @@ namespace SELNODEX
 
     using Joaqs.UI;
 
-    using Excel = Microsoft.Office.Interop.Excel;
 
     public partial class alte_rapoarte : Form {
 
@@ -34,11 +33,11 @@ namespace SELNODEX
                 if (this.lista_actiuni.CheckedItems[i].SubItems[0].Text == "Foi Parcurs") {
                     //selectat unul din vehicule ?
                     for (int v = 0; v < this.points_car2.Items.Count; v++) {
-                        // Column 3 of the action names the vehicle, and it must equal column 0 of
+                        // Column 2 of the action names the vehicle, and it must equal column 0 of
                         // a vehicle row exactly, case and dashes included. The later file matching
                         // ignores case and dashes, but this selection does not, so a mismatch here
                         // leaves every vehicle unchecked and the sheet comes out empty.
-                        if (this.points_car2.Items[v].SubItems[0].Text == this.lista_actiuni.CheckedItems[i].SubItems[3].Text) {
+                        if (this.points_car2.Items[v].SubItems[0].Text == this.lista_actiuni.CheckedItems[i].SubItems[2].Text) {
                             this.points_car2.Items[v].Checked = true;
                         } else {
                             this.points_car2.Items[v].Checked = false;
@@ -418,9 +417,9 @@ namespace SELNODEX
 
                     try {
                         WebClient Client = new WebClient();
-                        // Column 2 of the action is the recipient. It is put into the query string
+                        // Column 3 of the action is the recipient. It is put into the query string
                         // without encoding. The server reply is saved to respactmail.txt.
-                        Client.DownloadFile("http://203.0.113.25/gps/central/upload/mails/damail.php?spre=" + this.lista_actiuni.CheckedItems[i].SubItems[2].Text, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "respactmail.txt");
+                        Client.DownloadFile("http://203.0.113.25/gps/central/upload/mails/damail.php?spre=" + this.lista_actiuni.CheckedItems[i].SubItems[3].Text, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "respactmail.txt");
 
                     } catch (Exception exp) {
                         string getinfo = "" + exp + "";

@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using Microsoft.Win32;
 using System.Text;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

@@ -57,7 +57,7 @@ namespace SELNODEX
 				poz_analog.Items.Clear();
 				DateTime di_dt=new DateTime();
 				// Days are compared at midnight so the last day of the range is still included.
-				for(di_dt=dela_analogday.Value;DateTime.Parse(parinte.DateToStringMySQL(di_dt)+" 00:00:00")<=panala_sonda.Value;di_dt=di_dt.AddDays(1))
+				for(di_dt=dela_analogday.Value;DateTime.Parse(parinte.DateToStringMySQL(di_dt)+" 00:00:00")<=panala_analogday.Value;di_dt=di_dt.AddDays(1))
 				{
 					if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"date"+Path.DirectorySeparatorChar+di_dt.Year.ToString()+Path.DirectorySeparatorChar
 					               +di_dt.Month.ToString()+Path.DirectorySeparatorChar+di_dt.Day.ToString()+Path.DirectorySeparatorChar

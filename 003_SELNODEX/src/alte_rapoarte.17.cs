@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Timers;
 using Joaqs.UI;
-using Excel = Microsoft.Office.Interop.Excel;
 using MySQLDriverCS;
 using System.Web;
 using mshtml;
@@ -66,8 +65,8 @@ namespace SELNODEX
 				poz_analog.Items.Clear();
 				dateTime = dela_analogday.Value;
 				// Walks one day at a time from the start day. The loop runs while that day's
-				// midnight is not after panala_sonda.Value.
-				while (DateTime.Parse(parinte.DateToStringMySQL(dateTime) + " 00:00:00") <= panala_sonda.Value)
+				// midnight is not after panala_analogday.Value.
+				while (DateTime.Parse(parinte.DateToStringMySQL(dateTime) + " 00:00:00") <= panala_analogday.Value)
 				{
 					if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "date" + Path.DirectorySeparatorChar + dateTime.Year.ToString() + Path.DirectorySeparatorChar + dateTime.Month.ToString() + Path.DirectorySeparatorChar + dateTime.Day.ToString() + Path.DirectorySeparatorChar + "txt_" + analogcar.Text.Replace("-", "").ToLower() + ".txt"))
 					{

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MySQLDriverCS;
 using System.IO;
 using System.Drawing;
-using MyExcel = Microsoft.Office.Interop.Excel;
 using Joaqs.UI;
 using GlacialComponents.Controls;
 using System.Drawing.Imaging;

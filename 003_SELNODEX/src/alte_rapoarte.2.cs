@@ -4,12 +4,10 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.IO.Ports;
 using System.IO;
 using System.Drawing;
 
-using SHDocVw;
 using mshtml;
 
 

@@ -6,7 +6,7 @@ using System.Diagnostics;
 
 namespace SELNODEX
 {
-public class alte_rapoarte : System.Windows.Forms.Form
+public partial class alte_rapoarte : System.Windows.Forms.Form
 {
         private void xpButton32_Click(object sender, System.EventArgs e)
         {

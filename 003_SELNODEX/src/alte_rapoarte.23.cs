@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Media;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using Joaqs.UI;
 using mshtml;
-using Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

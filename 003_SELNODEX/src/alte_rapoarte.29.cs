@@ -10,13 +10,11 @@ using Joaqs.UI;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
-using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 
 
 
 
-using GlacialComponents.Controls.GlacialList;
 
 
 namespace SELNODEX
@@ -40,8 +38,6 @@ namespace SELNODEX
         private XpDateTimePicker dela_sonda;
         private XpDateTimePicker panala_sonda;
         
-        internal int index_limbaj;
-        internal Form1 parinte;
 
        
 

@@ -2,11 +2,8 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
-using GlacialComponents.Controls.CustomListView;
 using Joaqs.UI;
-using SELNODEX.Properties;
 using System.Linq;
-using ExcelApp = Microsoft.Office.Interop.Excel.Application;
 
 namespace SELNODEX
 {
@@ -28,7 +25,7 @@ namespace SELNODEX
 			this.lucru.Items.Clear();
 			// The sort manager starts unsorted while rows are added, and is rebuilt with ascending
 			// order once all rows are in.
-			this.rap_sortMgr7=new ListViewSortManager(this.lucru,new System.Type[]{typeof(GlacialComponents.Controls.CustomListView.ListViewTextSort),typeof(GlacialComponents.Controls.CustomListView.ListViewDoubleSort)},0,SortOrder.None);
+			this.rap_sortMgr7=new ListViewSortManager(this.lucru,new System.Type[]{typeof(ListViewTextSort),typeof(ListViewDoubleSort)},0,SortOrder.None);
 			DateTime temp=new DateTime();
 			temp=dela;
 			result[3]="\n";
@@ -67,7 +64,7 @@ namespace SELNODEX
 			}
 			// Rebuilding with ascending order on column 0 puts the rows in time order, which the
 			// scan below depends on.
-			this.rap_sortMgr7=new ListViewSortManager(this.lucru,new System.Type[]{typeof(GlacialComponents.Controls.CustomListView.ListViewTextSort),typeof(GlacialComponents.Controls.CustomListView.ListViewDoubleSort)},0,SortOrder.Ascending);
+			this.rap_sortMgr7=new ListViewSortManager(this.lucru,new System.Type[]{typeof(ListViewTextSort),typeof(ListViewDoubleSort)},0,SortOrder.Ascending);
 
 			double dprim=0;
 			double dlast=0;

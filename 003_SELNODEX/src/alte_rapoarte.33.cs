@@ -293,15 +293,15 @@ namespace SELNODEX
 				try
 				{
 					nu.Write("<html>\r\n<head>\r\n<title>" + setpagelang("Clienti vizitati", this.index_limbaj)
-						+" (" + this.parinte.DateTimeToStringMySQL(this.dela_analogday.Value)
-						+ " <-> " + this.parinte.DateTimeToStringMySQL(this.panala_analogday.Value) + ")</title>");
+						+" (" + this.parinte.DateTimeToStringMySQL(this.points_from.Value)
+						+ " <-> " + this.parinte.DateTimeToStringMySQL(this.points_to.Value) + ")</title>");
 					nu.Flush();
 					nu.Write("</head>\r\n<body>\r\n");
 					nu.Flush();
 					nu.Write("<center>" + setpagelang("Clienti vizitati", this.index_limbaj)
 						+ "<br>"
-						+this.parinte.DateTimeToStringMySQL(this.dela_analogday.Value)
-						+" <-> " + this.parinte.DateTimeToStringMySQL(this.panala_analogday.Value)
+						+this.parinte.DateTimeToStringMySQL(this.points_from.Value)
+						+" <-> " + this.parinte.DateTimeToStringMySQL(this.points_to.Value)
 						+ "<br><br><table border=\"1\">\r\n<tr><td align='center'>Client</td><td align='center'>Adresa</td><td align='center'>Masina</td><td align='center'>De la</td><td align='center'>Pana la</td><td align='center'>Stationare</td></tr>\r\n");
 					nu.Flush();
 

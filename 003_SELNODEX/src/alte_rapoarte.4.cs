@@ -8,7 +8,6 @@ namespace SELNODEX
 
 	using Joaqs.UI;
 	
-	using Excel =  Microsoft.Office.Interop.Excel;
 
 	public partial class alte_rapoarte : System.Windows.Forms.Form
 	{

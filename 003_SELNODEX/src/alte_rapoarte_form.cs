@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using GlacialComponents.Controls;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

@@ -538,12 +538,14 @@ namespace SELNODEX
                     {
                         alocari[i] = alocari[i + 1];
                         cecuce[i] = cecuce[i + 1];
+                        detaliat[i] = detaliat[i + 1];
                         numerealocari[i] = numerealocari[i + 1];
                     }
                     // The vacated last slot is reset to the same empty values the constructor
                     // uses.
                     alocari[nralocari - 1] = null;
                     cecuce[nralocari - 1] = "";
+                    detaliat[nralocari - 1] = "";
                     numerealocari[nralocari - 1] = -1;
                     nralocari--;
                 }

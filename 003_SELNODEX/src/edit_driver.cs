@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Web;
-using Microsoft.Office.Interop.Excel;
 using Joaqs.UI;
 
 

@@ -7,7 +7,6 @@ using System.Web;
 
 using System.Xml.Serialization;
 
-using Microsoft.Office.Interop.Excel;
 
 
 

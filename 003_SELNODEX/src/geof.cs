@@ -1880,7 +1880,7 @@ namespace SELNODEX
 		/// </summary>
 		private void del_Click(object sender, System.EventArgs e)
 		{
-			if(cbx_masina.SelectedIndex>-1)
+			if(lst_masini.SelectedIndex>-1)
 			{
 				lst_masini.Items.RemoveAt(lst_masini.SelectedIndex);
 				del.Enabled = lst_masini.SelectedIndex>-1;
@@ -2764,7 +2764,7 @@ namespace SELNODEX
 				linie = s.Split('\t');
 				if(linie.Length<9)
 				{
-					MessageBox.Show("Linia "+lineNr.ToString()+" din grupul "+lst_grup.SelectedItems[0].SubItems[0].Text+ " este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati clientii grupului. Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
+					MessageBox.Show("Linia "+lineNr.ToString()+" din grupul "+lst_prog.SelectedItems[0].SubItems[0].Text+ " este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati clientii grupului. Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
 				}
 				ok = false;
 				string x ="";

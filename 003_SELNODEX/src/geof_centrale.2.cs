@@ -10,12 +10,10 @@ namespace SELNODEX
     using System.Web;
     using System.Windows.Forms;
     using GlacialComponents.Controls;
-    using GlacialEssentials;
     using Joaqs.UI;
 #if (trace)
     using zipuire;
 #endif
-    using Excel = Microsoft.Office.Interop.Excel;
 	using MySQLDriverCS;
 	
 	public partial class geof_centrale : System.Windows.Forms.Form

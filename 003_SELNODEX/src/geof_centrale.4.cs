@@ -6,11 +6,8 @@ using System.Net.NetworkInformation;
 using Joaqs.UI;
 using System.Drawing.Drawing2D;
 using System.Data.SqlClient;
-using GL;
 using Microsoft.Win32;
-using Microsoft.Office.Interop.Excel; //trebuie referintaCOM la DLL-ul Excel.tlb
 using mshtml;  
-using SHDocVw;
 using Internet;
 using System.Web;
 using MySQLDriverCS;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AxShockwaveFlashObjects;
 using System.IO;
-using SELNODEX.Mesaj;
 
 namespace SELNODEX
 {

@@ -10,14 +10,9 @@ using System.Xml;
 
 
 using MySQLDriverCS;
-using stdole;
 using AxSHDocVw;
 using GlacialComponents.Controls;
-using GlacialComponents.Controls.GlacialTreeList;
 using ICSharpCode.SharpZipLib.Zip;
-using LumiSoft.Net;
-using LumiSoft.Net.SMTP.Client;
-using Joaqs.Net;
 
 namespace SELNODEX
 {
@@ -60,7 +55,7 @@ namespace SELNODEX
 			else 
 				if(puncte[3]=="1")
 				client.DownloadFile(server_selnodex+"/central/upload/grupuri/"+puncte[2]+".txt",Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"points"+Path.DirectorySeparatorChar+"central_points"+Path.DirectorySeparatorChar+lst_grup.SelectedItems[0].SubItems[0].Text+".txt");
-			if(int.Parse(puncte[0])>0 || int.Parse(puncte[2])>0)
+			if((puncte[1]=="1" && int.Parse(puncte[0])>0) || (puncte[3]=="1" && int.Parse(puncte[2])>0))
 			{
 				xmldoc = new XmlDocument();
 				xmlnode = xmldoc.CreateNode(XmlNodeType.XmlDeclaration,"","");

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Joaqs.UI;
-using Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {

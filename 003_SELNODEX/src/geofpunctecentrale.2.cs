@@ -432,7 +432,7 @@ namespace SELNODEX
 			// in pi radians.
 			return (double)Math.Round((decimal)(unghi*648000/System.Math.PI),2);			
 		}
-		internal double[] inv_rototrans(double A, double B, double CX, double CY, double px, double py,double grade, double minute, double secunde, string sens)		
+		internal double[] inv_rototrans(double A, double B, double CX, double CY, double px, double py,double grade, double minute, double secunde, string sens = "S")		
 		{
 			double alfa=(3600*grade+60*minute+secunde)*System.Math.PI/648000;
 			// "S" keeps the angle as given; any other direction uses 2*pi minus it, reversing the

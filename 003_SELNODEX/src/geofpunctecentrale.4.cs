@@ -1,7 +1,6 @@
 using System;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Excel;
 
 namespace SELNODEX
 {
@@ -76,8 +75,8 @@ namespace SELNODEX
             return p2;
 
         }
-        internal double[] inv_rotozone(double A,double B, double CX, double CY, double px, double py, double grade,
-             double minute, double secunde, string sens)
+        internal double[] inv_rotozone(double A,double B, double CX, double CY, double px, double py, double grade = 0,
+             double minute = 0, double secunde = 0, string sens = "D")
         {
 
             double[] inv;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net;
 using System.Diagnostics;
-using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 namespace SELNODEX
 {
@@ -172,7 +171,7 @@ namespace SELNODEX
 			{
 				((ComboBox)ad.localitati).Items.Add(parser[k]);
 			}
-			((ComboBox)ad.judet).Text=this.judet.Text;
+			((TextBox)ad.judet).Text=this.judet.Text;
 			ad.Text = this.adresa.Text;
 			// This value tells the address dialog which kind of parent form opened it.
 			ad.cineeparinte="1";

@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Xml;
-using Glaobject;
 
 
 namespace SELNODEX
@@ -146,9 +145,9 @@ namespace SELNODEX
 				0,
 				SortOrder.None);
 
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"fencing_puncte.swf")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"fencing_puncte.swf")==true)
 			{
-				this.axShockwaveFlash1.LoadMovie(0,Directory.GetCurrentDirectory()+"\\"+"fencing_puncte.swf");
+				this.axShockwaveFlash1.LoadMovie(0,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"fencing_puncte.swf");
 			}
 			else
 			{
@@ -157,9 +156,9 @@ namespace SELNODEX
 			}
 
 			this.cbx_harta.Items.Clear();
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"harti.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"harti.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"harti.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"harti.txt");
 				string iloc;
 				while((iloc = sr.ReadLine()) != null)
 					this.cbx_harta.Items.Add(iloc);
@@ -171,9 +170,9 @@ namespace SELNODEX
 				this.Close();
 			}
 
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"zone.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"zone.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"zone.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"zone.txt");
 				string iloc;
 				while((iloc = sr.ReadLine()) != null)
 					this.cbx_harta.Items.Add(iloc);
@@ -185,9 +184,9 @@ namespace SELNODEX
 				this.Close();
 			}
 
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"pb.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"pb.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"pb.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"pb.txt");
 				string iloc;
 				while((iloc = sr.ReadLine()) != null)
 				{
@@ -246,7 +245,7 @@ namespace SELNODEX
 
 						try
 						{
-							StreamWriter sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+"\\"+"clienti_centrali.txt");
+							StreamWriter sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
 							try
 							{
 								MySQLDriverCS.MySQLCommand comanda = new MySQLDriverCS.MySQLCommand("select distinct denumire,harta,adresa,x,y,d,t,detalii,tip,lat,lon,P1,P2,P3,P4,P5,P6,P7,P8,P9,P10 from clienti where firma='"+EscapeSql(firma)+"' order by denumire",conexiune);
@@ -265,7 +264,7 @@ namespace SELNODEX
 								if(sw!=null)((IDisposable)sw).Dispose();
 							}
 
-							sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+"\\"+"proprietati_centrale.txt");
+							sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
 							try
 							{
 								MySQLDriverCS.MySQLCommand comanda = new MySQLDriverCS.MySQLCommand("select distinct numar,denumire,tip from proprietati where firma='"+EscapeSql(firma)+"' order by denumire",conexiune);
@@ -284,7 +283,7 @@ namespace SELNODEX
 								if(sw!=null)((IDisposable)sw).Dispose();
 							}
 
-							sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+"\\"+"image"+"\\"+"puncte_definite_centrale.txt");
+							sw=System.IO.File.CreateText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 							try
 							{
 								MySQLDriverCS.MySQLCommand comanda = new MySQLDriverCS.MySQLCommand("select distinct denumire,cod_imagine from puncte_definite where firma='"+EscapeSql(firma)+"' order by denumire",conexiune);
@@ -315,21 +314,21 @@ namespace SELNODEX
 			else if(pb[1].Length>0)
 			{
 				System.Net.WebClient Client = new WebClient ();
-				Client.DownloadFile(pb[1]+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"clienti_centrali.txt");
-				Client.DownloadFile(pb[1]+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"proprietati_centrale.txt");
-				Client.DownloadFile(pb[1]+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"image"+"\\"+"puncte_definite_centrale.txt");
+				Client.DownloadFile(pb[1]+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
+				Client.DownloadFile(pb[1]+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
+				Client.DownloadFile(pb[1]+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 			}
 			else
 			{
 				MessageBox.Show("doarcentrale");
 				System.Net.WebClient Client = new WebClient ();
-				Client.DownloadFile(server_selnodex+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"clienti_centrali.txt");
-				Client.DownloadFile(server_selnodex+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"proprietati_centrale.txt");
-				Client.DownloadFile(server_selnodex+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+"\\"+"image"+"\\"+"puncte_definite_centrale.txt");
+				Client.DownloadFile(server_selnodex+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
+				Client.DownloadFile(server_selnodex+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
+				Client.DownloadFile(server_selnodex+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 			}
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"clienti_centrali.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"clienti_centrali.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
 				string iloc;
 				while((iloc = sr.ReadLine()) != null)
 				{
@@ -347,9 +346,9 @@ namespace SELNODEX
 				this.Close();
 			}
 
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"proprietati_centrale.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt")==true)
 			{
-				StreamReader sr1=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"proprietati_centrale.txt");
+				StreamReader sr1=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
 				string iloc1;
 				while((iloc1 = sr1.ReadLine()) != null)
 				{
@@ -413,9 +412,9 @@ namespace SELNODEX
 
 			this.tippunct.Items.Clear();
 			this.lst_tip.Items.Clear();
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"image"+"\\"+"puncte_definite_centrale.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"image"+"\\"+"puncte_definite_centrale.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 				string iloc=null;
 				while((iloc = sr.ReadLine()) != null)
 				{
@@ -433,9 +432,9 @@ namespace SELNODEX
 			for(int i=0;i<this.lst_tip.Items.Count;i++)this.lst_tip.Items[i].Checked=false;
 
 
-			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+"\\"+"judete.txt")==true)
+			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"judete.txt")==true)
 			{
-				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+"\\"+"judete.txt");
+				StreamReader sr=System.IO.File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"judete.txt");
 				string iloc;
 				while((iloc = sr.ReadLine()) != null)
 				{

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using MsHtmHstInterop;
 using System.Runtime.InteropServices;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
-using SHDocVw;
 using System.Web;
 using Joaqs.UI;
 

@@ -431,7 +431,7 @@ namespace SELNODEX
     /// bounds. detaliu 1 stops at the numbered cell, detaliu 2 adds a quarter letter A–D, and any
     /// other value also adds a sub-quarter a–d.
     /// </summary>
-    internal string[] zonag1(double lat, double lon, int detaliu)
+    internal static string[] zonag1(double lat, double lon, int detaliu)
     {
       string[] result = { "N", "", "", "", "", "", "", "" };
       string[] tabel = { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V" };
@@ -624,7 +624,7 @@ namespace SELNODEX
     /// Applies the hemisphere letters as signs, so S and W make the value negative. Any letter
     /// other than "S" or "W" counts as N or E.
     /// </summary>
-    internal string[] zonag2(double lat, string NS, double lon, string EW, int detaliu)
+    internal static string[] zonag2(double lat, string NS, double lon, string EW, int detaliu)
     {
       if (NS == "S")
       {

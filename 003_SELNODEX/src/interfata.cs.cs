@@ -7,9 +7,6 @@ using Microsoft.Win32;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Web.Security;
-using Microsoft.Office.Interop.Excel;
-using Excel = Microsoft.Office.Interop.Excel;
-using zipUire;
 
 using System.Runtime.CompilerServices;
 using MsHtmHstInterop;

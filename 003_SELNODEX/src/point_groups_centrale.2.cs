@@ -4,8 +4,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SELNODEX;
-using SELNODEX.Forms;
-using Microsoft.Office.Interop.Excel;
 using Joaqs.UI;
 using mshtml;
 #endregion

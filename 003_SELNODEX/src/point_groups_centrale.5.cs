@@ -6,21 +6,6 @@ namespace SELNODEX
 {
 	public partial class point_groups_centrale : System.Windows.Forms.Form
 	{
-		internal FP parinte;
-		internal string server_selnodex;
-		internal string[] pb;
-		internal System.Windows.Forms.ListView points_car;
-		private System.Windows.Forms.CheckBox checkBox1;
-		private ListViewSortManager rap_sortMgr1;
-		internal Joaqs.UI.XpComboBox points_group;
-		internal System.Windows.Forms.ListView points_list;
-		internal Joaqs.UI.XpDateTimePicker points_from;
-		internal Joaqs.UI.XpDateTimePicker points_to;
-		internal System.Windows.Forms.ListView senzori;
-		private System.Windows.Forms.CheckBox checkBox2;
-		internal Joaqs.UI.XpComboBox def_cbx_points;
-		internal System.Windows.Forms.ListView def_points;
-		private Joaqs.UI.XpButton xpButton43;
 
 		private void xpButton43_Click(object sender, System.EventArgs e)
 		{

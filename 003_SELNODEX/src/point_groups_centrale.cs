@@ -204,7 +204,7 @@ namespace SELNODEX {
                                 MySQLCommand oCmd = new MySQLCommand("select distinct denumire from grupuri where firma='" + sql_text(firma) + "' order by denumire", conexiune);
                                 MySQLDataReader oDbReader = oCmd.ExecuteReaderEx();
                                 while (oDbReader.Read()) {
-                                    sw.WriteLine(oDbReader.GetString(0) + "\t" + oDbReader.GetString(1));
+                                    sw.WriteLine(oDbReader.GetString(0) + "\t" + oDbReader.GetString(0));
                                     sw.Flush();
                                 }
                                 oDbReader.Close();
@@ -215,7 +215,7 @@ namespace SELNODEX {
                                 MySQLCommand oCmd = new MySQLCommand("select distinct denumire from programe where firma='" + sql_text(firma) + "' order by denumire", conexiune);
                                 MySQLDataReader oDbReader = oCmd.ExecuteReaderEx();
                                 while (oDbReader.Read()) {
-                                    sw.WriteLine(oDbReader.GetString(0) + "\t" + oDbReader.GetString(1));
+                                    sw.WriteLine(oDbReader.GetString(0) + "\t" + oDbReader.GetString(0));
                                     sw.Flush();
                                 }
                                 oDbReader.Close();

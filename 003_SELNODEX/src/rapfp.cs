@@ -641,9 +641,6 @@ namespace SELNODEX
 
 		private void xpButton1_Click(object sender, System.EventArgs e)
 		{
-			// Both lists are cleared once per click, before the route loop, not for each route.
-			def_stat.Items.Clear();
-			def_progs.Items.Clear();
 			// The report file is recreated on every click, overwriting the previous report. The
 			// temp folder must already exist.
 			StreamWriter sw=File.CreateText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"raport_programe.html");
@@ -653,6 +650,8 @@ namespace SELNODEX
 				sw.Flush();
 				for(int i=0;i<def_fp.Items.Count;i++)
 				{
+					def_stat.Items.Clear();
+					def_progs.Items.Clear();
 					// page-break-before starts each route on a new printed page.
 					sw.Write("<p style=\"text-align: 'center'; font: '16pt'; courier; color: 'blue';page-break-before: always\">Program:"+def_fp.Items[i].SubItems[0].Text+" din "+parinte.DateToString(parinte.StringMySQLToDate(day.Text))+"</p>Masina: "+def_fp.Items[i].SubItems[1].Text+"<br>"+this.setpagelang("Geofencing",this.index_limbaj)+": "+def_fp.Items[i].SubItems[2].Text+"<br>"+this.setpagelang("Interval orar",this.index_limbaj)+": "+def_fp.Items[i].SubItems[3].Text+" <-> "+def_fp.Items[i].SubItems[4].Text+"<br>");
 					sw.Flush();
@@ -770,11 +769,11 @@ namespace SELNODEX
 					string rapdeplasgoog="";
 					if(wordsstring[0].ToLower()=="google")
 					{
-						parinte.carsvsgeofgoog(def_fp.Items[i].SubItems[1].Text,day.Text+" "+def_fp.Items[i].SubItems[3].Text,day.Text+" "+def_fp.Items[i].SubItems[4].Text,wordsstring[1],"Area");
+						rapdeplasgoog=parinte.carsvsgeofgoog(def_fp.Items[i].SubItems[1].Text,day.Text+" "+def_fp.Items[i].SubItems[3].Text,day.Text+" "+def_fp.Items[i].SubItems[4].Text,wordsstring[1],"Area")[0].Replace(day.Text+" ","");
 					}
 					else
 					{
-						parinte.carsvsgeofozi(def_fp.Items[i].SubItems[1].Text,day.Text,def_fp.Items[i].SubItems[3].Text,def_fp.Items[i].SubItems[4].Text,wordsstring[1],wordsstring[0]);
+						rapdeplasgoog=parinte.carsvsgeofozi(def_fp.Items[i].SubItems[1].Text,day.Text,def_fp.Items[i].SubItems[3].Text,def_fp.Items[i].SubItems[4].Text,wordsstring[1],wordsstring[0]);
 					}
 					for(int indprog=0;indprog<def_progs.Items.Count;indprog++)
 					{

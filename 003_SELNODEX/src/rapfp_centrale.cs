@@ -911,9 +911,6 @@ namespace SELNODEX
 
 		private void xpButton1_Click(object sender, System.EventArgs e)
 		{
-			def_stat.Items.Clear();
-			def_progs.Items.Clear();
-
 			// generare raport html
 			System.IO.StreamWriter sw = System.IO.File.CreateText(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"raport_programe.html");
 			try
@@ -923,11 +920,10 @@ namespace SELNODEX
 
 				int i=0;
 
-				// The def_progs and def_stat lists are cleared only once per click, before this
-				// loop, so for each later program they still hold the previous programs' points
-				// and events. Matching and counting therefore include those earlier rows as well.
 				for(;i<def_fp.Items.Count;i++)
 				{
+					def_stat.Items.Clear();
+					def_progs.Items.Clear();
 					sw.Write("<p style=\"text-align: 'center'; font: '16pt'; courier; color: 'blue';page-break-before: always\">"+setpagelang("Program",index_limbaj)+":"+def_fp.Items[i].SubItems[0].Text+" "+setpagelang("din",index_limbaj)+" "+parinte.parinte.DateToString(parinte.parinte.StringMySQLToDate(this.day.Text))+"</p>"+
 						setpagelang("Masina",index_limbaj)+": "+def_fp.Items[i].SubItems[1].Text+"<br>"+
 						setpagelang("Geofencing",index_limbaj)+": "+def_fp.Items[i].SubItems[2].Text+"<br>"+

@@ -73,7 +73,11 @@ namespace GpsServer
                     case "addg": Put("groups.txt", NewId("groups.txt").ToString(), q["grup"], f); break;
                     case "upg": Put("groups.txt", g, q["grup"], f); break;
                     case "remg": Del("groups.txt", g); W("gsg.txt", T("gsg.txt").Where(r => r[0] != g)); break;
-                    case "addsg": Put("subgroups.txt", NewId("subgroups.txt").ToString(), q["subgrup"], q["descriere"]); break;
+                    case "addsg": s = NewId("subgroups.txt").ToString(); Put("subgroups.txt", s, q["subgrup"], q["descriere"]); if (g.Length > 0) W("gsg.txt", T("gsg.txt").Concat(new[] { new[] { g, s } })); break;
+                    case "upm": // a car's new number, wherever the old one stands
+                        foreach (string f2 in new[] { "cars.txt", "users.txt", "sgm.txt" })
+                            W(f2, T(f2).Select(r => r.Select(x => x == q["idm"] ? q["masina"] : string.Join(",", x.Split(',').Select(c => c == q["idm"] ? q["masina"] : c).ToArray())).ToArray()));
+                        break;
                     case "upsg": Put("subgroups.txt", q["id_subgrup"], q["subgrup"], q["descriere"]); break;
                     case "remsg": Del("subgroups.txt", s); W("gsg.txt", T("gsg.txt").Where(r => r[1] != s)); W("sgm.txt", T("sgm.txt").Where(r => r[0] != s)); break;
                     case "psg": W("gsg.txt", T("gsg.txt").Concat(new[] { new[] { g, s } })); break;
@@ -98,8 +102,15 @@ namespace GpsServer
                 return H(d == null ? "NU" : "DA(x<>" + d[0] + "<>" + d[1] + "<>" + q.Host + ")");
             };
             t["daserv.php"] = q => H(q.Host);
-            // monitor.txt: car idd details  (cars under the dispatcher's watch)
+            // monitor.txt: car idd details(cod~adresa~contact~parola~tip~telefon~codalarma~echipaj)  (cars under the dispatcher's watch)
             t["damoncar.php"] = q => H(string.Concat(T("monitor.txt").Where(r => r[1] == q["idd"]).Select(r => r[0] + "<>" + r[2] + "<br>")));
+            t["updmoncar.php"] = q =>
+            {
+                if (U(q) == null) return H("Eroare: " + BAD);
+                if (Disp(q["idd"]) == null) return H("Eroare: dispecer necunoscut");
+                W("monitor.txt", T("monitor.txt").Where(r => !(r[0] == q["car"] && r[1] == q["idd"])).Concat(new[] { new[] { q["car"], q["idd"], q["detalii"] } }));
+                return Ok(q);
+            };
             // dezarm.txt: car idd seconds-until-rearm
             t["dadezarm.php"] = q => H(string.Concat(T("dezarm.txt").Where(r => r[1] == q["idd"]).Select(r => r[0] + "<>" + r[2] + "<br>")));
             // cars of the dispatcher's user that are off-line, with their last report (cars.txt column 5)
@@ -215,13 +226,22 @@ namespace GpsServer
             // crm.txt: car id ; the figures go to m2mkm.php on this same host
             t["da_crm.php"] = q => { string id = Get("crm.txt", q["car"], 1); return id.Length > 0 ? "(" + q.Host + "~" + id + ")" : "NU"; };
             t["m2mkm.php"] = q => { if (Find("crm.txt", null, q["id"]) == null) return "Eroare: id necunoscut"; Log(q); return "~#"; };
-            // culori.txt: car color ; car=&culoare= stores one
+            // culori.txt: car color ; car=&culoare= stores one ; the reply lists each of the user's cars with its color
             t["trcarcol.php"] = q =>
             {
                 string[] u = U(q);
                 if (u == null) return BAD;
                 if (q["car"].Length > 0) { Put("culori.txt", q["car"], q["culoare"]); Log(q); }
-                return string.Concat(Cars(u).Select(c => Row("culori.txt", c)).Where(r => r != null).Select(r => r[0] + "," + r[1] + ";"));
+                return string.Concat(Cars(u).Select(c => c + "," + Get("culori.txt", c, 1) + ";"));
+            };
+            // the map's car list (Form_swf reports): name<>table<br> of the user with this id, by group, subgroup or car
+            t["voiture"] = t["voiture.php"] = q =>
+            {
+                string[] u = Find("users.txt", null, null, null, null, q["Id_user"]);
+                IEnumerable<string> c = u == null ? new string[0] : Cars(u);
+                if (q["Id_subgrup"].Length > 0 || q["Id_grup"].Length > 0)
+                    c = c.Where(x => T("sgm.txt").Any(r => r[1] == x && (q["Id_subgrup"].Length > 0 ? r[0] == q["Id_subgrup"] : Find("gsg.txt", q["Id_grup"], r[0]) != null)));
+                return H(string.Concat(c.Select(x => Row("cars.txt", x)).Where(r => r != null && (q["nr_masina"].Length == 0 || r[0] == q["nr_masina"] || r[1] == q["nr_masina"])).Select(r => r[0] + "<>" + r[1] + "<br>")));
             };
             t["dacheie.php"] = q => "NU";   // a licence key is never handed out
             t["putpoz.php"] = q => H("");

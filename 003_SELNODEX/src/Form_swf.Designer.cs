@@ -1,0 +1,175 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SELNODEX
+{
+	partial class Form_swf
+	{
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support. System.Drawing.Point is written in full because
+		/// Form_swf declares its own Point.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.axShockwaveFlash1 = new AxShockwaveFlashObjects.AxShockwaveFlash();
+			this.label1 = new Label();
+			this.label2 = new Label();
+			this.label3 = new Label();
+			this.label4 = new Label();
+			this.harti = new Joaqs.UI.XpComboBox();
+			this.xpButton1 = new Joaqs.UI.XpButton();
+			this.button1 = new Joaqs.UI.XpButton();
+			this.geofencing = new Joaqs.UI.XpButton();
+			this.button6 = new Joaqs.UI.XpButton();
+			this.button3 = new Joaqs.UI.XpButton();
+			this.button2 = new Joaqs.UI.XpButton();
+			this.button4 = new Joaqs.UI.XpButton();
+			this.xpButton2 = new Joaqs.UI.XpButton();
+			this.xpButton10 = new Joaqs.UI.XpButton();
+			this.xpButton7 = new Joaqs.UI.XpButton();
+			this.button5 = new Joaqs.UI.XpButton();
+			this.xpButton3 = new Joaqs.UI.XpButton();
+			this.xpButton4 = new Joaqs.UI.XpButton();
+			this.xpButton5 = new Joaqs.UI.XpButton();
+			this.xpButton6 = new Joaqs.UI.XpButton();
+			this.lst_tip = new ListView();
+			this.columnHeader9 = new ColumnHeader();
+			this.lst_ev = new ListView();
+			this.columnHeader1 = new ColumnHeader();
+			this.columnHeader2 = new ColumnHeader();
+			this.gtext = new RichTextBox();
+			this.gmes = new Joaqs.UI.InputTextBox();
+			this.SuspendLayout();
+			this.axShockwaveFlash1.Location = new System.Drawing.Point(0, 0);
+			this.axShockwaveFlash1.Name = "axShockwaveFlash1";
+			this.axShockwaveFlash1.Size = new Size(800, 600);
+			this.axShockwaveFlash1.FSCommand += new AxShockwaveFlashObjects._IShockwaveFlashEvents_FSCommandEventHandler(this.axShockwaveFlash1_FSCommand);
+			this.label1.Location = new System.Drawing.Point(240, 280);
+			this.label1.Name = "label1";
+			this.label1.Size = new Size(328, 24);
+			this.label1.Text = "Connecting ...";
+			this.label3.Location = new System.Drawing.Point(805, 4);
+			this.label3.Name = "label3";
+			this.label3.Size = new Size(40, 20);
+			this.label3.Text = "Map:";
+			this.harti.Location = new System.Drawing.Point(845, 2);
+			this.harti.Name = "harti";
+			this.harti.Size = new Size(150, 21);
+			this.xpButton1.Location = new System.Drawing.Point(805, 30);
+			this.xpButton1.Name = "xpButton1";
+			this.xpButton1.Size = new Size(190, 24);
+			this.xpButton1.Text = "Map";
+			this.xpButton1.Click += new System.EventHandler(this.xpButton1_Click);
+			this.button1.Location = new System.Drawing.Point(805, 56);
+			this.button1.Name = "button1";
+			this.button1.Size = new Size(190, 24);
+			this.button1.Text = "Client points";
+			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.geofencing.Location = new System.Drawing.Point(805, 82);
+			this.geofencing.Name = "geofencing";
+			this.geofencing.Size = new Size(190, 24);
+			this.geofencing.Text = "Areas";
+			this.geofencing.Click += new System.EventHandler(this.geofencing_Click);
+			this.button6.Location = new System.Drawing.Point(805, 108);
+			this.button6.Name = "button6";
+			this.button6.Size = new Size(190, 24);
+			this.button6.Text = "Groups";
+			this.button6.Click += new System.EventHandler(this.button6_Click);
+			this.button3.Location = new System.Drawing.Point(805, 134);
+			this.button3.Name = "button3";
+			this.button3.Size = new Size(190, 24);
+			this.button3.Text = "Consum";
+			this.button3.Click += new System.EventHandler(this.button3_Click);
+			this.button2.Location = new System.Drawing.Point(805, 160);
+			this.button2.Name = "button2";
+			this.button2.Size = new Size(190, 24);
+			this.button2.Text = "Backup";
+			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.button4.Location = new System.Drawing.Point(805, 186);
+			this.button4.Name = "button4";
+			this.button4.Size = new Size(190, 24);
+			this.button4.Text = "Route";
+			this.button4.Click += new System.EventHandler(this.button4_Click);
+			this.xpButton2.Location = new System.Drawing.Point(805, 212);
+			this.xpButton2.Name = "xpButton2";
+			this.xpButton2.Size = new Size(190, 24);
+			this.xpButton2.Text = "Help";
+			this.xpButton2.Click += new System.EventHandler(this.xpButton2_Click);
+			this.xpButton10.Location = new System.Drawing.Point(805, 238);
+			this.xpButton10.Name = "xpButton10";
+			this.xpButton10.Size = new Size(190, 24);
+			this.xpButton10.Text = "Capture";
+			this.xpButton10.Click += new System.EventHandler(this.xpButton10_Click);
+			this.xpButton7.Location = new System.Drawing.Point(805, 264);
+			this.xpButton7.Name = "xpButton7";
+			this.xpButton7.Size = new Size(190, 24);
+			this.xpButton7.Text = "Google";
+			this.xpButton7.Click += new System.EventHandler(this.xpButton7_Click);
+			this.button5.Location = new System.Drawing.Point(805, 290);
+			this.button5.Name = "button5";
+			this.button5.Size = new Size(190, 24);
+			this.button5.Text = "Close";
+			this.button5.Click += new System.EventHandler(this.button5_Click);
+			this.xpButton3.Location = new System.Drawing.Point(805, 320);
+			this.xpButton3.Name = "xpButton3";
+			this.xpButton3.Size = new Size(190, 24);
+			this.xpButton3.Text = "Points";
+			this.xpButton3.Click += new System.EventHandler(this.xpButton3_Click);
+			this.xpButton4.Location = new System.Drawing.Point(805, 560);
+			this.xpButton4.Name = "xpButton4";
+			this.xpButton4.Size = new Size(190, 24);
+			this.xpButton4.Text = "View";
+			this.xpButton4.Visible = false;
+			this.xpButton4.Click += new System.EventHandler(this.xpButton4_Click);
+			this.xpButton5.Location = new System.Drawing.Point(805, 590);
+			this.xpButton5.Name = "xpButton5";
+			this.xpButton5.Size = new Size(190, 24);
+			this.xpButton5.Text = "Events";
+			this.xpButton5.Click += new System.EventHandler(this.xpButton5_Click);
+			this.xpButton6.Location = new System.Drawing.Point(805, 830);
+			this.xpButton6.Name = "xpButton6";
+			this.xpButton6.Size = new Size(190, 24);
+			this.xpButton6.Text = "View";
+			this.xpButton6.Visible = false;
+			this.xpButton6.Click += new System.EventHandler(this.xpButton6_Click);
+			this.lst_tip.CheckBoxes = true;
+			this.lst_tip.Columns.AddRange(new ColumnHeader[] {this.columnHeader9});
+			this.lst_tip.View = View.Details;
+			this.lst_tip.Location = new System.Drawing.Point(805, 346);
+			this.lst_tip.Name = "lst_tip";
+			this.lst_tip.Size = new Size(190, 212);
+			this.lst_tip.Visible = false;
+			this.lst_ev.CheckBoxes = true;
+			this.lst_ev.Columns.AddRange(new ColumnHeader[] {this.columnHeader1, this.columnHeader2});
+			this.lst_ev.View = View.Details;
+			this.lst_ev.Location = new System.Drawing.Point(805, 616);
+			this.lst_ev.Name = "lst_ev";
+			this.lst_ev.Size = new Size(190, 212);
+			this.lst_ev.Visible = false;
+			this.label2.Location = new System.Drawing.Point(805, 856);
+			this.label2.Name = "label2";
+			this.label2.Size = new Size(190, 16);
+			this.label2.Text = "";
+			this.label4.Location = new System.Drawing.Point(805, 874);
+			this.label4.Name = "label4";
+			this.label4.Size = new Size(190, 16);
+			this.label4.Text = "";
+			this.gtext.Location = new System.Drawing.Point(0, 604);
+			this.gtext.Name = "gtext";
+			this.gtext.Size = new Size(100, 20);
+			this.gtext.Visible = false;
+			this.gmes.Location = new System.Drawing.Point(300, 280);
+			this.gmes.Name = "gmes";
+			this.gmes.Size = new Size(200, 20);
+			this.gmes.Text = "Please wait ...";
+			this.gmes.Visible = false;
+			this.ClientSize = new Size(1000, 900);
+			this.Controls.AddRange(new Control[] {this.label1, this.gmes, this.axShockwaveFlash1, this.label2, this.label3, this.label4, this.harti, this.xpButton1, this.button1, this.geofencing, this.button6, this.button3, this.button2, this.button4, this.xpButton2, this.xpButton10, this.xpButton7, this.button5, this.xpButton3, this.xpButton4, this.xpButton5, this.xpButton6, this.lst_tip, this.lst_ev, this.gtext});
+			this.Name = "Form_swf";
+			this.Text = "Form_swf";
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
+}
