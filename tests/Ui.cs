@@ -40,10 +40,26 @@ static class Ui
         return port;
     }
 
+    // SELNODEX's main window started as Program.Main starts it, in a fresh working folder holding
+    // 003_SELNODEX/data, against the stand-in server (the fixed hosts reached through it as a proxy).
+    // The modal dialogs of the start are read and closed into startDialogs.
+    public static SELNODEX.Form1 Main(out GpsServer.Server server, out string data, out List<string> startDialogs, string pass = "demo", string lastbackup = null)
+    {
+        int port = Server(out server, out data);
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", port);
+        WorkDir();
+        CopyDir(Path.Combine(Root, "003_SELNODEX", "data"), Directory.GetCurrentDirectory());
+        string y = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
+        SELNODEX.Form1 f = null;
+        startDialogs = Modals(() => f = new SELNODEX.Form1("127.0.0.1:" + port, (lastbackup ?? y) + ";" + y + ";demo;" + pass));
+        Get<System.Timers.Timer>(f, "RefreshTimerD").Stop();
+        return f;
+    }
+
     static void CopyDir(string src, string dst)
     {
         Directory.CreateDirectory(dst);
-        foreach (string f in Directory.GetFiles(src)) File.Copy(f, Path.Combine(dst, Path.GetFileName(f)));
+        foreach (string f in Directory.GetFiles(src)) File.Copy(f, Path.Combine(dst, Path.GetFileName(f)), true);
         foreach (string s in Directory.GetDirectories(src)) CopyDir(s, Path.Combine(dst, Path.GetFileName(s)));
     }
 
@@ -55,6 +71,12 @@ static class Ui
             if (f != null) return (T)f.GetValue(o);
         }
         throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    // Calls a method of the program's own code (most are internal).
+    public static object Call(object o, string name, params object[] args)
+    {
+        return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
     }
 
     // Clicks the named button the way a user does, through the handlers wired to it.
