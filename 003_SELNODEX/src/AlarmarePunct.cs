@@ -1162,11 +1162,11 @@ namespace SELNODEX
 						wc.DownloadFile(@"http://"+server+@"/gps/alpoints.php?user="+Uri.EscapeDataString(upslog[0])+"&pass="+Uri.EscapeDataString(upslog[1])+"&numep="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text),Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "alp.txt");
 						if(parinte.cineeparinte==1)
 						{
-							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte1.user)+"&pass="+Uri.EscapeDataString(parinte.parinte1.pass)+"&idd="+parinte.parinte1.iddisp+"&tip=9&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte1.user+"&pass="+parinte.parinte1.pass+"&idd="+parinte.parinte1.iddisp+"&tip=9&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}
 						else
 						{
-							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte2.user)+"&pass="+Uri.EscapeDataString(parinte.parinte2.pass)+"&idd="+parinte.parinte2.iddisp+"&tip=9&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte2.user+"&pass="+parinte.parinte2.pass+"&idd="+parinte.parinte2.iddisp+"&tip=9&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}						
 					}
 					catch(Exception err)
@@ -1226,11 +1226,11 @@ namespace SELNODEX
 						wc.DownloadFile(@"http://"+server+@"/gps/armpoints.php?user="+Uri.EscapeDataString(upslog[0])+"&pass="+Uri.EscapeDataString(upslog[1])+"&numep="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&tip=1",Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "alp.txt");
 						if(parinte.cineeparinte==1)
 						{
-							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte1.user)+"&pass="+Uri.EscapeDataString(parinte.parinte1.pass)+"&idd="+parinte.parinte1.iddisp+"&tip=11&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte1.user+"&pass="+parinte.parinte1.pass+"&idd="+parinte.parinte1.iddisp+"&tip=11&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}
 						else
 						{
-							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte2.user)+"&pass="+Uri.EscapeDataString(parinte.parinte2.pass)+"&idd="+parinte.parinte2.iddisp+"&tip=11&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte2.user+"&pass="+parinte.parinte2.pass+"&idd="+parinte.parinte2.iddisp+"&tip=11&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}						
 					}
 					catch(Exception err)
@@ -1290,11 +1290,11 @@ namespace SELNODEX
 						wc.DownloadFile(@"http://"+server+@"/gps/armpoints.php?user="+Uri.EscapeDataString(upslog[0])+"&pass="+Uri.EscapeDataString(upslog[1])+"&numep="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&tip=0",Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "alp.txt");
 						if(parinte.cineeparinte==1)
 						{
-							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte1.user)+"&pass="+Uri.EscapeDataString(parinte.parinte1.pass)+"&idd="+parinte.parinte1.iddisp+"&tip=12&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte1.user+"&pass="+parinte.parinte1.pass+"&idd="+parinte.parinte1.iddisp+"&tip=12&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}
 						else
 						{
-							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte2.user)+"&pass="+Uri.EscapeDataString(parinte.parinte2.pass)+"&idd="+parinte.parinte2.iddisp+"&tip=12&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte2.user+"&pass="+parinte.parinte2.pass+"&idd="+parinte.parinte2.iddisp+"&tip=12&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}						
 					}
 					catch(Exception err)
@@ -1354,11 +1354,11 @@ namespace SELNODEX
 						wc.DownloadFile(@"http://"+server+@"/gps/armpoints.php?user="+Uri.EscapeDataString(upslog[0])+"&pass="+Uri.EscapeDataString(upslog[1])+"&numep="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&tip=2",Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "alp.txt");
 						if(parinte.cineeparinte==1)
 						{
-							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte1.user)+"&pass="+Uri.EscapeDataString(parinte.parinte1.pass)+"&idd="+parinte.parinte1.iddisp+"&tip=13&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte1.user+"&pass="+parinte.parinte1.pass+"&idd="+parinte.parinte1.iddisp+"&tip=13&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}
 						else
 						{
-							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte2.user)+"&pass="+Uri.EscapeDataString(parinte.parinte2.pass)+"&idd="+parinte.parinte2.iddisp+"&tip=13&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte2.user+"&pass="+parinte.parinte2.pass+"&idd="+parinte.parinte2.iddisp+"&tip=13&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}						
 					}
 					catch(Exception err)
@@ -1566,11 +1566,11 @@ namespace SELNODEX
 						wc.DownloadFile(@"http://"+server+@"/gps/camere.php?user="+Uri.EscapeDataString(upslog[0])+"&pass="+Uri.EscapeDataString(upslog[1])+"&numep="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text),Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "camere.txt");
 						if(parinte.cineeparinte==1)
 						{
-							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte1.user)+"&pass="+Uri.EscapeDataString(parinte.parinte1.pass)+"&idd="+parinte.parinte1.iddisp+"&tip=21&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte1.getPage("http://"+parinte.parinte1.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte1.user+"&pass="+parinte.parinte1.pass+"&idd="+parinte.parinte1.iddisp+"&tip=21&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}
 						else
 						{
-							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+Uri.EscapeDataString(parinte.parinte2.user)+"&pass="+Uri.EscapeDataString(parinte.parinte2.pass)+"&idd="+parinte.parinte2.iddisp+"&tip=21&nume="+Uri.EscapeDataString(this.nume.Text)+"&cod="+Uri.EscapeDataString(this.cod.Text)+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
+							parinte.parinte2.getPage("http://"+parinte.parinte2.server+"/gps/actiune_dispecerat.php","user="+parinte.parinte2.user+"&pass="+parinte.parinte2.pass+"&idd="+parinte.parinte2.iddisp+"&tip=21&nume="+this.nume.Text+"&cod="+this.cod.Text+"&random="+DateTime.Now.Millisecond.ToString()+"&altedetalii=");
 						}						
 					}
 					catch(Exception err)

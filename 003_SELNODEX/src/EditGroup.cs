@@ -1458,7 +1458,7 @@ namespace SELNODEX
 					string[] text=zonaveche.Replace("<br>","\n").Split('\n');
 					aa.zona.Text=text[0];
 					aa.detalii.Text=text[1];
-					aa.coordonate.Text=text[2];
+					aa.coordonate.Text=text[2].Replace(";","\n");
 					if(text[3].IndexOf("DepasireViteza")>=0)
 					{
 						aa.eveniment.Text="DepasireViteza";

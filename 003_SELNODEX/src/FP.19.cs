@@ -103,9 +103,9 @@ namespace SELNODEX
 											string[] data=line55.Split('\t');
 											// In SELNODEX day files the vehicle is column 5 and
 											// the driver column 6; rows marked
-											// "Nealocata"/"Nealocat" have no assignment and are
+											// "Nealocat" have no assignment and are
 											// left out.
-											if(data[5]!="Nealocata" && data[6]!="Nealocat" && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
+											if(data[5]!="Nealocat" && data[6]!="Nealocat" && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
 												mz=mz+(mz.Length>0?"\n":"")+data[5]+"\t"+data[6];
 										}
 										myFile55.Close();
@@ -186,7 +186,7 @@ namespace SELNODEX
 										while ((line55=myFile55.ReadLine())!=null)
 										{
 											string[] data=line55.Split('\t');
-											if(data[5]!="Nealocata" && data[6]==driver9.Text && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
+											if(data[5]!="Nealocat" && data[6]==driver9.Text && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
 												mz=mz+(mz.Length>0?"\n":"")+data[5]+"\t"+data[6];
 										}
 										myFile55.Close();

@@ -109,9 +109,9 @@ namespace SELNODEX
 			if (drivers.SelectedItems.Count > 0)
 			{
 				edit_driver ED = new edit_driver(this);
-				// Unlike the edit button, double-click does not fill the ID card field.
 				ED.nume.Text = drivers.SelectedItems[0].SubItems[0].Text;
 				ED.prenume.Text = drivers.SelectedItems[0].SubItems[1].Text;
+				ED.rfid.Text = drivers.SelectedItems[0].SubItems[2].Text;
 				ED.ShowDialog();
 			}
 			else

@@ -359,6 +359,7 @@ namespace SELNODEX
 			a.server=server;
 			a.user=this.user;
 			a.pass=this.pass;
+			a.parinte=this;
 			a.Show();
 		}
 

@@ -459,6 +459,11 @@ namespace SELNODEX {
                     // The trailing "\n" leaves an empty last element, which is why the loop below
                     // stops at Length - 1.
                     String[] array = s.Split('\n');
+                    // The new points are numbered on from the highest Punct number in clienti.txt.
+                    Int32 ultim = 0;
+                    if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt"))
+                        foreach (String cl in File.ReadAllLines(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt"))
+                            if (cl.ToLower().StartsWith("punct")) try { ultim = Math.Max(ultim, Int32.Parse(cl.Split('\t')[0].Substring(5))); } catch { }
 
                     using (StreamWriter sw = File.AppendText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt")) {
                         for (Int32 countr = 0; countr < array.Length - 1; countr++) {
@@ -473,11 +478,9 @@ namespace SELNODEX {
                                 coloanet += "1";
                                 for (Int32 count = pcl; count < 10; count++)
                                     coloanet += "\t";
-                                // The Punct numbers restart at 1 on every run, even though the
-                                // file is appended to.
-                                sw.WriteLine("Punct" + (countr + 1) + "\t" + arin[0] + "\t-#-\t" + arin[1] + "\t" + arin[2] + "\t50\t"+arin[3]+"\t"+arin[4]+"\tgeneric\t"+arin[5]+"\t"+arin[6]+ coloanet);                             
+                                sw.WriteLine("Punct" + (ultim + countr + 1) + "\t" + arin[0] + "\t-#-\t" + arin[1] + "\t" + arin[2] + "\t50\t"+arin[3]+"\t"+arin[4]+"\tgeneric\t"+arin[5]+"\t"+arin[6]+ coloanet);                             
                             } else {
-                                sw.WriteLine("Punct" + (countr + 1) + "\t" + arin[0] + "\t-#-\t" + arin[1] + "\t" + arin[2] + "\t50\t" + arin[3] + "\t" + arin[4] + "\tgeneric\t" + arin[5] + "\t" + arin[6] + "\t\t\t\t\t\t\t\t\t\t");
+                                sw.WriteLine("Punct" + (ultim + countr + 1) + "\t" + arin[0] + "\t-#-\t" + arin[1] + "\t" + arin[2] + "\t50\t" + arin[3] + "\t" + arin[4] + "\tgeneric\t" + arin[5] + "\t" + arin[6] + "\t\t\t\t\t\t\t\t\t\t");
                             }
                             sw.Flush();
                         }
@@ -545,7 +548,7 @@ namespace SELNODEX {
                             String lonx = (Math.Round(Double.Parse(arin[8]) / 3600, 12)).ToString();
                             // KML point coordinates are ordered longitude, latitude, altitude. The
                             // icon href uses an absolute path with forward slashes.
-                            sw.Write("<Placemark>\n<name>S" + (pcl + 1) + "</name>\n<description><![CDATA[" + arin[1] + "<br>" + arin[4] + "s<br>" + arin[5] + "~" + arin[6] + "]]></description>\n" +
+                            sw.Write("<Placemark>\n<name>S" + pcl + "</name>\n<description><![CDATA[" + arin[1] + "<br>" + arin[4] + "s<br>" + arin[5] + "~" + arin[6] + "]]></description>\n" +
                                 "<LookAt>\n<longitude>" + lonx + "</longitude>\n<latitude>" +
                                  latx + "</latitude>\n<range>1000</range>\n<tilt>12.99787999810844</tilt>\n<heading>0</heading>\n</LookAt>\n" +
                                 "<Style><IconStyle><Icon><href>" + Directory.GetCurrentDirectory().Replace("\\", "/") + "/goog/verde.gif</href></Icon>" +

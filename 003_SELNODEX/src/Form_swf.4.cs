@@ -68,7 +68,6 @@ namespace SELNODEX
                 {
                   string[] v2 = v1[i].Split('\t');
 
-                  for (int j = 0; j < v2.Length; j++)
                   {
                     double[] aux=latlon_from_xy(Double.Parse(v2[4]),Double.Parse(v2[5]),localitatea);
 
@@ -99,7 +98,6 @@ namespace SELNODEX
                 {
                   string[] v2 = v1[i].Split('\t');
 
-                  for (int j = 0; j < v2.Length; j++)
                   {
                     double[] aux = latlon_from_xy(Double.Parse(v2[4]), Double.Parse(v2[5]), localitatea);
 
@@ -148,6 +146,7 @@ namespace SELNODEX
           case "oras":
               {
                   Form_swf c = new Form_swf(e.args);
+                  c.parinte = parinte;
                   c.Show();
                   break;
               }
@@ -1322,7 +1321,7 @@ namespace SELNODEX
                               ((IDisposable)outp).Dispose();
                       }
 
-                      Form_ie f = new Form_ie(null, System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "raport.html");
+                      Form_ie f = new Form_ie(parinte, System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "raport.html");
                       f.Show();
                   }
                   break;
@@ -1602,7 +1601,7 @@ namespace SELNODEX
                                   axShockwaveFlash1.SetVariable("_root.temp", tmp[7] + "~" + tmp[8]);
                                   axShockwaveFlash1.SetVariable("_root.evente", "gata");
 
-                                  Form1 fm = new Form1("", "");
+                                  Form1 fm = parinte;
                                   newpoint frmp = new newpoint(fm);
                                   fm = null;
                                   //// clienti
@@ -1629,7 +1628,7 @@ namespace SELNODEX
 
                                       }
                                       inpf.Close();
-                                      frmp.nume.Text = "Punct" + cns.ToString();
+                                      frmp.nume.Text = "Punct" + (cns + 1).ToString();
 
                                       frmp.tippunct.Items.Clear();
                                       frmp.lst_tip.Items.Clear();

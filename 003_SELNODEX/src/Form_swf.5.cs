@@ -25,17 +25,19 @@ namespace SELNODEX
          {
              string address_redenumit = "";
              // "Europa" uses its own movie under /europa/ instead of a per-town path, so the whole
-             // town file path is replaced. Any other choice only swaps the town folder name.
+             // town file path is replaced. Any other choice swaps the town folder name, the Europe
+             // movie path first taking the town path's form.
              if (harti.Text == "Europa")
              {
                  address_redenumit = address.Replace("/orase/" + localitatea + "/hartag.swf", "/europa/hartae.swf");
              }
              else
              {
-                 address_redenumit = address.Replace("/" + localitatea + "/", "/" + harti.Text + "/");
+                 address_redenumit = address.Replace("/europa/hartae.swf", "/orase/" + localitatea + "/hartag.swf").Replace("/" + localitatea + "/", "/" + harti.Text + "/");
              }
              // Opens the chosen map in a new window and keeps this one open.
              Form_swf tt = new Form_swf(address_redenumit);
+             tt.parinte = parinte;
              tt.Show();
          }
         //----------------------------------------------------------------------
@@ -71,8 +73,8 @@ namespace SELNODEX
         }
         private void button2_Click(object sender, System.EventArgs e)
         {
-            // Backup is given a new Form1 built with empty arguments, not this window.
-            Backup tt = new Backup(new Form1("", ""));
+            // Backup is given the main window that opened the map, not this window.
+            Backup tt = new Backup(parinte);
             tt.Show();
         }
         private void button6_Click(object sender, System.EventArgs e)

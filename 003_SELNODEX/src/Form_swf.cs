@@ -33,6 +33,7 @@ namespace SELNODEX
 		internal int disp=0;
 		internal string iddisp="0";
 		internal disper disper2=null;		
+		internal Form1 parinte=null;
 		internal string adresa=null;
 		internal string[] luna=null;
 		internal string localitatea="";

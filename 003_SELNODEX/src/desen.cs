@@ -383,6 +383,8 @@ namespace SELNODEX
 		}
 		internal void redeseneaza()
 		{
+			// Autoscaling can resize the form inside InitializeComponent, before the caller sets the data.
+			if (datedesen == null) return;
 			// Data uses two thirds of the panel height. Screen y grows downward, so values are
 			// drawn as Height - (v - miny) * multiplicatory.
 			multiplicatory = panel1.Size.Height * 2 / (3 * (maxy - miny));

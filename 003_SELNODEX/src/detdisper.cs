@@ -549,13 +549,13 @@ namespace SELNODEX
 				{
 					parinte.parinte1.getPage(
 						"http://" + parinte.parinte1.server + "/gps/actiune_dispecerat.php",
-						"user=" + parinte.parinte1.user + "&pass=" + parinte.parinte1.pass + "&idd=" + parinte.parinte1.iddisp + "&tip=3&nume=" + Uri.EscapeDataString(car.Text) + "&random=" + DateTime.Now.Millisecond + "&altedetalii=");
+						"user=" + parinte.parinte1.user + "&pass=" + parinte.parinte1.pass + "&idd=" + parinte.parinte1.iddisp + "&tip=3&nume=" + car.Text + "&random=" + DateTime.Now.Millisecond + "&altedetalii=");
 				}
 				else
 				{
 					parinte.parinte2.getPage(
 						"http://" + parinte.parinte2.server + "/gps/actiune_dispecerat.php",
-						"user=" + parinte.parinte2.user + "&pass=" + parinte.parinte2.pass + "&idd=" + parinte.parinte2.iddisp + "&tip=3&nume=" + Uri.EscapeDataString(car.Text) + "&random=" + DateTime.Now.Millisecond + "&altedetalii=");
+						"user=" + parinte.parinte2.user + "&pass=" + parinte.parinte2.pass + "&idd=" + parinte.parinte2.iddisp + "&tip=3&nume=" + car.Text + "&random=" + DateTime.Now.Millisecond + "&altedetalii=");
 				}
 				
 				if (parinte.gmap == 1)

@@ -269,6 +269,9 @@ namespace SELNODEX
 				File.CreateText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 			}
 			for(int i=0;i<lst_tip.Items.Count;i++)lst_tip.Items[i].Checked=false;
+			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt")==true)
+				foreach(string iL_prop in File.ReadAllLines(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt"))
+					if(iL_prop.Split('\t').Length>1 && iL_prop.Split('\t')[1].ToLower()=="capturat")icapturat=int.Parse(iL_prop.Split('\t')[0].Substring(1));
 
 
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"+Path.DirectorySeparatorChar+"central_points")==false)Directory.CreateDirectory(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"+Path.DirectorySeparatorChar+"central_points");

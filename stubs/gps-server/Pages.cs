@@ -237,6 +237,7 @@ namespace GpsServer
             // the map's car list (Form_swf reports): name<>table<br> of the user with this id, by group, subgroup or car
             t["voiture"] = t["voiture.php"] = q =>
             {
+                foreach (string k in new[] { "Id_grup", "Id_subgrup", "nr_masina" }) if (q[k] == "0") q.P[k] = "";   // 0 = none chosen
                 string[] u = Find("users.txt", null, null, null, null, q["Id_user"]);
                 IEnumerable<string> c = u == null ? new string[0] : Cars(u);
                 if (q["Id_subgrup"].Length > 0 || q["Id_grup"].Length > 0)
