@@ -96,7 +96,7 @@ namespace SELNODEX
 								{if(sg[0]==a.lst_ourcars.Items[i].SubItems[0].Text){a.lst_ourcars.Items[i].SubItems[1].Text=sg[1];break;}}
 							}
 							sr.Close();
-						}else{File.Create(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"geofencing"+System.IO.Path.DirectorySeparatorChar+"geocar.txt");}
+						}else{File.Create(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"geofencing"+System.IO.Path.DirectorySeparatorChar+"geocar.txt").Close();}
 
 
 
@@ -114,7 +114,7 @@ namespace SELNODEX
 								{if(sg[0]==a.lstdisp.Items[i].SubItems[0].Text){a.lstdisp.Items[i].SubItems[3].Text=sg[1];break;}}
 							}
 							sr.Close();
-						}else{File.Create(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"geofencing"+System.IO.Path.DirectorySeparatorChar+"geodisp.txt");}
+						}else{File.Create(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"geofencing"+System.IO.Path.DirectorySeparatorChar+"geodisp.txt").Close();}
 
 
 

@@ -406,7 +406,7 @@ namespace SELNODEX
             this.flowLayoutPanel1.Controls.AddRange(new Control[] {this.button2, this.geofencing, this.button1, this.button3, this.button4, this.xpButton12, this.button6, this.xpButton1, this.label3, this.harti, this.gmap, this.rutare, this.xpButton14, this.xpButton11, this.xpButton7, this.xpButton8, this.xpButton10, this.xpButton2, this.button5});
             this.flowLayoutPanel1.Location = new Point(0, 24);
             this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-            this.flowLayoutPanel1.Size = new Size(970, 30);
+            this.flowLayoutPanel1.Size = new Size(970, 58);
             this.button2.Name = "button2";
             this.button2.Size = new Size(58, 24);
             this.button2.Text = "Backup";
@@ -498,11 +498,11 @@ namespace SELNODEX
             this.hidetb.Size = new Size(22, 24);
             this.hidetb.Text = "<";
             this.hidetb.Click += new System.EventHandler(this.hidetb_Click);
-            this.axWebBrowser1.Location = new Point(0, 56);
+            this.axWebBrowser1.Location = new Point(0, 86);
             this.axWebBrowser1.Name = "axWebBrowser1";
-            this.axWebBrowser1.Size = new Size(992, 620);
+            this.axWebBrowser1.Size = new Size(992, 590);
             this.pze.Controls.Add(this.tabControl1);
-            this.pze.Location = new Point(100, 56);
+            this.pze.Location = new Point(100, 86);
             this.pze.Name = "pze";
             this.pze.Size = new Size(280, 436);
             this.pze.Visible = false;
@@ -658,7 +658,7 @@ namespace SELNODEX
             this.gmes.Visible = false;
             this.dezarm.AllowUserToAddRows = false;
             this.dezarm.Columns.AddRange(new DataGridViewColumn[] {this.Column1, this.Column2});
-            this.dezarm.Location = new Point(560, 56);
+            this.dezarm.Location = new Point(560, 86);
             this.dezarm.Name = "dezarm";
             this.dezarm.Size = new Size(390, 62);
             this.dezarm.Visible = false;
