@@ -195,7 +195,7 @@ namespace SELNODEX
                     StreamReader sw5 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "firma.txt");
                     string s5;
                     if ((s5 = sw5.ReadLine()) != null)
-                        firma = s5;
+                        firma = s5.Substring(s5.IndexOf('\t') + 1);
                     sw5.Close();
                 }
 
@@ -221,7 +221,7 @@ namespace SELNODEX
                     StreamReader sw5 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "firma.txt");
                     string s5;
                     if ((s5 = sw5.ReadLine()) != null)
-                        firma = s5;
+                        firma = s5.Substring(s5.IndexOf('\t') + 1);
                     sw5.Close();
                 }
                 Programe_centrale f = new Programe_centrale(upsloggeofpuncte, firma, this);

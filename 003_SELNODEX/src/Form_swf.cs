@@ -220,7 +220,7 @@ namespace SELNODEX
 				string line=null;
 				// Only the first line of firma.txt is used; an empty file leaves the name empty.
 				if ((line = reader.ReadLine()) != null)
-					firma=line;
+					firma=line.Substring(line.IndexOf('\t')+1);
 				reader.Close();
 			}
 

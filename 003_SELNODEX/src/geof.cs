@@ -2853,7 +2853,7 @@ namespace SELNODEX
 					StreamReader sr = File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"firma.txt");
 					string s;
 					if((s= sr.ReadLine())!=null)
-						firma = s;
+						firma = s.Substring(s.IndexOf('\t')+1);
 					sr.Close();
 					
 				}

@@ -175,7 +175,7 @@ namespace SELNODEX
                     System.IO.StreamReader fgh = System.IO.File.OpenText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "firma.txt");
                     string text = null;
                     if ((text = fgh.ReadLine()) != null)
-                        firma = text;
+                        firma = text.Substring(text.IndexOf('\t') + 1);
                     fgh.Close();
 
                 }

@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SELNODEX;
+using Xunit;
+
+// A1-A16: the report dialog (alte_rapoarte) opened from the main window's report menus.
+public class ReportTests : IDisposable
+{
+    GpsServer.Server server;
+    string data;
+    Form1 f;
+
+    public ReportTests()
+    {
+        List<string> d;
+        f = Ui.Main(out server, out data, out d);
+    }
+
+    public void Dispose()
+    {
+        foreach (Form o in Application.OpenForms.Cast<Form>().Where(o => o != f).ToList()) o.Dispose();
+        f.Dispose(); server.Stop();
+    }
+
+    [Fact]
+    public void A1WorkReport()
+    {
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:10:00\t44262000\t26062000\t15\t90~~", "3\t08:20:00\t44263000\t26063000\t0\t0~~");
+        var m = Report("raportDeLucruToolStripMenuItem", a =>
+        {
+            Check(a, "points_car", 0);
+            Check(a, "zile", 1);
+            Ui.Get<DateTimePicker>(a, "from").Value = Ui.Get<DateTimePicker>(a, "to").Value = new DateTime(2024, 5, 14);
+            Ui.Click(a, "xpButton1");
+        });
+        Assert.Empty(m);
+        Assert.Contains("2024-05-14=Tuesday</td><td>10m 0s</td><td>10m 0s</td><td>8h 40m 0s</td>", Temp("UNU.html"));
+    }
+
+    [Fact]
+    public void A2TripSheetNamesTheClientOfAStop()
+    {
+        Derived("2024-05-14", "pozitii_stationari", "2024-05-14\tB-01-ABC\t1\t08:15:00\t09:15:00\t159948\t93960\t3600\t\t\t\tLipscani 1 la 5m");
+        Report("foiDeParcursToolStripMenuItem", a =>
+        {
+            Assert.Contains("There is no car checked!", OpenDialog.Msg(a, "xpButton44"));
+            Check(a, "points_car2", 0);
+            Ui.Get<DateTimePicker>(a, "points_from").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "points_to").Value = new DateTime(2024, 5, 13);
+            Assert.Contains("\"From\" must be before \"To\"", OpenDialog.Msg(a, "xpButton44"));
+            Ui.Get<DateTimePicker>(a, "points_to").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "xpButton44");
+        });
+        Assert.Contains("Client: Magazin Central", Temp("raportare.html"));
+    }
+
+    [Fact]
+    public void A3AutomatedTripSheetIsMailed()
+    {
+        Derived("2024-05-14", "pozitii_stationari", "2024-05-14\tB-01-ABC\t1\t08:15:00\t09:15:00\t159948\t93960\t3600\t\t\t\tLipscani 1 la 5m");
+        var m = Report("automateToolStripMenuItem", a =>
+        {
+            Assert.Contains("Nu ati ales nici un tip de raport", OpenDialog.Msg(a, "xpButton11"));
+            Ui.Get<ComboBox>(a, "tip_raport").SelectedIndex = 0;
+            Ui.Get<ComboBox>(a, "tip_actiune").SelectedIndex = 0;
+            Assert.Contains("Nu ati ales nici o masina", OpenDialog.Msg(a, "xpButton11"));
+            Ui.Get<ComboBox>(a, "car_actiune").SelectedIndex = 0;
+            Assert.Contains("nici o adresa", OpenDialog.Msg(a, "xpButton11"));
+            Ui.Get<Control>(a, "adresa_actiune").Text = "sef@firma.example";
+            Ui.Click(a, "xpButton11");
+            Assert.Contains("exista deja pe pozitia 1", OpenDialog.Msg(a, "xpButton11"));
+            Assert.Equal("Foi Parcurs\tMail\tB-01-ABC\tsef@firma.example", File.ReadAllText("actiuni.txt").Trim());
+            Check(a, "lista_actiuni", 0);
+            Ui.Get<DateTimePicker>(a, "action_from").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "action_to").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "xpButton13");
+            Ui.Get<ListView>(a, "lista_actiuni").Items[0].Selected = true;
+            Ui.Click(a, "xpButton12");
+            Assert.Equal("", File.ReadAllText("actiuni.txt"));
+        });
+        Assert.Equal(new[] { "|Actiunea a fost adaugata", "|Actiunea a fost stearsa" }, m);
+        Assert.Contains("Client: Magazin Central", File.ReadAllText(Path.Combine(data, "central/upload/mails/raportare.html")));
+        Assert.Contains("damail.php\tspre=sef@firma.example", Received);
+    }
+
+    [Fact]
+    public void A6SpeedingTodayFromTheServer()
+    {
+        DateTime n = DateTime.Now;
+        string dir = Path.Combine(data, "firme", n.Year.ToString(), n.Month.ToString(), n.Day.ToString(), "DemoFirma");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "b01abc.txt"), "1\t10:00:00\t44260000\t26060000\t20\t0~~\n2\t10:01:00\t44261000\t26061000\t40\t0~~\n");
+        Report("ziuaCurentaToolStripMenuItem", a =>
+        {
+            Check(a, "loco_cars", 0);
+            Ui.Click(a, "xpButton57");
+        });
+        Assert.Contains("v=144Km/h", Temp("deptras.html"));
+    }
+
+    [Fact]
+    public void A11DispatcherActivity()
+    {
+        File.WriteAllText(Path.Combine(data, "actdisp.txt"), "7\t2024-05-14 10:00:00\t2024-05-14\tuser=demo&pass=demo&idd=7&tip=4&nume=Usa&x=1&altedetalii=Ion\n");
+        Report("dispeceratToolStripMenuItem", a =>
+        {
+            Ui.Click(a, "button1");
+            Assert.Equal("Dispecer Demo", Ui.Get<Label>(a, "label34").Text);
+            Ui.Get<DateTimePicker>(a, "from_disp").Value = Ui.Get<DateTimePicker>(a, "to_disp").Value = new DateTime(2024, 5, 14);
+            Ui.Click(a, "button2");
+        });
+        Assert.Contains("<td>2024-05-14 10:00:00</td><td>Usa</td><td>Alocare alarma la: Ion</td>", Temp("rapdisp1.html"));
+        Assert.Contains("altedetalii=Ion", File.ReadAllText("disper/rapdisp/2024-05-14.txt"));
+    }
+
+    [Fact]
+    public void A16CloseStopsAliveAndOdometer()
+    {
+        Derived("2024-05-14", "raport_stationari", "2024-05-14\tB-01-ABC\t1\t08:00:00\t09:00:00\t159948\t93960\t3600", "2024-05-14\tB-02-XYZ\t1\t08:30:00\t10:00:00\t159949\t93960\t5400");
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:10:00\t44262000\t26062000\t15\t90~~", "3\t08:20:00\t44263000\t26063000\t0\t0~~");
+        File.WriteAllText("bonuri.txt", "2024-05-14 07:00:00\tB-01-ABC\t40\t300\t12000\t1\t-\n");
+        Report("contoareToolStripMenuItem", a =>
+        {
+            Check(a, "points_car2", 0);
+            Assert.Contains("Must be at least 2 car checked!", OpenDialog.Msg(a, "xpButton51"));
+            Check(a, "points_car2", 1);
+            Ui.Get<DateTimePicker>(a, "points_from").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "points_to").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "xpButton51");
+            Assert.Contains("2 caractere la user", OpenDialog.Msg(a, "xpButton41"));
+            Ui.Get<Control>(a, "user").Text = Ui.Get<Control>(a, "pass").Text = "demo";
+            Ui.Click(a, "xpButton41");
+            Assert.Equal("Tracker 1", Ui.Get<ListView>(a, "alive").Items[0].Text);
+            Ui.Get<DateTimePicker>(a, "panalak").Value = DateTime.Now;
+            Assert.Contains("doar pana ieri", OpenDialog.Msg(a, "xpButton28"));
+            Ui.Get<DateTimePicker>(a, "panalak").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Check(a, "points_car", 0, 1);
+            Ui.Click(a, "xpButton28");
+        });
+        Assert.Contains("<td><b>B-01-ABC</b></td><td><b>B-02-XYZ</b></td>", Temp("coliziuni.html"));
+        Assert.Contains("<tr><td>B-01-ABC</td><td>12000.", Temp("KILOMETRAJE.html"));
+        Assert.Contains("<tr><td>B-02-XYZ</td><td>Nu are kilometraje introduse</td>", Temp("KILOMETRAJE.html"));
+    }
+
+    [Fact]
+    public void A4DigitalSensorActivity()
+    {
+        Derived("2024-05-14", "pozitii_io", "2024-05-14\tB-01-ABC\t08:30:00\tMotor\tinchis\t44g26m6s\t26g6m0s\t\t\tLipscani", "2024-05-14\tB-01-ABC\t09:30:00\tMotor\tdeschis\t44g26m6s\t26g6m0s\t\t\tLipscani");
+        Report("digitaliToolStripMenuItem", a =>
+        {
+            Check(a, "points_car_s", 0);
+            Check(a, "zile_s", 1);
+            Ui.Get<DateTimePicker>(a, "from_s").Value = Ui.Get<DateTimePicker>(a, "to_s").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "h1_s").Value = DateTime.Today.AddHours(8);
+            Ui.Get<DateTimePicker>(a, "h2_s").Value = DateTime.Today.AddHours(10);
+            Ui.Click(a, "xpButton3");
+        });
+        Assert.Contains("Motor</td><td>1h 0m 0s</td><td>1h 0m 0s</td><td>1</td><td>1</td>", Temp("TREI.html"));
+    }
+
+    [Fact]
+    public void A10SynthesisExportedToTheCrm()
+    {
+        Derived("2024-05-14", "raport_global", "2024-05-14\tb01abc\tDistanta totala parcursa\t1234", "2024-05-14\tb01abc\tConsum estimat\t9.5");
+        Report("sintezeToolStripMenuItem", a =>
+        {
+            Assert.Contains("There is no car checked!", OpenDialog.Msg(a, "xpButton34"));
+            Check(a, "masini_sinteze", 0);
+            Ui.Get<DateTimePicker>(a, "dela_sinteze").Value = Ui.Get<DateTimePicker>(a, "panala_sinteze").Value = new DateTime(2024, 5, 14);
+            Ui.Click(a, "xpButton34");
+            ListViewItem r = Ui.Get<ListView>(a, "lista_sinteze").Items[0];
+            Assert.Equal(new[] { "B-01-ABC", "2024-05-14", "-", "-", "-", "1234", "-", "-", "9.5" }, r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text));
+            r.Checked = true;
+            Ui.Get<CheckBox>(a, "km_sinteze").Checked = Ui.Get<CheckBox>(a, "consum_sinteze").Checked = true;
+            Ui.Click(a, "xpButton35");
+        });
+        Assert.Contains("m2mkm.php\tid=501&zi=2024-05-14&km=1234&consum=9.5", Received);
+    }
+
+    [Fact]
+    public void A12TemperatureReport()
+    {
+        Derived("2024-05-14", "raport_tc", "2024-05-14\tb01abc\t08:00:00\t1\t215\t159948\t93960\tS1", "2024-05-14\tb01abc\t09:00:00\t1\t2050\t159948\t93960\tS1");
+        Report("temperaturaToolStripMenuItem", a =>
+        {
+            Assert.Contains("Nu ati ales nici o masina!", OpenDialog.Msg(a, "xpButton39"));
+            Check(a, "carlist_tc", 0);
+            Ui.Get<DateTimePicker>(a, "dela_tc").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "panala_tc").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "xpButton39");
+        });
+        Assert.Contains("<tr><td>2024-05-14 08:00:00</td><td>21.5</td>", Temp("raptc.html"));
+        Assert.Contains("<tr><td>2024-05-14 09:00:00</td><td>-5</td>", Temp("raptc.html"));
+    }
+
+    [Fact]
+    public void A5SensorEventsAgainstAZoneGroup()
+    {
+        Derived("2024-05-14", "pozitii_io", "2024-05-14\tB-01-ABC\t08:30:00\tMotor\tinchis\t44g26m6s\t26g6m0s\t\t\tLipscani", "2024-05-14\tB-01-ABC\t09:30:00\tMotor\tdeschis\t45g0m0s\t26g6m0s\t\t\tPloiesti");
+        Directory.CreateDirectory("goog/geof");
+        File.WriteAllText("goog/geof/Depou.txt", "44.42~26.09#44.45~26.09#44.45~26.12#44.42~26.12\n");
+        File.WriteAllText("goog/grupuri/Baze.txt", "google\tDepou\tArea\t-\n");
+        Report("digitaliToolStripMenuItem", a =>
+        {
+            Assert.Contains("Selectati mai intai un grup de zone", OpenDialog.Msg(a, "xpButton26"));
+            Check(a, "points_car_s", 0);
+            Check(a, "zile_s", 1);
+            Ui.Get<DateTimePicker>(a, "from_s").Value = Ui.Get<DateTimePicker>(a, "to_s").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "h1_s").Value = DateTime.Today.AddHours(8);
+            Ui.Get<DateTimePicker>(a, "h2_s").Value = DateTime.Today.AddHours(10);
+            Ui.Click(a, "xpButton3");
+            Ui.Get<ComboBox>(a, "grupuri_geof").SelectedItem = "Baze";
+            Ui.Click(a, "xpButton26");
+        });
+        Assert.Contains("<tr><td>b01abc</td><td>Motor</td><td>inchis</td><td>2024-05-14 08:30:00</td><td>google:Depou</td></tr>", Temp("SENZGEOF.html"));
+        Assert.Contains("<td>deschis</td><td>2024-05-14 09:30:00</td><td>-</td>", Temp("SENZGEOF.html"));
+    }
+
+    [Fact]
+    public void A7AccelerationComparedWithAReferenceCar()
+    {
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:00:02\t44261000\t26061000\t10\t0~~");
+        Day("2024-05-14", "b02xyz", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:00:02\t44261000\t26061000\t10\t0~~", "3\t08:00:04\t44261000\t26061000\t20\t0~~");
+        Report("regimDeMersToolStripMenuItem", a =>
+        {
+            Ui.Get<DateTimePicker>(a, "from_compar").Value = new DateTime(2024, 5, 15);
+            Ui.Get<DateTimePicker>(a, "to_compar").Value = new DateTime(2024, 5, 14);
+            Assert.Contains("\"From\" must be before or equal with \"To\"", OpenDialog.Msg(a, "xpButton10"));
+            Ui.Get<DateTimePicker>(a, "from_compar").Value = new DateTime(2024, 5, 14);
+            Check(a, "regim_cars", 1);
+            Ui.Get<ComboBox>(a, "etalon").SelectedItem = "B-01-ABC";
+            Ui.Get<ComboBox>(a, "tipcomparatie").SelectedItem = "Acceleration starting";
+            Ui.Click(a, "xpButton10");
+        });
+        Assert.Contains("<th><font color='red'>B-01-ABC</font></th><th><font color='black'>B-02-XYZ</font></th>", Temp("accel.html"));
+        Assert.Contains("<td><font color='red'>2</font></td><td><font color='black'>200%</font></td>", Temp("accel.html"));
+    }
+
+    [Fact]
+    public void A8PointRoute()
+    {
+        File.WriteAllText("points/Depou.txt", "Magazin\tBucharest\t-\t-2148\t6366\t100\t600\n");
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44263000\t26060000\t10\t0~~", "2\t08:10:00\t44258000\t26060000\t0\t0~~", "3\t08:40:00\t44258000\t26060000\t0\t0~~", "4\t08:50:00\t44263000\t26060000\t10\t0~~");
+        Report("traseeToolStripMenuItem", a =>
+        {
+            Assert.Contains("There is no group of points selected!", OpenDialog.Msg(a, "points_print"));
+            Ui.Get<ComboBox>(a, "points_group3").SelectedItem = "Depou";
+            Check(a, "points_car3", 0);
+            Ui.Get<DateTimePicker>(a, "points_from3").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "points_to3").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "points_print");
+        });
+        Assert.Contains("<tr><td>2024-05-14 00:00:00<->2024-05-14 08:10:00</td><td>Deplasare spre Magazin</td>", Temp("CINCI.html"));
+        Assert.Contains("<tr><td>2024-05-14 08:10:00<->2024-05-14 08:50:00</td><td>In zona Magazin</td>", Temp("CINCI.html"));
+        Assert.Contains("<tr><td>2024-05-14 08:50:00<->2024-05-14 23:00:00</td><td>Deplasare de la Magazin</td>", Temp("CINCI.html"));
+    }
+
+    [Fact]
+    public void A9CarAgainstAZone()
+    {
+        Directory.CreateDirectory("goog/geof");
+        File.WriteAllText("goog/geof/Depou.txt", "44.42~26.09#44.45~26.09#44.45~26.12#44.42~26.12\n");
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44258000\t26060000\t0\t0~~", "2\t08:04:00\t44258000\t26060000\t0\t0~~", "3\t08:20:00\t44300000\t26060000\t0\t0~~", "4\t08:24:00\t44300000\t26060000\t0\t0~~");
+        Derived("2024-05-14", "raport_stationari", "2024-05-14\tb01abc\t1\t08:00:00\t08:04:00\t159948\t93960\t240");
+        Report("activitatePeZoneToolStripMenuItem", a =>
+        {
+            Check(a, "geof_cars", 0);
+            ListView g = Ui.Get<ListView>(a, "geofs_group");
+            g.Items.Cast<ListViewItem>().Single(x => x.SubItems[1].Text == "Depou").Checked = true;
+            Ui.Get<DateTimePicker>(a, "geof_from").Value = new DateTime(2024, 5, 14, 8, 0, 0);
+            Ui.Get<DateTimePicker>(a, "geof_to").Value = new DateTime(2024, 5, 14, 8, 25, 0);
+            Ui.Click(a, "xpButton16");
+            Ui.Click(a, "xpButton17");
+        });
+        string h = Temp("GC.html");
+        Assert.Contains("<tr><td>2024-05-14 08:00:00</td><td>2024-05-14 08:04:00</td><td>Inauntru</td><td>0m</td></tr>", h);
+        Assert.Contains("<tr><td>2024-05-14 08:04:00</td><td>2024-05-14 08:20:00</td><td>Indecis</td>", h);
+        Assert.Contains("<tr><td>2024-05-14 08:20:00</td><td>2024-05-14 08:25:00</td><td>Afara</td><td>0m</td></tr>", h);
+        Assert.Contains("<tr><td>Inauntru</td><td>0m</td><td>4m 0s</td><td>4m 0s</td><td>1</td></tr>", h);
+    }
+
+    [Fact]
+    public void A13FuelProbeDropsAndRefills()
+    {
+        Derived("2024-05-14", "raport_sonda", "2024-05-14\tb01abc\t08:00:00\t1\t20\t200\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t08:05:00\t1\t20\t100\t44g26m6s\t26g6m0s\t0",
+            "2024-05-14\tb01abc\t08:55:00\t1\t20\t100\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t09:00:00\t1\t20\t180\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t09:30:00\t1\t20\t180\t44g26m6s\t26g6m0s\t0");
+        Report("sondaCombustibilToolStripMenuItem", a =>
+        {
+            Assert.Contains("Nu ati ales nici o masina!", OpenDialog.Msg(a, "xpButton49"));
+            Check(a, "carlist_sonda", 0);
+            Ui.Get<DateTimePicker>(a, "dela_sonda").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "panala_sonda").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            OpenDialog.Shell(a, "xpButton49");
+        });
+        string h = Temp("rapsonda.html");
+        Assert.Contains("<tr><td>2024-05-14 08:00:00</td><td>2024-05-14 08:05:00</td><td align='right'>55</td><td align='right'>5</td></tr>", h);
+        Assert.Contains("<tr><td>2024-05-14 08:55:00</td><td>2024-05-14 09:00:00</td><td align='right'>44</td><td align='right'>5</td></tr>", h);
+        Assert.Contains("Consum total:</b> 55L", h);
+    }
+
+    [Fact]
+    public void A14MobilEyeEvents()
+    {
+        Derived("2024-05-14", "raport_me", "2024-05-14\tb01abc\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72", "2024-05-14\tb02xyz\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72");
+        var m = Report("mobilEyeToolStripMenuItem", a =>
+        {
+            Check(a, "carlist_me", 0);
+            Check(a, "events_me", 0);
+            Ui.Get<DateTimePicker>(a, "dela_me").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "panala_me").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            Ui.Click(a, "xpButton31");
+        });
+        string h = Temp("rapme.html");
+        Assert.Contains(">2024-05-14 08:00:00</font></td><td align='left' bgcolor='#FFEBCD'><font face='arial, verdana' color='#CD3700' size='1'>Alarma masina</font>", h);
+        Assert.Contains(">72</font></td><td align='right' bgcolor='#FFEBCD'><font face='arial, verdana' color='#CD3700' size='1'>1.5</font></td><td align='right' bgcolor='#FFEBCD'><font face='arial, verdana' color='#CD3700' size='1'>30</font>", h);
+        Assert.DoesNotContain("B-02-XYZ", h);
+        Assert.Contains("Atentionare ciocnire frontala</font></td><td align='right' bgcolor='#FFEBCD'><font face='arial, verdana' color='#CD3700' size='1'>1</font>", h);
+    }
+
+    [Fact]
+    public void A15AnalogSensorChart()
+    {
+        File.WriteAllText("masini_io.txt", "B-01-ABC\tA#1#Nivel#1#L,100,10\n");
+        Day("2024-05-14", "txt_b01abc", "08:00:10\tUser\tan(1,600)");
+        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t10\t90~2024-05-14 08:00:00~", "2\t08:00:20\t44261000\t26061000\t20\t90~2024-05-14 08:00:20~");
+        Report("analogiciToolStripMenuItem", a =>
+        {
+            Assert.Contains("Nu ati ales nici o masina", OpenDialog.Msg(a, "xpButton21"));
+            Ui.Get<ComboBox>(a, "analogcar").SelectedItem = "B-01-ABC";
+            Ui.Get<ComboBox>(a, "analogsenzor").SelectedIndex = 0;
+            Ui.Get<DateTimePicker>(a, "dela_analogday").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "panala_analogday").Value = new DateTime(2024, 5, 14, 23, 0, 0);
+            OpenDialog.Shell(a, "xpButton21");
+        });
+        Assert.Contains("Nivel (C)');", Temp("grafan.html"));
+        Assert.Contains("[44.435,26.10167,new Date(2024, 4, 14, 8, 0, 20),54,50]", Temp("grafan.html"));
+    }
+
+    // ---- helpers ----
+    // Opens the report dialog as the main window's menu item does (modal), runs act on it, closes it;
+    // returns the texts of the modal dialogs seen meanwhile.
+    List<string> Report(string menu, Action<alte_rapoarte> act)
+    {
+        return OpenDialog.Open(() => Ui.Call(f, "xpButton12_Click", Ui.Get<object>(f, menu), EventArgs.Empty), act);
+    }
+
+    static void Check(Form a, string list, params int[] rows) { foreach (int i in rows) Ui.Get<ListView>(a, list).Items[i].Checked = true; }
+    static string Temp(string file) { return File.ReadAllText(Path.Combine("temp", file)); }
+    string Received { get { return File.ReadAllText(Path.Combine(data, "received.txt")); } }
+    static void Derived(string day, string name, params string[] rows)
+    {
+        DateTime d = DateTime.Parse(day);
+        string dir = Path.Combine("conflicte", "zile", d.Year.ToString(), d.Month.ToString(), d.Day.ToString(), "temp");
+        Directory.CreateDirectory(dir);
+        File.WriteAllLines(Path.Combine(dir, name + ".txt"), rows);
+    }
+    static void Day(string day, string car, params string[] rows)
+    {
+        DateTime d = DateTime.Parse(day);
+        string dir = Path.Combine("date", d.Year.ToString(), d.Month.ToString(), d.Day.ToString());
+        Directory.CreateDirectory(dir);
+        File.WriteAllLines(Path.Combine(dir, car + ".txt"), rows);
+    }
+}
+
+// Modal dialogs a test works in: open() shows a T with ShowDialog; act runs on it while it is shown, then it is
+// closed. Any other modal dialog still open after a second is read and closed; their texts are returned.
+static class OpenDialog
+{
+    static readonly HashSet<Form> busy = new HashSet<Form>();
+
+    // Clicks a button whose handler ends by opening its page with Process.Start: under Mono, with no
+    // xdg-open here, that throws Win32Exception ("Access denied") and starts nothing.
+    public static void Shell(Form f, string button)
+    {
+        try { Ui.Click(f, button); }
+        catch (System.Reflection.TargetInvocationException x) when (x.InnerException is System.ComponentModel.Win32Exception) { }
+    }
+
+    // The text of the first dialog a click opens.
+    public static string Msg(Form f, string button) { return Ui.Modals(() => Ui.Click(f, button)).FirstOrDefault() ?? "(none)"; }
+
+    public static List<string> Open<T>(Action open, Action<T> act) where T : Form
+    {
+        Exception err = null;
+        var seen = new List<string>();
+        var t = new Timer { Interval = 50 };
+        t.Tick += (s, e) =>
+        {
+            T a = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && !busy.Contains(x));
+            if (a == null) return;
+            t.Stop();
+            busy.Add(a);
+            var late = new Timer { Interval = 1000 };
+            var prev = new List<Form>();
+            late.Tick += (s2, e2) =>
+            {
+                var now = Application.OpenForms.Cast<Form>().Where(o => o.Modal && !busy.Contains(o)).ToList();
+                foreach (Form o in now.Intersect(prev).ToList())
+                { seen.Add(o.Text + "|" + o.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(o)); o.Close(); }
+                prev = now;
+            };
+            late.Start();
+            try { act(a); } catch (Exception x) { err = x; }
+            late.Dispose();
+            busy.Remove(a);
+            if (a.Visible) a.Close();
+        };
+        t.Start();
+        open();
+        t.Dispose();
+        if (err != null) throw new Exception("in " + typeof(T).Name, err);
+        return seen;
+    }
+}
