@@ -116,7 +116,7 @@ namespace SELNODEX
                                                 // time is moved by half the gap between the fixes.
                                                 // The segment's length is split half to the interval
                                                 // being closed and half to the one being opened.
-                                                timp_intrare_in_poly = DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(data) + " " + n[1]).AddSeconds((unixtimestamp(DateToStringMySQL(data) + " " + n[1]) - unixtimestamp(ultim_timp)) / 2));
+                                                timp_intrare_in_poly = DateTimeToStringMySQL(StringMySQLToDateTime(ultim_timp).AddSeconds((unixtimestamp(DateToStringMySQL(data) + " " + n[1]) - unixtimestamp(ultim_timp)) / 2));
                                                 dist_intrare_in_poly = 0.5 * dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat));
                                                 rezultat = rezultat + "\n" + timp_iesire_din_poly + "\t" + timp_intrare_in_poly + "\t" + "0" + "\t" + Math.Round(dist_iesire_din_poly + 0.5 * dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat)));
                                             }
@@ -153,7 +153,7 @@ namespace SELNODEX
                                         {
                                             if (timp_intrare_in_poly != "")
                                             {
-                                                timp_iesire_din_poly = DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(data) + " " + n[1]).AddSeconds((unixtimestamp(DateToStringMySQL(data) + " " + n[1]) - unixtimestamp(ultim_timp)) / 2));
+                                                timp_iesire_din_poly = DateTimeToStringMySQL(StringMySQLToDateTime(ultim_timp).AddSeconds((unixtimestamp(DateToStringMySQL(data) + " " + n[1]) - unixtimestamp(ultim_timp)) / 2));
                                                 dist_iesire_din_poly = 0.5 * dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat));
                                                 rezultat = rezultat + "\n" + timp_intrare_in_poly + "\t" + timp_iesire_din_poly + "\t" + "1" + "\t" + Math.Round(dist_intrare_in_poly + 0.5 * dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat)));
                                             }

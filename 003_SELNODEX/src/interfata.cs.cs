@@ -111,7 +111,7 @@ namespace SELNODEX
                                                     // hop distance goes to the closing outside row and
                                                     // half starts the inside total. For example, an 800
                                                     // m hop adds 400 to pasg and sets geof to 400.
-                                                    start = DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(b) + " " + curvals[1]).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
+                                                    start = DateTimeToStringMySQL(StringMySQLToDateTime(lastt).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
                                                     geof = 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp));
                                                     a = a + "\n" + stop + "\t" + start + "\t0\t" + Math.Round(pasg + 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp)));
                                                 }
@@ -155,7 +155,7 @@ namespace SELNODEX
                                             {
                                                 if (start != "")
                                                 {
-                                                    stop = DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(b) + " " + curvals[1]).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
+                                                    stop = DateTimeToStringMySQL(StringMySQLToDateTime(lastt).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
                                                     pasg = 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp));
                                                     a = a + "\n" + start + "\t" + stop + "\t1\t" + Math.Round(geof + 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp)));
                                                 }
@@ -194,7 +194,7 @@ namespace SELNODEX
                                         {
                                             if (start != "")
                                             {
-                                                stop = DateTimeToStringMySQL(StringMySQLToDateTime(DateToStringMySQL(b) + " " + curvals[1]).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
+                                                stop = DateTimeToStringMySQL(StringMySQLToDateTime(lastt).AddSeconds((unixtimestamp(DateToStringMySQL(b) + " " + curvals[1]) - unixtimestamp(lastt)) / 2));
                                                 pasg = 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp));
                                                 a = a + "\n" + start + "\t" + stop + "\t1\t" + Math.Round(geof + 0.5 * dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp)));
                                             }
