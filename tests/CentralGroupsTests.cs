@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using Xunit;
 using G = System.Drawing;
 
-// F13-F15 (central variants): point_groups_centrale and Programe_centrale, opened from FP's xpButton74/75,
-// their templates, groups, programs and day plans on the firm's central server, reports and advanced filters.
+// The central variants of the route-sheet window's point groups and programs: point_groups_centrale and
+// Programe_centrale, opened from FP's xpButton74/75, their templates, groups, programs and day plans on the firm's central server, reports and advanced filters.
 public class CentralGroupsTests : IDisposable
 {
     GpsServer.Server server;
@@ -28,8 +28,11 @@ public class CentralGroupsTests : IDisposable
         fp = Application.OpenForms.OfType<SELNODEX.FP>().Single();
         firma = Ui.Get<string>(fp, "firma");
         if (!mysql) { File.WriteAllText("pb.txt", "SITE:http://127.0.0.1:" + ((System.Net.WebProxy)System.Net.WebRequest.DefaultWebProxy).Address.Port + "/gps\n"); return; }
-        Q(File.ReadAllText("schema.sql").Split(';').Where(x => x.Contains("CREATE")).Concat(new[] { "clienti", "proprietati", "puncte_definite", "grupuri", "programe", "geozone" }.Select(t => "delete from " + t))
-            .Concat(sql.Select(s => s.StartsWith("insert") ? s.Replace("@f", firma) : "insert into clienti (denumire,harta,adresa,x,y,d,t,detalii,tip,lat,lon,P1,P2,P3,P4,P5,P6,P7,P8,P9,P10,firma) values ('" + s.Replace("\t", "','") + string.Concat(Enumerable.Repeat("','", 10)) + "','" + firma + "')")).ToArray());
+        Ui.Sql(string.Join(";", File.ReadAllText("schema.sql").Split(';').Where(x => x.Contains("CREATE"))) + ";delete from clienti;delete from proprietati;delete from puncte_definite;delete from grupuri;delete from programe;delete from geozone");
+        foreach (string s in sql)
+            if (s.StartsWith("insert")) Ui.Sql(s, firma);
+            else Ui.Sql("insert into clienti (denumire,harta,adresa,x,y,d,t,detalii,tip,lat,lon,P1,P2,P3,P4,P5,P6,P7,P8,P9,P10,firma) values (" + string.Join(",", Enumerable.Range(0, 22).Select(i => "@p" + i)) + ")",
+                s.Split('\t').Concat(Enumerable.Repeat("", 10)).Concat(new[] { firma }).ToArray<object>());
     }
 
     [Fact]
@@ -76,7 +79,7 @@ public class CentralGroupsTests : IDisposable
     [Fact]
     public void CentralGroupReportCountsTheVisitsOfItsPoints()
     {
-        Open(true, "insert into grupuri values ('Clienti Centru','@f')");
+        Open(true, "insert into grupuri values ('Clienti Centru',@p0)");
         Srv("upload/grupuri/1.txt", "P1\tRomania\tA\t100\t100\t200\t60\t-\tgeneric\nP2\tRomania\tB\t300\t300\t200\t60\t-\tgeneric\n");
         Func<double, string> ll = x => string.Join("\t", ((double[])Ui.Call(fp, "latlon_from_xy", x, x, "Romania")).Select(v => v.ToString("R")));
         File.WriteAllText(Directory.CreateDirectory("conflicte/zile/2024/5/14/temp").FullName + "/raport_stationari.txt",
@@ -177,7 +180,7 @@ public class CentralGroupsTests : IDisposable
     public void AdvancedFiltersAddPointsByZoneAndMapToGroupsAndPrograms()
     {
         double[] a = { 160000, 93600 }, c = { 160000, 96600 };
-        Open(true, "insert into puncte_definite values ('generic','001','@f')", "A\tRomania\ta\t1\t1\t100\t60\t-\tgeneric\t" + a[0] + "\t" + a[1],
+        Open(true, "insert into puncte_definite values ('generic','001',@p0)", "A\tRomania\ta\t1\t1\t100\t60\t-\tgeneric\t" + a[0] + "\t" + a[1],
             "C\tRomania\tc\t2\t2\t100\t60\t-\tgeneric\t" + c[0] + "\t" + c[1], "D\tBucharest\td\t3\t3\t100\t60\t-\tgeneric\t1\t2");
         double[] xy = (double[])Ui.Call(fp, "xy_from_latlon", "Romania", a[0], a[1]);
         File.WriteAllText("geofencing_centrale/Romania/Z1.txt", "Romania;;;" + xy[0] / 256 + "," + xy[1] / 256 + ",100");
@@ -261,34 +264,14 @@ public class CentralGroupsTests : IDisposable
     // Opens the central form by FP's button (ShowDialog) and hands it to act.
     void Central(string button, Func<Form, List<string>> act) { Assert.Null(Dlg(() => K(fp, button), act)); }
 
-    static void Q(params string[] sql)
-    {
-        using (var c = new MySqlConnector.MySqlConnection("Server=127.0.0.1;Database=selnodex;User ID=selnodex;Password=selnodex"))
-        { c.Open(); foreach (string s in sql) new MySqlConnector.MySqlCommand(s, c).ExecuteNonQuery(); }
-    }
-
-    // Runs open; the first modal form it shows gets act, then is closed. Returns what act returns
-    // (a failure of act is raised here, after the form is closed).
+    // Runs open; the first modal form it shows gets act (the message boxes act raises are left to act's
+    // own Ui.Modals), then is closed. Returns what act returns.
     static List<string> Dlg(Action open, Func<Form, List<string>> act)
     {
-        List<string> seen = null;
-        Exception err = null;
-        var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        bool done = false;
-        var t = new Timer { Interval = 100 };
-        t.Tick += (s, e) =>
-        {
-            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !before.Contains(x) && x.Modal);
-            if (f == null || done) return;
-            done = true;
-            t.Stop();
-            try { seen = act(f); } catch (Exception x) { err = new Exception(f.Text, x); }
-            if (!f.IsDisposed) f.Close();
-        };
-        t.Start();
-        try { open(); } finally { t.Stop(); t.Dispose(); }
-        if (err != null) throw err;
-        Assert.True(done);
-        return seen;
+        Form d = null;
+        List<string> r = null;
+        Ui.Modals(open, f => { if (d != null) return true; d = f; r = act(f); return false; });
+        Assert.NotNull(d);
+        return r;
     }
 }

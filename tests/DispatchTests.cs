@@ -5,17 +5,19 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
+using AxShockwaveFlashObjects;
 using SELNODEX;
 using Xunit;
 
-// D1-D6: the dispatch console (disper) of the main window, with its alarms, actions, alarm windows and web maps.
-// Nothing in the program opens disper or fills it (its feed is missing), so each test opens it with the main window
-// as parent, as its fields (cineeparinte, parinte1, Form1.disper1) set out, and adds the rows a feed would add.
+// D1-D6: the dispatch console (disper), opened by the map window when its movie sends the dispatcher's login and
+// id, with its alarms, actions, alarm windows and web maps. No code fills the console's rows, so the tests add
+// the rows a feed would add.
 public class DispatchTests : IDisposable
 {
 	GpsServer.Server server;
 	string data, host;
 	Form1 f;
+	Form_swf m;
 	disper d;
 
 	public DispatchTests()
@@ -23,17 +25,35 @@ public class DispatchTests : IDisposable
 		List<string> dl;
 		f = Ui.Main(out server, out data, out dl);
 		host = Ui.Get<string>(f, "server");
-		Dlg.Set(f, "upslog", "demo\tdemo\t" + host);
-		Dlg.Set(f, "iddisp", "7");
-		d = new disper(f, null);
-		Dlg.Set(d, "cineeparinte", 1);
-		Dlg.Set(f, "disper1", d);
-		Dlg.Set(f, "disp", 1);
-		d.Show();
-		Dlg.Https("www.dispatch-maps.example", "www.fleetmaps.example");
+		Ui.Get<ComboBox>(f, "harti").Text = "Bucharest";
+		Ui.Modals(() => Ui.Click(f, "xpButton1"));
+		m = Application.OpenForms.OfType<Form_swf>().Single();
+		Raise("upslog", "demo\tdemo\t" + host);
+		Raise("iddisp", "7");
+		Raise("iddisp", "7");
+		d = Application.OpenForms.OfType<disper>().Single();
+		Assert.Same(d, Ui.Get<disper>(m, "disper2"));
+		Https("www.dispatch-maps.example", "www.fleetmaps.example");
 	}
 
-	public void Dispose() { Dlg.CloseAll(f); server.Stop(); }
+	public void Dispose()
+	{
+		foreach (Form x in Application.OpenForms.Cast<Form>().Where(x => x != f).ToList())
+		{
+			if (x is dispaloc_gmap) Set(x, "closeok", 1);
+			if (x is dispec_gmap) Set(x, "nralocari", 0);
+			x.Dispose();
+		}
+		Ui.Get<System.Timers.Timer>(f, "RefreshTimerD").Stop();
+		f.Dispose();
+		server.Stop();
+	}
+
+	void Raise(string command, string args)
+	{
+		AxShockwaveFlash fl = Ui.Get<AxShockwaveFlash>(m, "axShockwaveFlash1");
+		fl.RaiseOnFSCommand(fl, new _IShockwaveFlashEvents_FSCommandEvent(command, args));
+	}
 
 	string Actions { get { string a = Path.Combine(data, "actdisp.txt"); return File.Exists(a) ? WebUtility.UrlDecode(File.ReadAllText(a)) : ""; } }
 	string Received { get { return File.ReadAllText(Path.Combine(data, "received.txt")); } }
@@ -47,11 +67,11 @@ public class DispatchTests : IDisposable
 		Ui.Get<Label>(r, "car").Text = car;
 		Ui.Get<TextBox>(r, "alocate").Text = "-";
 		Ui.Get<TextBox>(r, "last_date").Text = "2024-05-14 10:00:00";
-		Dlg.Set(r, "rest_date", rest);
+		Set(r, "rest_date", rest);
 		string n = alarma ? "nral" : "nrms";
 		int i = Ui.Get<int>(d, n);
 		Ui.Get<detdisper[]>(d, alarma ? "alarme" : "masini")[i] = r;
-		Dlg.Set(d, n, i + 1);
+		Set(d, n, i + 1);
 		Ui.Get<Panel>(d, alarma ? "alarms" : "cars").Controls.Add(r);
 		return r;
 	}
@@ -64,8 +84,10 @@ public class DispatchTests : IDisposable
 	{
 		Unit();
 		detdisper a = CarAlarm();
-		var seen = Dlg.Run(() => Ui.Click(a, "actiuni"), act =>
+		var seen = Ui.Modals(() => Ui.Click(a, "actiuni"), act =>
 		{
+			if (act is MR) Ui.Click(act, "xpButton2");
+			if (!(act is Actiuni)) return false;
 			ListView cars = Ui.Get<ListView>(act, "listView1");
 			Assert.Equal("B-02-XYZ", cars.Items[0].Text);
 			Assert.Equal("C01", Ui.Get<TextBox>(act, "cod").Text);
@@ -77,7 +99,8 @@ public class DispatchTests : IDisposable
 			Ui.Click(act, "xpButton1");
 			Assert.Equal("-", Ui.Get<TextBox>(a, "alocate").Text);
 			Ui.Click(act, "rezolvata");
-		}, mr => Ui.Click(mr, "xpButton2"));
+			return false;
+		});
 		Assert.Contains(seen, s => s.Contains("Nu ati bifat nici o masina"));
 		Assert.Contains(seen, s => s.Contains("Alarma a fost alocata"));
 		Assert.Contains(seen, s => s.Contains("Dezalocati mai intai masina"));
@@ -87,18 +110,22 @@ public class DispatchTests : IDisposable
 		Assert.Contains(log, l => l.Contains("tip=4&nume=C01~B-01-ABC~car~" + host) && l.Contains("altedetalii=AlocareLaB-02-XYZ"));
 		Assert.Contains(log, l => l.Contains("tip=5") && l.Contains("altedetalii=DezalocareDeLaB-02-XYZ"));
 		Assert.Contains(log, l => l.Contains("tip=6&nume=C01~B-01-ABC&motiv=<>") && l.Contains("2024-05-14 10:05:00<>") && l.Contains("<>FALSA<>"));
+		Assert.Equal("rezolvare", Ui.Get<AxShockwaveFlash>(m, "axShockwaveFlash1").GetVariable("_root.temp2"));
 	}
 
 	[Fact]
 	public void D1_AlarmIsSentToAnotherDispatcherAndPointCamerasAreShown()
 	{
 		CarAlarm();
-		var seen = Dlg.Run(() => Ui.Click(Ui.Get<detdisper[]>(d, "alarme")[0], "actiuni"), act => Ui.Click(act, "xpButton2"), cd =>
+		var seen = Ui.Modals(() => Ui.Click(Ui.Get<detdisper[]>(d, "alarme")[0], "actiuni"), cd =>
 		{
+			if (cd is Actiuni) Ui.Click(cd, "xpButton2");
+			if (!(cd is CD)) return false;
 			ListView l = Ui.Get<ListView>(cd, "lstdisp");
 			Assert.Equal(new[] { "Dispecer Noapte" }, l.Items.Cast<ListViewItem>().Select(i => i.Text));
 			l.Items[0].Checked = true;
 			Ui.Click(cd, "aloca");
+			return false;
 		});
 		Assert.Contains(seen, s => s.Contains("Alarma a fost pasata dispecerului Dispecer Noapte"));
 		Assert.Equal(0, Ui.Get<int>(d, "nral"));
@@ -107,7 +134,12 @@ public class DispatchTests : IDisposable
 		Assert.Contains("altedetalii=PasataLaDispecer Noapte", Actions);
 
 		detdisper p = PointAlarm();
-		seen = Dlg.Run(() => Ui.Click(p, "actiuni"), act => { Ui.Click(act, "xpButton9"); Ui.Click(act, "xpButton2"); }, cd => Ui.Click(cd, "aloca"));
+		seen = Ui.Modals(() => Ui.Click(p, "actiuni"), w =>
+		{
+			if (w is Actiuni) { Ui.Click(w, "xpButton9"); Ui.Click(w, "xpButton2"); }
+			if (w is CD) Ui.Click(w, "aloca");
+			return false;
+		});
 		Assert.Contains(seen, s => s.Contains("doar alarme de tip masina"));
 		ListView cams = Ui.Get<ListView>(Open<camere>(), "listView1");
 		Assert.Equal("http://cam.example/2", cams.Items[1].SubItems[1].Text);
@@ -117,7 +149,7 @@ public class DispatchTests : IDisposable
 	[Fact]
 	public void D1_LogIsShown()
 	{
-		Assert.Contains("Nu aveti log-uri.", Dlg.Run(() => Ui.Click(d, "xpButton6"))[0]);
+		Assert.Contains("Nu aveti log-uri.", Ui.Modals(() => Ui.Click(d, "xpButton6"))[0]);
 		File.WriteAllText(Path.Combine("temp", "logdisp.txt"), "10:00 alarma B-01-ABC");
 		Ui.Click(d, "xpButton6");
 		Assert.Equal("10:00 alarma B-01-ABC", Ui.Get<RichTextBox>(Open<viewlog>(), "richTextBox1").Text);
@@ -132,7 +164,7 @@ public class DispatchTests : IDisposable
 		AlarmarePunct a = Open<AlarmarePunct>();
 		ComboBox puncte = Ui.Get<ComboBox>(a, "cbx_nume_punct");
 		Assert.Equal(new object[] { "Magazin Central" }, puncte.Items.Cast<object>());
-		Assert.Contains("Nu ati ales nimic la criteriul", Dlg.Run(() => Ui.Click(a, "xpButton1"))[0]);
+		Assert.Contains("Nu ati ales nimic la criteriul", Ui.Modals(() => Ui.Click(a, "xpButton1"))[0]);
 		Ui.Get<TextBox>(a, "txtcrit").Text = "Lipscani";
 		Ui.Get<ComboBox>(a, "criteriu").SelectedIndex = 2;
 		Ui.Click(a, "xpButton1");
@@ -141,16 +173,17 @@ public class DispatchTests : IDisposable
 		Ui.Click(a, "xpButton2");
 		Assert.Equal("ALT", Ui.Get<Control>(a, "xpButton2").Text);
 		Assert.True(Ui.Get<Control>(a, "xpButton5").Enabled && Ui.Get<Control>(a, "xpButton9").Enabled);
-		Assert.Contains("Punctul a fost dezarmat.", Dlg.Run(() => Ui.Click(a, "xpButton5"))[0]);
+		Assert.Contains("Punctul a fost dezarmat.", Ui.Modals(() => Ui.Click(a, "xpButton5"))[0]);
 		Assert.Equal("0", server.Row("puncte.txt", "P001")[3]);
-		Assert.Contains("Stare punct: 0", Dlg.Run(() => Ui.Click(a, "xpButton7"))[0]);
-		Assert.Contains("Punctul a fost armat.", Dlg.Run(() => Ui.Click(a, "xpButton4"))[0]);
-		Assert.Contains("Punctul a fost alarmat.", Dlg.Run(() => Ui.Click(a, "xpButton3"))[0]);
+		Assert.Contains("Stare punct: 0", Ui.Modals(() => Ui.Click(a, "xpButton7"))[0]);
+		Assert.Contains("Punctul a fost armat.", Ui.Modals(() => Ui.Click(a, "xpButton4"))[0]);
+		Assert.Contains("Punctul a fost alarmat.", Ui.Modals(() => Ui.Click(a, "xpButton3"))[0]);
+		Assert.Contains("alpoints.php\tuser=demo&pass=demo&numep=Magazin Central&cod=P001", Received);
 		string[] p = server.Row("puncte.txt", "P001");
 		p[4] = "8h,12h;14h30m,18h;20h,19h;";
 		server.Put("puncte.txt", p);
 		string[] windows = null;
-		Dlg.Run(() => Ui.Click(a, "xpButton8"), w => windows = Ui.Get<ListView>(w, "intervale").Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text).ToArray());
+		Ui.Modals(() => Ui.Click(a, "xpButton8"), w => { if (w is FerestreDezarmare) windows = Ui.Get<ListView>(w, "intervale").Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text).ToArray(); return false; });
 		Assert.Equal(new[] { "8h-12h", "14h30m-18h" }, windows);
 		Ui.Click(a, "xpButton9");
 		Assert.Equal(2, Ui.Get<ListView>(Open<camere>(), "listView1").Items.Count);
@@ -167,12 +200,12 @@ public class DispatchTests : IDisposable
 		AlarmareMasina a = Open<AlarmareMasina>();
 		ListView cars = Ui.Get<ListView>(a, "lst_overcars");
 		Assert.Equal("B-01-ABC", cars.Items.Cast<ListViewItem>().Single().Text);
-		Assert.Contains("Select a car!!", Dlg.Run(() => Ui.Click(a, "Edit_car"))[0]);
+		Assert.Contains("Select a car!!", Ui.Modals(() => Ui.Click(a, "Edit_car"))[0]);
 		cars.Items[0].Selected = true;
-		Assert.Contains("Masina a fost alarmata", Dlg.Run(() => Ui.Click(a, "Edit_car"))[0]);
+		Assert.Contains("Masina a fost alarmata", Ui.Modals(() => Ui.Click(a, "Edit_car"))[0]);
 		Assert.Contains("alacar.php\tcar=B-01-ABC", Received);
 		Assert.Contains("tip=8&car=B-01-ABC", Actions);
-		Assert.Contains("Echipaj 1", Dlg.Run(() => Ui.Click(a, "View_car"))[0]);
+		Assert.Contains("Echipaj 1", Ui.Modals(() => Ui.Click(a, "View_car"))[0]);
 	}
 
 	[Fact]
@@ -190,7 +223,7 @@ public class DispatchTests : IDisposable
 		Ui.Click(a, "xpButton2");
 		Assert.Equal("T001", Ui.Get<TextBox>(a, "cod").Text);
 		Assert.Equal("1234", Ui.Get<TextBox>(a, "parola").Text);
-		Assert.Contains("Punctul a fost alarmat.", Dlg.Run(() => Ui.Click(a, "xpButton3"))[0]);
+		Assert.Contains("Punctul a fost alarmat.", Ui.Modals(() => Ui.Click(a, "xpButton3"))[0]);
 		Assert.Contains("bipmobil.php\tcar=Tracker 1&telcom=0700000000&semnif=100&tip=0&ippro=192.168.1.35&client=Ion Pop&datella=y", Received);
 		Assert.Contains("alpoints.php\tuser=demo&pass=demo&numep=Tracker 1&cod=T001", Received);
 		Assert.Contains("tip=10&nume=Tracker 1&cod=T001", Actions);
@@ -208,10 +241,10 @@ public class DispatchTests : IDisposable
 		Ui.Call(d, "apeldispecer");
 		string all = "C,B-02-XYZ,44.44,26.11,30,2024-05-14 10:01:00;A,B-01-ABC/car,44.43,26.10,0,2024-05-14 10:00:00";
 		Assert.Equal(all, Ui.Get<string>(g, "rest_date"));
-		Dlg.External(g).PopulateWindow("gata");
-		Assert.Equal(new[] { "argsula='" + all + "';search_local()", "argsula='" + all + "';search_local()" }, Dlg.Scripts(g));
+		External(g).PopulateWindow("gata");
+		Assert.Equal(new[] { "argsula='" + all + "';search_local()", "argsula='" + all + "';search_local()" }, Scripts(g));
 
-		Dlg.Run(() => Ui.Click(a, "actiuni"));
+		Ui.Modals(() => Ui.Click(a, "actiuni"));
 		Assert.Equal(1, Ui.Get<int>(g, "nralocari"));
 		dispaloc_gmap w = Ui.Get<dispaloc_gmap[]>(g, "alocari")[0];
 		Assert.True(File.Exists(Path.Combine("temp", "dispaloc0.html")));
@@ -219,10 +252,10 @@ public class DispatchTests : IDisposable
 		((MsHtmHstInterop.IDocHostUIHandler)w).GetExternal(out ext);
 		((IPopulateWindow5)ext).PopulateWindow("gata");
 		((IPopulateWindow5)ext).PopulateWindow("gata");
-		Assert.Equal(new[] { "argsula='refresh';search_local()", "argsula=';B-01-ABC_;car,44.43,26.10,0,2024-05-14 10:00:00';putpoz()" }, Dlg.Scripts(w));
-		Assert.Contains("Disjoin all alarms before", Dlg.Run(() => g.Close())[0]);
+		Assert.Equal(new[] { "argsula='refresh';search_local()", "argsula=';B-01-ABC_;car,44.43,26.10,0,2024-05-14 10:00:00';putpoz()" }, Scripts(w));
+		Assert.Contains("Disjoin all alarms before", Ui.Modals(() => g.Close())[0]);
 
-		Dlg.Run(() => Ui.Click(a, "actiuni"), act => Ui.Click(act, "rezolvata"), mr => Ui.Click(mr, "xpButton2"));
+		Ui.Modals(() => Ui.Click(a, "actiuni"), x => { if (x is Actiuni) Ui.Click(x, "rezolvata"); if (x is MR) Ui.Click(x, "xpButton2"); return false; });
 		Assert.Equal(0, Ui.Get<int>(g, "nralocari"));
 		Assert.Equal(1, Ui.Get<int>(w, "closeok"));   // let close; Mono closes no window while a dialog is up, so it closes now
 		w.Close();
@@ -248,87 +281,33 @@ public class DispatchTests : IDisposable
 		Ui.Click(u, "actiuni");
 		Assert.Equal(90, Ui.Get<NumericUpDown>(Open<setev>(), "vmax").Value);
 
-		string shown = Dlg.Run(() => Ui.Click(u, "cod"))[0];
+		string shown = Ui.Modals(() => Ui.Click(u, "cod"))[0];
 		foreach (string x in new[] { "C02", "Echipaj 2", "2024-05-14 10:01:00", "Car code" }) Assert.Contains(x, shown);
-		shown = Dlg.Run(() => Ui.Click(PointAlarm(), "cod"))[0];
+		shown = Ui.Modals(() => Ui.Click(PointAlarm(), "cod"))[0];
 		foreach (string x in new[] { "P001", "Magazin Central", "Point code", "0700000001", "2024-05-14 10:00:00" }) Assert.Contains(x, shown);
 	}
-}
 
-// Helpers of the dispatch and fleet tests.
-static class Dlg
-{
-	public static void Set(object o, string name, object v)
+	static void Set(object o, string name, object v)
 	{
 		for (Type t = o.GetType(); t != null; t = t.BaseType)
 		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f != null) { f.SetValue(o, v); return; }
+			FieldInfo x = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (x != null) { x.SetValue(o, v); return; }
 		}
 		throw new MissingFieldException(o.GetType().Name, name);
 	}
 
-	// Runs act; each modal window opened meanwhile is read as Ui.Modals reads it, the next step acts on
-	// each one that is not a message box, and whatever is still open afterwards is closed. A step's failure
-	// is thrown once act is done.
-	public static List<string> Run(Action act, params Action<Form>[] steps)
-	{
-		var seen = new List<string>();
-		var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-		MethodInfo texts = typeof(Ui).GetMethod("Texts", BindingFlags.Static | BindingFlags.NonPublic);
-		int n = 0;
-		Exception err = null;
-		EventHandler tick = null;
-		// each step gets a timer of its own for the windows it opens (a timer does not tick inside its own tick)
-		Action<Action<Form>, Form> watch = (step, f) =>
-		{
-			var t = new Timer { Interval = 100 };
-			t.Tick += tick;
-			t.Start();
-			try { step(f); }
-			catch (Exception e) { if (f == null) throw; err = err ?? e; }
-			finally { t.Stop(); t.Dispose(); }
-		};
-		tick = (s, e) =>
-		{
-			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-				if (!done.Contains(f) && f.Modal && !f.IsDisposed)
-				{
-					done.Add(f);
-					seen.Add((string)texts.Invoke(null, new object[] { f }));
-					if (!f.GetType().Name.Contains("MessageBox") && n < steps.Length) watch(steps[n++], f);
-					if (!f.IsDisposed && f.Visible) f.Close();
-				}
-		};
-		watch(x => act(), null);
-		if (err != null) throw new Exception("step: " + err.Message, err);
-		Assert.Equal(steps.Length, n);
-		return seen;
-	}
-
 	// The scripts a web map window ran, and the object its page reaches as window.external.
-	public static string[] Scripts(Form f) { return ((mshtml.HTMLWindow2Class)((mshtml.IHTMLDocument2)Ui.Get<AxSHDocVw.AxWebBrowser>(f, "axWebBrowser1").Document).parentWindow).scripturi.ToArray(); }
-	public static IPopulateWindow6 External(MsHtmHstInterop.IDocHostUIHandler h) { object o; h.GetExternal(out o); return (IPopulateWindow6)o; }
+	static string[] Scripts(Form w) { return ((mshtml.HTMLWindow2Class)((mshtml.IHTMLDocument2)Ui.Get<AxSHDocVw.AxWebBrowser>(w, "axWebBrowser1").Document).parentWindow).scripturi.ToArray(); }
+	static IPopulateWindow6 External(MsHtmHstInterop.IDocHostUIHandler h) { object o; h.GetExternal(out o); return (IPopulateWindow6)o; }
 
 	// The https pages of these hosts are asked for over http, so that they too reach the stand-in through the proxy.
-	public static void Https(params string[] hosts)
+	static void Https(params string[] hosts)
 	{
 		foreach (string h in hosts) WebRequest.RegisterPrefix("https://" + h + "/", new Http());
 	}
 	class Http : IWebRequestCreate
 	{
 		public WebRequest Create(Uri u) { return WebRequest.Create("http://" + u.Host + u.PathAndQuery); }
-	}
-
-	public static void CloseAll(Form1 main)
-	{
-		foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-		{
-			if (f is dispaloc_gmap) Set(f, "closeok", 1);
-			if (f is dispec_gmap) Set(f, "nralocari", 0);
-			if (f != main) f.Dispose();
-		}
-		Ui.Get<System.Timers.Timer>(main, "RefreshTimerD").Stop();
-		main.Dispose();
 	}
 }

@@ -28,46 +28,52 @@ public class FleetTests : IDisposable
 		Ui.Click(g, "xpButton1");
 	}
 
-	public void Dispose() { Dlg.CloseAll(f); server.Stop(); }
+	public void Dispose()
+	{
+		foreach (Form x in Application.OpenForms.Cast<Form>().Where(x => x != f).ToList()) x.Dispose();
+		Ui.Get<System.Timers.Timer>(f, "RefreshTimerD").Stop(); f.Dispose(); server.Stop();
+	}
 
 	ListView L(string name) { return Ui.Get<ListView>(g, name); }
 	string[] Texts(string list) { return L(list).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); }
 	void Sel(string list, string text) { foreach (ListViewItem i in L(list).Items) i.Selected = i.Text == text; }
 	string Table(string t) { return string.Join("\n", server.T(t).Select(r => string.Join("\t", r))); }
-	static Action<Form> Fill(string save, params string[] fieldValues)
+	static void Fill(Form w, params string[] fieldValues) { for (int i = 0; i < fieldValues.Length; i += 2) Ui.Get<Control>(w, fieldValues[i]).Text = fieldValues[i + 1]; }
+	// For Ui.Modals: the window of type T is filled and saved, the message boxes it shows are read and closed.
+	static Func<Form, bool> Save<T>(params string[] fieldValues) where T : Form
 	{
-		return w => { for (int i = 0; i < fieldValues.Length; i += 2) Ui.Get<Control>(w, fieldValues[i]).Text = fieldValues[i + 1]; Ui.Click(w, save); };
+		return w => { if (w is T) { Fill(w, fieldValues); Ui.Click(w, "SaveButton"); } return false; };
 	}
 
 	[Fact]
 	public void GroupsAndSubgroupsAreAddedEditedAndRemoved()
 	{
 		Assert.Equal(new[] { "1", "2" }, Texts("lst_grupuri"));
-		Assert.Contains("nu trebuie sa apara caracterul ;", Dlg.Run(() => Ui.Click(g, "add_grup"), w => { Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; Fill("SaveButton", "GrupText", "a;b")(w); })[1]);
-		Dlg.Run(() => Ui.Click(g, "add_grup"), w => { Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; Fill("SaveButton", "GrupText", "Timisoara")(w); });
+		Assert.Contains("nu trebuie sa apara caracterul ;", Ui.Modals(() => Ui.Click(g, "add_grup"), w => { if (w is AddGrupuri) Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; return Save<AddGrupuri>("GrupText", "a;b")(w); })[1]);
+		Ui.Modals(() => Ui.Click(g, "add_grup"), w => { if (w is AddGrupuri) Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; return Save<AddGrupuri>("GrupText", "Timisoara")(w); });
 		Assert.Contains("3\tTimisoara\t1", Table("groups.txt"));
 		Sel("lst_grupuri", "3");
-		Dlg.Run(() => Ui.Click(g, "edit_grup"), Fill("SaveButton", "GrupText", "Arad"));
+		Ui.Modals(() => Ui.Click(g, "edit_grup"), Save<EditGrupuri>("GrupText", "Arad"));
 		Assert.Contains("3\tArad\t1", Table("groups.txt"));
 		Assert.Equal("Arad", L("lst_grupuri").Items[2].SubItems[1].Text);
 
 		Sel("lst_grupuri", "3");
-		Dlg.Run(() => Ui.Click(g, "add_subgrup"), Fill("SaveButton", "SubgrupText", "Noapte", "Descriere", "tura"));
+		Ui.Modals(() => Ui.Click(g, "add_subgrup"), Save<AddSubgrupuri>("SubgrupText", "Noapte", "Descriere", "tura"));
 		Assert.Contains("3\tNoapte\ttura", Table("subgroups.txt"));
 		Assert.Contains("3\t3", Table("gsg.txt"));
 		Sel("lst_subgrupuri", "3");
-		Dlg.Run(() => Ui.Click(g, "edit_subgrup"), Fill("SaveButton", "SubgrupText", "Zi", "Descriere", "tura de zi"));
+		Ui.Modals(() => Ui.Click(g, "edit_subgrup"), Save<EditSubgrupuri>("SubgrupText", "Zi", "Descriere", "tura de zi"));
 		Assert.Contains("3\tZi\ttura de zi", Table("subgroups.txt"));
 		Assert.Equal("Zi", L("lst_subgrupuri").Items[2].SubItems[1].Text);
 
 		Sel("lst_grupuri", "1");
-		Assert.Contains("cannot delete a group with subgroups", Dlg.Run(() => Ui.Click(g, "remove_grup"))[0]);
+		Assert.Contains("cannot delete a group with subgroups", Ui.Modals(() => Ui.Click(g, "remove_grup"))[0]);
 		Sel("lst_subgrupuri", "1");
-		Assert.Contains("cannot erase one subgroup with cars", Dlg.Run(() => Ui.Click(g, "remove_subgrup"))[0]);
+		Assert.Contains("cannot erase one subgroup with cars", Ui.Modals(() => Ui.Click(g, "remove_subgrup"))[0]);
 		Sel("lst_subgrupuri", "3");
-		Assert.Empty(Dlg.Run(() => Ui.Click(g, "remove_subgrup")));
+		Assert.Empty(Ui.Modals(() => Ui.Click(g, "remove_subgrup")));
 		Sel("lst_grupuri", "3");
-		Assert.Empty(Dlg.Run(() => Ui.Click(g, "remove_grup")));
+		Assert.Empty(Ui.Modals(() => Ui.Click(g, "remove_grup")));
 		Assert.DoesNotContain("Zi", Table("subgroups.txt"));
 		Assert.DoesNotContain("Arad", Table("groups.txt"));
 		Assert.DoesNotContain("3\t3", Table("gsg.txt"));
@@ -79,22 +85,22 @@ public class FleetTests : IDisposable
 	{
 		Sel("lst_masini", "B-01-ABC");
 		Sel("lst_subgrupuri", "2");
-		Assert.Empty(Dlg.Run(() => Ui.Click(g, "plus_masina")));
+		Assert.Empty(Ui.Modals(() => Ui.Click(g, "plus_masina")));
 		Assert.Contains("2\tB-01-ABC", Table("sgm.txt"));
 		Assert.Equal(new[] { "CJ-03-DEF", "B-01-ABC" }, Texts("lstMasiniContinute"));
 		Sel("lstMasiniContinute", "CJ-03-DEF");
-		Assert.Contains("Masina trebuie sa ramana cel putin intr-un subgrup", Dlg.Run(() => Ui.Click(g, "minus_masina"))[0]);
+		Assert.Contains("Masina trebuie sa ramana cel putin intr-un subgrup", Ui.Modals(() => Ui.Click(g, "minus_masina"))[0]);
 		Sel("lstMasiniContinute", "B-01-ABC");
-		Assert.Empty(Dlg.Run(() => Ui.Click(g, "minus_masina")));
+		Assert.Empty(Ui.Modals(() => Ui.Click(g, "minus_masina")));
 		Assert.DoesNotContain("2\tB-01-ABC", Table("sgm.txt"));
 		Assert.Equal(new[] { "CJ-03-DEF" }, Texts("lstMasiniContinute"));
 
 		Sel("lst_masini", "CJ-03-DEF");
-		Dlg.Run(() => Ui.Click(g, "xpButton4"), Fill("SaveButton", "CarText", "CJ-09-NEW"));
+		Ui.Modals(() => Ui.Click(g, "xpButton4"), Save<EditMasina>("CarText", "CJ-09-NEW"));
 		Assert.Contains("CJ-09-NEW\tcj03def", Table("cars.txt"));
 		Assert.Contains("2\tCJ-09-NEW", Table("sgm.txt"));
 		Assert.Equal(new[] { "B-01-ABC", "B-02-XYZ", "CJ-09-NEW" }, Texts("lst_masini"));
-		Assert.Contains("Update success!", Dlg.Run(() => Ui.Click(g, "xpButton3"))[0]);
+		Assert.Contains("Update success!", Ui.Modals(() => Ui.Click(g, "xpButton3"))[0]);
 		Assert.Equal(new[] { "B-01-ABC", "B-02-XYZ", "CJ-09-NEW" }, File.ReadAllLines("masini.txt"));
 	}
 
@@ -102,47 +108,55 @@ public class FleetTests : IDisposable
 	public void ReportZoneIsSavedLoadedAndDeleted()
 	{
 		Sel("lst_masini", "B-02-XYZ");
-		var seen = Dlg.Run(() => Ui.Click(g, "xpButton5"), map => { }, z =>
+		var seen = Ui.Modals(() => Ui.Click(g, "xpButton5"), z =>
 		{
+			if (!(z is zonadef)) return false;
 			Assert.Equal("B-02-XYZ", Ui.Get<TextBox>(z, "car").Text);
-			Fill("xpButton1", "zona", "Centru", "detalii", "livrari", "coordonate", "44.1;26.1", "adresa", "d@demo.example")(z);
+			Fill(z, "zona", "Centru", "detalii", "livrari", "coordonate", "44.1;26.1", "adresa", "d@demo.example");
+			Ui.Click(z, "xpButton1");
 			Ui.Get<ComboBox>(z, "eveniment").SelectedIndex = 3;
 			Ui.Get<NumericUpDown>(z, "viteza").Value = 50;
 			Ui.Get<ComboBox>(z, "actiune").SelectedIndex = 2;
-			Fill("xpButton1", "coordonate", "44.1,26.1\n44.2,26.2\n44.3,26.1")(z);
+			Fill(z, "coordonate", "44.1,26.1\n44.2,26.2\n44.3,26.1");
+			Ui.Click(z, "xpButton1");
+			return false;
 		});
 		Assert.Contains(seen, s => s.Contains("Linia 1 are 1 coordonae in loc de 2!"));
 		Assert.Equal(new[] { "B-02-XYZ", "Centru", "livrari", "44.1,26.1;44.2,26.2;44.3,26.1;44.1,26.1", "DepasireViteza(50)", "SMS", "d@demo.example" }, server.Row("zona.txt", "B-02-XYZ"));
 
-		seen = Dlg.Run(() => Ui.Click(g, "xpButton5"), map => { }, z =>
+		seen = Ui.Modals(() => Ui.Click(g, "xpButton5"), z =>
 		{
+			if (!(z is zonadef)) return false;
 			Assert.Equal("Centru", Ui.Get<TextBox>(z, "zona").Text);
 			Assert.Equal("DepasireViteza", Ui.Get<ComboBox>(z, "eveniment").Text);
 			Assert.Equal(50, Ui.Get<NumericUpDown>(z, "viteza").Value);
 			Assert.Equal("44.1,26.1\n44.2,26.2\n44.3,26.1\n44.1,26.1", Ui.Get<RichTextBox>(z, "coordonate").Text);
 			Ui.Get<TextBox>(z, "adresa").Text = "e@demo.example";
 			Ui.Click(z, "xpButton1");
+			return false;
 		});
 		Assert.DoesNotContain(seen, s => s.Contains("coordonae"));
 		Assert.Equal("e@demo.example", server.Row("zona.txt", "B-02-XYZ")[6]);
 
-		Dlg.Run(() => Ui.Click(g, "xpButton5"), map => { }, z => Ui.Click(z, "xpButton3"));
+		Ui.Modals(() => Ui.Click(g, "xpButton5"), z => { if (z is zonadef) Ui.Click(z, "xpButton3"); return false; });
 		Assert.Null(server.Row("zona.txt", "B-02-XYZ"));
 	}
 
 	[Fact]
 	public void OdometerIsReadAndSet()
 	{
-		Assert.Contains("no selected car", Dlg.Run(() => Ui.Click(g, "xpButton6"))[0]);
+		Assert.Contains("no selected car", Ui.Modals(() => Ui.Click(g, "xpButton6"))[0]);
 		Sel("lst_masini", "B-01-ABC");
-		var seen = Dlg.Run(() => Ui.Click(g, "xpButton6"), k =>
+		var seen = Ui.Modals(() => Ui.Click(g, "xpButton6"), k =>
 		{
+			if (!(k is kilometraj)) return false;
 			Assert.Equal("2024-05-01 08:00:00", Ui.Get<TextBox>(k, "last_date").Text);
 			Assert.Equal("120500", Ui.Get<TextBox>(k, "last_km").Text);
 			Assert.Equal(120500, Ui.Get<NumericUpDown>(k, "km").Value);
 			Ui.Get<DateTimePicker>(k, "moment").Value = new DateTime(2024, 5, 20, 9, 0, 0);
 			Ui.Get<NumericUpDown>(k, "km").Value = 130000.5m;
 			Ui.Click(k, "SaveButton");
+			return false;
 		});
 		Assert.Contains(seen, s => s.Contains("Update success!"));
 		Assert.Equal(new[] { "B-01-ABC", "20240520090000", "130000.5" }, server.Row("kilometraj.txt", "B-01-ABC"));

@@ -84,15 +84,15 @@ public class FuelTests : IDisposable
         {
             Ui.Get<ComboBox>(c, "car_io").SelectedIndex = 0;
             ListView sz = Ui.Get<ListView>(c, "senzori");
-            Assert.Equal("Motor", sz.Items[0].Text);
             Ui.Get<TabControl>(c, "tabcontrol").SelectedTab = (TabPage)sz.Parent;
-            sz.Items[0].Selected = true;
+            ListViewItem motor = sz.Items.Cast<ListViewItem>().Single(i => i.Text == "Motor");
+            motor.Selected = true;
             OpenDialog.Open<detcsenz>(() => Ui.Call(sz, "OnDoubleClick", EventArgs.Empty), d => { Ui.Get<Control>(d, "consum").Text = "1.5"; Ui.Click(d, "xpButton1"); });
-            Assert.Equal("1.5", sz.Items[0].SubItems[1].Text);
+            Assert.Equal("1.5", motor.SubItems[1].Text);
             Assert.Contains("a fost salvat", OpenDialog.Msg(c, "xpButton9"));
         });
-        Assert.Contains("update_conscar.php\tcar=B-01-ABC&senzor=1&tip=D&consum=1.5", Received);
-        Assert.Contains("D#1#Motor#1#1.5~", File.ReadAllText("masini_io.txt"));
+        Assert.Contains("update_conscar.php\tcar=B-01-ABC&senzor=1&tip=I&consum=1.5", Received);
+        Assert.Contains("I#1#Motor#inchis#1.5~", File.ReadAllText("masini_io.txt"));
     }
 
     [Fact]
@@ -121,8 +121,9 @@ public class FuelTests : IDisposable
     [Fact]
     public void C7ObdReadingsOneColumnPerCode()
     {
+        // OBD codes ten seconds apart, which the shipped day (fixes minutes apart, no codes) does not have
         Directory.CreateDirectory("date/2024/5/14");
-        File.WriteAllText("date/2024/5/14/b01abc.txt", "1\t08:00:00\t44261000\t26061000\t10\t0~~x=0C=2000Ix=0D=36\n2\t08:01:00\t44262000\t26062000\t0\t0~~x=0C=800\n");
+        File.WriteAllText("date/2024/5/14/b01abc.txt", "1\t08:00:00\t44261000\t26061000\t10\t0~~x=0C=2000Ix=0D=36Ix=10=1500\n2\t08:00:10\t44262000\t26062000\t0\t0~~x=0C=800Ix=10=500\n");
         OpenDialog.Open<OBD>(() => Ui.Call(f, "oBDToolStripMenuItem_Click", null, EventArgs.Empty), o =>
         {
             Ui.Get<DateTimePicker>(o, "pozstatfrom").Value = Ui.Get<DateTimePicker>(o, "pozstatto").Value = new DateTime(2024, 5, 14);
@@ -132,9 +133,11 @@ public class FuelTests : IDisposable
             Ui.Get<ListView>(o, "points_car2").Items[0].Checked = true;
             Ui.Click(o, "xpButton1");
             ListView r = Ui.Get<ListView>(o, "lst_rez");
-            Assert.Equal(new[] { "Turatie motor", "Viteza" }, r.Columns.Cast<ColumnHeader>().Skip(5).Select(x => x.Text));
+            Assert.Equal(new[] { "Turatie motor", "Viteza", "MAF" }, r.Columns.Cast<ColumnHeader>().Skip(5).Select(x => x.Text));
             Assert.Equal("2000|36", r.Items[0].SubItems[5].Text + "|" + r.Items[0].SubItems[6].Text);
             Assert.Equal("800|", r.Items[1].SubItems[5].Text + "|" + r.Items[1].SubItems[6].Text);
+            Assert.Contains("Unitate de masura: rpm", OpenDialog.Msg(o, "xpButton3"));
+            Assert.Contains("100 grame aer", OpenDialog.Msg(o, "xpButton4"));
         });
     }
 
@@ -200,7 +203,7 @@ public class FuelTests : IDisposable
             }
             Ui.Click(b, "xpButton6");
         }));
-        Assert.Equal(new[] { "rompetrol", "lukoil", "mol", "patipan_motorina", "patipan_benzina" }, m.Select(x => x.Substring(x.IndexOf(": ") + 2)));
+        Assert.Equal(new[] { "rompetrol", "lukoil", "mol", "patipan_motorina", "patipan_benzina" }, m.Where(x => x.Contains("Format fisier bonuri: ")).Select(x => x.Split(new[] { ": ", "|" }, StringSplitOptions.None)[2]));
         string[] r = File.ReadAllLines("bonuri.txt");
         Assert.Equal(new[] { "2024-05-14 07:30:00\tB-01-ABC\t40\t284\t12000\t0\tRompetrol[Motorina ~ P1~C1]", "2024-05-14 08:15:00\tB-02-XYZ\t30\t300\t12500\t0\tLukoil[P6 ~ S5~L0]",
             "2024-05-15 09:10:11\tB-01-ABC\t35\t250\t12600\t0\tPetrom[P2 ~ C9~S1]", "2024-05-16 09:15:00\tB-02-XYZ\t20\t150\t-\t0\tMOL[S0 ~ P4~U6~X8]",
@@ -217,26 +220,17 @@ public class FuelTests : IDisposable
     static string Temp(string file) { return File.ReadAllText(Path.Combine("temp", file)); }
 
     // Clicks a button that asks for a file: path is typed into the file dialog it opens (Mono's) and Open clicked;
-    // every other modal dialog is read and closed. Returns their texts.
+    // every other modal dialog is read and closed. Returns the texts of all.
     static List<string> Pick(Form f, string button, string path)
     {
-        var seen = new List<string>();
-        var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        var t = new Timer { Interval = 50 };
-        t.Tick += (s, e) =>
+        return Ui.Modals(() => Ui.Click(f, button), d =>
         {
-            foreach (Form d in Application.OpenForms.Cast<Form>().Where(o => o.Modal && done.Add(o)).ToList())
-                if (d.GetType().DeclaringType == typeof(CommonDialog))
-                {
-                    object o = d.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
-                    ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).Text = path;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).PerformClick();
-                }
-                else { seen.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(d)); d.Close(); }
-        };
-        t.Start();
-        try { Ui.Click(f, button); } finally { t.Dispose(); }
-        return seen;
+            if (d.GetType().DeclaringType != typeof(CommonDialog)) return false;
+            object o = d.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
+            ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).PerformClick();
+            return true;
+        });
     }
 
     string Received { get { return File.ReadAllText(Path.Combine(data, "received.txt")); } }

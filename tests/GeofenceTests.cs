@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AxShockwaveFlashObjects;
 using SELNODEX;
@@ -40,7 +39,7 @@ public class GeofenceTests : IDisposable
             Ui.Get<ComboBox>(a, "server").SelectedIndex = 0;
             Ui.Get<TextBox>(a, "user").Text = "demo";
             Ui.Get<TextBox>(a, "pass").Text = "demo";
-            Press(a, "connect");
+            Ui.Click(a, "connect");
         });
         g = Application.OpenForms.OfType<geof>().Single();
     }
@@ -53,7 +52,7 @@ public class GeofenceTests : IDisposable
         Box(g, "cbx_harta").SelectedItem = "Bucharest";
         Assert.Equal("Bucharest", Var(g, "_root.textul"));
         Assert.Equal("gata", Var(g, "_root.naharta"));
-        Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = " Depou "; Press(n, "xpButton2"); });
+        Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = " Depou "; Ui.Click(n, "xpButton2"); });
         Assert.Equal("Depou", Box(g, "cbx_geof").Text);
         Box(g, "cbx_masina").SelectedItem = "B-02-XYZ";
         Ui.Click(g, "add");
@@ -75,7 +74,7 @@ public class GeofenceTests : IDisposable
         Assert.Equal("Bucharest;100,100;400,100;400,400;3", Var(g, "_root.textul"));
         Assert.Equal("gata", Var(g, "_root.geof"));
 
-        Dlg<rengeof>(() => Ui.Click(g, "xpButton12"), r => { Tx(r, "nume").Text = "Garaj"; Press(r, "xpButton2"); });
+        Dlg<rengeof>(() => Ui.Click(g, "xpButton12"), r => { Tx(r, "nume").Text = "Garaj"; Ui.Click(r, "xpButton2"); });
         z = Path.Combine("geofencing", "Bucharest", "Garaj");
         Assert.True(File.Exists(z + ".txt") && File.Exists(z + ".mas") && File.Exists(z + ".tif"));
         Assert.Empty(Directory.GetFiles(Path.Combine("geofencing", "Bucharest"), "Depou.*"));
@@ -94,8 +93,8 @@ public class GeofenceTests : IDisposable
         Assert.Contains("No map is loaded", Ui.Modals(() => Ui.Click(g, "save"))[0]);
         Box(g, "cbx_harta").SelectedItem = "Bucharest";
         Assert.Contains("No geofence is selected", Ui.Modals(() => Ui.Click(g, "save"))[0]);
-        Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = "Drum"; Press(n, "xpButton2"); });
-        Assert.Contains("Exista deja", Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = "Drum"; Press(n, "xpButton2"); })[0]);
+        Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = "Drum"; Ui.Click(n, "xpButton2"); });
+        Assert.Contains("Exista deja", Dlg<newgeof>(() => Ui.Click(g, "xpButton11"), n => { Tx(n, "nume").Text = "Drum"; Ui.Click(n, "xpButton2"); }).Last());
         Assert.Contains("no saved geofence", Ui.Modals(() => Ui.Click(g, "preview"))[0]);
         Assert.Contains("not saved yet", Ui.Modals(() => Ui.Click(g, "xpButton2"))[0]);
         Box(g, "comboBox1").Text = "Line";
@@ -170,9 +169,9 @@ public class GeofenceTests : IDisposable
             foreach (string n in new[] { "A", "B" }) { Box(c, "cbx_geof").SelectedItem = n; Ui.Click(c, "add"); }
             Ui.Get<ListBox>(c, "lst_geof").SelectedIndex = 1;
             Ui.Click(c, "xpButton4");
-            Press(c, "save");
+            Ui.Click(c, "save");
             rows = Lv(c, "gecar").Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
-        })[0]);
+        }).Last());
         Assert.Equal(new[] { "B-01-ABC\tB/Bucharest;A/Bucharest", "B-02-XYZ\tA/Bucharest", "CJ-03-DEF\t" }, File.ReadAllLines(Path.Combine("geofencing", "geocar.txt")));
         Assert.Equal(new[] { "B/Bucharest:B-01-ABC:", "A/Bucharest:B-02-XYZ:B-01-ABC" }, rows);
 
@@ -184,7 +183,7 @@ public class GeofenceTests : IDisposable
             Box(c, "cbx_harta").SelectedItem = "Bucharest";
             Box(c, "cbx_geof").SelectedItem = "A";
             Ui.Click(c, "add");
-            Press(c, "save");
+            Ui.Click(c, "save");
         });
         Assert.Equal("Dispecer Noapte\tA/Bucharest", File.ReadAllText(Path.Combine("geofencing", "geodisp.txt")).Trim());
     }
@@ -207,7 +206,7 @@ public class GeofenceTests : IDisposable
         Assert.Equal(new object[] { "B-01-ABC" }, Ui.Get<ListBox>(c, "lst_masini").Items.Cast<object>());
         Assert.Equal("Line", Box(c, "comboBox1").Text);
 
-        Dlg<newgeof_central>(() => Ui.Click(c, "xpButton3"), n => { Tx(n, "nume").Text = "Depou"; Press(n, "xpButton2"); });
+        Dlg<newgeof_central>(() => Ui.Click(c, "xpButton3"), n => { Tx(n, "nume").Text = "Depou"; Ui.Click(n, "xpButton2"); });
         Box(c, "comboBox1").Text = "Area";
         Assert.Contains("successfuly added on central server", Fs(c, "gatasave", ",1,1;,5,5;,9,1;,2")[0]);
         Assert.Contains("2\tDepou\tDemoFirma\tBucharest\t0", File.ReadAllText(Path.Combine(data, "central", "geozone.txt")));
@@ -215,7 +214,7 @@ public class GeofenceTests : IDisposable
         Assert.True(File.Exists(Path.Combine(data, "central", "upload", "geozone", "2.tif")));
         Assert.Contains("Depou\tBucharest\t0", File.ReadAllText(Path.Combine("temp", "geozone_centrale.txt")));
 
-        Dlg<rengeof_central>(() => Ui.Click(c, "xpButton4"), r => { Tx(r, "nume").Text = "Garaj"; Press(r, "xpButton2"); });
+        Dlg<rengeof_central>(() => Ui.Click(c, "xpButton4"), r => { Tx(r, "nume").Text = "Garaj"; Ui.Click(r, "xpButton2"); });
         Assert.Contains("2\tGaraj\tDemoFirma", File.ReadAllText(Path.Combine(data, "central", "geozone.txt")));
         Assert.True(File.Exists(dir + "Garaj.tif"));
         Ui.Get<ListBox>(c, "lst_masini").Items.Add("CJ-03-DEF");
@@ -247,8 +246,9 @@ public class GeofenceTests : IDisposable
     [Fact]
     public void CentralGeofencesListedFromMariaDB()
     {
-        Sql(File.ReadAllText(Path.Combine(Ui.Root, "003_SELNODEX", "data", "schema.sql")));
-        Sql("delete from geozone where firma='DemoFirma'; insert into geozone (denumire,harta,tip,firma) values ('Zona Db','Bucharest','0','DemoFirma'),('Alta','Romania','1','DemoFirma'),('Straina','Bucharest','0','AltaFirma')");
+        Ui.Sql(File.ReadAllText(Path.Combine(Ui.Root, "003_SELNODEX", "data", "schema.sql")));
+        Ui.Sql("delete from geozone where firma=@p0; insert into geozone (denumire,harta,tip,firma) values (@p2,@p3,@p4,@p0),(@p5,@p6,@p7,@p0),(@p8,@p3,@p4,@p1)",
+            "DemoFirma", "AltaFirma", "Zona Db", "Bucharest", "0", "Alta", "Romania", "1", "Straina");
         try
         {
             Open();
@@ -257,12 +257,12 @@ public class GeofenceTests : IDisposable
             Assert.Equal(new[] { "Alta\tRomania\t1", "Zona Db\tBucharest\t0" }, File.ReadAllLines(Path.Combine("temp", "geozone_centrale.txt")));
             Box(c, "cbx_harta").SelectedItem = "Bucharest";
             Assert.Equal(new object[] { "Zona Db" }, Box(c, "cbx_geof").Items.Cast<object>());
-            Sql("insert into geozone (denumire,harta,tip,firma) values ('Noua','Romania','1','DemoFirma')");
-            Dlg<newgeof_central>(() => Ui.Click(c, "xpButton3"), n => { Tx(n, "nume").Text = "Depou"; Press(n, "xpButton2"); });
+            Ui.Sql("insert into geozone (denumire,harta,tip,firma) values (@p0,@p1,@p2,@p3)", "Noua", "Romania", "1", "DemoFirma");
+            Dlg<newgeof_central>(() => Ui.Click(c, "xpButton3"), n => { Tx(n, "nume").Text = "Depou"; Ui.Click(n, "xpButton2"); });
             Assert.Contains("successfuly added", Fs(c, "gatasave", ",1,1;,5,5;,9,1;,2")[0]);
             Assert.Contains("Noua\tRomania\t1", File.ReadAllText(Path.Combine("temp", "geozone_centrale.txt")));
         }
-        finally { Sql("delete from geozone where firma in ('DemoFirma','AltaFirma')"); }
+        finally { Ui.Sql("delete from geozone where firma in (@p0,@p1)", "DemoFirma", "AltaFirma"); }
     }
 
     [Fact]
@@ -270,33 +270,40 @@ public class GeofenceTests : IDisposable
     {
         Open();
         List<string> scripts = null;
-        Dlg<googlezone>(() => Ui.Click(g, "xpButton13"), w =>
+        List<string> said = Ui.Modals(() => Ui.Click(g, "xpButton13"), x =>
         {
+            if (x is newgeofgoog) { Tx(x, "nume").Text = "Web1"; Ui.Click(x, "xpButton2"); }
+            if (x is rengeofgoog) { Tx(x, "nume").Text = "Web2"; Ui.Click(x, "xpButton2"); }
+            googlezone w = x as googlezone;
+            if (w == null) return false;
             var b = Ui.Get<AxSHDocVw.AxWebBrowser>(w, "axWebBrowser1");
             Assert.Equal("http://www.geodemo.example/demo/geozone.html", b.LocationURL);
             var doc = (mshtml.HTMLDocumentClass)b.Document;
             scripts = ((mshtml.HTMLWindow2Class)doc.parentWindow).scripturi;
             Assert.Contains("B-01-ABC", Box(w, "cbx_masina").Items.Cast<string>());
-            Assert.Contains("No geofence", Ui.Modals(() => Ui.Click(w, "save"))[0]);
-            Dlg<newgeofgoog>(() => Ui.Click(w, "xpButton11"), n => { Tx(n, "nume").Text = "Web1"; Press(n, "xpButton2"); });
+            Ui.Click(w, "save");
+            Ui.Click(w, "xpButton11");
             Box(w, "cbx_masina").SelectedItem = "B-02-XYZ";
             Ui.Click(w, "add");
             Ui.Click(w, "save");
             Assert.Equal("argsula='';getgeof()", scripts.Last());
             object ext;
             doc.UIHandler.GetExternal(out ext);
-            Assert.Contains("saved", Ui.Modals(() => ((IPopulateWindow4)ext).PopulateWindow("salvaregeof;2;44.1,26.1|44.2,26.2|44.1,26.2"))[0]);
+            ((IPopulateWindow4)ext).PopulateWindow("salvaregeof;2;44.1,26.1|44.2,26.2|44.1,26.2");
             string z = Path.Combine("goog", "geof", "Web1");
             Assert.Equal("44.1,26.1|44.2,26.2|44.1,26.2", File.ReadAllText(z + ".txt").Trim());
             Assert.Equal("B-02-XYZ", File.ReadAllText(z + ".mas").Trim());
             Ui.Click(w, "preview");
             Assert.Equal(new[] { "argsula='1';puttip()", "argsula='44.1,26.1|44.2,26.2|44.1,26.2';putold()" }, scripts.Skip(scripts.Count - 2));
-            Dlg<rengeofgoog>(() => Ui.Click(w, "xpButton12"), r => { Tx(r, "nume").Text = "Web2"; Press(r, "xpButton2"); });
+            Ui.Click(w, "xpButton12");
             Assert.True(File.Exists(Path.Combine("goog", "geof", "Web2.txt")) && !File.Exists(z + ".txt"));
             Ui.Click(w, "delete");
             Assert.Empty(Directory.GetFiles(Path.Combine("goog", "geof")));
             Assert.Equal("argsula='';deleteOverlays()", scripts.Last());
+            return false;
         });
+        Assert.Contains(said, t => t.Contains("No geofence"));
+        Assert.Contains(said, t => t.Contains("The geofence was saved"));
         Assert.NotNull(scripts);
     }
 
@@ -313,8 +320,8 @@ public class GeofenceTests : IDisposable
         {
             Assert.Equal("C01", Tx(d, "cod").Text);
             Tx(d, "telefon").Text = "0733111222";
-            Press(d, "save");
-        })[0]);
+            Ui.Click(d, "save");
+        }).Last());
         string det = "C01~Str. Victoriei 10~Ion Popescu~1234~Duba~0733111222~A1~Echipaj 1";
         Assert.Equal("B-01-ABC\t7\t" + det, File.ReadAllText(Path.Combine(data, "monitor.txt")).Trim());
         Assert.Equal(det, car.SubItems[2].Text);
@@ -340,47 +347,10 @@ public class GeofenceTests : IDisposable
         return x.Root.Element("Firme").Elements().Select(e => e.Element("Nume").Value + ":" + e.Element("X").Value + "," + e.Element("Y").Value).ToArray();
     }
 
-    static void Sql(string sql)
-    {
-        var c = new MySQLDriverCS.MySQLConnection(new MySQLDriverCS.MySQLConnectionString("127.0.0.1", "selnodex", "selnodex", "selnodex").AsString);
-        c.Open();
-        foreach (string s in sql.Split(';').Where(s => s.Trim().Length > 0))
-            new MySQLDriverCS.MySQLCommand(s, c).ExecuteNonQuery();
-        c.Close();
-    }
-
-    // Clicks a button of an open dialog, reading and closing the messages it shows.
-    static List<string> said;
-    static void Press(Form x, string b) { said = Ui.Modals(() => Ui.Click(x, b)); }
-
-    // Runs act; the modal dialog of type T it opens is handed to inside, then closed; any other
-    // modal dialog is read and closed. Returns the texts read, then those of the last Press.
+    // For Ui.Modals: the dialog of type T opened by act goes to inside, then is closed; the message boxes
+    // shown meanwhile are read and closed. Returns the texts read, those of the dialog first.
     static List<string> Dlg<T>(Action act, Action<T> inside) where T : Form
     {
-        var seen = new List<string>();
-        said = null;
-        var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        bool busy = false;
-        Exception err = null;
-        MethodInfo texts = typeof(Ui).GetMethod("Texts", BindingFlags.NonPublic | BindingFlags.Static);
-        var t = new Timer { Interval = 100 };
-        t.Tick += (s, e) =>
-        {
-            if (busy) return;
-            foreach (Form x in Application.OpenForms.Cast<Form>().ToList())
-                if (!done.Contains(x) && x.Modal && !x.IsDisposed)
-                {
-                    done.Add(x);
-                    busy = true;
-                    try { if (x is T) inside((T)x); else seen.Add((string)texts.Invoke(null, new object[] { x })); }
-                    catch (Exception ex) { err = err ?? ex; }
-                    finally { busy = false; if (!x.IsDisposed && x.Visible) x.Close(); }
-                }
-        };
-        t.Start();
-        try { act(); }
-        finally { t.Stop(); t.Dispose(); }
-        if (err != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(err).Throw();
-        return seen.Concat(said ?? new List<string>()).ToList();
+        return Ui.Modals(act, x => { if (x is T) inside((T)x); return false; });
     }
 }

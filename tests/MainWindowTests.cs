@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -121,16 +120,14 @@ public class MainWindowTests : IDisposable
         Assert.Contains("choose a single car", Ui.Modals(() => Ui.Click(f, "xpButton6"))[0]);
         object ext;   // the web map's window.external hands over the view the user asks for
         ((MsHtmHstInterop.IDocHostUIHandler)f).GetExternal(out ext);
-        ((SELNODEX.IPopulateWindow_F1)ext).PopulateWindow("cereruta;harta.php?dela=2024-03-04~08_00_00&panala=2024-03-04~09_00_00&nr_masina=B-01-ABC");
+        ((SELNODEX.IPopulateWindow_F1)ext).PopulateWindow("cereruta;harta.php?dela=2024-05-14~08_00_00&panala=2024-05-14~09_00_00&nr_masina=B-01-ABC");
         Assert.Contains("no backup on this day", Ui.Modals(() => Ui.Click(f, "xpButton6"))[0]);
-        Directory.CreateDirectory("date/2024/3/4");
-        File.WriteAllText("date/2024/3/4/b01abc.txt", Poz);
-        File.WriteAllText("date/2024/3/4/ev_b01abc.txt", Ev);
+        SampleDay("b01abc");
         Ui.Get<ListView>(f, "lst_ev").Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "Marfa").Checked = true;
         Assert.Empty(Ui.Modals(() => Ui.Click(f, "xpButton6")));
         x = File.ReadAllText("temp/events.xml");
         Assert.Equal(4, x.Split(new[] { "<Event2>" }, StringSplitOptions.None).Length - 1);
-        Assert.Contains("<Adresa>2024-03-04 08:20:00;;4;</Adresa>", x);
+        Assert.Contains("<Adresa>2024-05-14 08:20:00;;4;</Adresa>", x);
         Assert.Contains("<Telefon>Marfa inchis</Telefon>", x);
     }
 
@@ -175,7 +172,7 @@ public class MainWindowTests : IDisposable
         Assert.Equal("CJ-03-DEF", dz.Rows[0].Cells[0].Value);
         Assert.InRange((DateTime.Parse((string)dz.Rows[0].Cells[1].Value) - DateTime.Now).TotalSeconds, 590, 610);
         var late = new List<string>();
-        Drive(s => { for (int i = 0; i < 60; i++) Ui.Call(f, "DisplayTimeEvent", null, null); },
+        Ui.Modals(() => { for (int i = 0; i < 60; i++) Ui.Call(f, "DisplayTimeEvent", null, null); },
             m => { if (m is SELNODEX.latecars) foreach (ListViewItem i in Ui.Get<ListView>(m, "listView1").Items) late.Add(i.Text + "\t" + i.SubItems[1].Text); return false; });
         Assert.Equal(new[] { "B-02-XYZ\t2024-05-14 10:20:00" }, late);
     }
@@ -185,7 +182,7 @@ public class MainWindowTests : IDisposable
     {
         Start();
         string[] rows = null;
-        Drive(s => Ui.Get<ToolStripMenuItem>(f, "culoriTrackingToolStripMenuItem").PerformClick(), m =>
+        Ui.Modals(() => Ui.Get<ToolStripMenuItem>(f, "culoriTrackingToolStripMenuItem").PerformClick(), m =>
         {
             if (m is SELNODEX.coltrack)
             {
@@ -208,12 +205,10 @@ public class MainWindowTests : IDisposable
     public void RenameACarInTheBackupRenamesItsDayFilesAndReports()
     {
         Start();
-        Directory.CreateDirectory("date/2024/3/4");
-        Directory.CreateDirectory("conflicte/zile/2024/3/4/temp");
-        File.WriteAllText("date/2024/3/4/b99old.txt", Poz);
-        File.WriteAllText("date/2024/3/4/ev_b99old.txt", Ev);
-        File.WriteAllText("conflicte/zile/2024/3/4/temp/raport_conflicte.txt", "2024-03-04\tB-99-OLD\t-\t08:05:00\tVL\n");
-        var said = Drive(s => Ui.Get<ToolStripMenuItem>(f, "redenumireMasiniToolStripMenuItem").PerformClick(), m =>
+        SampleDay("b99old");
+        Directory.CreateDirectory("conflicte/zile/2024/5/14/temp");
+        File.WriteAllText("conflicte/zile/2024/5/14/temp/raport_conflicte.txt", "2024-05-14\tB-99-OLD\t-\t08:05:00\tVL\n");
+        var said = Ui.Modals(() => Ui.Get<ToolStripMenuItem>(f, "redenumireMasiniToolStripMenuItem").PerformClick(), m =>
         {
             if (!(m is SELNODEX.rencar)) return false;
             TextBox old = Ui.Get<TextBox>(m, "oldnumber");
@@ -230,17 +225,8 @@ public class MainWindowTests : IDisposable
         Assert.Contains(said, d => d.Contains("Nu ati ales noul numar!"));
         Assert.Contains(said, d => d.Contains("Numele masinii a fost schimbat in o zi."));
         Assert.Contains(said, d => d.Contains("schimbat in 1 fisiere din conflicte"));
-        Assert.Equal(new[] { "b02xyz.txt", "ev_b02xyz.txt" }, Directory.GetFiles("date/2024/3/4").Select(Path.GetFileName).OrderBy(n => n).ToArray());
-        Assert.StartsWith("2024-03-04\tB-02-XYZ\t", File.ReadAllText("conflicte/zile/2024/3/4/temp/raport_conflicte.txt"));
-    }
-
-    [Fact]
-    public void AboutShowsTheVersion()
-    {
-        Start();
-        string d = Ui.Modals(() => Ui.Get<ToolStripMenuItem>(f, "despreNoiToolStripMenuItem").PerformClick()).Single();
-        Assert.StartsWith("Despre|", d);
-        Assert.Contains("Versiunea " + Application.ProductVersion, d);
+        Assert.Equal(new[] { "b02xyz.txt", "ev_b02xyz.txt" }, Directory.GetFiles("date/2024/5/14").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+        Assert.StartsWith("2024-05-14\tB-02-XYZ\t", File.ReadAllText("conflicte/zile/2024/5/14/temp/raport_conflicte.txt"));
     }
 
     // S10: log in, list the cars, download two days of two cars, derive the day reports, delete a day.
@@ -249,11 +235,10 @@ public class MainWindowTests : IDisposable
     {
         Start();
         string day = Path.Combine(data, "firme/2024/5/");
-        foreach (string c in new[] { "b01abc", "b02xyz" }) File.WriteAllText(day + "14/DemoFirma/txt_" + c + ".txt", "08:16:00\tLivrare\n");
         Directory.CreateDirectory(day + "15/DemoFirma");
         foreach (string p in Directory.GetFiles(day + "14/DemoFirma")) File.Copy(p, day + "15/DemoFirma/" + Path.GetFileName(p));
-        File.AppendAllText(day + "15/DemoFirma/b02xyz.txt", "4\t10:30:00\t95000000\t23352000\t0\t0~~\n");   // a fix off the globe
-        SELNODEX.Backup b = OpenBackup();
+        File.AppendAllText(day + "15/DemoFirma/b02xyz.txt", "4\t10:30:00\t95000000\t23352000\t0\t0~~\n");   // a fix off the globe, which the shipped day has not
+        SELNODEX.Backup b = OpenBackup(f);
         Assert.Contains("User-passord incorrect", LogIn(b, "gresit"));
         LogIn(b, "demo");
         ListView cars = Ui.Get<ListView>(b, "listView1");
@@ -270,68 +255,20 @@ public class MainWindowTests : IDisposable
                 Assert.True(File.Exists("date/2024/5/" + d + "/" + c + ".txt") && File.Exists("date/2024/5/" + d + "/ev_" + c + ".txt") && File.Exists("date/2024/5/" + d + "/txt_" + c + ".txt"));
             Assert.Contains("\tb02xyz\t", File.ReadAllText("conflicte/zile/2024/5/" + d + "/temp/raport_deplasare.txt"));
         }
+        // B-02-XYZ has no fuel coefficients of its own: its model's serve
+        Assert.Contains("2024-05-14\tb02xyz\tConsum estimat\t0.03", File.ReadAllText("conflicte/zile/2024/5/14/temp/raport_global.txt"));
+        // the address lines, from add.txt since add.zip is missing
+        Assert.Contains("Lipscani#1#Bucuresti#Bucuresti#44.43#26.10", File.ReadAllText("structura/zone/N/L-35-125/C/a/A.txt"));
         Assert.Equal("OK", cars.Items[0].SubItems[4].Text);
         Assert.Equal(File.ReadAllLines(day + "14/DemoFirma/b02xyz.txt"), File.ReadAllLines("date/2024/5/15/b02xyz.txt"));
         To(b).Value = From(b).Value;
-        Assert.Contains("Datele au fost sterse.", string.Join("", Drive(s => Ui.Click(b, "xpButton3"), m => { if (m.Text != "Confirmare") return false; m.DialogResult = DialogResult.Yes; return true; })));
+        Assert.Contains("Datele au fost sterse.", string.Join("", Ui.Modals(() => Ui.Click(b, "xpButton3"), m => { if (m.Text != "Confirmare") return false; m.DialogResult = DialogResult.Yes; return true; })));
         Assert.False(Directory.Exists("date/2024/5/14") || Directory.Exists("conflicte/zile/2024/5/14"));
         Assert.True(Directory.Exists("date/2024/5/15") && Directory.Exists("conflicte/zile/2024/5/15"));
     }
 
-    // Issue 10: a backed-up day whose stops, moves, sensor changes and rule breaches are known.
-    [Fact]
-    public void BackupOfAKnownDayDerivesItsStopsMovesEventsAndExceptions()
-    {
-        Start();
-        string day = Path.Combine(data, "firme/2024/3/4/DemoFirma/");
-        Directory.CreateDirectory(day);
-        File.WriteAllText(day + "b01abc.txt", Poz);
-        File.WriteAllText(day + "ev_b01abc.txt", Ev);
-        File.WriteAllText(day + "txt_b01abc.txt", "");
-        File.WriteAllText("clienti.txt", "Client1\tBucuresti\tBucuresti#Str. A 1\t100\t200\t021\t072\tval;09:00;12:00\tClient\t160020\t93960\n");
-        File.WriteAllText("masini_io.txt", "B-01-ABC\tI#1#Motor#deschis#0~I#7#Marfa#deschis#0\n");
-        File.WriteAllText("conflicte/io.txt", "I7\tMarfa\tDA\tpunct\tG1\tBucuresti\tClient1\tin afara punctului\t0\tMonday\t00:00:00\t23:59:59\t1\t-\t-\n");
-        File.WriteAllText("conflicte/generale.txt", "VL\t80\tMonday\t00:00:00\t23:59:59\t1\t-\t-\n");
-        Directory.CreateDirectory("SELNODEX/2024/3");
-        File.WriteAllText("SELNODEX/2024/3/4.txt", "Client1\tBucuresti\tBucuresti#Str. A 1\t09:00:00\t12:00:00\tB-01-ABC\tIon Pop\tI7=Marfa - DA\t-\t-\t\t100\t200\t021\t072\n");
-        Directory.CreateDirectory("orare/zile/2024/3");
-        File.WriteAllText("orare/zile/2024/3/4.txt", "B-01-ABC\tIon Pop\t06:00\t18:00\n");
-        SELNODEX.Backup b = OpenBackup();
-        LogIn(b, "demo");
-        Ui.Get<ListView>(b, "listView1").Items[1].Checked = Ui.Get<ListView>(b, "listView1").Items[2].Checked = false;
-        From(b).Value = To(b).Value = new DateTime(2024, 3, 4);
-        RunBackup(b);
-        Func<string, string[]> rap = n => File.ReadAllLines("conflicte/zile/2024/3/4/temp/raport_" + n + ".txt");
-        string z = "2024-03-04\tb01abc\t";
-        Assert.Equal(new[] { z + "1h 0m 30s\t07:00:00\t08:00:30\t159960\t93900\t3630", z + "30m 30s\t08:15:00\t08:45:30\t160020\t93960\t1830",
-            z + "55m 0s\t09:05:00\t10:00:00\t159960\t93900\t3300" }, rap("stationari"));
-        Assert.Equal(new[] { "stationare", "deplasare", "stationare", "deplasare", "oprire", "deplasare", "stationare" }, rap("deplasare").Select(l => l.Split('\t')[2]).ToArray());
-        Assert.Equal(z + "deplasare\t14m 30s\t08:00:30\t08:15:00\t2162\t90\t870", rap("deplasare")[1]);
-        Assert.Equal(z + "oprire\t1m 0s\t08:55:00\t08:56:00\t159984\t93924\t60", rap("deplasare")[4]);
-        Assert.Equal(new[] { z + "08:02:00\tMotor\tdeschis\t44g26m8s\t26g5m8s", z + "08:20:00\tMarfa\tdeschis\t44g27m0s\t26g6m0s", z + "08:25:00\tMarfa\tinchis\t44g27m0s\t26g6m0s",
-            z + "08:56:30\tMarfa\tdeschis\t44g26m22.67s\t26g5m22.67s", z + "08:58:00\tMarfa\tinchis\t44g26m18.67s\t26g5m18.67s" }, rap("io"));
-        Assert.Equal(new[] { z + "09:30:00\tMovement alarm\t-\t44g26m0s\t26g5m0s" }, rap("mo"));
-        string[] cf = rap("conflicte");
-        Assert.Equal(3, cf.Length);
-        Assert.Equal("2024-03-04\tB-01-ABC\tIon Pop\t08:56:30\t44g26m22.67s~26g5m22.67s~I7~Marfa~G1\tUsa de marfa s-a deschis in afara punctelor de lucru la 08:56:30~44g26m22.67s~26g5m22.67s", cf[0]);
-        Assert.Equal("2024-03-04\tB-01-ABC\tIon Pop\t08:05:00\tVL~80~44g26m18s~26g5m18s\tMasina a depasit viteza legala de 80 km/h, maxim 90 km/h", cf[1]);
-        Assert.StartsWith("2024-03-04\tB-01-ABC\tIon Pop\t08:15:00\tClient1~", cf[2]);
-        Assert.EndsWith("\tPunctul Client1 a fost vizitat la alta ora", cf[2]);
-        Assert.Equal(new[] { z + "Deplasare totala\t33m 0s", z + "Stationare totala\t9h 27m 0s" }, rap("global").Take(2).ToArray());
-        Assert.Contains(z + "Distanta totala parcursa\t4261", rap("global"));
-        Assert.Contains(z + "Viteza totala maxima\tkm/h\t90", rap("global"));
-    }
-
-    // The sample day 2024-03-04 (a Monday) of car b01abc: home, a drive reaching 90 km/h, Client1,
-    // a drive, a one-minute stop, a drive, home; Motor and Marfa (I7) changes and a module alarm.
-    const string Poz = "1\t07:00:00\t44260000\t26050000\t0\t90~~\n2\t08:00:00\t44260000\t26050000\t0\t90~~\n3\t08:00:30\t44260500\t26050500\t15\t45~~\n" +
-        "4\t08:05:00\t44263000\t26053000\t25\t45~~\n5\t08:10:00\t44266000\t26056000\t15\t45~~\n6\t08:15:00\t44270000\t26060000\t0\t45~~\n" +
-        "7\t08:45:00\t44270000\t26060000\t0\t45~~\n8\t08:45:30\t44268000\t26058000\t12\t225~~\n9\t08:55:00\t44264000\t26054000\t0\t225~~\n" +
-        "10\t08:56:00\t44264000\t26054000\t10\t225~~\n11\t09:05:00\t44260000\t26050000\t0\t225~~\n12\t10:00:00\t44260000\t26050000\t0\t225~~\n";
-    const string Ev = "08:02:00\t1\t0\n08:20:00\t7\t0\n08:25:00\t7\t1\n08:56:30\t7\t0\n08:58:00\t7\t1\n09:30:00\t62\t0\n";
-
     // The Backup window opened from the main window's button, with server.txt naming the stand-in by address.
-    SELNODEX.Backup OpenBackup()
+    internal static SELNODEX.Backup OpenBackup(SELNODEX.Form1 f)
     {
         File.WriteAllText("server.txt", "Demo\t203.0.113.10\n");
         Ui.Click(f, "button2");
@@ -341,7 +278,7 @@ public class MainWindowTests : IDisposable
     static DateTimePicker From(SELNODEX.Backup b) { return Ui.Get<DateTimePicker>(b, "from"); }
     static DateTimePicker To(SELNODEX.Backup b) { return Ui.Get<DateTimePicker>(b, "to"); }
 
-    static string LogIn(SELNODEX.Backup b, string pass)
+    internal static string LogIn(SELNODEX.Backup b, string pass)
     {
         Ui.Get<TextBox>(b, "user").Text = "demo";
         Ui.Get<TextBox>(b, "pass").Text = pass;
@@ -349,15 +286,17 @@ public class MainWindowTests : IDisposable
         return Ui.Get<Label>(b, "label3").Text;
     }
 
-    // Starts the download thread as the button does, pumping messages until it and its closing message end.
-    static string RunBackup(SELNODEX.Backup b)
+    // Starts the download thread as the button does, pumping messages until it has ended and its closing message
+    // (from the thread, or after the address download) has been shown.
+    internal static string RunBackup(SELNODEX.Backup b)
     {
-        return string.Join("\n", Drive(s =>
+        int spuse = 0;
+        return string.Join("\n", Ui.Modals(() =>
         {
             Ui.Click(b, "button2");
-            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && (Ui.Get<Thread>(b, "myThread").IsAlive || !s.Any(x => x.Contains("Backup complete") || x.Contains("ieri"))); Thread.Sleep(20))
+            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && (Ui.Get<Thread>(b, "myThread").IsAlive || spuse == 0); Thread.Sleep(20))
                 Application.DoEvents();
-        }, m => false));
+        }, m => { spuse++; return false; }));
     }
 
     // The overlay panel's list of groups or programs shown on its tab, with a new file's row (as the start lists
@@ -370,27 +309,11 @@ public class MainWindowTests : IDisposable
         l.Items.Add(new ListViewItem(new[] { name, "" })).Selected = true;
     }
 
-    // Runs act; each modal form opened meanwhile is read (its texts) and handed to on from its own
-    // message loop; on returns true when it has answered the form itself, else the form is closed.
-    static List<string> Drive(Action<List<string>> act, Func<Form, bool> on)
+    // The shipped sample day's positions and events of b01abc (firme/2024/5/14 of the stand-in), as a backup
+    // keeps them in date/2024/5/14, under the name car.
+    void SampleDay(string car)
     {
-        var seen = new List<string>();
-        var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        MethodInfo texts = typeof(Ui).GetMethod("Texts", BindingFlags.Static | BindingFlags.NonPublic);
-        var t = new System.Windows.Forms.Timer { Interval = 100 };
-        t.Tick += (s, e) =>
-        {
-            foreach (Form m in Application.OpenForms.Cast<Form>().ToList())
-                if (!done.Contains(m) && m.Modal && !m.IsDisposed)
-                {
-                    done.Add(m);
-                    lock (seen) seen.Add((string)texts.Invoke(null, new object[] { m }));
-                    m.BeginInvoke((Action)(() => { if (!on(m)) m.Close(); }));
-                }
-        };
-        t.Start();
-        try { act(seen); }
-        finally { t.Stop(); t.Dispose(); }
-        return seen;
+        Directory.CreateDirectory("date/2024/5/14");
+        foreach (string p in new[] { "", "ev_" }) File.Copy(Path.Combine(data, "firme/2024/5/14/DemoFirma/" + p + "b01abc.txt"), "date/2024/5/14/" + p + car + ".txt");
     }
 }

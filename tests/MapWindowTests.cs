@@ -214,8 +214,7 @@ public class MapWindowTests : IDisposable
         Ui.Get<NumericUpDown>(ie, "nms").Value = 600;
         Assert.Contains("GoogleEarth", Ui.Modals(() => Ui.Click(ie, "xpButton1"))[0]);
         string k = File.ReadAllText("goog/stationari.kml");
-        Assert.Contains("<name>S1</name>", k);
-        Assert.DoesNotContain("<name>S2</name>", k);
+        Assert.Single(k.Split(new[] { "<Placemark>" }, StringSplitOptions.None).Skip(1));
 
         Assert.Contains("The point was added!", Answer(() => Ui.Click(ie, "button1"), "Yes").Last());
         c = File.ReadAllLines("clienti.txt").Last();
@@ -263,28 +262,15 @@ public class MapWindowTests : IDisposable
         return (double[])Ui.Call(m, "xy_from_latlon", "Bucharest", Ui.Call(m, "ll_s", lat), Ui.Call(m, "ll_s", lon));
     }
 
-    // As Ui.Modals, but presses the button of that caption in each dialog that has one.
+    // Ui.Modals that presses the button of that caption in each dialog that has one.
     static List<string> Answer(Action act, string button)
     {
-        var seen = new List<string>();
-        var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        var t = new Timer { Interval = 100 };
-        t.Tick += (s, e) =>
+        return Ui.Modals(act, d =>
         {
-            foreach (Form d in Application.OpenForms.Cast<Form>().ToList())
-                if (!before.Contains(d) && d.Modal && !d.IsDisposed)
-                {
-                    before.Add(d);
-                    var m = d.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                    seen.Add(m != null ? (string)m.GetValue(d) : d.Text);
-                    Control b = All(d).FirstOrDefault(c => c is Button && c.Text.Replace("&", "") == button);
-                    if (b != null) ((Button)b).PerformClick(); else d.Close();
-                }
-        };
-        t.Start();
-        try { act(); }
-        finally { t.Stop(); t.Dispose(); }
-        return seen;
+            Control b = All(d).FirstOrDefault(c => c is Button && c.Text.Replace("&", "") == button);
+            if (b != null) ((Button)b).PerformClick();
+            return b != null;
+        });
     }
 
     static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k))); }

@@ -29,12 +29,12 @@ public class PointsTests : IDisposable
         main = Ui.Main(out server, out data, out d);
         if (clienti != null) File.AppendAllText("clienti.txt", clienti + "\n");
         File.WriteAllText("server.txt", "Demo\t" + Srv + "\n");
-        In<autentificare>(() => K(main, "button1"), f =>
+        Assert.Single(In<autentificare>(() => K(main, "button1"), f =>
         {
             Ui.Get<ComboBox>(f, "server").SelectedIndex = 0;
             Set(f, "user", "demo", "pass", "demo");
             K(f, "connect");
-        });
+        }));
         return g = Application.OpenForms.OfType<geofpuncte>().Single();
     }
 
@@ -49,7 +49,7 @@ public class PointsTests : IDisposable
         Raise(g, "coordonate", "100~-50~12800");
         Assert.Equal("200|-100", C(g, "x").Text + "|" + C(g, "y").Text);
         Set(g, "nume", "Depozit Nord", "adresa", "Str. Lunga 5", "distanta", "80", "timp", "300", "tippunct", "Magazin");
-        Assert.Contains("successfully saved", Dialogs(() => K(g, "save"))[0]);
+        Assert.Contains("successfully saved", Ui.Modals(() => K(g, "save"))[0]);
         string[] l = File.ReadAllLines("clienti.txt").Single(s => s.StartsWith("Depozit Nord\t")).Split('\t');
         Assert.Equal(new[] { "Bucharest", "Bucuresti#Str. Lunga 5", "200", "-100", "80", "300", "", "Magazin" }, l.Skip(1).Take(8));
         Raise(g, "cerere", "");
@@ -62,7 +62,7 @@ public class PointsTests : IDisposable
         lv.Items.Cast<ListViewItem>().Single(i => i.Text == "Depozit Nord").Selected = true;
         K(g, "view");
         Assert.Equal("200;-100", Flash(g).GetVariable("_root.temp"));
-        Assert.Contains("GoogleEarth", Dialogs(() => K(g, "xpButton3"))[0]);
+        Assert.Contains("GoogleEarth", Ui.Modals(() => K(g, "xpButton3"))[0]);
         string kml = File.ReadAllText("goog/puncte.kml");
         Assert.Contains("<name>Tip Magazin(1)</name>", kml);
         Assert.Contains("<description><![CDATA[Depozit Nord<br>Bucuresti#Str. Lunga 5<br>d=80;t=300]]>", kml);
@@ -73,7 +73,7 @@ public class PointsTests : IDisposable
     public void P1_SaveChecksItsFieldsAndNames()
     {
         Open();
-        Func<string> save = () => string.Join(";", Dialogs(() => K(g, "save")));
+        Func<string> save = () => string.Join(";", Ui.Modals(() => K(g, "save")));
         Assert.Contains("No map selected", save());
         Set(g, "cbx_harta", "Bucharest");
         K(g, "load");
@@ -92,21 +92,25 @@ public class PointsTests : IDisposable
         Open();
         ListView lv = L(g, "listView1");
         lv.Items[0].Selected = true;
-        In<Edit_puncte>(() => DoubleClick(lv), f =>
+        Assert.Single(In<Edit_puncte>(() => DoubleClick(lv), f =>
         {
             Assert.Equal("Str. Lipscani 1|Bucuresti|supravegheat", C(f, "adresa").Text + "|" + C(f, "judet").Text + "|" + C(f, "label_p1").Text);
             Set(f, "nume", "Magazin Unirii", "p1", "1", "p2", "C77", "p3", "0721");
             K(f, "save");
-        });
+        }));
         Assert.Contains("dispoints.php\tuser=demo&pass=demo&fcod=&cod=C77&fsup=0&sup=1&telef=0721", Received());
         Assert.StartsWith("Magazin Unirii\tBucharest\tBucuresti#Str. Lipscani 1\t", File.ReadAllText("clienti.txt"));
         Assert.Contains("\t1\tC77\t0721\t", File.ReadAllText("clienti.txt"));
-        In<delpuncte>(() => K(g, "button4"), f =>
+        Assert.Contains("deleted", Ui.Modals(() => K(g, "button4"), f =>
         {
-            Ui.Get<RadioButton>(f, "type").Checked = true;
-            Ui.Get<ComboBox>(f, "tipuri").SelectedIndex = 0;
-            Assert.Contains("deleted", Dialogs(() => K(f, "xpButton1"), Yes)[0]);
-        });
+            if (f is delpuncte)
+            {
+                Ui.Get<RadioButton>(f, "type").Checked = true;
+                Ui.Get<ComboBox>(f, "tipuri").SelectedIndex = 0;
+                K(f, "xpButton1");
+            }
+            return Yes(f);
+        }).Last());
         Assert.Empty(lv.Items);
         Assert.Equal("", File.ReadAllText("clienti.txt"));
     }
@@ -116,35 +120,44 @@ public class PointsTests : IDisposable
     {
         Open();
         File.Copy("image/GIF/001.gif", "image/GIF/003.gif");
-        In<Tipuri_puncte>(() => K(g, "xpButton1"), f =>
+        List<string> said = Ui.Modals(() => K(g, "xpButton1"), f =>
         {
-            In<Add_tippunct>(() => K(f, "xpButton1"), a =>
+            if (f is ListaPuncte)
             {
-                Assert.Contains("Nu ati selectat nici o imagine", Dialogs(() => K(a, "xpButton2"))[0]);
-                In<ListaPuncte>(() => K(a, "xpButton1"), l =>
-                {
-                    Ui.Get<PozaPunct[]>(l, "pozele").Single(p => Ui.Get<Label>(p, "cod").Text == "003").Controls.OfType<CheckBox>().Single().Checked = true;
-                    K(l, "xpButton1");
-                });
-                Set(a, "denumire", " Benzinarie ");
-                K(a, "xpButton2");
-            });
-            Sel(f, "puncteexistente", "generic");
-            Assert.Contains("Mai exista inca puncte de acest tip", Dialogs(() => K(f, "xpButton3"))[0]);
+                Ui.Get<PozaPunct[]>(f, "pozele").Single(p => Ui.Get<Label>(p, "cod").Text == "003").Controls.OfType<CheckBox>().Single().Checked = true;
+                K(f, "xpButton1");
+            }
+            if (f is Add_tippunct)
+            {
+                K(f, "xpButton2", "xpButton1");
+                Set(f, "denumire", " Benzinarie ");
+                K(f, "xpButton2");
+            }
+            if (f is Tipuri_puncte)
+            {
+                K(f, "xpButton1");
+                Sel(f, "puncteexistente", "generic");
+                K(f, "xpButton3");
+            }
+            return false;
         });
+        Assert.Contains(said, x => x.Contains("Nu ati selectat nici o imagine"));
+        Assert.Contains("Mai exista inca puncte de acest tip", said.Last());
         Assert.Equal(new[] { "Benzinarie\t003", "generic\t001", "Magazin\t002" }, File.ReadAllLines("image/puncte_definite.txt").OrderBy(x => x));
         var c = Central();
-        In<Tipuri_puncte_centrale>(() => K(c, "xpButton1"), f =>
+        Assert.Equal(2, Ui.Modals(() => K(c, "xpButton1"), f =>
         {
-            In<Import_Export_TipuriPuncte>(() => K(f, "xpButton5"), x =>
+            if (f is Tipuri_puncte_centrale) K(f, "xpButton5");
+            if (f is Import_Export_TipuriPuncte)
             {
-                Sel(x, "puncteexistente_int", "Benzinarie");
-                K(x, "xpButton3");
-                Sel(x, "puncteexistente_ext", "Depozit");
-                K(x, "xpButton4", "xpButton1");
-            });
-        });
-        Assert.Equal("Depozit,002;Benzinarie,003", Q("select group_concat(denumire,',',cod_imagine order by denumire desc separator ';') from puncte_definite where firma='DemoFirma'"));
+                Sel(f, "puncteexistente_int", "Benzinarie");
+                K(f, "xpButton3");
+                Sel(f, "puncteexistente_ext", "Depozit");
+                K(f, "xpButton4", "xpButton1");
+            }
+            return false;
+        }).Count);
+        Assert.Equal("Depozit,002|Benzinarie,003", Ui.Sql("select group_concat(denumire,',',cod_imagine order by denumire desc separator '|') from puncte_definite where firma=@p0", "DemoFirma"));
         Assert.Contains("Benzinarie\t003", File.ReadAllText("image/puncte_definite_centrale.txt"));
         Assert.Contains("Depozit\t002", File.ReadAllText("image/puncte_definite.txt"));
         Assert.Contains("central/addtip.php\tname=Benzinarie&cod=003&firma=DemoFirma", Received());
@@ -154,38 +167,39 @@ public class PointsTests : IDisposable
     public void P3_CustomPropertyWithStockDetailsFilledOnAPoint()
     {
         Open();
-        In<proprietati>(() => K(g, "xpButton2"), f =>
+        Assert.Contains("Structura stocului a fost salvata", Ui.Modals(() => K(g, "xpButton2"), f =>
         {
-            In<adedprop>(() => K(f, "xpButton1"), a =>
+            if (f is proprietati) K(f, "xpButton1");
+            if (f is adedprop)
             {
-                Assert.Equal("P8", C(a, "cbx_cod").Text);
-                Set(a, "txt_name", "marfa", "cbx_type", "Stoc");
-                In<stoc>(() => K(a, "stoc"), s =>
-                {
-                    Set(s, "denumire", "Apa", "um", "litri");
-                    K(s, "xpButton1");
-                    Set(s, "denumire", "Paine", "um", "kg");
-                    K(s, "xpButton1");
-                    Assert.Contains("Structura stocului a fost salvata", Dialogs(() => K(s, "xpButton2"))[0]);
-                });
-                K(a, "xpButton1");
-            });
-        });
+                Assert.Equal("P8", C(f, "cbx_cod").Text);
+                Set(f, "txt_name", "marfa", "cbx_type", "Stoc");
+                K(f, "stoc", "xpButton1");
+            }
+            if (f is stoc)
+            {
+                Set(f, "denumire", "Apa", "um", "litri");
+                K(f, "xpButton1");
+                Set(f, "denumire", "Paine", "um", "kg");
+                K(f, "xpButton1", "xpButton2");
+            }
+            return false;
+        }).Last());
         Assert.Equal("P8\tmarfa\tStoc(Apa,litri;Paine,kg)", File.ReadAllLines("proprietati.txt")[7]);
         Assert.Equal("marfa", Ui.Get<ColumnHeader>(g, "P8").Text);
         ListView lv = L(g, "listView1");
         lv.Items[0].Selected = true;
-        In<Edit_puncte>(() => DoubleClick(lv), f =>
+        Assert.Equal(2, Ui.Modals(() => DoubleClick(lv), f =>
         {
-            In<detstoc>(() => K(f, "p8_det"), d =>
+            if (f is Edit_puncte) K(f, "p8_det", "save");
+            if (f is detstoc)
             {
-                ListView sl = L(d, "listView1");
-                sl.Items[1].Selected = true;
-                Set(d, "valoare1", "40", "valoare2", "5", "valoare3", "raft 2");
-                K(d, "xpButton1", "xpButton2");
-            });
-            K(f, "save");
-        });
+                L(f, "listView1").Items[1].Selected = true;
+                Set(f, "valoare1", "40", "valoare2", "5", "valoare3", "raft 2");
+                K(f, "xpButton1", "xpButton2");
+            }
+            return false;
+        }).Count);
         Assert.Equal("Apa~litri~0~0~#Paine~kg~40~5~raft 2", File.ReadAllText("clienti.txt").Split('\t')[18]);
     }
 
@@ -193,14 +207,14 @@ public class PointsTests : IDisposable
     public void P5_NearDuplicatePointsArePaired()
     {
         Open("Vecin\tBucharest\t#\t0\t0\t50\t60\t\tgeneric\t159948.2\t93960" + new string('\t', 10) + "\nDeparte\tBucharest\t#\t0\t0\t50\t60\t\tgeneric\t159990\t93960" + new string('\t', 10));
-        In<verpuncte>(() => K(g, "xpButton5"), f =>
+        Assert.Single(In<verpuncte>(() => K(g, "xpButton5"), f =>
         {
             K(f, "xpButton1");
             Assert.Equal("Magazin Central\tVecin\t6.2\r\n", C(f, "txt_dubluri").Text);
             Ui.Get<NumericUpDown>(f, "numericUpDown1").Value = 1400;
             K(f, "xpButton1");
             Assert.Equal(3, L(f, "lst_dubluri").Items.Count);
-        });
+        }));
     }
 
     [Fact]
@@ -211,31 +225,34 @@ public class PointsTests : IDisposable
         Directory.CreateDirectory(d);
         File.WriteAllText(d + "raport_stationari.txt", "2024-05-14\tb01abc\t10:05:00\t10:05:00\t10:40:00\t159948\t93960\t2100\n2024-05-14\tb02xyz\t11:00:00\t11:00:00\t13:00:00\t1\t1\t7200\n");
         File.WriteAllText(d + "raport_io.txt", "2024-05-14\tb01abc\t12:10:00\tS1\tON\t44g25m50s\t26g6m0s\n");
-        var said = new List<string>();
-        In<Import>(() => K(g, "xpButton4"), f =>
+        List<string> said = Ui.Modals(() => K(g, "xpButton4"), f =>
         {
-            Pick(f, "masina", "B-01-ABC");
-            Set(f, "sofer", "Ion", "denumire_strada", "Lipscani", "numar_strada", "3", "tip_punct", "Magazin");
-            Ui.Get<DateTimePicker>(f, "zi").Value = new DateTime(2024, 5, 14);
-            Assert.Contains("denumirea punctului", Dialogs(() => K(f, "xpButton1"))[0]);
-            foreach (string n in new[] { "Client A 10", "Client B 12" })
+            if (f is Import)
             {
-                Set(f, "denumire_punct", n.Substring(0, 8));
-                Ui.Get<DateTimePicker>(f, "dela").Value = new DateTime(2024, 5, 14, int.Parse(n.Substring(9)), 0, 0);
-                Ui.Get<DateTimePicker>(f, "panala").Value = new DateTime(2024, 5, 14, int.Parse(n.Substring(9)), 30, 0);
+                Pick(f, "masina", "B-01-ABC");
+                Set(f, "sofer", "Ion", "denumire_strada", "Lipscani", "numar_strada", "3", "tip_punct", "Magazin");
+                Ui.Get<DateTimePicker>(f, "zi").Value = new DateTime(2024, 5, 14);
                 K(f, "xpButton1");
-            }
-            said.AddRange(Dialogs(() => K(f, "xpButton4")));
-            foreach (string b in new[] { "xpButton8", "xpButton9" })
-                In<Form>(() => K(f, b), r =>
+                foreach (string n in new[] { "Client A 10", "Client B 12" })
                 {
-                    Pick(r, "fise", "B-01-ABC~Ion~2024-05-14");
-                    K(r, "getl", "getm", "xpButton6");
-                    said.AddRange(Dialogs(() => K(r, "xpButton2")));
-                });
+                    Set(f, "denumire_punct", n.Substring(0, 8));
+                    Ui.Get<DateTimePicker>(f, "dela").Value = new DateTime(2024, 5, 14, int.Parse(n.Substring(9)), 0, 0);
+                    Ui.Get<DateTimePicker>(f, "panala").Value = new DateTime(2024, 5, 14, int.Parse(n.Substring(9)), 30, 0);
+                    K(f, "xpButton1");
+                }
+                K(f, "xpButton4", "xpButton8", "xpButton9");
+            }
+            else if (f.Controls.Find("fise", true).Length > 0)
+            {
+                Pick(f, "fise", "B-01-ABC~Ion~2024-05-14");
+                K(f, "getl", "getm", "xpButton6", "xpButton2");
+            }
+            return false;
         });
         string ok = "Punctele au fost adaugate la fisierul clienti.txt";
-        Assert.Equal(new[] { "Lista a fost salvata", ok, ok }, said.Select(x => x.Split('|')[1]));
+        Assert.Contains(said, x => x.Contains("denumirea punctului"));
+        Assert.Contains(said, x => x.Contains("Lista a fost salvata"));
+        Assert.Equal(2, said.Count(x => x.Contains(ok)));
         Assert.Equal(new[] { "Client A\tStr.~Lipscani~3~\tMagazin\t10:00:00~10:30:00\t", "Client B\tStr.~Lipscani~3~\tMagazin\t12:00:00~12:30:00\t" }, File.ReadAllLines("import/B-01-ABC~Ion~2024-05-14.txt"));
         string[] l = File.ReadAllLines("clienti.txt");
         Assert.StartsWith("Client A\tBucharest\tBucuresti#Str. Lipscani 3\t", l[1]);
@@ -258,48 +275,47 @@ public class PointsTests : IDisposable
         K(c, "load");
         Raise(c, "coordonate", "30~40~25600");
         Set(c, "nume", "Sediu", "adresa", "Str. B 2", "distanta", "50", "timp", "60", "tippunct", "Depozit");
-        Assert.Contains("already a point with this name", Dialogs(() => K(c, "save"))[0]);
+        Assert.Contains("already a point with this name", Ui.Modals(() => K(c, "save"))[0]);
         Set(c, "nume", "Filiala");
-        Assert.Contains("successfully saved", Dialogs(() => K(c, "save"))[0]);
-        Assert.Equal("Bucharest|Bucuresti#Str. B 2|30|40|Depozit|demo,demo", Q("select concat_ws('|',harta,adresa,x,y,tip,up) from clienti where denumire='Filiala' and firma='DemoFirma'"));
+        Assert.Contains("successfully saved", Ui.Modals(() => K(c, "save"))[0]);
+        Assert.Equal("Bucharest|Bucuresti#Str. B 2|30|40|Depozit|demo,demo", Ui.Sql("select concat_ws('|',harta,adresa,x,y,tip,up) from clienti where denumire=@p0 and firma=@p1", "Filiala", "DemoFirma"));
         Assert.Contains("Filiala\tBucharest\tBucuresti#Str. B 2\t30\t40\t50\t60\t", File.ReadAllText("clienti_centrali.txt"));
-        In<import_clienti>(() => K(c, "xpButton4"), f =>
+        Assert.Contains("already a central point", In<import_clienti>(() => K(c, "xpButton4"), f =>
         {
             L(f, "listView1").Items[0].Selected = true;
-            K(f, "xpButton1");
-            Assert.Contains("already a central point", Dialogs(() => K(f, "xpButton1"))[0]);
-        });
-        Assert.Equal("Bucharest|Bucuresti#Str. Lipscani 1|generic", Q("select concat_ws('|',harta,adresa,tip) from clienti where denumire='Magazin Central'"));
+            K(f, "xpButton1", "xpButton1");
+        }).Last());
+        Assert.Equal("Bucharest|Bucuresti#Str. Lipscani 1|generic", Ui.Sql("select concat_ws('|',harta,adresa,tip) from clienti where denumire=@p0", "Magazin Central"));
         Assert.Equal(3, cl.Items.Count);
-        List<string> said = null;
-        In<export_clienti>(() => K(c, "xpButton7"), f =>
+        Assert.Contains("The points were exported", Ui.Modals(() => K(c, "xpButton7"), f =>
         {
-            Ui.Get<RadioButton>(f, "all").Checked = true;
-            said = Dialogs(() => K(f, "xpButton1"), Yes);
-        });
-        Assert.Contains("The points were exported", said.Last());
+            if (f is export_clienti)
+            {
+                Ui.Get<RadioButton>(f, "all").Checked = true;
+                K(f, "xpButton1");
+            }
+            return Yes(f);
+        }).Last());
         Assert.Equal(new[] { "Magazin Central", "Sediu", "Filiala" }, File.ReadAllLines("clienti.txt").Select(l => l.Split('\t')[0]));
         Sel(c, "listView1", "Sediu");
-        Assert.Equal("\r\nR:NU", In<Edit_puncte_centrale>(() => DoubleClick(cl), f =>
+        List<string> said = Ui.Modals(() => DoubleClick(cl), f =>
         {
-            Pick(f, "judet", "Bucuresti");
-            In<adresa_centrala>(() => K(f, "xpButton6"), a =>
+            if (f is adresa_centrala) Street(f, "Lipscani", "9");
+            if (f is setmap_central)
             {
-                Pick(a, "localitati", "Bucuresti");
-                Pick(a, "strazi", "Lipscani");
-                L(a, "codlist").Items[0].Selected = true;
-                K(a, "getcod");
-                Set(a, "numar", "9");
-                K(a, "save");
-            });
-            In<setmap_central>(() => K(f, "xpButton4"), m =>
+                Pick(f, "maps", "Romania");
+                K(f, "xpButton2");
+            }
+            if (f is Edit_puncte_centrale)
             {
-                Pick(m, "maps", "Romania");
-                K(m, "xpButton2");
-            });
-            K(f, "save");
-        }, 1)[0].Split('|')[1]);
-        Assert.Equal("Romania|Bucuresti#Bucuresti~Lipscani~9~~030031", Q("select concat_ws('|',harta,adresa) from clienti where denumire='Sediu'"));
+                Pick(f, "judet", "Bucuresti");
+                K(f, "xpButton6", "xpButton4", "save");
+            }
+            return false;
+        });
+        Assert.Equal(4, said.Count);
+        Assert.Equal("\r\nR:NU", said.Last().Split('|')[1]);
+        Assert.Equal("Romania|Bucuresti#Bucuresti~Lipscani~9~~030031", Ui.Sql("select concat_ws('|',harta,adresa) from clienti where denumire=@p0", "Sediu"));
         Assert.Contains("Sediu\tRomania\tBucuresti#Bucuresti~Lipscani~9~~030031\t", File.ReadAllText("clienti_centrali.txt"));
     }
 
@@ -307,41 +323,37 @@ public class PointsTests : IDisposable
     public void P4_AddressPickedByStreetAndByCoordinatesThenMapChanged()
     {
         Open();
-        File.AppendAllText(Path.Combine(data, "adrese.txt"), "Bucuresti\tBucuresti\tSmardan\t030075\t3\t1599480\t940000\n");
         Ui.Get<ComboBox>(g, "judet").SelectedIndex = 0;
-        In<adresa>(() => K(g, "xpButton7"), f =>
+        Assert.Single(In<adresa>(() => K(g, "xpButton7"), f =>
         {
-            Pick(f, "localitati", "Bucuresti");
-            Pick(f, "strazi", "Victoriei");
-            L(f, "codlist").Items[0].Selected = true;
-            K(f, "getcod");
-            Set(f, "numar", "5");
-            K(f, "save");
+            Street(f, "Victoriei", "5");
             Assert.Equal("Bucuresti~Victoriei~5~~010061", g.Controls.Find("adresa", true)[0].Text);
             Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
             Pick(f, "localitati2", "Bucuresti");
-            Pick(f, "strazi2", "Smardan");
-            L(f, "coordlist").Items[0].Selected = true;
+            Pick(f, "strazi2", "Lipscani");
+            Assert.Equal(new[] { "1", "9" }, L(f, "coordlist").Items.Cast<ListViewItem>().Select(i => i.Text));
+            L(f, "coordlist").Items[1].Selected = true;
             K(f, "getcoord");
             Assert.Equal(new[] { "Bucharest", "Romania", "L-35-125" }, Ui.Get<ComboBox>(f, "maps").Items.Cast<string>());
             Pick(f, "maps", "Bucharest");
             K(f, "save2");
-        });
-        Assert.Equal("Bucuresti~Smardan~3~~|Bucharest", C(g, "adresa").Text + "|" + C(g, "label11").Text);
+        }));
+        Assert.Equal("Bucuresti~Lipscani~9~~|Bucharest", C(g, "adresa").Text + "|" + C(g, "label11").Text);
         double[] ll = (double[])Ui.Call(g, "latlon_from_xy", double.Parse(C(g, "x").Text), double.Parse(C(g, "y").Text), "Bucharest");
-        Assert.True(Math.Abs(ll[0] - 159948) < 8 && Math.Abs(ll[1] - 94000) < 8);
+        Assert.True(Math.Abs(ll[0] - 159951.6) < 8 && Math.Abs(ll[1] - 93963.6) < 8);
         ListView lv = L(g, "listView1");
         lv.Items[0].Selected = true;
-        In<Edit_puncte>(() => DoubleClick(lv), f =>
+        Assert.Equal(2, Ui.Modals(() => DoubleClick(lv), f =>
         {
-            In<setmap>(() => K(f, "xpButton4"), m =>
+            if (f is setmap)
             {
-                Assert.Equal("Bucharest", C(m, "maps").Text);
-                Pick(m, "maps", "Romania");
-                K(m, "xpButton2");
-            });
-            K(f, "save");
-        });
+                Assert.Equal("Bucharest", C(f, "maps").Text);
+                Pick(f, "maps", "Romania");
+                K(f, "xpButton2");
+            }
+            if (f is Edit_puncte) K(f, "xpButton4", "save");
+            return false;
+        }).Count);
         string[] p = File.ReadAllLines("clienti.txt")[0].Split('\t');
         Assert.Equal("Romania", p[1]);
         Assert.Equal(new[] { 159948.0, 93960.0 }, ((double[])Ui.Call(g, "latlon_from_xy", double.Parse(p[3]), double.Parse(p[4]), "Romania")).Select(v => Math.Round(v)));
@@ -361,9 +373,12 @@ public class PointsTests : IDisposable
         K(c, "load");
         Raise(c, "coordonate", "30~40~25600");
         Set(c, "nume", "Filiala Nord", "adresa", "Str. B", "distanta", "50", "timp", "60", "tippunct", "Depozit");
-        Assert.Contains("successfully saved:\r\nR:DA\r\nR:NU", Dialogs(() => K(c, "save"))[0]);
+        Assert.Contains("successfully saved:\r\nR:DA\r\nR:NU", Ui.Modals(() => K(c, "save"))[0]);
         Assert.Contains("central/addclient.php\tuser=demo&pass=demo&firma=DemoFirma&datele=Filiala__Nord~,~Bucharest~,~Bucuresti#Str.__B~,~30~,~40~,~50~,~60~,", Received());
         Assert.Contains("DemoFirma\tFiliala Nord\tBucharest\tBucuresti#Str. B\t30\t40\t", File.ReadAllText(Path.Combine(data, "central/clienti.txt")));
+        Sel(c, "listView1", "Filiala Nord");
+        Assert.Contains("The point was deleted", In<delpuncte_centrale>(() => K(c, "button4"), f => K(f, "xpButton1")).Last());
+        Assert.DoesNotContain("Filiala Nord", File.ReadAllText(Path.Combine(data, "central/clienti.txt")));
     }
 
     [Fact]
@@ -373,7 +388,7 @@ public class PointsTests : IDisposable
         main = Ui.Main(out server, out data, out d);
         var v = new view_points();
         F(v, "harta", "Bucharest", "tip", "LM", "detalii", "Magazin Central~Bucharest");
-        In<view_points>(() => v.ShowDialog(), f => Assert.Equal("Bucharest|gata", Flash(f).GetVariable("_root.textul") + "|" + Flash(f).GetVariable("_root.varxml")));
+        Assert.Single(In<view_points>(() => v.ShowDialog(), f => Assert.Equal("Bucharest|gata", Flash(f).GetVariable("_root.textul") + "|" + Flash(f).GetVariable("_root.varxml"))));
         Assert.Contains("<Firma001><X>-2148</X><Y>6366</Y><Adresa>Bucuresti#Str. Lipscani 1;;4;</Adresa><Nume>Magazin Central</Nume>", Xml("temp/noduri.xml"));
         var m = new view_points_gmap("http://www.fleetmaps.example/demo/vizualizari.html", new FP(Srv));
         F(m, "xmlstring", "<Data/>");
@@ -389,22 +404,14 @@ public class PointsTests : IDisposable
     // The central points over MariaDB (pb.txt TIPB:mysql): schema loaded, tables cleaned and filled; opened from geofpuncte.
     geofpunctecentrale Central()
     {
-        Q(File.ReadAllText("schema.sql").Split(';').Where(x => x.Contains("CREATE")).Concat(new[] {
-            "delete from clienti", "delete from proprietati", "delete from puncte_definite",
-            "insert into clienti (denumire,harta,adresa,x,y,d,t,detalii,tip,lat,lon,P1,P2,P3,P4,P5,P6,P7,P8,P9,P10,firma) values ('Sediu','Bucharest','Ilfov#Str. A 1','10','20','100','600','','Depozit','159948','93960'" + string.Concat(Enumerable.Repeat(",''", 10)) + ",'DemoFirma')",
-            "insert into proprietati values ('P1','capturat','DA/NU','DemoFirma')", "insert into puncte_definite values ('Depozit','002','DemoFirma')" }).ToArray());
+        Ui.Sql(File.ReadAllText("schema.sql") + ";delete from clienti;delete from proprietati;delete from puncte_definite");
+        Ui.Sql("insert into clienti (denumire,harta,adresa,x,y,d,t,detalii,tip,lat,lon,P1,P2,P3,P4,P5,P6,P7,P8,P9,P10,firma) values (" + string.Join(",", Enumerable.Range(0, 22).Select(i => "@p" + i)) + ")",
+            new object[] { "Sediu", "Bucharest", "Ilfov#Str. A 1", "10", "20", "100", "600", "", "Depozit", "159948", "93960" }.Concat(Enumerable.Repeat("", 10)).Concat(new[] { "DemoFirma" }).ToArray());
+        Ui.Sql("insert into proprietati values (@p0,@p1,@p2,@p3);insert into puncte_definite values (@p4,@p5,@p3)", "P1", "capturat", "DA/NU", "DemoFirma", "Depozit", "002");
         K(g, "xpButton6");
         return Application.OpenForms.OfType<geofpunctecentrale>().Single();
     }
 
-    // Runs the statements on the test database; returns the last one's first value.
-    static string Q(params string[] sql)
-    {
-        object r = null;
-        using (var c = new MySqlConnector.MySqlConnection("Server=127.0.0.1;Database=selnodex;User ID=selnodex;Password=selnodex"))
-        { c.Open(); foreach (string s in sql) r = new MySqlConnector.MySqlCommand(s, c).ExecuteScalar(); }
-        return Convert.ToString(r);
-    }
     const System.Reflection.BindingFlags NP = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
     static void F(object o, params object[] nv) { for (int i = 0; i < nv.Length; i += 2) o.GetType().GetField((string)nv[i], NP).SetValue(o, nv[i + 1]); }
     static void Pick(object f, string combo, string item) { ComboBox b = Ui.Get<ComboBox>(f, combo); b.SelectedIndex = b.Items.IndexOf(item); }
@@ -420,48 +427,21 @@ public class PointsTests : IDisposable
     static Control C(object f, string n) { return Ui.Get<Control>(f, n); }
     static void Set(object f, params string[] nv) { for (int i = 0; i < nv.Length; i += 2) C(f, nv[i]).Text = nv[i + 1]; }
 
-    // Runs act; its dialog T goes to a (then is closed); n other dialogs (read and closed) are expected.
-    static List<string> In<T>(Action act, Action<T> a, int n = 0) where T : Form
+    // For Ui.Modals: the dialog of type T goes to a, then is closed; the others are read and closed. Returns the texts read.
+    static List<string> In<T>(Action act, Action<T> a) where T : Form
     {
-        var r = Dialogs(act, f => { if (!(f is T)) return false; a((T)f); if (f.Visible) f.Close(); return true; });
-        Assert.True(r.Count == n, string.Join("\n", r));
-        return r;
+        return Ui.Modals(act, f => { if (f is T) a((T)f); return false; });
     }
     static ListView L(object f, string n) { return Ui.Get<ListView>(f, n); }
     static void K(object f, params string[] b) { foreach (string x in b) Ui.Click(f, x); }
-
-    // Runs act; each modal dialog opened meanwhile goes to on(form) (true: dealt with), else is read and closed.
-    static int level;
-    static List<string> Dialogs(Action act, Func<Form, bool> on = null)
+    // The address picker's street tab: a street of Bucuresti, its first postal code and the number, saved.
+    static void Street(Form f, string strada, string numar)
     {
-        var seen = new List<string>();
-        var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        var t = new Timer { Interval = 100 };
-        int my = ++level;
-        t.Tick += (s, e) =>
-        {
-            if (my != level) return;
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                if (!done.Contains(f) && f.Modal && f.Visible)
-                {
-                    done.Add(f);
-                    Form k = f;
-                    f.BeginInvoke(new Action(() =>
-                    {
-                        try { if (on != null && on(k)) return; } catch (Exception x) { seen.Add(x.ToString()); }
-                        seen.Add(Texts(k));
-                        k.Close();
-                    }));
-                }
-        };
-        t.Start();
-        try { act(); } finally { t.Stop(); t.Dispose(); level--; }
-        return seen;
-    }
-
-    static string Texts(Control c)
-    {
-        var m = c.GetType().GetField("msgbox_text", NP);
-        return c.Text + (m != null ? "|" + m.GetValue(c) : "") + string.Concat(c.Controls.Cast<Control>().Select(k => "|" + Texts(k)));
+        Pick(f, "localitati", "Bucuresti");
+        Pick(f, "strazi", strada);
+        L(f, "codlist").Items[0].Selected = true;
+        K(f, "getcod");
+        Set(f, "numar", numar);
+        K(f, "save");
     }
 }

@@ -28,16 +28,18 @@ public class ReportTests : IDisposable
     [Fact]
     public void A1WorkReport()
     {
-        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:10:00\t44262000\t26062000\t15\t90~~", "3\t08:20:00\t44263000\t26063000\t0\t0~~");
+        Shipped("b01abc", "b02xyz");
         var m = Report("raportDeLucruToolStripMenuItem", a =>
         {
-            Check(a, "points_car", 0);
+            Check(a, "points_car", 0, 1);
             Check(a, "zile", 1);
             Ui.Get<DateTimePicker>(a, "from").Value = Ui.Get<DateTimePicker>(a, "to").Value = new DateTime(2024, 5, 14);
             Ui.Click(a, "xpButton1");
         });
         Assert.Empty(m);
-        Assert.Contains("2024-05-14=Tuesday</td><td>10m 0s</td><td>10m 0s</td><td>8h 40m 0s</td>", Temp("UNU.html"));
+        Assert.Contains("2024-05-14=Tuesday</td><td>33m 0s</td><td>1h 27m 0s</td><td>7h 0m 0s</td><td>4261</td><td>7.7</td><td>90</td><td>0.83</td>", Temp("UNU.html"));
+        // B-02-XYZ has no coefficients of its own: its model's serve
+        Assert.Contains("2024-05-14=Tuesday</td><td>10m 0s</td><td>10m 0s</td><td>8h 40m 0s</td><td>240</td><td>1.4</td><td>50.4</td><td>0.03</td>", Temp("UNU.html"));
     }
 
     [Fact]
@@ -157,8 +159,12 @@ public class ReportTests : IDisposable
             Ui.Get<DateTimePicker>(a, "h1_s").Value = DateTime.Today.AddHours(8);
             Ui.Get<DateTimePicker>(a, "h2_s").Value = DateTime.Today.AddHours(10);
             Ui.Click(a, "xpButton3");
+            Shipped("b01abc", "ev_b01abc");
+            Ui.Get<DateTimePicker>(a, "lunisenz").Value = new DateTime(2024, 5, 14);
+            Ui.Click(a, "xpButton43");
         });
         Assert.Contains("Motor</td><td>1h 0m 0s</td><td>1h 0m 0s</td><td>1</td><td>1</td>", Temp("TREI.html"));
+        Assert.Contains("<tr><td>14</td><td>1h 5m 0s</td><td>4261</td><td>1</td>", Temp("lunar.html"));
     }
 
     [Fact]
@@ -222,6 +228,8 @@ public class ReportTests : IDisposable
     [Fact]
     public void A7AccelerationComparedWithAReferenceCar()
     {
+        // fixes two seconds apart, an acceleration the shipped day (fixes minutes apart) does not have; the kind of
+        // comparison is the one the window presets
         Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:00:02\t44261000\t26061000\t10\t0~~");
         Day("2024-05-14", "b02xyz", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:00:02\t44261000\t26061000\t10\t0~~", "3\t08:00:04\t44261000\t26061000\t20\t0~~");
         Report("regimDeMersToolStripMenuItem", a =>
@@ -232,9 +240,9 @@ public class ReportTests : IDisposable
             Ui.Get<DateTimePicker>(a, "from_compar").Value = new DateTime(2024, 5, 14);
             Check(a, "regim_cars", 1);
             Ui.Get<ComboBox>(a, "etalon").SelectedItem = "B-01-ABC";
-            Ui.Get<ComboBox>(a, "tipcomparatie").SelectedItem = "Acceleration starting";
             Ui.Click(a, "xpButton10");
         });
+        Assert.Contains("<b>Tabel accelerari/decelerari cumulate raportate la accelerarile/decelerarile cumulate ale masinii: B-01-ABC (procente)</b>", Temp("accel.html"));
         Assert.Contains("<th><font color='red'>B-01-ABC</font></th><th><font color='black'>B-02-XYZ</font></th>", Temp("accel.html"));
         Assert.Contains("<td><font color='red'>2</font></td><td><font color='black'>200%</font></td>", Temp("accel.html"));
     }
@@ -323,9 +331,7 @@ public class ReportTests : IDisposable
     [Fact]
     public void A15AnalogSensorChart()
     {
-        File.WriteAllText("masini_io.txt", "B-01-ABC\tA#1#Nivel#1#L,100,10\n");
-        Day("2024-05-14", "txt_b01abc", "08:00:10\tUser\tan(1,600)");
-        Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t10\t90~2024-05-14 08:00:00~", "2\t08:00:20\t44261000\t26061000\t20\t90~2024-05-14 08:00:20~");
+        Shipped("b01abc", "txt_b01abc");
         Report("analogiciToolStripMenuItem", a =>
         {
             Assert.Contains("Nu ati ales nici o masina", OpenDialog.Msg(a, "xpButton21"));
@@ -335,8 +341,8 @@ public class ReportTests : IDisposable
             Ui.Get<DateTimePicker>(a, "panala_analogday").Value = new DateTime(2024, 5, 14, 23, 0, 0);
             OpenDialog.Shell(a, "xpButton21");
         });
-        Assert.Contains("Nivel (C)');", Temp("grafan.html"));
-        Assert.Contains("[44.435,26.10167,new Date(2024, 4, 14, 8, 0, 20),54,50]", Temp("grafan.html"));
+        Assert.Contains("Sonda (C)');", Temp("grafan.html"));
+        Assert.Contains("[44.44333,26.09333,new Date(2024, 4, 14, 8, 10, 0),54,50]", Temp("grafan.html"));
     }
 
     // ---- helpers ----
@@ -356,6 +362,12 @@ public class ReportTests : IDisposable
         string dir = Path.Combine("conflicte", "zile", d.Year.ToString(), d.Month.ToString(), d.Day.ToString(), "temp");
         Directory.CreateDirectory(dir);
         File.WriteAllLines(Path.Combine(dir, name + ".txt"), rows);
+    }
+    // The shipped sample day's files (firme/2024/5/14 of the stand-in), as a backup keeps them in date/2024/5/14.
+    void Shipped(params string[] files)
+    {
+        Directory.CreateDirectory("date/2024/5/14");
+        foreach (string n in files) File.Copy(Path.Combine(data, "firme/2024/5/14/DemoFirma/" + n + ".txt"), "date/2024/5/14/" + n + ".txt", true);
     }
     static void Day(string day, string car, params string[] rows)
     {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Xunit;
 using G = System.Drawing;
 
-// F1-F12, F15-F17: the route-sheet window (FP, opened from the main window) and its dialogs.
+// The route-sheet window (FP, opened from the main window) and its dialogs.
 public class RouteSheetTests : IDisposable
 {
     GpsServer.Server server;
@@ -122,14 +122,23 @@ public class RouteSheetTests : IDisposable
     [Fact]
     public void ExceptionRulesAreBuiltAndSavedPerKind()
     {
-        Open("conflicte/puncte.txt", "P1\tMonday\tB-01-ABC\t-\n");
+        Open("clienti.txt", "P1\tRomania\tStr 1\t1\t2\t100\t600\t-\tgeneric\t160020\t93960\n", "conflicte/puncte.txt", "Romania\tP9\tMonday\tB-01-ABC\t-\n",
+             "date/2024/5/14/b01abc.txt", "1\t09:00:00\t44270000\t26060000\t0\t0~~\n2\t09:10:00\t44270000\t26060000\t0\t0~~\n");
         Tab("Events");
-        K("view_sinteza_p");
-        Assert.Equal("P1\tMonday\tB-01-ABC\t-", C<ListBox>("lb_sinteza_p").Items.Cast<string>().Single());
-        C<ComboBox>("cbx_masini_p").Text = "B-02-XYZ";
+        // points: P1 not to be visited on Tuesdays by one car; the day's exceptions then name the visit
+        Assert.Contains("nici un punct", M("add_p1")[0]);
+        C<ListView>("lstPuncte").Items[0].Checked = true;
+        K("add_p1");
+        Assert.Contains("nici o zi", M("add_zile_p")[0]);
+        C<ListView>("lst_zile_p").Items[1].Checked = true;
+        K("add_zile_p");
+        C<ComboBox>("cbx_masini_p").Text = "B-01-ABC";
         K("add_masini_p");
+        K("add_sinteza_p");
         M("save_sinteza_p");
-        Assert.Equal("P1\tMonday\tB-01-ABC\t-", File.ReadAllText("conflicte/puncte.txt").Trim());
+        Assert.Equal(new[] { "Romania\tP9\tMonday\tB-01-ABC\t-", "Romania\tP1\tTuesday\tB-01-ABC\t-" }, File.ReadAllLines("conflicte/puncte.txt"));
+        Ui.Call(main, "genereazaconflicte", Day(14), "b01abc");
+        Assert.Equal("2024-05-14\tB-01-ABC\t-\t09:00:00\tRomania~P1\tPunctul P1 a fost vizitat si nu trebuia", File.ReadAllText("conflicte/zile/2024/5/14/temp/raport_conflicte.txt").Trim());
         // io: the cargo sensor outside 08:00-17:00 (an unchecked window is inverted), Mondays, one car
         Assert.Contains("nici un input", M("add_io1")[0]);
         C<ListView>("lstIO").Items[3].Checked = true;
@@ -189,10 +198,14 @@ public class RouteSheetTests : IDisposable
         Assert.Equal(new[] { "ALL - 1", "Bucuresti - 1", "Cluj - 0" }, new[] { tv.Nodes[0].Text, tv.Nodes[0].Nodes[0].Text, tv.Nodes[0].Nodes[1].Text });
         tv.SelectedNode = tv.Nodes[0].Nodes[0];
         Assert.Equal("B-01-ABC|Pop Ion|1|1|0|0|0|0|0|0", Row(C<ListView>("listView7").Items[0]));
+        C<ComboBox>("grup3").SelectedItem = "Cluj";
+        Assert.Equal(new[] { "Service", "Toate" }, C<ComboBox>("subgrup3").Items.Cast<string>());
+        Assert.Equal(new[] { "CJ-03-DEF", "Toate" }, C<ComboBox>("car3").Items.Cast<string>());
         C<ComboBox>("tip_raport").SelectedIndex = 0;
         Pick("from1", Day(14));
         Pick("to1", Day(14, 23));
-        C<ComboBox>("car1").Text = "B-01-ABC";
+        C<ComboBox>("grup1").SelectedItem = "Bucuresti";
+        Assert.Equal(new[] { "B-01-ABC", "B-02-XYZ", "Toate" }, C<ComboBox>("car1").Items.Cast<string>());
         K("get1");
         Assert.Equal("09:00:00", C<ListView>("raport1").Items.Cast<ListViewItem>().Single().SubItems[3].Text);
         Assert.Contains("vizitat la alta ora", File.ReadAllText("conflicte/selectii/selectie1.html"));
@@ -215,6 +228,9 @@ public class RouteSheetTests : IDisposable
             Assert.Same(C<ListView>("treeList5"), Ui.Get<ListView>(f, "ListaInregistrari"));
             Assert.Equal("0,10;1,10;2,20;3,10;4,1;5,60", Ui.Get<string>(f, "lungimi"));
             Assert.StartsWith("Raportarea soferului/soferilor care au iesit din zonele", Ui.Get<string>(f, "titlu"));
+            // the preview and the print go to the default printer (CUPS' PDF printer)
+            Dlg(() => Ui.Click(f, "xpButton1"), v => { Assert.Same(Ui.Get<object>(f, "printDocument"), Ui.Get<PrintPreviewControl>(v, "printPreviewControl").Document); return null; });
+            Ui.Click(f, "xpButton2");
             return null;
         });
     }
@@ -246,6 +262,9 @@ public class RouteSheetTests : IDisposable
         File.WriteAllText("points/G1.txt", "P1\tRomania\tStr 1\t7\t7\t200\t60\t-\tgeneric\n");
         K("button5");
         Assert.Equal("P1\tRomania\tStr 1\t100\t100\t200\t60\t-\tgeneric", File.ReadAllText("points/G1.txt").Trim());
+        C<ComboBox>("temp_cbx_point").SelectedItem = "T1";
+        Ui.Modals(() => K("xpButton35"), Yes);
+        Assert.False(File.Exists("sabloane/points/T1.txt"));
         M("xpButton82");
         var ll = (double[])Ui.Call(fp, "latlon_from_xy", 100.0, 100.0, "Romania");
         Assert.Equal("P1\tRomania\tStr 1\t" + Math.Round(ll[0], 2) + "\t" + Math.Round(ll[1], 2) + "\t200\t60\t-\tgeneric", File.ReadAllText("points/programe/G1.txt").Trim());
@@ -275,6 +294,10 @@ public class RouteSheetTests : IDisposable
         C<ListView>("senzori").Items[3].Checked = true;
         K("xpButton46");
         Assert.Contains("<td>09:02:00 - deschis<br>09:05:00 - inchis<br>Inchis: 00:07:00<br>Deschis: 00:03:00</td>", File.ReadAllText("temp/raportare.html"));
+        Type(C<ComboBox>("def_cbx_points"), "G1");
+        K("xpButton43");
+        Ui.Modals(() => K("xpButton40"), Yes);
+        Assert.False(File.Exists("points/G1.txt") || C<ComboBox>("points_group").Items.Contains("G1"));
     }
 
     const string Program = "A\tRomania\ta\t160000\t93600\t100\t60\t-\tgeneric\nB\tRomania\tb\t160000\t93900\t100\t60\t-\tgeneric\nC\tRomania\tc\t160000\t93700\t100\t60\t-\tgeneric\nD\tRomania\td\t160000\t93800\t100\t60\t-\tgeneric\n";
@@ -283,7 +306,6 @@ public class RouteSheetTests : IDisposable
     public void RouteOptimisationOrdersTheProgramByNearestNeighbour()
     {
         Open("points/programe/R1.txt", Program);
-        File.WriteAllText(Directory.CreateDirectory(Path.Combine(data, "www")).FullName + "/many_routes.html", "<html>//..aa..|//..bb..|//<<>></html>");
         Tab("Programe");
         Assert.Contains("nici un punct", M("xpButton81")[0]);
         Type(C<ComboBox>("def_cbx_progs"), "R1");
@@ -298,9 +320,11 @@ public class RouteSheetTests : IDisposable
     [Fact]
     public void DayPlanIsSavedAndReportedAgainstTheStops()
     {
-        Open("points/programe/R1.txt", Program, "goog/geof/GZ.txt", "44.0~26.0#44.1~26.0#44.1~26.1",
+        Open("points/programe/R1.txt", Program, "goog/geof/GZ.txt", "44.0~26.0#44.1~26.0#44.1~26.1", "sabloane/fp/TF.txt", "R1\tB-02-XYZ\tGoogle~GZ\t08:00:00\t12:00:00\n",
              "conflicte/zile/2024/5/14/temp/raport_deplasare.txt", "14\tB-01-ABC\toprire\t-\t09:00:00\t09:10:00\t160000\t93600\t600\n");
         Tab("Programe");
+        Type(C<ComboBox>("temp_cbx_tfp"), "TF");
+        K("selfp");
         C<ComboBox>("progs_group").SelectedIndex = 0;
         C<ComboBox>("cars_group").SelectedIndex = 0;
         C<ComboBox>("geofs_group").SelectedIndex = 0;
@@ -311,13 +335,15 @@ public class RouteSheetTests : IDisposable
         K("xpButton66");
         Pick("h_from2", DateTime.Today.AddHours(11));
         Assert.Contains("Exista deja o combinatie", M("xpButton66")[0]);
+        K("xpButton68");
         M("xpButton63");
-        Assert.Equal("R1\tB-01-ABC\tGoogle~GZ\t08:00:00\t12:00:00", File.ReadAllText("points/fp/2024-05-14.txt").Trim());
+        Assert.Equal(new[] { "R1\tB-01-ABC\tGoogle~GZ\t08:00:00\t12:00:00", "R1\tB-02-XYZ\tGoogle~GZ\t08:00:00\t12:00:00" }, File.ReadAllLines("points/fp/2024-05-14.txt"));
         Pick("date_genfp", Day(14));
         Dlg("xpButton69", f => { Ui.Get<CheckBox>(f, "detaliate").Checked = true; return M(f, "xpButton1"); });
         string h = File.ReadAllText("temp/raport_programe.html");
         Assert.Contains("<td rowspan='2'>Program</td><td>Vizitate</td><td>Nevizitate</td><td>Total</td></tr><tr><td>1</td><td>3</td><td>4</td>", h);
         Assert.Contains("<tr><td>oprire</td><td>600(s)</td><td>09:00:00<->09:10:00</td><td>1</td>", h);
+        Assert.Contains("<tr><td>B</td><td>b</td><td>generic</td><td>NEVIZITAT</td><td></td></th>", h);
     }
 
     [Fact]
@@ -326,7 +352,9 @@ public class RouteSheetTests : IDisposable
         Open("geofencing/Bucharest/Z1.tif", "");
         Tab("Geof. groups");
         Assert.Contains("Nu ati ales nici un grup", M("xpButton79")[0]);
+        Assert.False(C<Control>("xpButton78").Enabled);
         Type(C<ComboBox>("grupuri_geof"), "ZG");
+        Assert.True(C<Control>("xpButton78").Enabled);
         K("xpButton78");
         C<ListView>("ggeofs").Items[0].Checked = true;
         K("xpButton76");
@@ -348,11 +376,11 @@ public class RouteSheetTests : IDisposable
             Assert.Contains("nici o masina", M(f, "xpButton1")[0]);
             Ui.Get<ComboBox>(f, "grup2").SelectedIndex = 2;
             Ui.Get<ListView>(f, "points_car2").Items[0].Checked = true;
-            Ui.Get<DateTimePicker>(f, "pozstatfrom").Value = Day(13);
-            Ui.Get<DateTimePicker>(f, "pozstatto").Value = Day(14);
+            Ui.Get<DateTimePicker>(f, "pozstatfrom").Value = Day(14);
+            Ui.Get<DateTimePicker>(f, "pozstatto").Value = Day(15);
             Ui.Click(f, "xpButton1");
             var r = Ui.Get<ListView>(f, "lst_rez");
-            Assert.Equal(new[] { "B-01-ABC|2024-05-13|120500|-|-||", "B-01-ABC|2024-05-14|120500|120545.3|45.3|120800|45" }, r.Items.Cast<ListViewItem>().Select(Row));
+            Assert.Equal(new[] { "B-01-ABC|2024-05-14|120500|120545.3|45.3|120800|45", "B-01-ABC|2024-05-15|120545.3|-|-||" }, r.Items.Cast<ListViewItem>().Select(Row));
             Dlg(() => Ui.Click(f, "xpButton3"), a =>
             {
                 Set(a, "masina", "B-01-ABC");
@@ -370,13 +398,12 @@ public class RouteSheetTests : IDisposable
     [Fact]
     public void ConcatenateMergesTheBlackPixelsOfZones()
     {
-        Open("harti.txt", "Romania\n");
-        Directory.CreateDirectory("geofencing/Romania");
+        Open();
         Action<string, int> zone = (n, x) => { var b = new G.Bitmap(1200, 1200); using (var g = G.Graphics.FromImage(b)) g.Clear(G.Color.White); b.SetPixel(x, x, G.Color.Black); b.Save("geofencing/Romania/" + n + ".tif"); };
         zone("A", 10); zone("B", 20);
         Dlg(() => new SELNODEX.Concatenate().ShowDialog(), f =>
         {
-            Ui.Get<ComboBox>(f, "cbx_harta").SelectedIndex = 0;
+            Ui.Get<ComboBox>(f, "cbx_harta").SelectedItem = "Romania";
             var l = Ui.Get<ListView>(f, "lst_geof");
             foreach (int i in new[] { 0, 1 }) { l.Items[i].Selected = true; Ui.Click(f, "ADD"); l.Items[i].Selected = false; }
             Set(f, "geofname", "A");
@@ -403,26 +430,16 @@ public class RouteSheetTests : IDisposable
     void K(string button) { Ui.Click(fp, button); }
     static DateTime Day(int d, int h = 0) { return new DateTime(2024, 5, d, h, 0, 0); }
     static List<string> M(Form f, string button) { return Ui.Modals(() => Ui.Click(f, button)); }
+    static bool Yes(Form m) { m.DialogResult = DialogResult.Yes; return true; }
 
-    // Runs open; the first modal dialog it shows gets act, then is closed. Returns what act returns (its messages).
+    // Runs open; the first modal form it shows gets act (the message boxes act raises are left to act's
+    // own Ui.Modals), then is closed. Returns what act returns.
     static List<string> Dlg(Action open, Func<Form, List<string>> act)
     {
-        List<string> seen = null;
-        var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        bool done = false;
-        var t = new Timer { Interval = 100 };
-        t.Tick += (s, e) =>
-        {
-            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !before.Contains(x) && x.Modal);
-            if (f == null || done) return;
-            done = true;
-            t.Stop();
-            seen = act(f);
-            if (!f.IsDisposed) f.Close();
-        };
-        t.Start();
-        try { open(); } finally { t.Stop(); t.Dispose(); }
-        Assert.True(done);
-        return seen;
+        Form d = null;
+        List<string> r = null;
+        Ui.Modals(open, f => { if (d != null) return true; d = f; r = act(f); return false; });
+        Assert.NotNull(d);
+        return r;
     }
 }

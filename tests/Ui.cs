@@ -86,25 +86,52 @@ static class Ui
             .Invoke(Get<Control>(form, button), new object[] { EventArgs.Empty });
     }
 
-    // Runs act; each modal dialog opened meanwhile is read (caption and texts) and closed.
-    public static List<string> Modals(Action act)
+    // Runs act; each modal dialog opened meanwhile is read (caption and texts), handed to on from its own
+    // message loop, and closed unless on returns true (it answered the dialog itself). A failure of on is
+    // raised once act is done.
+    public static List<string> Modals(Action act, Func<Form, bool> on = null)
     {
         var seen = new List<string>();
-        var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        var done = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        Exception err = null;
         var t = new Timer { Interval = 100 };
         t.Tick += (s, e) =>
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                if (!before.Contains(f) && f.Modal && !f.IsDisposed)
+                if (f.Modal && !f.IsDisposed && done.Add(f))
                 {
-                    seen.Add(Texts(f));
-                    f.Close();
+                    lock (seen) seen.Add(Texts(f));
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        bool kept = false;
+                        try { kept = on != null && on(f); }
+                        catch (Exception x) { err = err ?? x; }
+                        if (!kept && !f.IsDisposed) f.Close();
+                    }));
                 }
         };
         t.Start();
         try { act(); }
         finally { t.Stop(); t.Dispose(); }
+        if (err != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(err).Throw();
         return seen;
+    }
+
+    // Runs each statement on the test database, its values bound as @p0, @p1...; returns the last one's first value.
+    public static string Sql(string sql, params object[] values)
+    {
+        object r = null;
+        using (var c = new MySqlConnector.MySqlConnection("Server=127.0.0.1;Database=selnodex;User ID=selnodex;Password=selnodex"))
+        {
+            c.Open();
+            foreach (string s in sql.Split(';').Where(x => x.Trim().Length > 0))
+            {
+                var q = new MySqlConnector.MySqlCommand(s, c);
+                for (int i = 0; i < values.Length; i++) q.Parameters.AddWithValue("@p" + i, values[i]);
+                r = q.ExecuteScalar();
+            }
+        }
+        return Convert.ToString(r);
     }
 
     static string Texts(Control c)

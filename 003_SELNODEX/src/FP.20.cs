@@ -134,6 +134,73 @@ namespace SELNODEX
 			}			
 		}
 
+		/// <summary>
+		/// Slots 1-8 share one handler for their group and subgroup combos (only slots 3 and 6
+		/// have a subgroup): the group fills the subgroup combo as grup9 does, and the car combo
+		/// is filled as subgrup9 fills car9, always ending with a selected "Toate".
+		/// </summary>
+		private void grup_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			ComboBox[] grupuri = {grup1, grup2, grup3, grup4, grup5, grup6, grup7, grup8};
+			ComboBox[] subgrupuri = {null, null, subgrup3, null, null, subgrup6, null, null};
+			ComboBox[] masini = {car1, car2, car3, car4, car5, car6, car7, car8};
+			int n = Array.IndexOf(grupuri, sender);
+			if (n < 0) n = Array.IndexOf(subgrupuri, sender);
+			ComboBox grup = grupuri[n];
+			ComboBox subgrup = subgrupuri[n];
+			ComboBox car = masini[n];
+			if (grup.Text.Length == 0) return;
+			if (sender == grup && subgrup != null)
+			{
+				subgrup.Items.Clear();
+				if (grup.Text != "Toate")
+				{
+					for (int i = 0; i < this.grupuri_subgrupuri.Items.Count; i++)
+					{
+						if (this.grupuri_subgrupuri.Items[i].SubItems[0].Text == this.ggdd[grup.SelectedIndex].Split(';')[0])
+						{
+							for (int ii = 0; ii < this.lst_subgrupuri.Items.Count; ii++)
+							{
+								if (this.grupuri_subgrupuri.Items[i].SubItems[1].Text == this.lst_subgrupuri.Items[ii].SubItems[0].Text)
+									subgrup.Items.Add(this.lst_subgrupuri.Items[ii].SubItems[1].Text);
+							}
+						}
+					}
+				}
+				subgrup.Items.Add("Toate");
+				subgrup.Text = "Toate";
+				return;
+			}
+			car.Items.Clear();
+			if (grup.Text == "Toate")
+			{
+				for (int i = 0; i < lst_masini.Items.Count; i++) car.Items.Add(lst_masini.Items[i].SubItems[0].Text);
+			}
+			else
+			{
+				for (int i = 0; i < this.grupuri_subgrupuri.Items.Count; i++)
+				{
+					if (this.grupuri_subgrupuri.Items[i].SubItems[0].Text == this.ggdd[grup.SelectedIndex].Split(';')[0])
+					{
+						// Without a subgroup combo, or with "Toate" in it, every subgroup of the group counts.
+						bool ales = subgrup == null || subgrup.Text == "Toate";
+						for (int l = 0; l < this.lst_subgrupuri.Items.Count; l++)
+						{
+							if (!ales && this.lst_subgrupuri.Items[l].SubItems[1].Text == subgrup.Text && this.lst_subgrupuri.Items[l].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
+								ales = true;
+						}
+						for (int ii = 0; ii < this.subgrupuri_masini.Items.Count; ii++)
+						{
+							if (ales && this.subgrupuri_masini.Items[ii].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text && !car.Items.Contains(this.subgrupuri_masini.Items[ii].SubItems[1].Text))
+								car.Items.Add(this.subgrupuri_masini.Items[ii].SubItems[1].Text);
+						}
+					}
+				}
+			}
+			car.Items.Add("Toate");
+			car.Text = "Toate";
+		}
+
 		private void grup10_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (grup10.Text.Length > 0)

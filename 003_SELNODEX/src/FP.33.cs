@@ -253,6 +253,7 @@ namespace SELNODEX
 			if(MessageBox.Show("Vreti intr-adevar sa stergeti acest grup de puncte?","My Application",MessageBoxButtons.YesNo, MessageBoxIcon.Question)==DialogResult.Yes)
 			{
 				// Deletes the file first, then the list entry, then clears the edited points.
+				string grup=def_cbx_points.Text;
 				for(int i=0;i<def_cbx_points.Items.Count;i++)
 					if(def_cbx_points.Items[i].ToString()==def_cbx_points.Text)
 					{
@@ -270,7 +271,7 @@ namespace SELNODEX
 				// Also removes the group from the report selector so a deleted group cannot be
 				// chosen.
 				for(int i=0;i<points_group.Items.Count;i++)
-					if(points_group.Items[i].ToString()==def_cbx_points.Text)
+					if(points_group.Items[i].ToString()==grup)
 						points_group.Items.RemoveAt(i);
 
 				def_cbx_points.Text="";
@@ -291,14 +292,15 @@ namespace SELNODEX
 			if(MessageBox.Show("Vreti intr-adevar sa stergeti acest sablon?","My Application",MessageBoxButtons.YesNo, MessageBoxIcon.Question)==DialogResult.Yes)
 			{
 				// Templates are stored under sabloane/points, separate from groups.
+				string sablon=temp_cbx_point.Text;
 				for(int i=0;i<temp_cbx_point.Items.Count;i++)
 					if(temp_cbx_point.Items[i].ToString()==temp_cbx_point.Text)
 					{
 						temp_cbx_point.Items.RemoveAt(i);
 						temp_point.Items.Clear();
-						if(File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"sabloane"+System.IO.Path.DirectorySeparatorChar+"points"+System.IO.Path.DirectorySeparatorChar+temp_cbx_point.Text+".txt"))
+						if(File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"sabloane"+System.IO.Path.DirectorySeparatorChar+"points"+System.IO.Path.DirectorySeparatorChar+sablon+".txt"))
 						{
-							File.Delete(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"sabloane"+System.IO.Path.DirectorySeparatorChar+"points"+System.IO.Path.DirectorySeparatorChar+temp_cbx_point.Text+".txt");
+							File.Delete(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"sabloane"+System.IO.Path.DirectorySeparatorChar+"points"+System.IO.Path.DirectorySeparatorChar+sablon+".txt");
 						}	
 						temp_cbx_point.Text="";
 						sel.Text="SEL";

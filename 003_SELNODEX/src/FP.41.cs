@@ -257,6 +257,18 @@ namespace SELNODEX
 
 
 
+        private void grupuri_geof_KeyUp(object sender, KeyEventArgs e)
+        {
+            xpButton78.Text = "SELECT";
+            xpButton78.Enabled = (grupuri_geof.Text.Length > 0);
+        }
+
+        private void grupuri_geof_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            xpButton78.Text = "SELECT";
+            xpButton78.Enabled = (grupuri_geof.Text.Length > 0);
+        }
+
         private void xpButton78_Click(object sender, EventArgs e)
         {
             // The button toggles between SELECT (load the typed group) and ANOTHER (release the

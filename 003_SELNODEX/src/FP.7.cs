@@ -107,6 +107,60 @@ namespace SELNODEX
 			MessageBox.Show("Datele au fost salvate");
 		}
 
+		private void add_p1_Click(object sender, System.EventArgs e)
+		{
+			if (lstPuncte.CheckedItems.Count<1)
+			{	MessageBox.Show("Nu ati ales (bifat) nici un punct");
+				return;
+			}
+
+			for (int i=0;i<lstPuncte.Items.Count;i++)
+			{	if (lstPuncte.Items[i].Checked)
+				{
+					bool nou=true;
+					foreach(object o in lb_p1.Items)
+					{	if (o.Equals(lstPuncte.Items[i].SubItems[0].Text+"\t"+lstPuncte.Items[i].SubItems[1].Text))
+						{	nou=false;
+							break;
+						}
+					}
+					if (nou)
+						lb_p1.Items.Add(lstPuncte.Items[i].SubItems[0].Text+"\t"+lstPuncte.Items[i].SubItems[1].Text);
+				}
+			}
+		}
+		private void del_p1_Click(object sender, System.EventArgs e)
+		{
+			if (lb_p1.SelectedIndex>-1) lb_p1.Items.RemoveAt(lb_p1.SelectedIndex);
+		}
+
+		private void add_zile_p_Click(object sender, System.EventArgs e)
+		{
+			if (lst_zile_p.CheckedItems.Count<1)
+			{	MessageBox.Show("Nu ati selectat nici o zi");
+				return;
+			}
+
+			for (int i=0;i<lst_zile_p.Items.Count;i++)
+			{	if (lst_zile_p.Items[i].Checked)
+				{
+					bool nou=true;
+					foreach(object o in lb_zile_p.Items)
+					{	if (o.Equals(lst_zile_p.Items[i].SubItems[0].Text))
+						{	nou=false;
+							break;
+						}
+					}
+					if (nou)
+						lb_zile_p.Items.Add(lst_zile_p.Items[i].SubItems[0].Text);
+				}
+			}
+		}
+		private void del_zile_p_Click(object sender, System.EventArgs e)
+		{
+			if (lb_zile_p.SelectedIndex>-1) lb_zile_p.Items.RemoveAt(lb_zile_p.SelectedIndex);
+		}
+
 		private void add_io1_Click(object sender, System.EventArgs e)
 		{
 			// At least one checked input and a reporting type of two or more characters are

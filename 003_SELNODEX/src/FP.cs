@@ -257,6 +257,15 @@ namespace SELNODEX
 				// because an empty list is acceptable here.
 				Directory.CreateDirectory(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"sabloane"+Path.DirectorySeparatorChar+"programs");
 			}
+			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"sabloane"+Path.DirectorySeparatorChar+"fp")) 
+			{
+				DirectoryInfo dirlist=new DirectoryInfo(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"sabloane"+Path.DirectorySeparatorChar+"fp");
+				FileInfo[] files=dirlist.GetFiles("*.txt");
+				foreach(FileInfo file in files)
+				{
+					this.temp_cbx_tfp.Items.Add(file.Name.Substring(0,file.Name.LastIndexOf(".")));
+				}
+			}
 			this.def_cbx_progs.Items.Clear();
 			this.progs_group.Items.Clear();
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"+Path.DirectorySeparatorChar+"programe")) 

@@ -11,7 +11,6 @@ namespace SELNODEX
 	/// </summary>
 	public class FerestreDezarmare : System.Windows.Forms.Form
 	{
-		internal AlarmarePunct parinte = null;
 		internal System.Windows.Forms.ListView intervale;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
@@ -21,7 +20,6 @@ namespace SELNODEX
 		public FerestreDezarmare(AlarmarePunct parinte)
 		{
 			InitializeComponent();
-			this.parinte = parinte;
 		}
 
 		protected override void Dispose( bool disposing )

@@ -154,7 +154,7 @@ namespace SELNODEX
 			}
 			// Index 0 always exists because "None" is added before the cars.
 			a.etalon.SelectedIndex=0;
-			a.tipcomparatie.Text="Both";
+			a.tipcomparatie.Text="Both Acceleration";
 			a.interval.Text="IN";
 			a.interval_s.Text="IN";
 			if (File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"actiuni.txt"))

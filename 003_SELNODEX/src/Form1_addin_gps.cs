@@ -101,12 +101,12 @@ namespace SELNODEX
         public void DisplayTimeEvent(Object source, ElapsedEventArgs e)
         {
             // Disarm events are fetched on every tick, and late vehicles on every 60th tick (when
-            // the counter passes 59).
+            // the counter passes 59), on the window's thread, since that check fills and shows a window.
             contoar_timer++;
             if (contoar_timer > 59)
             {
                 contoar_timer = 0;
-                getlatecar();
+                Invoke(new MethodInvoker(getlatecar));
             }
             getdezarm();
         }

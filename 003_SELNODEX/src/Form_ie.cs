@@ -461,9 +461,19 @@ namespace SELNODEX {
                     String[] array = s.Split('\n');
                     // The new points are numbered on from the highest Punct number in clienti.txt.
                     Int32 ultim = 0;
-                    if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt"))
-                        foreach (String cl in File.ReadAllLines(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt"))
-                            if (cl.ToLower().StartsWith("punct")) try { ultim = Math.Max(ultim, Int32.Parse(cl.Split('\t')[0].Substring(5))); } catch { }
+                    if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt")) {
+                        StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt");
+                        String ln = null;
+                        while ((ln = sr.ReadLine()) != null) {
+                            if (ln.ToLower().StartsWith("punct")) {
+                                try {
+                                    ultim = Math.Max(ultim, Int32.Parse(ln.Split('\t')[0].Substring(5)));
+                                } catch {
+                                }
+                            }
+                        }
+                        sr.Close();
+                    }
 
                     using (StreamWriter sw = File.AppendText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt")) {
                         for (Int32 countr = 0; countr < array.Length - 1; countr++) {
@@ -548,7 +558,7 @@ namespace SELNODEX {
                             String lonx = (Math.Round(Double.Parse(arin[8]) / 3600, 12)).ToString();
                             // KML point coordinates are ordered longitude, latitude, altitude. The
                             // icon href uses an absolute path with forward slashes.
-                            sw.Write("<Placemark>\n<name>S" + pcl + "</name>\n<description><![CDATA[" + arin[1] + "<br>" + arin[4] + "s<br>" + arin[5] + "~" + arin[6] + "]]></description>\n" +
+                            sw.Write("<Placemark>\n<name>S" + (pcl + 1) + "</name>\n<description><![CDATA[" + arin[1] + "<br>" + arin[4] + "s<br>" + arin[5] + "~" + arin[6] + "]]></description>\n" +
                                 "<LookAt>\n<longitude>" + lonx + "</longitude>\n<latitude>" +
                                  latx + "</latitude>\n<range>1000</range>\n<tilt>12.99787999810844</tilt>\n<heading>0</heading>\n</LookAt>\n" +
                                 "<Style><IconStyle><Icon><href>" + Directory.GetCurrentDirectory().Replace("\\", "/") + "/goog/verde.gif</href></Icon>" +

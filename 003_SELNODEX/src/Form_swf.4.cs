@@ -19,6 +19,13 @@ namespace SELNODEX
               break;
           case "iddisp":
               iddisp = e.args;
+              if (disp == 0)
+              {
+                  disper2 = new disper(parinte, this);
+                  disper2.cineeparinte = 2;
+                  disp = 1;
+                  disper2.Show();
+              }
               break;
           case "google":
             {

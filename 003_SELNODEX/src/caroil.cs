@@ -16,12 +16,10 @@ namespace SELNODEX
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.ComponentModel.IContainer components = null;
-        internal Bonuri parinte = null;
 
         public caroil(Bonuri parinte)
         {
             InitializeComponent();
-            this.parinte = parinte;
         }
 
         protected override void Dispose(bool disposing)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -233,12 +232,26 @@ namespace SELNODEX
 		}
 
 		/// <summary>
+		/// Whether the row is chosen by the checked mode: the selected row, the checked rows, all
+		/// rows, or those of the chosen type (column 8) or map (column 1), compared without regard to case.
+		/// </summary>
+		private bool ales(ListViewItem li)
+		{
+			if (this.selected.Checked)
+				return li.Selected;
+			if (this.chec.Checked)
+				return li.Checked;
+			return (this.all.Checked) ||
+				(this.type.Checked && li.SubItems[8].Text.ToLower() == this.tipuri.Text.ToLower()) ||
+				(this.map.Checked && li.SubItems[1].Text.ToLower() == this.harti.Text.ToLower());
+		}
+
+		/// <summary>
 		/// Copies the rows chosen by the checked mode into the local list, skipping names that the
 		/// local list already has, then rewrites clienti.txt from the whole local list.
 		/// </summary>
 		private void xpButton1_Click(object sender, EventArgs e)
 		{
-			ArrayList alese = new ArrayList();
 			if (this.selected.Checked)
 			{
 				if (listView1.SelectedItems.Count < 1)
@@ -246,7 +259,6 @@ namespace SELNODEX
 					MessageBox.Show("You have no item selected");
 					return;
 				}
-				alese.Add(listView1.SelectedItems[0]);
 			}
 			else if (this.chec.Checked)
 			{
@@ -255,7 +267,6 @@ namespace SELNODEX
 					MessageBox.Show("Nu aveti bifat nici un client!");
 					return;
 				}
-				alese.AddRange(listView1.CheckedItems);
 			}
 			else if (this.all.Checked || this.type.Checked || this.map.Checked)
 			{
@@ -269,23 +280,24 @@ namespace SELNODEX
 					MessageBox.Show("Nu aveti nici harta selectata!");
 					return;
 				}
-				// Column 8 holds the type and column 1 the map, both compared without regard to case.
-				for (int i = 0; i < listView1.Items.Count; i++)
-					if ((this.all.Checked) ||
-						(this.type.Checked && listView1.Items[i].SubItems[8].Text.ToLower() == this.tipuri.Text.ToLower()) ||
-						(this.map.Checked && listView1.Items[i].SubItems[1].Text.ToLower() == this.harti.Text.ToLower()))
-						alese.Add(listView1.Items[i]);
 			}
 			else
 			{
 				MessageBox.Show("Nu ati bifat nici un tip de export");
 				return;
 			}
-			if (!this.selected.Checked && MessageBox.Show("You really want to export " + alese.Count.ToString() + " points?", "My Application", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			int numar = 0;
+			for (int i = 0; i < listView1.Items.Count; i++)
+				if (ales(listView1.Items[i]))
+					numar++;
+			if (!this.selected.Checked && MessageBox.Show("You really want to export " + numar.ToString() + " points?", "My Application", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				return;
 
-			foreach (ListViewItem li in alese)
+			for (int i = 0; i < listView1.Items.Count; i++)
 			{
+				ListViewItem li = listView1.Items[i];
+				if (!ales(li))
+					continue;
 				bool exista = false;
 				for (int j = 0; j < parinte.listView1.Items.Count; j++)
 					if (parinte.listView1.Items[j].SubItems[0].Text == li.SubItems[0].Text)

@@ -176,9 +176,20 @@ namespace SELNODEX
 			for(int i=0;i<lst_tip.Items.Count;i++)
 				lst_tip.Items[i].Checked = false;
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati.txt"))
-				foreach(string s in File.ReadAllLines(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati.txt"))
-					if((spl = s.Split('\t')).Length>1 && spl[1].ToLower()=="capturat")
+			{
+				StreamReader sr = File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati.txt");
+				string s;
+				while((s= sr.ReadLine())!=null)
+				{
+					spl = s.Split('\t');
+					if(spl.Length>1 && spl[1].ToLower()=="capturat")
+					{
 						icapturat = int.Parse(spl[0].Substring(1));
+						break;
+					}
+				}
+				sr.Close();
+			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"))
 			{
 				DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points");

@@ -270,8 +270,20 @@ namespace SELNODEX
 			}
 			for(int i=0;i<lst_tip.Items.Count;i++)lst_tip.Items[i].Checked=false;
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt")==true)
-				foreach(string iL_prop in File.ReadAllLines(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt"))
-					if(iL_prop.Split('\t').Length>1 && iL_prop.Split('\t')[1].ToLower()=="capturat")icapturat=int.Parse(iL_prop.Split('\t')[0].Substring(1));
+			{
+			System.IO.StreamReader sr_prop=File.OpenText(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
+			string iTL_prop=null;
+			while((iTL_prop=sr_prop.ReadLine())!=null)
+				{
+					string[] ii_prop =iTL_prop.Split('\t');
+					if(ii_prop.Length>1 && ii_prop[1].ToLower()=="capturat")
+					{
+						icapturat=int.Parse(ii_prop[0].Substring(1));
+						break;
+					}
+				}
+			sr_prop.Close();
+			}
 
 
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"+Path.DirectorySeparatorChar+"central_points")==false)Directory.CreateDirectory(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points"+Path.DirectorySeparatorChar+"central_points");

@@ -90,11 +90,11 @@ namespace SELNODEX
 			{
 				// The web interface is used only when no database kind is set. The fields are
 				// URL-encoded, so tabs, '&' and '#' in the values reach the php intact.
-				rezultat1 = postPage((pb[1] as string) + "/central/addprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&denumire=" + HttpUtility.UrlEncode(denumire) + "&tip=" + HttpUtility.UrlEncode(tip)+ "&firma=" + HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/addprop.php", "numar=" + numar + "&denumire=" + denumire + "&tip=" + tip+ "&firma=" + firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/addprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&denumire=" + HttpUtility.UrlEncode(denumire) + "&tip=" + HttpUtility.UrlEncode(tip) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/addprop.php", "numar=" + numar + "&denumire=" + denumire + "&tip=" + tip + "&firma=" + firma);
 			// Results are separated by a line break. An empty first part still leaves a leading
 			// line break.
 			return rezultat1 + "\r\n" + rezultat2;
@@ -155,11 +155,11 @@ namespace SELNODEX
 
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
-				rezultat1 = postPage((pb[1] as string) + "/central/editprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&denumire=" + HttpUtility.UrlEncode(denumire) + "&tip=" + HttpUtility.UrlEncode(tip) + "&firma=" + HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/editprop.php", "numar=" + numar + "&denumire=" + denumire + "&tip=" + tip + "&firma=" + firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/editprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&denumire=" + HttpUtility.UrlEncode(denumire) + "&tip=" + HttpUtility.UrlEncode(tip) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/editprop.php", "numar=" + numar + "&denumire=" + denumire + "&tip=" + tip + "&firma=" + firma);
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 
@@ -217,11 +217,11 @@ namespace SELNODEX
 
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
-				rezultat1 = postPage((pb[1] as string) + "/central/delprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&firma=" + HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/delprop.php", "numar=" + numar + "&firma=" + firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/delprop.php", "numar=" + HttpUtility.UrlEncode(numar) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/delprop.php", "numar=" + numar + "&firma=" + firma);
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 
@@ -284,11 +284,11 @@ namespace SELNODEX
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
 				// The php receives the name under the key "client", not "name".
-				rezultat1 = postPage((pb[1] as string) + "/central/delclient.php", "client=" + HttpUtility.UrlEncode(name) + "&firma=" + HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/delclient.php", "client=" + name + "&firma=" + firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/delclient.php", "client=" + HttpUtility.UrlEncode(name) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/delclient.php", "client=" + name + "&firma=" + firma);
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 
@@ -648,11 +648,11 @@ namespace SELNODEX
 
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
-				rezultat1 = postPage((pb[1] as string) + "/central/addtip.php","name=" + HttpUtility.UrlEncode(name) + "&cod="+HttpUtility.UrlEncode(cod)+"&firma="+HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/addtip.php","name=" + name + "&cod="+cod+"&firma="+firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/addtip.php", "name=" + HttpUtility.UrlEncode(name) + "&cod=" + HttpUtility.UrlEncode(cod) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/addtip.php", "name=" + name + "&cod=" + cod + "&firma=" + firma);
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 
@@ -710,10 +710,10 @@ namespace SELNODEX
 
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
-				rezultat1 = postPage((pb[1] as string) + "/central/deltip.php", "name=" + HttpUtility.UrlEncode(name) + "&cod=" + HttpUtility.UrlEncode(cod) + "&firma=" + HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/deltip.php", "name=" + name + "&cod=" + cod + "&firma=" + firma);
 			}
 			// acest fetch e din server selnodex apelat si el
-			rezultat2 = postPage(server_selnodex + "/central/deltip.php", "name=" + HttpUtility.UrlEncode(name) + "&cod=" + HttpUtility.UrlEncode(cod) + "&firma=" + HttpUtility.UrlEncode(firma));
+			rezultat2 = postPage(server_selnodex + "/central/deltip.php", "name=" + name + "&cod=" + cod + "&firma=" + firma);
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 
@@ -777,11 +777,11 @@ namespace SELNODEX
 
 			else if ((pb[1] as string).Length > 0) // se foloseste setarea pentru interfata din webserver
 			{
-				rezultat1 = postPage((pb[1] as string) + "/central/edittip.php", "name=" + HttpUtility.UrlEncode(name) + "&oldname=" + HttpUtility.UrlEncode(oldname) + "&cod=" + HttpUtility.UrlEncode(cod) +"&oldcod="+HttpUtility.UrlEncode(oldcod) +"&firma="+HttpUtility.UrlEncode(firma));
+				rezultat1 = postPage((pb[1] as string) + "/central/edittip.php", "name=" + name + "&oldname=" + oldname + "&cod=" + cod +"&oldcod="+oldcod +"&firma="+firma);
 			}
 			// acest fetch e din server selnodex apelat si el
 
-			rezultat2 = postPage(server_selnodex + "/central/edittip.php", "name=" + HttpUtility.UrlEncode(name) + "&oldname=" + HttpUtility.UrlEncode(oldname) + "&cod=" + HttpUtility.UrlEncode(cod) + "&oldcod=" + HttpUtility.UrlEncode(oldcod) + "&firma=" + HttpUtility.UrlEncode(firma) );
+			rezultat2 = postPage(server_selnodex + "/central/edittip.php", "name=" + name + "&oldname=" + oldname + "&cod=" + cod + "&oldcod=" + oldcod + "&firma=" + firma );
 			return rezultat1 + "\r\n" + rezultat2;
 		}
 

@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Specialized;
+using System.IO;
 using System.Net;
-using System.Text;
 using System.Windows.Forms;
 using Joaqs.UI;
 
@@ -9,7 +8,7 @@ namespace SELNODEX
 {
 	/// <summary>
 	/// Sets the odometer of a car: shows the last reading that kilometraj.php gave (date and km)
-	/// and the km the GPS counted since, and posts the new reading to kilometraj.php as car,
+	/// and the km the GPS counted since, and sends the new reading to kilometraj.php as car,
 	/// moment (yyyyMMddHHmmss, the form the page gives back) and km.
 	/// </summary>
 	public class kilometraj : Form
@@ -163,14 +162,13 @@ namespace SELNODEX
 
 		private void SaveButton_Click(object sender, EventArgs e)
 		{
-			NameValueCollection date = new NameValueCollection();
-			date.Add("car", car.Text);
-			date.Add("moment", moment.Value.ToString("yyyyMMddHHmmss"));
-			date.Add("km", km.Value.ToString());
 			string raspuns;
 			try
 			{
-				raspuns = Encoding.UTF8.GetString(new WebClient().UploadValues("http://203.0.113.10/demo/kilometraj.php", date));
+				WebClient wb = new WebClient();
+				wb.DownloadFile("http://203.0.113.10/demo/kilometraj.php?car=" + car.Text + "&moment=" + moment.Value.ToString("yyyyMMddHHmmss") + "&km=" + km.Value.ToString(), Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "kmtraj.txt");
+				parinte.container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "kmtraj.txt", RichTextBoxStreamType.PlainText);
+				raspuns = parinte.container.Text;
 			}
 			catch (Exception ex)
 			{

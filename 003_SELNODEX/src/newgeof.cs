@@ -14,6 +14,7 @@ namespace SELNODEX
         internal string limbaj = "romana";
         internal int index_limbaj = 0;
         internal geof parinte = null;
+        protected ComboBox geofuri = null;
         private InputTextBox inputTextBox2;
         private XpButton xpButton1;
         private XpButton xpButton2;
@@ -24,18 +25,24 @@ namespace SELNODEX
         /// </summary>
         private System.ComponentModel.Container components = null;
 
+		public newgeof(geof parinte) : this(parinte.cbx_geof)
+		{
+            this.parinte = parinte;
+		}
+
 		/// <summary>
 		/// Translation runs right after InitializeComponent, because it matches the Romanian texts
-		/// that the designer sets on the controls.
+		/// that the designer sets on the controls. geofuri is the list of geofences of the window
+		/// that opens this one.
 		/// </summary>
-		public newgeof(geof parinte)
+		protected newgeof(ComboBox geofuri)
 		{
 			//
 			// Required for Windows Form Designer support
 			//
             InitializeComponent();
             setlanguage(0, "", "");
-            this.parinte = parinte;
+            this.geofuri = geofuri;
 		}
 
 		/// <summary>
@@ -306,6 +313,15 @@ namespace SELNODEX
         }
 
         /// <summary>
+        /// A check of the new name beyond the list; newgeof_central asks the central servers.
+        /// False keeps the form open.
+        /// </summary>
+        protected virtual bool verificare()
+        {
+            return true;
+        }
+
+        /// <summary>
         /// The name is trimmed before the checks, so " A " and "A" count as the same name, and the
         /// trimmed text is what gets added.
         /// </summary>
@@ -320,17 +336,19 @@ namespace SELNODEX
             {
                 // Names are compared case-sensitively against the combo box items of the parent.
                 // On a duplicate the form stays open so the name can be edited.
-                for (int i = 0; i < parinte.cbx_geof.Items.Count; i++)
+                for (int i = 0; i < geofuri.Items.Count; i++)
                 {
-                    if (parinte.cbx_geof.Items[i].ToString() == nume.Text)
+                    if (geofuri.Items[i].ToString() == nume.Text)
                     {
                         MessageBox.Show("Exista deja un geofence cu acest nume");
                         return;
                     }
                 }
-                parinte.cbx_geof.Items.Add(nume.Text);
+                if (!verificare())
+                    return;
+                geofuri.Items.Add(nume.Text);
                 // Setting Text selects the newly added geofence in the parent.
-                parinte.cbx_geof.Text = nume.Text;
+                geofuri.Text = nume.Text;
                 this.Close();
             }
         }

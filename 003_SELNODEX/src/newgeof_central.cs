@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Joaqs.UI;
 
 
 namespace SELNODEX
@@ -9,129 +8,34 @@ namespace SELNODEX
 	/// Adds a new central geofence name to geof_centrale, once the central servers say the firm has
 	/// none by that name.
 	/// </summary>
-	public class newgeof_central : System.Windows.Forms.Form
+	public class newgeof_central : newgeof
 	{
-		internal geof_centrale parinte = null;
-		private InputTextBox inputTextBox2;
-		private XpButton xpButton1;
-		private XpButton xpButton2;
-		internal InputTextBox nume;
-		private System.ComponentModel.Container components = null;
+		private geof_centrale centrala = null;
 
-		public newgeof_central(geof_centrale parinte)
+		public newgeof_central(geof_centrale parinte) : base(parinte.cbx_geof)
 		{
-			InitializeComponent();
-			this.parinte = parinte;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			this.nume = new Joaqs.UI.InputTextBox();
-			this.inputTextBox2 = new Joaqs.UI.InputTextBox();
-			this.xpButton1 = new Joaqs.UI.XpButton();
-			this.xpButton2 = new Joaqs.UI.XpButton();
-			this.SuspendLayout();
-			// 
-			// nume
-			// 
-			this.nume.BackColor = System.Drawing.Color.PapayaWhip;
-			this.nume.Location = new System.Drawing.Point(88, 4);
-			this.nume.Name = "nume";
-			this.nume.Size = new System.Drawing.Size(232, 20);
-			this.nume.TabIndex = 0;
-			// 
-			// inputTextBox2
-			// 
-			this.inputTextBox2.Location = new System.Drawing.Point(2, 4);
-			this.inputTextBox2.Name = "inputTextBox2";
-			this.inputTextBox2.ReadOnly = true;
-			this.inputTextBox2.Size = new System.Drawing.Size(84, 20);
-			this.inputTextBox2.TabIndex = 1;
-			this.inputTextBox2.Text = "Name";
-			// 
-			// xpButton1
-			// 
-			this.xpButton1.Location = new System.Drawing.Point(161, 26);
-			this.xpButton1.Name = "xpButton1";
-			this.xpButton1.Size = new System.Drawing.Size(79, 24);
-			this.xpButton1.TabIndex = 3;
-			this.xpButton1.Text = "Cancel";
-			this.xpButton1.Click += new System.EventHandler(this.xpButton1_Click);
-			// 
-			// xpButton2
-			// 
-			this.xpButton2.Location = new System.Drawing.Point(82, 26);
-			this.xpButton2.Name = "xpButton2";
-			this.xpButton2.Size = new System.Drawing.Size(79, 24);
-			this.xpButton2.TabIndex = 2;
-			this.xpButton2.Text = "Add";
-			this.xpButton2.Click += new System.EventHandler(this.xpButton2_Click);
-			// 
-			// newgeof_central
-			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.BackColor = System.Drawing.Color.Gainsboro;
-			this.ClientSize = new System.Drawing.Size(322, 55);
-			this.Controls.Add(this.xpButton1);
-			this.Controls.Add(this.inputTextBox2);
-			this.Controls.Add(this.nume);
-			this.Controls.Add(this.xpButton2);
+			this.centrala = parinte;
 			this.Name = "newgeof_central";
 			this.Text = "Add central geofence";
-			this.ResumeLayout(false);
-			this.PerformLayout();
-
-		}
-		#endregion
-
-		private void xpButton1_Click(object sender, EventArgs e)
-		{
-			this.Close();
 		}
 
 		/// <summary>
-		/// The name must be new in the list and on the central servers ("R:NU" from vergeof.php).
+		/// The name must be new on the central servers too ("R:NU" from vergeof.php).
 		/// </summary>
-		private void xpButton2_Click(object sender, EventArgs e)
+		protected override bool verificare()
 		{
-			nume.Text = nume.Text.Trim();
-			if (nume.Text.Length < 1)
-			{
-				MessageBox.Show("Nu ati introdus nimic la numele noului geofence");
-				return;
-			}
-			if (parinte.cbx_geof.Items.IndexOf(nume.Text) >= 0)
-			{
-				MessageBox.Show("Exista deja un geofence cu acest nume");
-				return;
-			}
-			string rezultat = parinte.verificaregeof(nume.Text);
+			string rezultat = centrala.verificaregeof(nume.Text);
 			if (rezultat.IndexOf("R:DA") >= 0)
 			{
 				MessageBox.Show("Exista deja un geofence cu acest nume");
-				return;
+				return false;
 			}
 			if (rezultat.IndexOf("R:NU") < 0)
 			{
 				MessageBox.Show("Eroare de conectare la serverele centrale!");
-				return;
+				return false;
 			}
-			parinte.cbx_geof.Items.Add(nume.Text);
-			parinte.cbx_geof.Text = nume.Text;
-			this.Close();
+			return true;
 		}
 	}
 }

@@ -778,12 +778,12 @@ namespace SELNODEX
 					for(int indprog=0;indprog<def_progs.Items.Count;indprog++)
 					{
 						// Points with no visit count are listed as not visited together with their
-						// nearest stop. Field 11 must hold at least four "<>" parts, which holds
-						// whenever at least one stop was loaded.
+						// nearest stop; a car with no stop in its window leaves field 11 empty and
+						// the row goes without it.
 						if(def_progs.Items[indprog].SubItems[9].Text=="" || def_progs.Items[indprog].SubItems[9].Text=="0")
 						{
 							string[] wordv=def_progs.Items[indprog].SubItems[11].Text.Replace("<>","\t").Split('\t');
-							rezultat+="<tr><td>"+def_progs.Items[indprog].SubItems[0].Text+"</td><td>"+def_progs.Items[indprog].SubItems[2].Text+"</td><td>"+def_progs.Items[indprog].SubItems[8].Text+"</td><td>"+this.setpagelang("NEVIZITAT",this.index_limbaj)+"</td><td>"+this.setpagelang("Cea mai apropiata",this.index_limbaj)+":<br>"+wordv[0]+": "+wordv[1]+"sec("+wordv[2]+" <-> "+wordv[3]+") "+this.setpagelang("la",this.index_limbaj)+" "+def_progs.Items[indprog].SubItems[12].Text+" "+this.setpagelang("metri de punct",this.index_limbaj)+"</td></th>";
+							rezultat+="<tr><td>"+def_progs.Items[indprog].SubItems[0].Text+"</td><td>"+def_progs.Items[indprog].SubItems[2].Text+"</td><td>"+def_progs.Items[indprog].SubItems[8].Text+"</td><td>"+this.setpagelang("NEVIZITAT",this.index_limbaj)+"</td><td>"+(wordv.Length<4?"":this.setpagelang("Cea mai apropiata",this.index_limbaj)+":<br>"+wordv[0]+": "+wordv[1]+"sec("+wordv[2]+" <-> "+wordv[3]+") "+this.setpagelang("la",this.index_limbaj)+" "+def_progs.Items[indprog].SubItems[12].Text+" "+this.setpagelang("metri de punct",this.index_limbaj))+"</td></th>";
 							indcn++;
 						}
 						else

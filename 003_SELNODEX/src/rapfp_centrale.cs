@@ -1079,12 +1079,11 @@ namespace SELNODEX
 					{
 						if(def_progs.Items[j].SubItems[9].Text=="" || def_progs.Items[j].SubItems[9].Text=="0")
 						{
-							// Unvisited points show their closest event. When no events exist,
-							// column 11 is empty, 'infos' has a single element, and reading
-							// infos[1] throws.
+							// Unvisited points show their closest event; when no events exist,
+							// column 11 is empty and the row goes without it.
 							string[] infos=def_progs.Items[j].SubItems[11].Text.Replace("<>","\t").Split('\t');
-							sstr+="<tr><td>"+def_progs.Items[j].SubItems[0].Text+"</td><td>"+def_progs.Items[j].SubItems[2].Text+"</td><td>"+def_progs.Items[j].SubItems[8].Text+"</td><td>NEVIZITAT</td><td>Cea mai apropiata:<br>"+infos[0]+": "+infos[1]+"sec("+infos[2]+" <-> "+infos[3]+") "
-								+"la "+def_progs.Items[j].SubItems[12].Text+" metri de punct</td></th>";
+							sstr+="<tr><td>"+def_progs.Items[j].SubItems[0].Text+"</td><td>"+def_progs.Items[j].SubItems[2].Text+"</td><td>"+def_progs.Items[j].SubItems[8].Text+"</td><td>NEVIZITAT</td><td>"+(infos.Length<4?"":"Cea mai apropiata:<br>"+infos[0]+": "+infos[1]+"sec("+infos[2]+" <-> "+infos[3]+") "
+								+"la "+def_progs.Items[j].SubItems[12].Text+" metri de punct")+"</td></th>";
 							nevizitate++;
 						}
 						else

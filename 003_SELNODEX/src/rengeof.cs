@@ -12,6 +12,7 @@ namespace SELNODEX
 	public class rengeof : System.Windows.Forms.Form
 	{
 		internal geof parinte = null;
+		protected System.Windows.Forms.ComboBox geofuri = null;
 		private InputTextBox inputTextBox1;
 		private InputTextBox inputTextBox2;
 		private XpButton xpButton1;
@@ -20,10 +21,18 @@ namespace SELNODEX
 		internal InputTextBox nume;
 		private System.ComponentModel.Container components = null;
 
-		public rengeof(geof parinte)
+		public rengeof(geof parinte) : this(parinte.cbx_geof)
+		{
+			this.parinte = parinte;
+		}
+
+		/// <summary>
+		/// geofuri is the list of geofences of the window that opens this one.
+		/// </summary>
+		protected rengeof(System.Windows.Forms.ComboBox geofuri)
 		{
 			InitializeComponent();
-			this.parinte = parinte;
+			this.geofuri = geofuri;
 		}
 
 		protected override void Dispose( bool disposing )
@@ -126,13 +135,40 @@ namespace SELNODEX
 		}
 
 		/// <summary>
-		/// The files of the geofence (.txt, .mas, .tif, .lnl) on the map chosen in geof take the new
-		/// name; a geofence not saved yet is renamed in the list only.
+		/// The folder of the geofence's files: the map chosen in geof.
+		/// </summary>
+		protected virtual string dosar()
+		{
+			return Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "geofencing" + Path.DirectorySeparatorChar + parinte.cbx_harta.Text + Path.DirectorySeparatorChar;
+		}
+
+		protected virtual string[] extensii()
+		{
+			return new string[] { ".txt", ".mas", ".tif", ".lnl" };
+		}
+
+		/// <summary>
+		/// The new name must be new in the list; rengeof_central asks the central servers too and
+		/// renames there. False leaves the geofence as it was.
+		/// </summary>
+		protected virtual bool verificare()
+		{
+			if (geofuri.Items.IndexOf(nume.Text) >= 0)
+			{
+				MessageBox.Show("Exista deja un geofence cu acest nume");
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The files of the geofence in dosar() take the new name; a geofence not saved yet is renamed
+		/// in the list only.
 		/// </summary>
 		private void xpButton2_Click(object sender, EventArgs e)
 		{
 			nume.Text = nume.Text.Trim();
-			int idx = parinte.cbx_geof.Items.IndexOf(oldnume.Text);
+			int idx = geofuri.Items.IndexOf(oldnume.Text);
 			if (idx < 0)
 			{
 				MessageBox.Show("Nu ati ales nici un geofence");
@@ -143,19 +179,16 @@ namespace SELNODEX
 				MessageBox.Show("Nu ati introdus nimic la numele nou al geofence-ului");
 				return;
 			}
-			if (parinte.cbx_geof.Items.IndexOf(nume.Text) >= 0)
-			{
-				MessageBox.Show("Exista deja un geofence cu acest nume");
+			if (!verificare())
 				return;
-			}
-			string dir = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "geofencing" + Path.DirectorySeparatorChar + parinte.cbx_harta.Text + Path.DirectorySeparatorChar;
-			foreach (string ext in new string[] { ".txt", ".mas", ".tif", ".lnl" })
+			string dir = dosar();
+			foreach (string ext in extensii())
 			{
 				if (File.Exists(dir + oldnume.Text + ext))
 					File.Move(dir + oldnume.Text + ext, dir + nume.Text + ext);
 			}
-			parinte.cbx_geof.Items[idx] = nume.Text;
-			parinte.cbx_geof.Text = nume.Text;
+			geofuri.Items[idx] = nume.Text;
+			geofuri.Text = nume.Text;
 			this.Close();
 		}
 	}

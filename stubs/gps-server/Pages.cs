@@ -171,7 +171,13 @@ namespace GpsServer
             // kmzi.txt: car day(yyyymmdd) meters seconds
             t["firme/dakmzi.php"] = q => { string[] r = Find("kmzi.txt", q["car"], q["zi"]); return r == null ? "NU" : "D[" + r[2] + "]T[" + r[3] + "]"; };
             // kilometraj.txt: car moment(yyyymmddhhmmss) km ; the odometer set from the fleet window
-            t["firme/kilometraj.php"] = q => { string[] r = Row("kilometraj.txt", q["car"]); return r == null ? "0" : r[2]; };
+            // the reading at la (yyyymmddhhmmss): the one set, plus the day distances of kmzi.txt from the day it was set to the day before la
+            t["firme/kilometraj.php"] = q =>
+            {
+                string[] r = Row("kilometraj.txt", q["car"]);
+                if (r == null) return "0";
+                return (double.Parse(r[2]) + T("kmzi.txt").Where(k => k[0] == q["car"] && string.Compare(k[1], r[1].Substring(0, 8)) >= 0 && string.Compare(k[1], q["la"].Substring(0, 8)) < 0).Sum(k => double.Parse(k[2])) / 1000).ToString();
+            };
             t["kilometraj.php"] = q =>
             {
                 if (q["km"].Length > 0) { Put("kilometraj.txt", q["car"], q["moment"], q["km"]); return Ok(q); }
@@ -245,7 +251,6 @@ namespace GpsServer
                 return H(string.Concat(c.Select(x => Row("cars.txt", x)).Where(r => r != null && (q["nr_masina"].Length == 0 || r[0] == q["nr_masina"] || r[1] == q["nr_masina"])).Select(r => r[0] + "<>" + r[1] + "<br>")));
             };
             t["dacheie.php"] = q => "NU";   // a licence key is never handed out
-            t["putpoz.php"] = q => H("");
             t["central/upload/mails/damail.php"] = q => File.Exists(F("central/upload/mails/raportare.html")) ? Ok(q) : H("Eroare: nimic de trimis");
             Central(t);
         }
