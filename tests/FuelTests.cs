@@ -193,13 +193,12 @@ public class FuelTests : IDisposable
             "card\tNr card\tdata\tora\tp\tlitri\tq\tsuma\tr\nS0\t7003\t20240516\t915\tP4\t20\tU6\t150\tX8",
             "SelfService\ta\tb\tc\td\te\tf\tg\n5/17/2024\t10:20\tS2\tS3\t\"12,700\"\t7001\tS6\t25",
             "Nr_factura\tData_tranz\ta\tb\tc\td\te\tf\tg\th\ti\tj\tk\tl\tm\tn\nF1\t5/18/2024\tA2\t11:00:00\tA4\tA5\t7003\t12800\tA8\tA9\tA10\tBenzina\tA12\t15\tA14\t100" };
-        var m = new List<string>();
-        Consum(c => OpenDialog.Open<Bonuri>(() => Ui.Click(c, "bonuri"), b =>
+        var m = Consum(c => OpenDialog.Open<Bonuri>(() => Ui.Click(c, "bonuri"), b =>
         {
             for (int i = 0; i < files.Length; i++)
             {
                 File.WriteAllText("f" + i + ".txt", files[i] + "\n");
-                m.AddRange(Pick(b, "xpButton4", Path.GetFullPath("f" + i + ".txt")));
+                Pick(b, "xpButton4", Path.GetFullPath("f" + i + ".txt"));
             }
             Ui.Click(b, "xpButton6");
         }));
@@ -219,17 +218,15 @@ public class FuelTests : IDisposable
 
     static string Temp(string file) { return File.ReadAllText(Path.Combine("temp", file)); }
 
-    // Clicks a button that asks for a file: path is typed into the file dialog it opens (Mono's) and Open clicked;
-    // every other modal dialog is read and closed. Returns the texts of all.
-    static List<string> Pick(Form f, string button, string path)
+    // Clicks a button that asks for a file: path is typed into the file dialog it opens (Mono's) and Open clicked.
+    static void Pick(Form f, string button, string path)
     {
-        return Ui.Modals(() => Ui.Click(f, button), d =>
+        OpenDialog.Open<Form>(() => Ui.Click(f, button), d =>
         {
-            if (d.GetType().DeclaringType != typeof(CommonDialog)) return false;
+            if (d.GetType().DeclaringType != typeof(CommonDialog)) return;
             object o = d.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
             ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).Text = path;
             ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o)).PerformClick();
-            return true;
         });
     }
 
@@ -240,6 +237,6 @@ public class FuelTests : IDisposable
         Ui.Get<Control>(c, "vmin").Text = vmin;
         Ui.Get<Control>(c, "vmax").Text = vmax;
         Ui.Get<Control>(c, "consumul").Text = l;
-        return Ui.Modals(() => Ui.Click(c, "add")).FirstOrDefault();
+        return OpenDialog.Msg(c, "add");
     }
 }

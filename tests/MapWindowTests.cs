@@ -16,16 +16,16 @@ public class MapWindowTests : IDisposable
     GpsServer.Server server;
     string data;
     Form1 f;
-    static readonly DateTime D = DateTime.Today.AddDays(-3);
-    static readonly string Z = D.ToString("yyyy-MM-dd"), Dir = "date/" + D.Year + "/" + D.Month + "/" + D.Day + "/";
+    static readonly DateTime D = new DateTime(2024, 5, 14);
+    const string Z = "2024-05-14", Dir = "date/2024/5/14/";
 
     public MapWindowTests()
     {
         List<string> d;
         f = Ui.Main(out server, out data, out d);
         File.WriteAllText("harti.txt", "Bucharest\nEuropa\nCluj\n");
-        W(Dir + "b01abc.txt", "1\t08:00:00\t44260000\t26060000\t0\t0~~\n2\t08:05:00\t44260400\t26060400\t12\t90~~\n3\t08:10:00\t44260800\t26060800\t15\t90~~\n" +
-            "4\t08:15:00\t44260800\t26060800\t0\t0~~\n5\t09:15:00\t44260800\t26060800\t0\t0~~\n6\t09:20:00\t44261200\t26061200\t10\t90~~\n");
+        // the shipped sample day, where the Backup window keeps it
+        foreach (string n in new[] { "b01abc.txt", "ev_b01abc.txt" }) W(Dir + n, File.ReadAllText(Path.Combine(data, "firme/2024/5/14/DemoFirma", n)));
     }
 
     public void Dispose()
@@ -62,23 +62,26 @@ public class MapWindowTests : IDisposable
         Ui.Modals(() => Raise(m, "raport", q));
         string r = File.ReadAllText("temp/raport.html");
         Assert.Contains("Masina <b>B-01-ABC", r);
-        Assert.Contains("1h 5m 0s", r);
+        Assert.Contains("30m 30s", r);
         string[] st = File.ReadAllLines("temp/stationari.txt");
-        Assert.Equal(2, st.Length);
+        Assert.Equal(3, st.Length);
         Assert.StartsWith("Bucharest\tB-01-ABC\t", st[1]);
-        Assert.Contains("\t3900\t" + Z + " 08:15:00\t" + Z + " 09:20:00\t", st[1]);
+        Assert.Contains("\t1830\t" + Z + " 08:15:00\t" + Z + " 08:45:30\t", st[1]);
         Assert.Equal(Path.Combine(Directory.GetCurrentDirectory(), "temp", "raport.html"), Browser(Application.OpenForms.OfType<Form_ie>().Last()).LocationURL);
 
-        W(Dir + "ev_b01abc.txt", "08:00:00\t1\t1\n09:20:00\t1\t0\n10:00:00\t92\t0\tvzz(a#C1#P1~2~5#10)\n");
+        // a sale (event 92), which the shipped day lacks
+        File.AppendAllText(Dir + "ev_b01abc.txt", "10:00:00\t92\t0\tvzz(a#C1#P1~2~5#10)\n");
         W("sales/clvanz.txt", "C1\tClient Unu\n");
         W("sales/prodvanz.txt", "P1\tPaine\n");
-        Ui.Modals(() => Raise(m, "raport_io", q));
+        Ui.Modals(() => Raise(m, "raport_io", Q(T(D, "00_00_00"), T(D, "23_59_59"))));
         r = File.ReadAllText("temp/raport.html");
-        Assert.Contains(">Motor<", r);
         Assert.Contains("Client Unu<br>Paine - 2 buc., discount 5<br>discount total: 10", r);
-        Assert.Contains("<tr><td>Motor</td><td align='right'>1h 20m 0s</td>", r);
+        Assert.Contains("<tr><td>Motor</td><td align='right'>1h 5m 0s</td>", r);
+        Assert.Contains(">Movement alarm<", r);
 
-        double[] a = Xy(m, "44260000", "26060000"), b = Xy(m, "44261200", "26061200");
+        // a second fix close to the one before it on the street, as the shipped day has only at 08:00:30
+        File.AppendAllText(Dir + "b01abc.txt", "13\t10:05:00\t44260400\t26050400\t12\t45~~\n");
+        double[] a = Xy(m, "44260000", "26050000"), b = Xy(m, "44261200", "26051200");
         double dx = b[0] - a[0], dy = b[1] - a[1];
         string strada = "1\t" + (a[0] - dx) + "\t" + (a[1] - dy) + "\t" + (b[0] + dx) + "\t" + (b[1] + dy) + "\t" + dy + "\t" + (-dx) + "\t" + (dx * a[1] - dy * a[0]) + "\tStrada Mare\n";
         foreach (string l in File.ReadAllLines(Dir + "b01abc.txt"))
@@ -88,7 +91,7 @@ public class MapWindowTests : IDisposable
         }
         Ui.Modals(() => Raise(m, "raport_strazi", q.Replace("cauta2", "cautastrazi")));
         r = File.ReadAllText("temp/raport.html");
-        Assert.Matches(Z + " 08:05:00<.*" + Z + " 09:20:00<.*>Strada Mare<", r);
+        Assert.Matches(Z + " 08:00:30<.*" + Z + " 10:05:00<.*>Strada Mare<", r);
     }
 
     [Fact]
@@ -107,9 +110,7 @@ public class MapWindowTests : IDisposable
     {
         Form_swf m = Map();
         Ui.Modals(() => Raise(m, "vizualizare", Q(T(D, "00_00_00"), T(D, "23_59_59"))));
-        XElement s = XDocument.Load("temp/firme.xml").Descendants("Firma5").Single();
-        Assert.Equal("3900", s.Element("durata").Value);
-        Assert.Equal("08:10:00", s.Element("ora").Value);
+        Assert.Equal(new[] { "07:00:00 3600", "08:10:00 2100", "08:45:30 570", "08:56:00 3840" }, XDocument.Load("temp/firme.xml").Descendants("Firma5").Select(s => s.Element("ora").Value + " " + s.Element("durata").Value));
         Assert.Contains("<Firma5>", Flash(m).GetVariable("_root.temp"));
         Assert.Equal("gata", Flash(m).GetVariable("_root.varxml"));
     }
@@ -128,7 +129,7 @@ public class MapWindowTests : IDisposable
         Assert.Equal("-2148", p.Element("X").Value);
         Assert.Equal("gata", Flash(m).GetVariable("_root.puncte"));
 
-        W("conflicte/zile/" + D.Year + "/" + D.Month + "/" + D.Day + "/temp/raport_io.txt", Z + "\tB-01-ABC\t08:00:00\tMotor\tinchis\t44g26m0s\t26g6m0s\n" +
+        W("conflicte/zile/2024/5/14/temp/raport_io.txt", Z + "\tB-01-ABC\t08:00:00\tMotor\tinchis\t44g26m0s\t26g6m0s\n" +
             Z + "\tB-01-ABC\t08:15:00\tBenzina\tinchis\t44g26m12s\t26g6m12s\n" + Z + "\tB-01-ABC\t19:00:00\tMotor\tdeschis\t44g26m12s\t26g6m12s\n");
         Raise(m, "cereruta", Q(T(D, "07_00_00"), T(D, "18_00_00")));
         Ui.Click(m, "xpButton5");
@@ -206,20 +207,20 @@ public class MapWindowTests : IDisposable
         Form_ie ie = Application.OpenForms.OfType<Form_ie>().Single();
         object ext;
         ((mshtml.HTMLDocumentClass)Browser(ie).Document).UIHandler.GetExternal(out ext);
-        Answer(() => ((IPopulateWindow)ext).PopulateWindow("Stationare;" + Z + " 08:15:00;" + Z + " 09:20:00"), "Save");
+        Answer(() => ((IPopulateWindow)ext).PopulateWindow("Stationare;" + Z + " 08:15:00;" + Z + " 08:45:30"), "Save");
         string c = File.ReadAllLines("clienti.txt").Last();
         Assert.StartsWith("Punct2\tRomania\t", c);
-        Assert.Contains("\tB-01-ABC(" + Z + " 08:15:00~" + Z + " 09:20:00)\tgeneric\t", c);
+        Assert.Contains("\tB-01-ABC(" + Z + " 08:15:00~" + Z + " 08:45:30)\tgeneric\t", c);
 
-        Ui.Get<NumericUpDown>(ie, "nms").Value = 600;
+        Ui.Get<NumericUpDown>(ie, "nms").Value = 2000;
         Assert.Contains("GoogleEarth", Ui.Modals(() => Ui.Click(ie, "xpButton1"))[0]);
         string k = File.ReadAllText("goog/stationari.kml");
-        Assert.Single(k.Split(new[] { "<Placemark>" }, StringSplitOptions.None).Skip(1));
+        Assert.Equal(2, k.Split(new[] { "<Placemark>" }, StringSplitOptions.None).Length - 1);
 
         Assert.Contains("The point was added!", Answer(() => Ui.Click(ie, "button1"), "Yes").Last());
         c = File.ReadAllLines("clienti.txt").Last();
-        Assert.StartsWith("Punct3\tBucharest\t-#-\t", c);
-        Assert.EndsWith("\t50\t3900\tB-01-ABC;" + Z + " 08:15:00;" + Z + " 09:20:00\tgeneric\t159967.2\t93967.2\t\t\t\t\t\t\t1\t\t\t", c);
+        Assert.StartsWith("Punct4\tBucharest\t-#-\t", c);
+        Assert.EndsWith("\t50\t3300\tB-01-ABC;" + Z + " 09:05:00;" + Z + " 10:00:00\tgeneric\t159960\t93900\t\t\t\t\t\t\t1\t\t\t", c);
         Assert.False(File.Exists("temp/stationari.txt"));
         Assert.Contains("You already saved these points", Answer(() => Ui.Click(ie, "button1"), "Yes").Last());
     }

@@ -29,14 +29,13 @@ public class ReportTests : IDisposable
     public void A1WorkReport()
     {
         Shipped("b01abc", "b02xyz");
-        var m = Report("raportDeLucruToolStripMenuItem", a =>
+        Report("raportDeLucruToolStripMenuItem", a =>
         {
             Check(a, "points_car", 0, 1);
             Check(a, "zile", 1);
             Ui.Get<DateTimePicker>(a, "from").Value = Ui.Get<DateTimePicker>(a, "to").Value = new DateTime(2024, 5, 14);
-            Ui.Click(a, "xpButton1");
+            Assert.Null(OpenDialog.Msg(a, "xpButton1"));
         });
-        Assert.Empty(m);
         Assert.Contains("2024-05-14=Tuesday</td><td>33m 0s</td><td>1h 27m 0s</td><td>7h 0m 0s</td><td>4261</td><td>7.7</td><td>90</td><td>0.83</td>", Temp("UNU.html"));
         // B-02-XYZ has no coefficients of its own: its model's serve
         Assert.Contains("2024-05-14=Tuesday</td><td>10m 0s</td><td>10m 0s</td><td>8h 40m 0s</td><td>240</td><td>1.4</td><td>50.4</td><td>0.03</td>", Temp("UNU.html"));
@@ -63,7 +62,7 @@ public class ReportTests : IDisposable
     public void A3AutomatedTripSheetIsMailed()
     {
         Derived("2024-05-14", "pozitii_stationari", "2024-05-14\tB-01-ABC\t1\t08:15:00\t09:15:00\t159948\t93960\t3600\t\t\t\tLipscani 1 la 5m");
-        var m = Report("automateToolStripMenuItem", a =>
+        Report("automateToolStripMenuItem", a =>
         {
             Assert.Contains("Nu ati ales nici un tip de raport", OpenDialog.Msg(a, "xpButton11"));
             Ui.Get<ComboBox>(a, "tip_raport").SelectedIndex = 0;
@@ -72,7 +71,7 @@ public class ReportTests : IDisposable
             Ui.Get<ComboBox>(a, "car_actiune").SelectedIndex = 0;
             Assert.Contains("nici o adresa", OpenDialog.Msg(a, "xpButton11"));
             Ui.Get<Control>(a, "adresa_actiune").Text = "sef@firma.example";
-            Ui.Click(a, "xpButton11");
+            Assert.Equal("|Actiunea a fost adaugata", OpenDialog.Msg(a, "xpButton11"));
             Assert.Contains("exista deja pe pozitia 1", OpenDialog.Msg(a, "xpButton11"));
             Assert.Equal("Foi Parcurs\tMail\tB-01-ABC\tsef@firma.example", File.ReadAllText("actiuni.txt").Trim());
             Check(a, "lista_actiuni", 0);
@@ -80,10 +79,9 @@ public class ReportTests : IDisposable
             Ui.Get<DateTimePicker>(a, "action_to").Value = new DateTime(2024, 5, 14, 23, 0, 0);
             Ui.Click(a, "xpButton13");
             Ui.Get<ListView>(a, "lista_actiuni").Items[0].Selected = true;
-            Ui.Click(a, "xpButton12");
+            Assert.Equal("|Actiunea a fost stearsa", OpenDialog.Msg(a, "xpButton12"));
             Assert.Equal("", File.ReadAllText("actiuni.txt"));
         });
-        Assert.Equal(new[] { "|Actiunea a fost adaugata", "|Actiunea a fost stearsa" }, m);
         Assert.Contains("Client: Magazin Central", File.ReadAllText(Path.Combine(data, "central/upload/mails/raportare.html")));
         Assert.Contains("damail.php\tspre=sef@firma.example", Received);
     }
@@ -313,7 +311,7 @@ public class ReportTests : IDisposable
     public void A14MobilEyeEvents()
     {
         Derived("2024-05-14", "raport_me", "2024-05-14\tb01abc\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72", "2024-05-14\tb02xyz\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72");
-        var m = Report("mobilEyeToolStripMenuItem", a =>
+        Report("mobilEyeToolStripMenuItem", a =>
         {
             Check(a, "carlist_me", 0);
             Check(a, "events_me", 0);
@@ -378,11 +376,13 @@ public class ReportTests : IDisposable
     }
 }
 
-// Modal dialogs a test works in: open() shows a T with ShowDialog; act runs on it while it is shown, then it is
-// closed. Any other modal dialog still open after a second is read and closed; their texts are returned.
+// The modal dialogs of one user action, through Ui.Modals: each T that open shows is handed to act, also when Open is
+// called again from an act (the running pump serves it, where a second pump would race with it for the dialog); any
+// other dialog is closed, its text kept for Msg.
 static class OpenDialog
 {
-    static readonly HashSet<Form> busy = new HashSet<Form>();
+    static readonly List<Func<Form, bool>> acts = new List<Func<Form, bool>>();
+    static string said;
 
     // Clicks a button whose handler ends by opening its page with Process.Start: under Mono, with no
     // xdg-open here, that throws Win32Exception ("Access denied") and starts nothing.
@@ -392,39 +392,18 @@ static class OpenDialog
         catch (System.Reflection.TargetInvocationException x) when (x.InnerException is System.ComponentModel.Win32Exception) { }
     }
 
-    // The text of the first dialog a click opens.
-    public static string Msg(Form f, string button) { return Ui.Modals(() => Ui.Click(f, button)).FirstOrDefault() ?? "(none)"; }
+    // The text of the last dialog a click opens (null if none).
+    public static string Msg(Form f, string button) { said = null; Ui.Click(f, button); return said; }
 
     public static List<string> Open<T>(Action open, Action<T> act) where T : Form
     {
-        Exception err = null;
-        var seen = new List<string>();
-        var t = new Timer { Interval = 50 };
-        t.Tick += (s, e) =>
+        Func<Form, bool> h = x => { if (x is T) act((T)x); return x is T; };
+        acts.Insert(0, h);
+        try
         {
-            T a = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && !busy.Contains(x));
-            if (a == null) return;
-            t.Stop();
-            busy.Add(a);
-            var late = new Timer { Interval = 1000 };
-            var prev = new List<Form>();
-            late.Tick += (s2, e2) =>
-            {
-                var now = Application.OpenForms.Cast<Form>().Where(o => o.Modal && !busy.Contains(o)).ToList();
-                foreach (Form o in now.Intersect(prev).ToList())
-                { seen.Add(o.Text + "|" + o.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(o)); o.Close(); }
-                prev = now;
-            };
-            late.Start();
-            try { act(a); } catch (Exception x) { err = x; }
-            late.Dispose();
-            busy.Remove(a);
-            if (a.Visible) a.Close();
-        };
-        t.Start();
-        open();
-        t.Dispose();
-        if (err != null) throw new Exception("in " + typeof(T).Name, err);
-        return seen;
+            if (acts.Count > 1) { open(); return null; }
+            return Ui.Modals(open, x => { if (!acts.Any(a => a(x))) said = x.Text + "|" + x.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(x); return false; });
+        }
+        finally { acts.Remove(h); }
     }
 }

@@ -525,6 +525,12 @@ namespace SELNODEX
                                                       code = "online fara GPS";
                                                       verbose = "-";
                                                   }
+                                                  else if (int.Parse(crt[1]) >= 60 && int.Parse(crt[1]) <= 66)
+                                                  {
+                                                      // the unit's alarms, named as in the main window's event report
+                                                      code = new string[] { "Low battery alarm", "Over speed alarm", "Movement alarm", "Geo fence alarm", "Alarma unitate pornita", "Enter in blind area", "Exit of blind area" }[int.Parse(crt[1]) - 60];
+                                                      verbose = "-";
+                                                  }
                                                   else if (crt[1] == "92")
                                                   {
                                                       code = "Vanzare";
