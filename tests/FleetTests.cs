@@ -50,16 +50,17 @@ public class FleetTests : IDisposable
 	{
 		Assert.Equal(new[] { "1", "2" }, Texts("lst_grupuri"));
 		Assert.Contains("nu trebuie sa apara caracterul ;", Ui.Modals(() => Ui.Click(g, "add_grup"), w => { if (w is AddGrupuri) Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; return Save<AddGrupuri>("GrupText", "a;b")(w); })[1]);
-		Ui.Modals(() => Ui.Click(g, "add_grup"), w => { if (w is AddGrupuri) Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; return Save<AddGrupuri>("GrupText", "Timisoara")(w); });
-		Assert.Contains("3\tTimisoara\t1", Table("groups.txt"));
+		Ui.Modals(() => Ui.Click(g, "add_grup"), w => { if (w is AddGrupuri) Ui.Get<ComboBox>(w, "ComboFirme").SelectedIndex = 0; return Save<AddGrupuri>("GrupText", "Grup A+B #2")(w); });
+		Assert.Contains("3\tGrup A+B #2\t1", Table("groups.txt"));
+		Assert.Equal("Grup A+B #2", L("lst_grupuri").Items[2].SubItems[1].Text);
 		Sel("lst_grupuri", "3");
-		Ui.Modals(() => Ui.Click(g, "edit_grup"), Save<EditGrupuri>("GrupText", "Arad"));
-		Assert.Contains("3\tArad\t1", Table("groups.txt"));
-		Assert.Equal("Arad", L("lst_grupuri").Items[2].SubItems[1].Text);
+		Ui.Modals(() => Ui.Click(g, "edit_grup"), Save<EditGrupuri>("GrupText", "Arad+Bihor #3"));
+		Assert.Contains("3\tArad+Bihor #3\t1", Table("groups.txt"));
+		Assert.Equal("Arad+Bihor #3", L("lst_grupuri").Items[2].SubItems[1].Text);
 
 		Sel("lst_grupuri", "3");
-		Ui.Modals(() => Ui.Click(g, "add_subgrup"), Save<AddSubgrupuri>("SubgrupText", "Noapte", "Descriere", "tura"));
-		Assert.Contains("3\tNoapte\ttura", Table("subgroups.txt"));
+		Ui.Modals(() => Ui.Click(g, "add_subgrup"), Save<AddSubgrupuri>("SubgrupText", "Noapte", "Descriere", "tura #1 + 2"));
+		Assert.Contains("3\tNoapte\ttura #1 + 2", Table("subgroups.txt"));
 		Assert.Contains("3\t3", Table("gsg.txt"));
 		Sel("lst_subgrupuri", "3");
 		Ui.Modals(() => Ui.Click(g, "edit_subgrup"), Save<EditSubgrupuri>("SubgrupText", "Zi", "Descriere", "tura de zi"));

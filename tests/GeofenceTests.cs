@@ -320,9 +320,11 @@ public class GeofenceTests : IDisposable
         {
             Assert.Equal("C01", Tx(d, "cod").Text);
             Tx(d, "telefon").Text = "0733111222";
+            Tx(d, "adresa").Text = "Str. Victoriei 10 bl. 4 #2";
+            Tx(d, "echipaj").Text = "Ion & Maria";
             Ui.Click(d, "save");
         }).Last());
-        string det = "C01~Str. Victoriei 10~Ion Popescu~1234~Duba~0733111222~A1~Echipaj 1";
+        string det = "C01~Str. Victoriei 10 bl. 4 #2~Ion Popescu~1234~Duba~0733111222~A1~Ion & Maria";
         Assert.Equal("B-01-ABC\t7\t" + det, File.ReadAllText(Path.Combine(data, "monitor.txt")).Trim());
         Assert.Equal(det, car.SubItems[2].Text);
     }

@@ -171,10 +171,10 @@ public class MainWindowTests : IDisposable
         Assert.True(dz.Visible);
         Assert.Equal("CJ-03-DEF", dz.Rows[0].Cells[0].Value);
         Assert.InRange((DateTime.Parse((string)dz.Rows[0].Cells[1].Value) - DateTime.Now).TotalSeconds, 590, 610);
-        var late = new List<string>();
-        Ui.Modals(() => { for (int i = 0; i < 60; i++) Ui.Call(f, "DisplayTimeEvent", null, null); },
-            m => { if (m is SELNODEX.latecars) foreach (ListViewItem i in Ui.Get<ListView>(m, "listView1").Items) late.Add(i.Text + "\t" + i.SubItems[1].Text); return false; });
-        Assert.Equal(new[] { "B-02-XYZ\t2024-05-14 10:20:00" }, late);
+        // the late-cars window leaves the other windows usable: no modal window opens
+        Assert.Empty(Ui.Modals(() => { for (int i = 0; i < 60; i++) Ui.Call(f, "DisplayTimeEvent", null, null); }));
+        ListViewItem late = Ui.Get<ListView>(Application.OpenForms.OfType<SELNODEX.latecars>().Single(), "listView1").Items.Cast<ListViewItem>().Single();
+        Assert.Equal("B-02-XYZ\t2024-05-14 10:20:00", late.Text + "\t" + late.SubItems[1].Text);
     }
 
     [Fact]

@@ -228,11 +228,38 @@ public class RouteSheetTests : IDisposable
             Assert.Same(C<ListView>("treeList5"), Ui.Get<ListView>(f, "ListaInregistrari"));
             Assert.Equal("0,10;1,10;2,20;3,10;4,1;5,60", Ui.Get<string>(f, "lungimi"));
             Assert.StartsWith("Raportarea soferului/soferilor care au iesit din zonele", Ui.Get<string>(f, "titlu"));
-            // the preview and the print go to the default printer (CUPS' PDF printer)
-            Dlg(() => Ui.Click(f, "xpButton1"), v => { Assert.Same(Ui.Get<object>(f, "printDocument"), Ui.Get<PrintPreviewControl>(v, "printPreviewControl").Document); return null; });
+            // the preview, closed, then the print on the default printer (CUPS' PDF printer)
+            Dlg(() => Ui.Click(f, "xpButton1"), v =>
+            {
+                PrintPreviewControl c = Ui.Get<PrintPreviewControl>(v, "printPreviewControl");
+                Assert.Same(Ui.Get<object>(f, "printDocument"), c.Document);
+                c.DrawToBitmap(new G.Bitmap(c.Width, c.Height), c.ClientRectangle);
+                return null;
+            });
+            DateTime start = DateTime.Now;
             Ui.Click(f, "xpButton2");
+            ListView l = C<ListView>("treeList5");
+            string page = Printed(start);
+            Assert.Contains(l.Columns[1].Text, page);
+            Assert.Contains(l.Items[0].SubItems[1].Text, page);
             return null;
         });
+    }
+
+    // The text of the first PDF that CUPS' PDF printer writes (to ~/PDF) after since.
+    static string Printed(DateTime since)
+    {
+        string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+        for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(200))
+            foreach (string pdf in Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0])
+                if (File.GetLastWriteTime(pdf) >= since)
+                {
+                    var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+                    string text = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    if (p.ExitCode == 0) return text;
+                }
+        return "";
     }
 
 

@@ -117,8 +117,8 @@ namespace SELNODEX
 				return;
 			}
 			// ComboFirme lists the firms in the order of EditGroup.firme, whose column 0 is the id.
-			string url = "http://" + parinte.servere.Split('\t')[parinte.server.SelectedIndex] + "/gps/update_g_sg.php?usss=" + parinte.user.Text + parametri() +
-				"&grup=" + GrupText.Text + "&firma=" + parinte.firme.Items[ComboFirme.SelectedIndex].SubItems[0].Text + "&ident=" + parinte.getident();
+			string url = "http://" + parinte.servere.Split('\t')[parinte.server.SelectedIndex] + "/gps/update_g_sg.php?usss=" + Uri.EscapeDataString(parinte.user.Text) + parametri() +
+				"&grup=" + Uri.EscapeDataString(GrupText.Text) + "&firma=" + Uri.EscapeDataString(parinte.firme.Items[ComboFirme.SelectedIndex].SubItems[0].Text) + "&ident=" + Uri.EscapeDataString(parinte.getident());
 			new WebClient().DownloadFile(url, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt");
 			parinte.container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt", RichTextBoxStreamType.PlainText);
 			if (parinte.container.Text != "<html><body>OK</body></html>")

@@ -108,8 +108,8 @@ namespace SELNODEX
 				MessageBox.Show("You have no selected group to add the subgroup in!!!");
 				return;
 			}
-			string url = "http://" + parinte.servere.Split('\t')[parinte.server.SelectedIndex] + "/gps/update_g_sg.php?usss=" + parinte.user.Text + "&tip=addsg&idg=" +
-				parinte.lst_grupuri.SelectedItems[0].SubItems[0].Text + "&subgrup=" + SubgrupText.Text + "&descriere=" + Descriere.Text + "&ident=" + parinte.getident();
+			string url = "http://" + parinte.servere.Split('\t')[parinte.server.SelectedIndex] + "/gps/update_g_sg.php?usss=" + Uri.EscapeDataString(parinte.user.Text) + "&tip=addsg&idg=" +
+				Uri.EscapeDataString(parinte.lst_grupuri.SelectedItems[0].SubItems[0].Text) + "&subgrup=" + Uri.EscapeDataString(SubgrupText.Text) + "&descriere=" + Uri.EscapeDataString(Descriere.Text) + "&ident=" + Uri.EscapeDataString(parinte.getident());
 			new WebClient().DownloadFile(url, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt");
 			parinte.container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt", RichTextBoxStreamType.PlainText);
 			if (parinte.container.Text != "<html><body>OK</body></html>")

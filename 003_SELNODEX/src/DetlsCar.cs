@@ -275,7 +275,7 @@ namespace SELNODEX
 			try
 			{
 				WebClient wc = new WebClient();
-				wc.DownloadFile("http://" + server + "/gps/updmoncar.php?user=" + upslog[0] + "&pass=" + (upslog.Length > 1 ? upslog[1] : "") + "&idd=" + parinte.iddisp + "&car=" + car.Text + "&detalii=" + detalii, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updmoncar.txt");
+				wc.DownloadFile("http://" + server + "/gps/updmoncar.php?user=" + Uri.EscapeDataString(upslog[0]) + "&pass=" + Uri.EscapeDataString(upslog.Length > 1 ? upslog[1] : "") + "&idd=" + Uri.EscapeDataString(parinte.iddisp) + "&car=" + Uri.EscapeDataString(car.Text) + "&detalii=" + Uri.EscapeDataString(detalii), Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updmoncar.txt");
 				StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updmoncar.txt");
 				string rezultat = sr.ReadLine();
 				sr.Close();

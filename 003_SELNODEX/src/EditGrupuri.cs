@@ -20,7 +20,7 @@ namespace SELNODEX
 
 		protected override string parametri()
 		{
-			return "&tip=upg&idg=" + idg;
+			return "&tip=upg&idg=" + Uri.EscapeDataString(idg);
 		}
 	}
 }

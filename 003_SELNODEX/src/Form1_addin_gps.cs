@@ -79,9 +79,9 @@ namespace SELNODEX
                 }
                 if (ff.listView1.Items.Count > 0)
                 {
-                    // The dialog opens only when at least one late vehicle was listed. It is modal
-                    // and blocks this call until it is closed.
-                    ff.ShowDialog();
+                    // The window opens only when at least one late vehicle was listed. It is not modal,
+                    // so the other windows stay usable while it is open.
+                    ff.Show();
                 }
                 w.Dispose();
             }

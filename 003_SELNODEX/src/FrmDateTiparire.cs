@@ -186,7 +186,10 @@ namespace SELNODEX
         {
             FrmVizualizareTiparire f = new FrmVizualizareTiparire();
             f.printPreviewControl.Document = printDocument;
+            // the preview leaves its own controller on the document: the print goes back to the printer's
+            PrintController pc = printDocument.PrintController;
             f.ShowDialog(this);
+            printDocument.PrintController = pc;
         }
 
         private void xpButton2_Click(object sender, System.EventArgs e)
@@ -241,7 +244,8 @@ namespace SELNODEX
                 for (int i = 0; i < col.Length; i++)
                 {
                     float w = m.Width * lat[i] / total;
-                    StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
+                    // one line trimmed to the column; NoClip, since Mono's print output drops clipped text
+                    StringFormat sf = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip);
                     sf.Alignment = al[i];
                     sf.Trimming = StringTrimming.EllipsisCharacter;
                     string text = k == 0 ? (col[i] < ListaInregistrari.Columns.Count ? ListaInregistrari.Columns[col[i]].Text : "") : (col[i] < ListaInregistrari.Items[rand].SubItems.Count ? ListaInregistrari.Items[rand].SubItems[col[i]].Text : "");
