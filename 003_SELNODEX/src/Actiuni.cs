@@ -582,7 +582,8 @@ namespace SELNODEX
 										while ((s2 = sr2.ReadLine()) != null)
 										{
 											parti2=s2.Split('\t');
-											ProcessControls(this,parti2[3],parti2[index_limbaj+3]);
+											if(parti2.Length>index_limbaj+3)
+												ProcessControls(this,parti2[3],parti2[index_limbaj+3]);
 										}
 										sr2.Close();
 									}
@@ -623,7 +624,8 @@ namespace SELNODEX
 							while ((s2 = sr2.ReadLine()) != null)
 							{
 								parti2=s2.Split('\t');
-								ProcessControls(this,parti2[index_old+3],parti2[index_new+3]);
+								if(parti2.Length>Math.Max(index_old,index_new)+3)
+									ProcessControls(this,parti2[index_old+3],parti2[index_new+3]);
 							}
 							sr2.Close();
 						}
@@ -793,6 +795,8 @@ namespace SELNODEX
 		{
 			if (geofs.Text.Length>0)
 			{
+				for(int k=0;k<listView1.Items.Count;k++)
+					listView1.Items[k].SubItems[1].Text="-";
 				if (geocar.Length>0)
 				{					
 					string[] geofz=geocar.Split('\n');
