@@ -321,7 +321,8 @@ namespace SELNODEX
 										while ((text2=SM.ReadLine()) != null)
 										{ 
 											control=text2.Split("	".ToCharArray());
-											ProcessControls(this,control[3],control[index_limbaj+3]);
+											if(control.Length>index_limbaj+3)
+												ProcessControls(this,control[3],control[index_limbaj+3]);
 										}
 										SM.Close();
 										
@@ -369,7 +370,8 @@ namespace SELNODEX
 							while ((text2=SM.ReadLine()) != null)
 							{ 
 								control=text2.Split("	".ToCharArray());
-								ProcessControls(this,control[coloana_old+3],control[coloana_new+3]);
+								if(control.Length>Math.Max(coloana_old,coloana_new)+3)
+									ProcessControls(this,control[coloana_old+3],control[coloana_new+3]);
 							}
 							SM.Close();
 						}
@@ -442,8 +444,10 @@ namespace SELNODEX
 				}
 					MessageBox.Show("Masina a fost alarmata");
 			}
-			catch
-			{}
+			catch(Exception eeee)
+			{
+				MessageBox.Show("Masina nu a fost alarmata\n  Eroare:\r\n\r\n"+eeee.Message);
+			}
 		}
 	}
 }
