@@ -474,7 +474,8 @@ namespace SELNODEX
 									while ((input2=sr2.ReadLine())!=null)
 									{
 										parts = input2.Split('\t');
-										ProcessControls(this,parts[3],parts[index_limbaj+3]);
+										if (parts.Length>index_limbaj+3)
+											ProcessControls(this,parts[3],parts[index_limbaj+3]);
 									}
 									sr2.Close();
 								}
@@ -515,7 +516,8 @@ namespace SELNODEX
 							while ((inputp2=sr2p.ReadLine())!=null)
 							{
 								partsp = inputp2.Split('\t');
-								ProcessControls(this,partsp[old_index+3],partsp[new_index+3]);
+								if (partsp.Length>Math.Max(old_index,new_index)+3)
+									ProcessControls(this,partsp[old_index+3],partsp[new_index+3]);
 							}
 							sr2p.Close();
 						}
@@ -761,7 +763,7 @@ namespace SELNODEX
 						}
 						catch (Exception xex) 
 						{
-							String mess1=xex.ToString().Remove( xex.ToString().LastIndexOf( " in " ) + 4, (xex.ToString().LastIndexOf( "\\" ) - xex.ToString().LastIndexOf( " in " ) - 3 ));
+							String mess1=scurteazaMesaj(xex.ToString());
 							if(mess1.IndexOf("The operation has timed-out")>=0)
 							{
 								MessageBox.Show(mess1+"\n\n\nNo access to server. Try later!","Probleme",MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -827,7 +829,7 @@ namespace SELNODEX
 							}
 							catch(Exception iex)
 							{
-								String mess=iex.ToString().Remove( iex.ToString().LastIndexOf( " in " ) + 4, (iex.ToString().LastIndexOf( "\\" ) - iex.ToString().LastIndexOf( " in " ) - 3 ));
+								String mess=scurteazaMesaj(iex.ToString());
 								MessageBox.Show(mess+"\n\n\nConnect error. Try later!","Probleme",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 							}
 						}
@@ -888,7 +890,7 @@ namespace SELNODEX
 						}
 						catch(Exception iex)
 						{
-							String mess=iex.ToString().Remove( iex.ToString().LastIndexOf( " in " ) + 4, (iex.ToString().LastIndexOf( "\\" ) - iex.ToString().LastIndexOf( " in " ) - 3 ));
+							String mess=scurteazaMesaj(iex.ToString());
 							MessageBox.Show(mess+"\n\n\nConnect error. Try later!","Probleme",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
 					}	
@@ -1073,6 +1075,14 @@ namespace SELNODEX
 			{
 				MessageBox.Show("Data finala poate fi cel mai tarziu ziua de ieri");
 			}
+		}
+
+		private static string scurteazaMesaj(string s)
+		{
+			int a=s.LastIndexOf(" in ");
+			int b=s.LastIndexOf("\\");
+			if(a<0 || b-a-3<=0) return s;
+			return s.Remove(a+4,b-a-3);
 		}
 
 		private static bool isNumeFisier(string nume)
