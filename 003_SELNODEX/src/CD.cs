@@ -361,7 +361,8 @@ namespace SELNODEX
                   while ((ddd = fim.ReadLine()) != null)
                   {
                     cccc = ddd.Split('\t');
-                    ProcessControls(this, cccc[3], cccc[index_limbaj + 3]);
+                    if (cccc.Length > index_limbaj + 3)
+                      ProcessControls(this, cccc[3], cccc[index_limbaj + 3]);
                   }
                   fim.Close();
                 }
@@ -411,7 +412,8 @@ namespace SELNODEX
             while ((fif_line = fif.ReadLine()) != null)
             {
               fif_infos = fif_line.Split('\t');
-              ProcessControls(this, fif_infos[oldi + 3], fif_infos[newi + 3]);
+              if (fif_infos.Length > Math.Max(oldi, newi) + 3)
+                ProcessControls(this, fif_infos[oldi + 3], fif_infos[newi + 3]);
             }
             fif.Close();
           }
@@ -530,6 +532,7 @@ namespace SELNODEX
         {
 					if(geofs.Text.Length > 0 && geocar.Length > 0)
 					{
+						for(int k=0;k<lstdisp.Items.Count;k++) lstdisp.Items[k].SubItems[3].Text = "";
 						string[] linies = geocar.Split('\n');
 						for(int i=0; i< linies.Length; i++)
 						{
