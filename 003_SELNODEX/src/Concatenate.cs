@@ -61,9 +61,9 @@ namespace SELNODEX
 			{
 				MessageBox.Show("Fisierul harti.txt fost mutat din directorul aplicatiei sau a fost redenumit."+
 								"\nPana la remedierea acestui fapt nu puteti folosi geofencing-ul");
-				// Close inside the constructor runs before the form is shown, so the code that
-				// follows still runs against an empty map list.
-				Close();
+				// The form is closed once it loads; the code that follows still runs against an
+				// empty map list.
+				this.Load += delegate { this.Close(); };
 			}
 
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"harta.txt"))
@@ -436,9 +436,9 @@ namespace SELNODEX
 										// Each meniu.txt line holds the base text in column 3 and
 										// one column per language after it. Language index n reads
 										// column n+3, so with index 2 the text comes from column
-										// 5. A line with too few tab-separated columns throws
-										// IndexOutOfRangeException.
-										ProcessControls(this,inputl_split[3],inputl_split[index_limbaj+3]);
+										// 5. A line with too few tab-separated columns is skipped.
+										if(inputl_split.Length>index_limbaj+3)
+											ProcessControls(this,inputl_split[3],inputl_split[index_limbaj+3]);
 									}
 
 									srl.Close();
@@ -492,7 +492,8 @@ namespace SELNODEX
 								// Switching language replaces the text shown in the old language
 								// with the new one. Both indexes must be found in limbaje.txt, or
 								// nothing is renamed.
-								ProcessControls(this,inputl_split[oldi+3],inputl_split[newi+3]);
+								if(inputl_split.Length>Math.Max(oldi,newi)+3)
+									ProcessControls(this,inputl_split[oldi+3],inputl_split[newi+3]);
 							}
 
 							srl.Close();
@@ -517,6 +518,8 @@ namespace SELNODEX
 				if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"geofencing"+Path.DirectorySeparatorChar+cbx_harta.Text))
 				{
 					lst_geof.Items.Clear();
+					lst_geofsel.Items.Clear();
+					pictureBox2.Image=null;
 
 					string[] poze= Directory.GetFiles(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"geofencing"+Path.DirectorySeparatorChar+cbx_harta.Text);
 
@@ -657,9 +660,11 @@ namespace SELNODEX
 				{
 					// After a removal the image is rebuilt from the files of every remaining
 					// piece, because black pixels already merged in cannot be taken back out. The
-					// new 1200 x 1200 bitmap starts fully transparent, so only the black pixels
+					// new 1200 x 1200 bitmap is first filled white, and then only the black pixels
 					// are set.
 					Bitmap bm=new Bitmap(1200,1200);
+					using(Graphics g=Graphics.FromImage(bm))
+						g.Clear(Color.White);
 
 					for(int i=0;i<lst_geofsel.Items.Count;i++)
 					{
