@@ -155,7 +155,7 @@ namespace SELNODEX
 																// Every meniu.txt line is applied in turn, so a
 																// later line can rename text that an earlier line
 																// produced.
-																ProcessControls(this,elns[3],elns[index_limbaj+3]);
+																if (elns.Length>index_limbaj+3) ProcessControls(this,elns[3],elns[index_limbaj+3]);
 															}
 															sReader2.Close();
 														}
@@ -198,7 +198,7 @@ namespace SELNODEX
 								while ((ln2=sReader2.ReadLine())!=null)
 								{
                             		elns=ln2.Split('\t');
-										ProcessControls(this,elns[oldL_index+3],elns[newL_index+3]);
+										if (elns.Length>Math.Max(oldL_index,newL_index)+3) ProcessControls(this,elns[oldL_index+3],elns[newL_index+3]);
 								}
 								sReader2.Close();
 							}
@@ -384,10 +384,16 @@ namespace SELNODEX
 			// The saved file is read back so that the request carries exactly what was written.
 			gtext.LoadFile(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"consumuri"+System.IO.Path.DirectorySeparatorChar+this.masina.Text.Replace("-","").ToLower()+".txt",RichTextBoxStreamType.PlainText);
 
-			 WebClient client = new WebClient();
+			 using (WebClient client = new WebClient())
+			 {
 			 // Line breaks become ';' so the whole file fits in one query value, such as
 			 // "0~50~7.5;50~90~6;Ralanti=0.8". The server reply is kept in temp/upcons_<car>.txt.
+			 try
+			 {
 			 client.DownloadFile("http://"+server+"/gps/update_cons.php?car="+this.masina.Text+"&cons="+gtext.Text.Replace("\r\n","\n").Replace("\n",";"),System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"upcons_"+this.masina.Text+".txt");
+			 }
+			 catch (WebException ex) { MessageBox.Show(ex.Message); }
+			 }
 			 
 			MessageBox.Show("Consumption was saved in the consumuri/"+this.masina.Text.Replace("-","").ToLower()+".txt file"); 
 			
@@ -475,8 +481,12 @@ namespace SELNODEX
 			 // Make, model and type are sent to two servers one after the other. Each reply is
 			 // kept in its own temp file, told apart by the 25 or 26 in its name.
 			 WebClient client = new WebClient();
+			 try
+			 {
 			 client.DownloadFile("http://203.0.113.25/demo/update_marca.php?car="+masina_basic.Text+"&marca="+marca.Text+"&model="+model.Text+"&tip="+tip.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"upmarca25_"+this.masina_basic.Text+".txt");
 			 client.DownloadFile("http://203.0.113.26/demo/update_marca.php?car="+masina_basic.Text+"&marca="+marca.Text+"&model="+model.Text+"&tip="+tip.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"upmarca26_"+this.masina_basic.Text+".txt");
+			 }
+			 catch (WebException ex) { MessageBox.Show(ex.Message); return; }
 
 			   
 			MessageBox.Show("Tipul a fost salvat");
@@ -504,10 +514,14 @@ namespace SELNODEX
 			 WebClient client = new WebClient();
 			 // detcons packs seven values joined by '_' in a fixed order: idle, the two
 			 // coefficients, start add, mass, heating capacity and efficiency.
+			 try
+			 {
 			 client.DownloadFile("http://203.0.113.25/demo/update_cv.php?car="+masina_detalii.Text+"&capacitate="+capacitate.Value+"&viteze="+viteze.Value+"&detcons="+ralant.Text+"_"+cfroti.Text+"_"+cfaer.Text+"_"+sporstart.Text+"_"+masa.Value+"_"+capcal.Text+"_"+randament.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"upcv25_"+this.masina_detalii.Text+".txt");
 			 client.DownloadFile("http://203.0.113.26/demo/update_cv.php?car="+masina_detalii.Text+"&capacitate="+capacitate.Value+"&viteze="+viteze.Value+"&detcons="+ralant.Text+"_"+cfroti.Text+"_"+cfaer.Text+"_"+sporstart.Text+"_"+masa.Value+"_"+capcal.Text+"_"+randament.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"upcva26_"+this.masina_detalii.Text+".txt");
 			 client.DownloadFile("http://203.0.113.25/demo/update_rezervor.php?car="+masina_detalii.Text+"&caprez="+rezervor.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"uprez25_"+this.masina_detalii.Text+".txt");
 			 client.DownloadFile("http://203.0.113.26/demo/update_rezervor.php?car="+masina_detalii.Text+"&caprez="+rezervor.Text,System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"uprez26_"+this.masina_detalii.Text+".txt");
+			 }
+			 catch (WebException ex) { MessageBox.Show(ex.Message); return; }
 		
 		
 		MessageBox.Show("Detaliile au fost salvate");
