@@ -156,6 +156,8 @@ namespace SELNODEX
 
 		private void xpButton9_Click(object sender, System.EventArgs e)
 		{
+			try
+			{
 			WebClient wc=new WebClient();
 			for(int i=0;i<senzori.Items.Count;i++)
 			{
@@ -167,6 +169,11 @@ namespace SELNODEX
 			gtext.Text=gtext.Text.Replace("<html><body>","").Replace("</body></html>","").Replace("<br>","\r\n").Replace(";","\t");
 			gtext.SaveFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"masini_io.txt",RichTextBoxStreamType.PlainText);
 			MessageBox.Show("Consumul pe senzori a fost salvat");
+			}
+			catch(Exception ep)
+			{
+				MessageBox.Show(ep.ToString());
+			}
 		}
 
 		private void grup_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -210,7 +217,7 @@ namespace SELNODEX
 							if(grupuri_subgrupuri.Items[i].SubItems[0].Text==ggdd[grup.SelectedIndex].Split(';')[0])
 								for(int j=0;j<subgrupuri_masini.Items.Count;j++)
 									if(subgrupuri_masini.Items[j].SubItems[0].Text==grupuri_subgrupuri.Items[i].SubItems[1].Text)
-										rezultat+=rezultat.Replace(subgrupuri_masini.Items[j].SubItems[1].Text,"").Length==rezultat.Length?(rezultat.Length>0?"\t":"")+subgrupuri_masini.Items[j].SubItems[1].Text:"";
+										rezultat+=("\t"+rezultat+"\t").IndexOf("\t"+subgrupuri_masini.Items[j].SubItems[1].Text+"\t")<0?(rezultat.Length>0?"\t":"")+subgrupuri_masini.Items[j].SubItems[1].Text:"";
 						string[] ss=rezultat.Split('\t');
 						for(int i=0;i<ss.Length;i++)
 							carlist.Items.Add(new ListViewItem(new string[] {ss[i],ss[i].Replace("-","").ToLower()}));
