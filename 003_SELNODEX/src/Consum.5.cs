@@ -389,13 +389,15 @@ namespace SELNODEX
 							// Acceleration is the speed change over elapsed seconds. Example: 60
 							// at 100 s, then 70 at 110 s, gives 1. Rows that fail to parse are
 							// skipped.
-							desen=desen+";"+parinte.TimeToSeconds(val[1]).ToString()+","+val[4]+","+((double.Parse(val[4])-pr)/(parinte.TimeToSeconds(val[1])-v)).ToString();
+							desen=desen+";"+parinte.TimeToSeconds(val[1]).ToString()+","+val[4]+","+((double.Parse(val[4])-pr)/(parinte.TimeToSeconds(val[1])-v)).ToString(System.Globalization.CultureInfo.InvariantCulture);
 							v=parinte.TimeToSeconds(val[1]);
 							pr=double.Parse(val[4]);
 						}
 						catch {}
 					}
 				}
+				if(desen.Length==0)
+					return;
 				string[] val1 = desen.Split(';');
 				SELNODEX.desen dr = new SELNODEX.desen();
 				// Three series share one index: time, speed and acceleration.
@@ -406,7 +408,7 @@ namespace SELNODEX
 					string[] val2 = val1[i].Split(',');
 					dr.datedesen[0,i]=double.Parse(val2[0]);
 					dr.datedesen[1,i]=double.Parse(val2[1]);
-					dr.datedesen[2,i]=double.Parse(val2[2]);
+					dr.datedesen[2,i]=double.Parse(val2[2],System.Globalization.CultureInfo.InvariantCulture);
 				}
 				dr.sursa="diagrama";
 				
