@@ -230,11 +230,11 @@ namespace SELNODEX
 					// the car name lowercased without hyphens. The day loop compares each day's
 					// midnight to panala, so the last day is read even if its time is earlier than
 					// dela's.
-					StreamReader oldlatstempo = File.OpenText(Directory.GetCurrentDirectory()+ 
+					StringReader oldlatstempo = new StringReader(File.ReadAllText(Directory.GetCurrentDirectory()+ 
 						System.IO.Path.DirectorySeparatorChar +
 						"date"+ System.IO.Path.DirectorySeparatorChar+ldat.Year+
 						System.IO.Path.DirectorySeparatorChar+ldat.Month+System.IO.Path.DirectorySeparatorChar+ldat.Day+
-						System.IO.Path.DirectorySeparatorChar+car.Replace("-","").ToLower()+".txt");
+						System.IO.Path.DirectorySeparatorChar+car.Replace("-","").ToLower()+".txt"));
 					string lastt = null;
 					while((lastt = oldlatstempo.ReadLine()) != null)
 					{
@@ -524,11 +524,11 @@ return re;
 					System.IO.Path.DirectorySeparatorChar+ldat.Month+System.IO.Path.DirectorySeparatorChar+ldat.Day+
 					System.IO.Path.DirectorySeparatorChar+masinutza.Replace("-","").ToLower()+".txt"))
 				{//read the file if it exists
-					StreamReader oldlatstempo = File.OpenText(Directory.GetCurrentDirectory()+ 
+					StringReader oldlatstempo = new StringReader(File.ReadAllText(Directory.GetCurrentDirectory()+ 
 						System.IO.Path.DirectorySeparatorChar +
 						"date"+ System.IO.Path.DirectorySeparatorChar+ldat.Year+
 						System.IO.Path.DirectorySeparatorChar+ldat.Month+System.IO.Path.DirectorySeparatorChar+ldat.Day+
-						System.IO.Path.DirectorySeparatorChar+masinutza.Replace("-","").ToLower()+".txt");
+						System.IO.Path.DirectorySeparatorChar+masinutza.Replace("-","").ToLower()+".txt"));
 					string lastt = null;
 					while((lastt = oldlatstempo.ReadLine()) != null)
 					{
