@@ -30,8 +30,8 @@ namespace SELNODEX
         }
         private void xpButton7_Click(object sender, System.EventArgs e)
         {
-            if (carlist.CheckedItems.Count < 1) MessageBox.Show("There is no car checked!");
-            if (dela.Value > panala.Value) MessageBox.Show("\"From\" must be before \"To\"");
+            if (carlist.CheckedItems.Count < 1) { MessageBox.Show("There is no car checked!"); return; }
+            if (dela.Value > panala.Value) { MessageBox.Show("\"From\" must be before \"To\""); return; }
             string []s1 = null;
             string []s2 = null;
             string []s3 = null;
