@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace SELNODEX
 {
@@ -107,7 +108,7 @@ namespace SELNODEX
 					        // the last kept sample, e.g. (14 - 10) / 2 s = 2. Dividing doubles by
 					        // a zero time gap does not throw, so the catch does not drop such
 					        // lines.
-					        DoarViteza_query=DoarViteza_query+";"+DoarViteza_date+" "+DoarViteza_values[1]+","+Math.Round(double.Parse(DoarViteza_values[4])*3.6)+","+Math.Round( (double.Parse(DoarViteza_values[4])-DoarViteza_v2)/(parinte.TimeToSeconds(DoarViteza_values[1])-DoarViteza_l) ,2).ToString();
+					        DoarViteza_query=DoarViteza_query+";"+DoarViteza_date+" "+DoarViteza_values[1]+","+Math.Round(double.Parse(DoarViteza_values[4])*3.6)+","+Math.Round( (double.Parse(DoarViteza_values[4])-DoarViteza_v2)/(parinte.TimeToSeconds(DoarViteza_values[1])-DoarViteza_l) ,2).ToString(CultureInfo.InvariantCulture);
 					        // The previous time and speed move forward only after a line has been
 					        // appended. A skipped line therefore makes the next delta span the
 					        // gap.
@@ -118,6 +119,7 @@ namespace SELNODEX
 				        {}
 			        }
 		        }
+		        DoarViteza_streader.Close();
 		        // Records are split on ';' and fields on ','. No field may contain either
 		        // character.
 		        DoarViteza_queryp=DoarViteza_query.Split(';');
@@ -254,7 +256,7 @@ namespace SELNODEX
 					        // Record layout: lat, lon, "<date> <time>", speed text as read from
 					        // field 4, acceleration. The position fields are ll_s results divided
 					        // by 3600 and rounded to 5 decimals.
-					        DoarViteza_query=Math.Round(parinte.ll_s(DoarViteza_values[2])/3600,5).ToString()+","+Math.Round(parinte.ll_s(DoarViteza_values[3])/3600,5).ToString()+","+DoarViteza_date+" "+DoarViteza_values[1]+","+DoarViteza_values[4]+",0";
+					        DoarViteza_query=Math.Round(parinte.ll_s(DoarViteza_values[2])/3600,5).ToString(CultureInfo.InvariantCulture)+","+Math.Round(parinte.ll_s(DoarViteza_values[3])/3600,5).ToString(CultureInfo.InvariantCulture)+","+DoarViteza_date+" "+DoarViteza_values[1]+","+DoarViteza_values[4]+",0";
 				        }
 				        catch
 				        {}
@@ -263,7 +265,7 @@ namespace SELNODEX
 			        {
 				        try
 				        {
-					        DoarViteza_query=DoarViteza_query+";"+Math.Round(parinte.ll_s(DoarViteza_values[2])/3600,5).ToString()+","+Math.Round(parinte.ll_s(DoarViteza_values[3])/3600,5).ToString()+","+DoarViteza_date+" "+DoarViteza_values[1]+","+DoarViteza_values[4]+","+Math.Round( (double.Parse(DoarViteza_values[4])-DoarViteza_v2)/(parinte.TimeToSeconds(DoarViteza_values[1])-DoarViteza_l) ,2).ToString();
+					        DoarViteza_query=DoarViteza_query+";"+Math.Round(parinte.ll_s(DoarViteza_values[2])/3600,5).ToString(CultureInfo.InvariantCulture)+","+Math.Round(parinte.ll_s(DoarViteza_values[3])/3600,5).ToString(CultureInfo.InvariantCulture)+","+DoarViteza_date+" "+DoarViteza_values[1]+","+DoarViteza_values[4]+","+Math.Round( (double.Parse(DoarViteza_values[4])-DoarViteza_v2)/(parinte.TimeToSeconds(DoarViteza_values[1])-DoarViteza_l) ,2).ToString(CultureInfo.InvariantCulture);
 					        DoarViteza_l=parinte.TimeToSeconds(DoarViteza_values[1]);
 					        DoarViteza_v2=double.Parse(DoarViteza_values[4]);
 				        }
@@ -271,6 +273,7 @@ namespace SELNODEX
 				        {}
 			        }
 		        }
+		        DoarViteza_streader.Close();
 		        DoarViteza_queryp=DoarViteza_query.Split(';');
 		        DoarViteza_lp="";
 		        DoarViteza_rp="";
@@ -325,7 +328,7 @@ namespace SELNODEX
 			        }
 			        DoarViteza_sw.Write("\r\n\t\t]);\r\n\t\t");DoarViteza_sw.Flush();
 			        DoarViteza_sw.Write("var formatter3 = new google.visualization.DateFormat({pattern: \"yyyy-MMM-dd, HH:mm:ss\"});\r\n\t\tformatter3.format(geoData, 2);\r\n\t\t");DoarViteza_sw.Flush();
-			        DoarViteza_sw.Write("var dataView1 = new google.visualization.DataView(geoData);\r\n\t\tdataView1.setColumns([2, 3]);\r\n\t\tvar chart1 = new google.visualization.LineChart(document.getElementById('containerID1'));\r\n\t\tvar options = {legend: 'none',title: 'Viteza(Km/h)',pointSize: 2, explorer: { actions: ['dragToZoom', 'rightClickToReset'], maxZoomIn: .01, keepInBounds: true, axis: 'horizontal'}};\r\n\t\tchart1.draw(dataView1, options);\r\n\t\t");DoarViteza_sw.Flush();
+			        DoarViteza_sw.Write("var dataView1 = new google.visualization.DataView(geoData);\r\n\t\tdataView1.setColumns([2, 3]);\r\n\t\tvar chart1 = new google.visualization.LineChart(document.getElementById('containerID1'));\r\n\t\tvar options = {legend: 'none',title: 'Viteza(m/s)',pointSize: 2, explorer: { actions: ['dragToZoom', 'rightClickToReset'], maxZoomIn: .01, keepInBounds: true, axis: 'horizontal'}};\r\n\t\tchart1.draw(dataView1, options);\r\n\t\t");DoarViteza_sw.Flush();
 			        DoarViteza_sw.Write("var dataView2 = new google.visualization.DataView(geoData);\r\n\t\tdataView2.setColumns([2, 4]);var chart2 = new google.visualization.LineChart(document.getElementById('containerID2'));\r\n\t\toptions = {legend: 'none',title: 'Acceleratie(m/s2)',colors:['red','#004411'],pointSize: 2, explorer: { actions: ['dragToZoom', 'rightClickToReset'], maxZoomIn: .01, keepInBounds: true, axis: 'horizontal'}};\r\n\t\tchart2.draw(dataView2, options);\r\n\t\t");DoarViteza_sw.Flush();
 			        // The map, both charts and the selection handlers below all use row indexes of
 			        // the same geoData, so a row means the same sample in all three.
