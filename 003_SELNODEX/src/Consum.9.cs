@@ -341,9 +341,9 @@ namespace SELNODEX
                             {
                                 minBin--;
                             }
-                            // Example: a last value of 0.4 gives ceil(2.4) = 3, already odd. With
+                            // Example: a last value of 0.4 gives floor(2.4) + 1 = 3, already odd. With
                             // minBin -3 that makes (3 - (-3)) / 2 = 3 bars.
-                            double maxBin = Math.Ceiling((double)(double.Parse(lastRow[0]) * 6.0));
+                            double maxBin = Math.Floor((double)(double.Parse(lastRow[0]) * 6.0)) + 1.0;
                             if (Math.Ceiling((double)(maxBin / 2.0)) * 2.0 == maxBin)
                             {
                                 maxBin++;
