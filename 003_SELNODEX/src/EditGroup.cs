@@ -900,7 +900,8 @@ namespace SELNODEX
 									{
 										text1=input1.Split('\t');
 						
-										ProcessControls(this,text1[3],text1[index_limbaj+3]);
+										if(text1.Length>index_limbaj+3)
+											ProcessControls(this,text1[3],text1[index_limbaj+3]);
 									}
 									srl.Close();
 								}
@@ -941,7 +942,8 @@ namespace SELNODEX
 							while ((input2=srl1.ReadLine())!=null)
 							{
 								text2=input2.Split('\t');
-								ProcessControls(this,text2[oldindex+3],text2[newindex+3]);
+								if(text2.Length>Math.Max(oldindex,newindex)+3)
+									ProcessControls(this,text2[oldindex+3],text2[newindex+3]);
 							}
 							srl1.Close();
 						}
@@ -1248,7 +1250,7 @@ namespace SELNODEX
 
 		private void minus_subgrup_Click(object sender, System.EventArgs e)
 		{
-			if(lstGrupuriSubgrupuri.SelectedItems.Count>0)
+			if(lstGrupuriSubgrupuri.SelectedItems.Count>0 && lst_grupuri.SelectedItems.Count>0)
 			{
 				int sg_grup=0;
 				for(int i=0;i<grupuri_subgrupuri.Items.Count;i++)
@@ -1362,7 +1364,7 @@ namespace SELNODEX
 
 		private void minus_masina_Click(object sender, System.EventArgs e)
 		{
-			if(lstMasiniContinute.SelectedItems.Count>0)
+			if(lstMasiniContinute.SelectedItems.Count>0 && lst_subgrupuri.SelectedItems.Count>0)
 			{
 				int sg_masi=0;
 				for(int i=0;i<subgrupuri_masini.Items.Count;i++)
@@ -1481,7 +1483,7 @@ namespace SELNODEX
 				if (this.actiunezona=="save" && zonaveche.Length>0)
 				{
 					string[] date=zonaveche.Replace("<br>","\n").Split('\n');
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/putzonacar.php?user="+user.Text+"&pass="+pass.Text+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text+"&nume_zona="+date[0]+"&detalii_zona="+date[1]+"&pozitionare_zona="+date[2]+"&eveniment="+date[3]+"&tip_actiune="+date[4]+"&adresa_actiune="+date[5],Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/putzonacar.php?user="+user.Text+"&pass="+pass.Text+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text+"&nume_zona="+Uri.EscapeDataString(date[0])+"&detalii_zona="+Uri.EscapeDataString(date[1])+"&pozitionare_zona="+Uri.EscapeDataString(date[2])+"&eveniment="+Uri.EscapeDataString(date[3])+"&tip_actiune="+Uri.EscapeDataString(date[4])+"&adresa_actiune="+Uri.EscapeDataString(date[5]),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt");
 					container.LoadFile(Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt",RichTextBoxStreamType.PlainText);
 					MessageBox.Show(container.Text);
 				}
