@@ -203,7 +203,10 @@ namespace SELNODEX
                                     while ((str3 = reader3.ReadLine()) != null)
                                     {
                                         strArray2 = str3.Split(new char[] { '\t' });
-                                        this.ProcessControls(this, strArray2[3], strArray2[this.index_limbaj + 3]);
+                                        if (strArray2.Length > this.index_limbaj + 3)
+                                        {
+                                            this.ProcessControls(this, strArray2[3], strArray2[this.index_limbaj + 3]);
+                                        }
                                     }
                                     reader3.Close();
                                 }
@@ -248,7 +251,10 @@ namespace SELNODEX
                             while ((str5 = reader5.ReadLine()) != null)
                             {
                                 strArray4 = str5.Split(new char[] { '\t' });
-                                this.ProcessControls(this, strArray4[num + 3], strArray4[index + 3]);
+                                if (strArray4.Length > Math.Max(num, index) + 3)
+                                {
+                                    this.ProcessControls(this, strArray4[num + 3], strArray4[index + 3]);
+                                }
                             }
                             reader5.Close();
                         }
@@ -268,7 +274,18 @@ namespace SELNODEX
                 if (parinte.lst_subgrupuri.SelectedItems.Count > 0)
                 {
                     string str1 = ((((("http://" + parinte.servere.Split(new char[] { '\t' })[parinte.server.SelectedIndex] + "/gps/update_g_sg.php?usss=" + Uri.EscapeDataString(parinte.user.Text)) + "&tip=upsg&id_subgrup=" + Uri.EscapeDataString(parinte.lst_subgrupuri.SelectedItems[0].SubItems[0].Text)) + "&subgrup=") + Uri.EscapeDataString(SubgrupText.Text)) + "&descriere=") + Uri.EscapeDataString(Descriere.Text);
-                    new WebClient().DownloadFile(str1, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt");
+                    try
+                    {
+                        using (WebClient client = new WebClient())
+                        {
+                            client.DownloadFile(str1, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt");
+                        }
+                    }
+                    catch (WebException exception)
+                    {
+                        MessageBox.Show(exception.Message);
+                        return;
+                    }
                     this.parinte.container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "updates.txt", RichTextBoxStreamType.PlainText);
                     string str2 = parinte.container.Text;
                     if (parinte.container.Text != "<html><body>OK</body></html>")
