@@ -1096,7 +1096,8 @@ namespace SELNODEX
 										while((ll=f1.ReadLine())!=null)
 										{
 											tip_al=ll.Split('\t');
-											ProcessControls(this,tip_al[3],tip_al[index_limbaj+3]);
+											if(tip_al.Length>index_limbaj+3)
+												ProcessControls(this,tip_al[3],tip_al[index_limbaj+3]);
 										}
 										f1.Close();
 									}
@@ -1143,7 +1144,8 @@ namespace SELNODEX
 							while((ll=f.ReadLine())!=null)
 							{
 								tip_al=ll.Split('\t');
-								ProcessControls(this,tip_al[index_old+3],tip_al[index_new+3]);
+								if(tip_al.Length>Math.Max(index_old,index_new)+3)
+									ProcessControls(this,tip_al[index_old+3],tip_al[index_new+3]);
 							}
 							f.Close();
 						}
@@ -1755,7 +1757,10 @@ namespace SELNODEX
 			}
 			catch (Exception ex)
 			{
-				string msg=ex.ToString().Remove(ex.ToString().LastIndexOf(" in ")+4,ex.ToString().LastIndexOf(@"\")-ex.ToString().LastIndexOf(" in ")-3);
+				string exText=ex.ToString();
+				int pIn=exText.LastIndexOf(" in ");
+				int pBs=exText.LastIndexOf(@"\");
+				string msg=(pIn>=0 && pBs>=pIn+3)?exText.Remove(pIn+4,pBs-pIn-3):exText;
 				MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n"+msg);
 				return;
 			}
@@ -1777,7 +1782,10 @@ namespace SELNODEX
 			}
 			catch (Exception ex)
 			{
-				string msg=ex.ToString().Remove(ex.ToString().LastIndexOf(" in ")+4,ex.ToString().LastIndexOf(@"\")-ex.ToString().LastIndexOf(" in ")-3);
+				string exText=ex.ToString();
+				int pIn=exText.LastIndexOf(" in ");
+				int pBs=exText.LastIndexOf(@"\");
+				string msg=(pIn>=0 && pBs>=pIn+3)?exText.Remove(pIn+4,pBs-pIn-3):exText;
 				MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n"+msg);
 				return;
 			}
