@@ -32,10 +32,10 @@ namespace SELNODEX
                // Each clienti.txt line is tab-separated; the second field is the map name, so a
                // line with no tab throws here.
                string[] harti=lineFile.Split('\t');
-               // A name is skipped when its text already occurs inside puncte, so duplicates (and
-               // names contained in a longer one already added) are listed once.
+               // A name is skipped when it is already a whole entry of puncte, so duplicates are
+               // listed once.
                if (harti[1].Length>0)
-                  if ((puncte.Replace(harti[1],"")).Length==puncte.Length)
+                  if (Array.IndexOf(puncte.Split('\t'),harti[1])<0)
                      puncte+=(puncte.Length>0?"\t":"")+harti[1];
             }
             fileOpen.Close();
@@ -70,7 +70,7 @@ namespace SELNODEX
             {
                string[] harti=lineFile.Split('\t');
                if (harti[1].Length>0)
-                  if ((puncte.Replace(harti[1],"")).Length==puncte.Length)
+                  if (Array.IndexOf(puncte.Split('\t'),harti[1])<0)
                      puncte+=(puncte.Length>0?"\t":"")+harti[1];
             }
             fileOpen.Close();
@@ -99,11 +99,11 @@ namespace SELNODEX
          // indici holds, in order, the listView2 row index behind each smK_EditListView1 row,
          // joined by '~'; entry i maps edit row i to its source row, so both lists must stay
          // aligned.
-         string[] matrix=indici.Split('~');
+         string[] matrix=indici.Length>0?indici.Split('~'):new string[0];
          for(i=0;i<matrix.Length;i++)
          {
-            // Reads the edit row by position before any row is removed; with an empty indici,
-            // Split returns one empty entry and int.Parse would throw.
+            // Reads the edit row by position before any row is removed; an empty indici gives
+            // no entries, so no row is read.
             if(smK_EditListView1.Items[i].Checked)
             {
                listView2.Items[int.Parse(matrix[i])].Checked=true;
@@ -148,7 +148,7 @@ namespace SELNODEX
             smK_EditListView1.Items[i].Checked=true;
          for (i=0;i<listView2.Items.Count;i++)
             listView2.Items[i].Checked=false;
-         string[] matrix=indici.Split('~');
+         string[] matrix=indici.Length>0?indici.Split('~'):new string[0];
          for(i=0;i<matrix.Length;i++)
          {
             if(smK_EditListView1.Items[i].Checked)
