@@ -161,7 +161,7 @@ namespace SELNODEX
 						}
 						else
 						{
-							if(car9.Text=="-")
+							if(car9.Text=="Toate")
 							{
 								if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"orare"+Path.DirectorySeparatorChar+"zile"+Path.DirectorySeparatorChar+z.Year.ToString()+Path.DirectorySeparatorChar+z.Month.ToString()+Path.DirectorySeparatorChar+z.Day.ToString()+".txt"))
 								{
@@ -218,9 +218,9 @@ namespace SELNODEX
 										while ((line55=myFile55.ReadLine())!=null)
 										{
 											string[] data=line55.Split('\t');
-											// This branch filters on columns 0 and 1 but stores
-											// columns 5 and 6, unlike the other SELNODEX branches.
-											if(data[0]==car9.Text && data[1]==driver9.Text && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
+											// This branch filters on and stores columns 5 and 6,
+											// like the other SELNODEX branches.
+											if(data[5]==car9.Text && data[6]==driver9.Text && mz.Replace(data[5]+"\t"+data[6],"").Length==mz.Length)
 												mz=mz+(mz.Length>0?"\n":"")+data[5]+"\t"+data[6];
 										}
 										myFile55.Close();
