@@ -264,7 +264,7 @@ namespace SELNODEX
 							if(this.grupuri_subgrupuri.Items[i].SubItems[0].Text == this.ggdd[this.grup13.SelectedIndex].Split(';')[0])
 								for(int j = 0; j < this.subgrupuri_masini.Items.Count; j ++)
 									if(this.subgrupuri_masini.Items[j].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
-										nr += nr.Replace(this.subgrupuri_masini.Items[j].SubItems[1].Text, "").Length == nr.Length ? (nr.Length > 0 ? "\t" : "") + this.subgrupuri_masini.Items[j].SubItems[1].Text : "";
+										nr += ("\t" + nr + "\t").IndexOf("\t" + this.subgrupuri_masini.Items[j].SubItems[1].Text + "\t") < 0 ? (nr.Length > 0 ? "\t" : "") + this.subgrupuri_masini.Items[j].SubItems[1].Text : "";
 						// When no vehicle was found, nr is empty and Split returns one empty
 						// string, so a blank item is added before "Toate".
 						string[] v = nr.Split('\t');
