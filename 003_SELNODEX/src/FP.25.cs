@@ -46,8 +46,8 @@ namespace SELNODEX
 			else
 			{
 				// The sort manager is rebuilt before the list is filled and again afterwards with
-				// ascending order. Columns 2 to 5 are sorted as integers.
-				raport13.Items.Clear(); m_sortMgr17  =  new ListViewSortManager(raport13,new Type[] { typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort)},0, SortOrder.None);
+				// ascending order. All columns are sorted as text.
+				raport13.Items.Clear(); m_sortMgr17  =  new ListViewSortManager(raport13,new Type[] { typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort)},0, SortOrder.None);
 				treeList13.Items.Clear();
 				treeView13.BeginUpdate();
 				treeView13.Nodes.Clear();
@@ -207,7 +207,7 @@ namespace SELNODEX
 					treeView13.Nodes[0].Nodes.Add(new TreeNode(grup13.Text+" - "+raport13.Items.Count.ToString()));	
 				}
 				treeView13.EndUpdate();
-				m_sortMgr17  =  new ListViewSortManager(raport13,new Type[] { typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort),typeof(ListViewInt32Sort)},0, SortOrder.Ascending);
+				m_sortMgr17  =  new ListViewSortManager(raport13,new Type[] { typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort),typeof(ListViewTextSort)},0, SortOrder.Ascending);
 			}
 		}
 
