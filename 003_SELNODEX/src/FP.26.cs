@@ -409,16 +409,22 @@ namespace SELNODEX
                     return;
                 }
                 string harta_noastra = "";
-                // If the only matching map is the zonazoster one, it is used; otherwise it is
-                // removed and the remaining names are joined with every '~' stripped. With two
-                // other matches, say "~A~B~", the result is "AB", not one map name.
+                // If the only matching map is the zonazoster one, it is used; otherwise the first
+                // other matching map in the list is used.
                 if (nume_harti_posibile == "~" + zonazoster + "~")
                 {
                     harta_noastra = zonazoster;
                 }
                 else
                 {
-                    harta_noastra = nume_harti_posibile.Replace("~" + zonazoster + "~", "").Replace("~", "");
+                    foreach (string nume in nume_harti_posibile.Split('~'))
+                    {
+                        if (nume != "" && nume != zonazoster)
+                        {
+                            harta_noastra = nume;
+                            break;
+                        }
+                    }
                 }
                 viz.harta = harta_noastra;
                 double[] xy=xy_from_latlon(harta_noastra, gmstoseconds(lat), gmstoseconds(lon));
