@@ -90,12 +90,11 @@ namespace SELNODEX
             {
             string srcharta="";
             // When the position falls inside several maps, the zonazoster map is used only if it
-            // is the sole match; otherwise it is removed and the remaining names are joined, so
-            // two other matches would give a concatenated name.
+            // is the sole match; otherwise it is removed and the first remaining name is used.
             if(sp=="~"+zonazoster+"~")
             {srcharta=zonazoster;}
             else
-            {srcharta=sp.Replace("~"+zonazoster+"~","").Replace("~","");}
+            {srcharta=primaHarta(sp,zonazoster);}
             f.harta=srcharta;
             double[] p;
             p=xy_from_latlon(srcharta,gmstoseconds(srclat),gmstoseconds(srclong));
@@ -221,19 +220,21 @@ namespace SELNODEX
           if(harta=="~"+zonazoster+"~")
           {harta=zonazoster;}
           else
-          {harta=harta.Replace("~"+zonazoster+"~","").Replace("~","");}
+          {harta=primaHarta(harta,zonazoster);}
           
           string[] dd=detaliu.Split(';');
+          string[] dd2=detaliu2.Split(';');
           // Splitting an empty string still yields one element, so this length check, not
           // dd.Length, decides whether anything was positioned.
           if(detaliu.Length>0)
           {
             detaliu="";
+            detaliu2="";
             for(int n=0;n<dd.Length;n++)
             {
               // A point that fails to convert is reported with its raw coordinates and dropped,
-              // but its entry stays in detaliu2, so the two lists can fall out of step.
-              try{double[] xy=xy_from_latlon(harta,gmstoseconds(dd[n].Split('~')[0]),gmstoseconds(dd[n].Split('~')[1]));detaliu=detaliu+(detaliu.Length>0?";":"")+xy[0].ToString()+"~"+xy[1].ToString();}
+              // and its entry is dropped from detaliu2 as well.
+              try{double[] xy=xy_from_latlon(harta,gmstoseconds(dd[n].Split('~')[0]),gmstoseconds(dd[n].Split('~')[1]));detaliu=detaliu+(detaliu.Length>0?";":"")+xy[0].ToString()+"~"+xy[1].ToString();detaliu2=detaliu2+(detaliu2.Length>0?";":"")+dd2[n];}
               catch{MessageBox.Show("1: "+dd[n]);}
             }
             view_points f=new view_points();
@@ -248,6 +249,11 @@ namespace SELNODEX
           label50.Visible=false;
           label50.Refresh();
         }
+      }
+    private static string primaHarta(string s,string z)
+      {
+        string[] h=s.Replace("~"+z+"~","~").Split(new char[]{'~'},StringSplitOptions.RemoveEmptyEntries);
+        return h.Length>0?h[0]:"";
       }
   }
 }
