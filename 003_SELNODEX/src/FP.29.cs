@@ -67,22 +67,21 @@ namespace SELNODEX
 					}
 					string harta = "";
 					// zonazoster is used only when it is the single match. Otherwise it is removed
-					// and the other names are joined with the '~' stripped, so two other matches
-					// would run together into one string.
+					// and the first other name is used.
 					if (maps.Equals("~"+zonazoster+"~"))
 					{
 						harta = zonazoster;
 					}
 					else
 					{
-						harta = maps.Replace("~"+zonazoster+"~","").Replace("~","");
+						harta = primaHarta(maps,zonazoster);
 					}
 					l.harta = harta;
 					double[] xy = xy_from_latlon(harta,gmstoseconds(latitude),gmstoseconds(longitude));
 					l.detalii = xy[0].ToString()+"~"+xy[1].ToString();
 					// detalii2 for an event is columns 1, 2 and 3 plus the column 5 text before "
 					// la ", joined by '~'.
-					l.detalii2 = treeList4.SelectedItems[0].SubItems[1].Text+"~"+treeList4.SelectedItems[0].SubItems[2].Text+"~"+treeList4.SelectedItems[0].SubItems[3].Text+"~"+treeList4.SelectedItems[0].SubItems[5].Text.Substring(0,treeList4.SelectedItems[0].SubItems[5].Text.IndexOf(" la "));
+					l.detalii2 = treeList4.SelectedItems[0].SubItems[1].Text+"~"+treeList4.SelectedItems[0].SubItems[2].Text+"~"+treeList4.SelectedItems[0].SubItems[3].Text+"~"+(treeList4.SelectedItems[0].SubItems[5].Text.IndexOf(" la ")>=0?treeList4.SelectedItems[0].SubItems[5].Text.Substring(0,treeList4.SelectedItems[0].SubItems[5].Text.IndexOf(" la ")):treeList4.SelectedItems[0].SubItems[5].Text);
 
 					l.ShowDialog();
 				}
@@ -205,7 +204,7 @@ namespace SELNODEX
 					}
 					else
 					{
-						maps_2 = maps_2.Replace("~"+zonazoster+"~","").Replace("~","");
+						maps_2 = primaHarta(maps_2,zonazoster);
 					}
 					string detalii = "";
 					string detalii2 = "";
