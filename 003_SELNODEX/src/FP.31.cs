@@ -142,15 +142,15 @@ namespace SELNODEX
                 {
                     string destination = "";
                     // When zonazoster is the only map that matched, it is used. Otherwise
-                    // zonazoster is removed from the list and the separators are stripped. For
-                    // example, "~Z~A~" with zonazoster "Z" gives "A".
+                    // zonazoster is removed from the list and the first other name is used. For
+                    // example, "~Z~A~B~" with zonazoster "Z" gives "A".
                     if (maxarmth == "~" + zonazoster + "~")
                     {
                         destination = zonazoster;
                     }
                     else
                     {
-                        destination = maxarmth.Replace("~" + zonazoster + "~", "").Replace("~", "");
+                        destination = primaHarta(maxarmth, zonazoster);
                     }
                     //Clienti
                     string cuiuri = "";
@@ -161,7 +161,7 @@ namespace SELNODEX
                         while ((file = rd.ReadLine()) != null)
                         {
                             string[] sp = file.Split('\t');
-                            if (sp.Length >= 6)
+                            if (sp.Length >= 7)
                             {
                                 // An io.txt line counts when field 5 is the chosen map and field 4
                                 // equals the fifth '~' field of the selected row's column 4.
