@@ -68,7 +68,7 @@ public partial class FP : System.Windows.Forms.Form
                         {
                             for (sub = 0; sub < subgrupuri_masini.Items.Count; sub++)
                                 if (subgrupuri_masini.Items[sub].SubItems[0].Text == grupuri_subgrupuri.Items[row].SubItems[1].Text)
-                                    aux += (aux.Replace(subgrupuri_masini.Items[sub].SubItems[1].Text, "").Length == aux.Length ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
+                                    aux += (!("\t" + aux + "\t").Contains("\t" + subgrupuri_masini.Items[sub].SubItems[1].Text + "\t") ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
                         }
                     }
                     // Names are tab-separated, so a vehicle name containing a tab would split into
@@ -142,7 +142,7 @@ public partial class FP : System.Windows.Forms.Form
                         {
                             for (sub = 0; sub < subgrupuri_masini.Items.Count; sub++)
                                 if (subgrupuri_masini.Items[sub].SubItems[0].Text == grupuri_subgrupuri.Items[row].SubItems[1].Text)
-                                    aux += (aux.Replace(subgrupuri_masini.Items[sub].SubItems[1].Text, "").Length == aux.Length ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
+                                    aux += (!("\t" + aux + "\t").Contains("\t" + subgrupuri_masini.Items[sub].SubItems[1].Text + "\t") ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
                         }
                     }
                     // If aux is empty, this adds one empty item.
@@ -209,7 +209,7 @@ public partial class FP : System.Windows.Forms.Form
                         {
                             for (sub = 0; sub < subgrupuri_masini.Items.Count; sub++)
                                 if (subgrupuri_masini.Items[sub].SubItems[0].Text == grupuri_subgrupuri.Items[row].SubItems[1].Text)
-                                    aux += (aux.Replace(subgrupuri_masini.Items[sub].SubItems[1].Text, "").Length == aux.Length ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
+                                    aux += (!("\t" + aux + "\t").Contains("\t" + subgrupuri_masini.Items[sub].SubItems[1].Text + "\t") ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
                         }
                     }
                     // If aux is empty, this adds one empty item.
@@ -276,7 +276,7 @@ public partial class FP : System.Windows.Forms.Form
                         {
                             for (sub = 0; sub < subgrupuri_masini.Items.Count; sub++)
                                 if (subgrupuri_masini.Items[sub].SubItems[0].Text == grupuri_subgrupuri.Items[row].SubItems[1].Text)
-                                    aux += (aux.Replace(subgrupuri_masini.Items[sub].SubItems[1].Text, "").Length == aux.Length ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
+                                    aux += (!("\t" + aux + "\t").Contains("\t" + subgrupuri_masini.Items[sub].SubItems[1].Text + "\t") ? (aux.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[sub].SubItems[1].Text : "");
                         }
                     }
                     // If aux is empty, this adds one empty item.
