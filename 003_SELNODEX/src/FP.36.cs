@@ -325,7 +325,7 @@ namespace SELNODEX
 					intre_puncte="";
 					km2=0;
 					for(int i=0;i<points_list.Items.Count;i++)
-						if(points_list.Items[i].SubItems[4].Text.Substring(0,points_list.Items[i].SubItems[4].Text.IndexOf(":")).Replace("-","").ToLower()==points_car.Items[points_car.CheckedIndices[car]].SubItems[0].Text.Replace("-","").ToLower() && (points_list.Items[i].SubItems[1].Text!="-" || points_list.Items[i].SubItems[2].Text!="-" || points_list.Items[i].SubItems[3].Text!="-"))
+						if(points_list.Items[i].SubItems[4].Text.Substring(0,points_list.Items[i].SubItems[4].Text.IndexOf(":")).Replace("-","").ToLower()==points_car.Items[points_car.CheckedIndices[car]].SubItems[0].Text.Replace("-","").ToLower() && (points_list.Items[i].SubItems[1].Text!="-" || points_list.Items[i].SubItems[2].Text!="-" || points_list.Items[i].SubItems[3].Text!="0"))
 						{
 							if(intre_puncte=="")
 							{
