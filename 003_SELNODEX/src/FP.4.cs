@@ -110,6 +110,7 @@ namespace SELNODEX
                                             _ReturnValue += "\n" + lutime + "\t" + str_coord[1] + "\t-1" + "\t" + Math.Round(dis_2p(ll_s(str_coord[2]), ll_s(str_coord[3]), ll_s(luby), ll_s(lucx)));
 
                                             ultima_in_geo = str_coord[1];
+                                            diint = 0;
                                         }
                                         else
                                         {
@@ -167,6 +168,7 @@ namespace SELNODEX
                                             }
                                             _ReturnValue += "\n" + lutime + "\t" + str_coord[1] + "\t-1" + "\t" + Math.Round(dis_2p(ll_s(str_coord[2]), ll_s(str_coord[3]), ll_s(luby), ll_s(lucx)));
                                             ultima_out_geo = str_coord[1];
+                                            diout = 0;
                                         }
                                         else
                                         {
@@ -216,6 +218,7 @@ namespace SELNODEX
                                         }
                                         _ReturnValue += "\n" + lutime + "\t" + str_coord[1] + "\t-1" + "\t" + Math.Round(dis_2p(ll_s(str_coord[2]), ll_s(str_coord[3]), ll_s(luby), ll_s(lucx)));
                                         ultima_out_geo = str_coord[1];
+                                        diout = 0;
                                     }
                                     else
                                         {
@@ -294,6 +297,7 @@ namespace SELNODEX
                         _ReturnValue += "\n" + dela + "\t" + panala + "\t-1\t0";
                     }
                 }
+                if (b_map != null) b_map.Dispose();
                 b_map = null;
 
 
@@ -329,12 +333,12 @@ namespace SELNODEX
                         //pt fiecare linie ia-i geofencingurile 
                         g_geo1 = linie_g1.Split('\t');
                         // Column 1 of each line holds ';'-separated "zone/map" entries. An entry
-                        // is skipped when it already appears as a substring of the list collected
+                        // is skipped when it already appears as a whole entry of the list collected
                         // so far, so each zone is tested only once.
                         string[] gg_geo1 = g_geo1[1].Split(';');
                         for (int ok1 = 0; ok1 < gg_geo1.Length; ok1++)
                         {
-                            if (_ReturnValue.IndexOf(gg_geo1[ok1]) < 0)
+                            if (gg_geo1[ok1].Length > 0 && ("\t" + _ReturnValue + "\t").IndexOf("\t" + gg_geo1[ok1] + "\t") < 0)
                             {
                                 _ReturnValue += (_ReturnValue.Length > 0 ? "\t" : "") + gg_geo1[ok1];
                             }
@@ -393,6 +397,7 @@ namespace SELNODEX
                             {
                                 _ReturnValue_in += (_ReturnValue_in.Length > 0 ? "\t" : "") + linie_geo[ok];
                             }
+                        b_map.Dispose();
                         b_map = null;
 
                         
@@ -441,7 +446,7 @@ namespace SELNODEX
                     string[] gg_geo1 = g_geo1[1].Split(';');
                     for (int ok1 = 0; ok1 < gg_geo1.Length; ok1++)
                     {
-                        if (_ReturnValue.IndexOf(gg_geo1[ok1]) < 0)
+                        if (gg_geo1[ok1].Length > 0 && ("\t" + _ReturnValue + "\t").IndexOf("\t" + gg_geo1[ok1] + "\t") < 0)
                         {
                             _ReturnValue += (_ReturnValue.Length > 0 ? "\t" : "") + gg_geo1[ok1];
                         }
@@ -493,6 +498,7 @@ namespace SELNODEX
                         {
                             _ReturnValue_in += (_ReturnValue_in.Length > 0 ? "\t" : "") + linie_geo[ok];
                         }
+                        b_map.Dispose();
                         b_map = null;
 
 
