@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Net;
 using System.IO;
+using System.Globalization;
 
 namespace SELNODEX
 {
@@ -520,7 +521,7 @@ namespace SELNODEX
 
                     // Stored coordinates are divided by 3600 to give degrees, so 162000 becomes
                     // 45. The first point's name labels the leg's requestDirections call.
-                    s2 = s2 + "\r\n\trequestDirections(new google.maps.LatLng(" + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[3].Text) / 3600.0).ToString() + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[4].Text) / 3600.0).ToString() + "),new google.maps.LatLng(" + (double.Parse(def_progs.Items[int.Parse(s1[s0])].SubItems[3].Text) / 3600.0).ToString() + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0])].SubItems[4].Text) / 3600.0).ToString() + "),'" + def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[0].Text + "');";
+                    s2 = s2 + "\r\n\trequestDirections(new google.maps.LatLng(" + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[3].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[4].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "),new google.maps.LatLng(" + (double.Parse(def_progs.Items[int.Parse(s1[s0])].SubItems[3].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0])].SubItems[4].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "),'" + def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[0].Text + "');";
                     // True whenever s0 crosses a multiple of 5, i.e. at s0 = 5, 10, 15. The
                     // generated script ends the current function there and continues in
                     // nextPoints1, nextPoints2 and so on after 4000 ms, so direction requests go
@@ -531,7 +532,7 @@ namespace SELNODEX
                     }
                     // One dropdown option per leg start, valued "lat,lon" in degrees. The closing
                     // return to the start point gets no option of its own.
-                    s3 = s3 + "<option value='" + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[3].Text) / 3600.0).ToString() + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[4].Text) / 3600.0).ToString() + "'>" + def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[0].Text + "</option>";
+                    s3 = s3 + "<option value='" + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[3].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "," + (double.Parse(def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[4].Text) / 3600.0).ToString(CultureInfo.InvariantCulture) + "'>" + def_progs.Items[int.Parse(s1[s0 - 1])].SubItems[0].Text + "</option>";
                     // The distance and duration cells take their ids from the start point's name
                     // (plus "~durata"), so the page can fill them in later. Two points with the
                     // same name would share an id.
