@@ -37,10 +37,8 @@ namespace SELNODEX
                         if(lista[0].ToLower()==car.ToLower())
                         { 
                             string[] l=lista[1].Split(';');
-                            // A zone is skipped if its text already occurs anywhere in geo. This
-                            // is a substring match, so a name that is part of an earlier entry is
-                            // also dropped.
-                            for (int com = 0; com < l.Length; com++) if(geo.IndexOf(l[com])<0){ 
+                            // A zone is skipped if it is already a whole entry of geo.
+                            for (int com = 0; com < l.Length; com++) if(l[com].Length > 0 && ("\t" + geo + "\t").IndexOf("\t" + l[com] + "\t")<0){ 
                                     geo += (geo.Length > 0 ? "\t" : "") + l[com]; }
                         }
 
@@ -111,6 +109,7 @@ namespace SELNODEX
                                                 // empty string means the car is in no zone.
                                                 zonediez += (zonediez.Length>0?"\n":"")+i+"\t"+lista[i];
                                             }
+                                            bm.Dispose();
                                             bm = null;
                                         }
                                  }
@@ -732,7 +731,8 @@ namespace SELNODEX
                                 while ((line2 = sr2.ReadLine()) != null)
                                 {
                                     parts = line2.Split('\t');
-                                    ProcessControls(this, parts[3], parts[index_limbaj + 3]);
+                                    if (parts.Length > index_limbaj + 3)
+                                        ProcessControls(this, parts[3], parts[index_limbaj + 3]);
                                 }
                                 sr2.Close();
                             }
