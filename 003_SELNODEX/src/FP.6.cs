@@ -363,9 +363,10 @@ namespace SELNODEX
 				{
 					file2.WriteLine(lb_zonefoi.Items[i].ToString());
 					file2.Flush();
-					// Adds column 1 of each zone line to zoneh once. The test is a substring
-					// check, so a value contained in one already present is also skipped.
-					if(zoneh.Replace(lb_zonefoi.Items[i].ToString().Split("\t"[0])[1],"").Length==zoneh.Length)
+					// Adds column 1 of each zone line to zoneh once. The test compares whole
+					// entries, and an empty value is skipped.
+					string zk=lb_zonefoi.Items[i].ToString().Split("\t"[0])[1];
+					if(zk.Length>0 && Array.IndexOf(zoneh.Split('\n'),zk)<0)
 					{
 						if(zoneh.Length==0)
 							zoneh=lb_zonefoi.Items[i].ToString().Split('\t')[1];
