@@ -29,6 +29,7 @@ namespace SELNODEX
             // sirsec collects "start,end" pairs in seconds, each prefixed with ';', so the first
             // character is dropped later before splitting.
             string sirsec = "";
+            string sirexc = null;
             for (int i = 0; i < lb_ore_g.Items.Count; i++)
             {
                 string[] v = lb_ore_g.Items[i].ToString().Split('\t');
@@ -40,13 +41,14 @@ namespace SELNODEX
                 }
                 else
                 {
+                    string compl = "";
                     // An exclusion starting at midnight leaves only the tail of the day; excluding
                     // the whole day (00:00:00 to 23:59:59) adds nothing.
                     if (v[0] == "00:00:00")
                     {
                         if (v[1] != "23:59:59")
                         {
-                            sirsec += ";" + TimeToSeconds(v[1]) + "," + TimeToSeconds("23:59:59");
+                            compl += ";" + TimeToSeconds(v[1]) + "," + TimeToSeconds("23:59:59");
                         }
                     }
                     else
@@ -55,17 +57,19 @@ namespace SELNODEX
                         // excluding 18:00:00-23:59:59 keeps 0,64800.
                         if (v[1] == "23:59:59")
                         {
-                            sirsec += ";" + TimeToSeconds("00:00:00") + "," + TimeToSeconds(v[0]);
+                            compl += ";" + TimeToSeconds("00:00:00") + "," + TimeToSeconds(v[0]);
                         }
                         else
                         {
                             // An exclusion inside the day leaves two pieces, e.g. excluding
                             // 08:00:00-17:00:00 gives 0,28800 and 61200,86399.
-                            sirsec += ";" + TimeToSeconds("00:00:00") + "," + TimeToSeconds(v[0]) + ";" + TimeToSeconds(v[1]) + "," + TimeToSeconds("23:59:59");
+                            compl += ";" + TimeToSeconds("00:00:00") + "," + TimeToSeconds(v[0]) + ";" + TimeToSeconds(v[1]) + "," + TimeToSeconds("23:59:59");
                         }
                     }
+                    sirexc = Intersecteaza(sirexc, compl);
                 }
             }
+            if (sirexc != null) sirsec += sirexc;
             // The list is rebuilt from the merged result, so after this every row carries flag "1"
             // and the original exclusions are gone.
             lb_ore_g.Items.Clear();
@@ -140,6 +144,24 @@ namespace SELNODEX
                     }
                 }
             }
+        }
+
+        private static string Intersecteaza(string a, string b)
+        {
+            if (a == null) return b;
+            string r = "";
+            foreach (string x in a.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                foreach (string y in b.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] p = x.Split(',');
+                    string[] q = y.Split(',');
+                    int lo = Math.Max(int.Parse(p[0]), int.Parse(q[0]));
+                    int hi = Math.Min(int.Parse(p[1]), int.Parse(q[1]));
+                    if (lo < hi) r += ";" + lo + "," + hi;
+                }
+            }
+            return r;
         }
 
         private void del_zile_g_Click(object sender, System.EventArgs e)
