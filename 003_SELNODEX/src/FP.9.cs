@@ -495,9 +495,9 @@ namespace SELNODEX
 				{
 					fields = line.Split('\t');
 					// A map name is added only if it does not already occur in the tab-joined
-					// list. Because the test uses Replace on the whole string, a name contained
-					// inside a longer name already listed is also treated as present.
-					if (fields[1].Length > 0 && harte.Replace(fields[1], "").Length == harte.Length)
+					// list. The test compares whole entries, so a name contained inside a longer
+					// name already listed is still added.
+					if (fields[1].Length > 0 && Array.IndexOf(harte.Split('\t'), fields[1]) < 0)
 					{
 						harte += (harte.Length > 0? "\t" : "") + fields[1];
 					}
@@ -535,7 +535,7 @@ namespace SELNODEX
 					while ((line = reader.ReadLine()) != null)
 					{
 						fields = line.Split('\t');
-						if (fields[1].Length > 0 && harte.Replace(fields[1], "").Length == harte.Length)harte += (harte.Length > 0? "\t" : "") + fields[1];
+						if (fields[1].Length > 0 && Array.IndexOf(harte.Split('\t'), fields[1]) < 0)harte += (harte.Length > 0? "\t" : "") + fields[1];
 					}
 					reader.Close();
 					maps = harte.Split('\t');
