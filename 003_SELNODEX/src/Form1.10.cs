@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace SELNODEX
@@ -32,7 +33,7 @@ namespace SELNODEX
                     {
                         // Only results 0 and 1 count as a match. Any other value skips the
                         // polygon.
-                        int belg = pvspoligon(lat.ToString() + "," + lon.ToString(), romanian[4]);
+                        int belg = pvspoligon(lat.ToString(CultureInfo.InvariantCulture) + "," + lon.ToString(CultureInfo.InvariantCulture), romanian[4]);
                         if (belg == 0 || belg == 1)
                         {
                             // Several polygons can match, so every match is appended; the trailing
@@ -61,7 +62,7 @@ namespace SELNODEX
                     if (romanian.Length == 5)
                     {
                         string[] coordrom = romanian[4].Split(',');
-                        double d = dis_2p(lat, lon, double.Parse(coordrom[0]), double.Parse(coordrom[1]));
+                        double d = dis_2p(lat, lon, double.Parse(coordrom[0], CultureInfo.InvariantCulture), double.Parse(coordrom[1], CultureInfo.InvariantCulture));
                         if (d < dispP)
                         {
                             // The rounded distance is stored and later rows compare against it.
@@ -98,18 +99,21 @@ namespace SELNODEX
                             string[] pct1 = poz[i - 1].Split(',');
                             string[] pct2 = poz[i].Split(',');
 
-                            double[] res = dist_P2PP(lat, lon, double.Parse(pct1[0]), double.Parse(pct1[1]), double.Parse(pct2[0]), double.Parse(pct2[1]));
+                            double[] res = dist_P2PP(lat, lon, double.Parse(pct1[0], CultureInfo.InvariantCulture), double.Parse(pct1[1], CultureInfo.InvariantCulture), double.Parse(pct2[0], CultureInfo.InvariantCulture), double.Parse(pct2[1], CultureInfo.InvariantCulture));
                             // res[1] is the distance to the segment. A new best moves the old best
                             // into slot 1, so the two smallest are kept.
                             if (res[1] < dist[0])
                             {
-                                dist[1] = dist[0];
-                                strd[1] = strd[0];
+                                if (strd[0] != street[2])
+                                {
+                                    dist[1] = dist[0];
+                                    strd[1] = strd[0];
+                                }
 
                                 dist[0] = Math.Round(res[1], 0);
                                 strd[0] = street[2];
                             }
-                            else if (res[1] < dist[1])
+                            else if (res[1] < dist[1] && street[2] != strd[0])
                             {
                                 dist[1] = Math.Round(res[1]);
                                 strd[1] = street[2];
@@ -141,7 +145,7 @@ namespace SELNODEX
                     {
                         // Address coordinates are multiplied by 3600 before use, so lat and lon
                         // are expected in that scaled unit.
-                        double d = dis_2p(lat, lon, 3600 * double.Parse(street[4]), 3600 * double.Parse(street[5]));
+                        double d = dis_2p(lat, lon, 3600 * double.Parse(street[4], CultureInfo.InvariantCulture), 3600 * double.Parse(street[5], CultureInfo.InvariantCulture));
                         if (d < distG)
                         {
                             distG = Math.Round(d,0);
