@@ -206,13 +206,15 @@ namespace SELNODEX
 			if(FP && File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "foiparcurs" + Path.DirectorySeparatorChar + dela.Year.ToString() + Path.DirectorySeparatorChar + dela.Month.ToString() + Path.DirectorySeparatorChar + dela.Day.ToString() + ".txt"))
 			{
 				// The customer file is read again to build a name -> type/details lookup as
-				// "name\ttype\tdetails" lines; it must have at least 9 fields per line.
+				// "name\ttype\tdetails" lines; lines with fewer than 9 fields are skipped.
 				sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti.txt");
 				input=null;
 				string client="";
 				while ((input = sr.ReadLine()) != null)
 				{
 					string[] date=input.Split(((char)9));
+					if(date.Length < 9)
+						continue;
 					client += (client.Length>0 ? "\n" : "") + date[0] + "\t" + date[8] + "\t" + date[7];
 				}
 				sr.Close();
