@@ -96,10 +96,10 @@ namespace SELNODEX
             }
             else
             {
-                // A start after today's midnight means the current day, which has no daily backup
+                // A start at or after today's midnight means the current day, which has no daily backup
                 // folder. This branch reads the event list as one '1' or '0' per item, for example
                 // "101".
-                if (dela > new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0,0,0))
+                if (dela >= new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0,0,0))
                 {
                     string tip_ev = "";
 
@@ -301,19 +301,22 @@ namespace SELNODEX
                                                     param[15] = "I16";
                                                     param[16] = "Vanzare";
                                                 }
-                                                string[] lines = string2.Split('\t');
+                                                string[] lines = string2.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
                                                 StreamWriter sw = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
                                                     "date" + Path.DirectorySeparatorChar + dela.Year.ToString() + Path.DirectorySeparatorChar +
                                                     dela.Month.ToString() + Path.DirectorySeparatorChar + dela.Day.ToString() + Path.DirectorySeparatorChar + "pozitii_io.tmp");
 
 
+                                                StreamReader sr = null, sr2 = null;
+                                                try
+                                                {
                                                 // Each listed vehicle has its event file read line
                                                 // by line. Every event line produces exactly one
                                                 // cache row, whether or not a position is found.
                                                 for (Int32 i = 0; i < lines.Length; i++)
                                                 {
-                                                    StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
+                                                    sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
                                                         "date" + Path.DirectorySeparatorChar + dela.Year.ToString() + Path.DirectorySeparatorChar +
                                                         dela.Month.ToString() + Path.DirectorySeparatorChar + dela.Day.ToString() + Path.DirectorySeparatorChar + "ev_" + lines[i] + ".txt");
                                                     string lines2;
@@ -443,7 +446,7 @@ namespace SELNODEX
                                                         // from the start for every event. Its fields are [1]
                                                         // time, [2] latitude and [3] longitude, and the
                                                         // times must be in ascending order.
-                                                        StreamReader sr2 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
+                                                        sr2 = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
                                                                "date" + Path.DirectorySeparatorChar + dela.Year.ToString() + Path.DirectorySeparatorChar +
                                                                dela.Month.ToString() + Path.DirectorySeparatorChar + dela.Day.ToString() + Path.DirectorySeparatorChar + lines[i] + ".txt");
                                                         string lines21;
@@ -493,11 +496,22 @@ namespace SELNODEX
                                                         // fix is found at or after the event, latitude and
                                                         // longitude stay 0.
                                                         sw.Write(DateToStringMySQL(dela) + "\t" + lines[i] + "\t" + tip_eve + "\t" + tip_ev1 + "\t" + on_off + "\t" + s_geo(lat) + "\t" + s_geo(lon) + "\r\n");
-                                                        // Flushing each row keeps the finished rows on disk
-                                                        // if a later line throws.
+                                                        // Flushing each row writes the finished rows to disk
+                                                        // as they are made.
                                                         sw.Flush();
                                                     }
                                                     sr.Close();
+                                                }
+                                                }
+                                                catch
+                                                {
+                                                    if (sr2 != null) sr2.Close();
+                                                    if (sr != null) sr.Close();
+                                                    sw.Close();
+                                                    File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar +
+                                                        "date" + Path.DirectorySeparatorChar + dela.Year.ToString() + Path.DirectorySeparatorChar +
+                                                        dela.Month.ToString() + Path.DirectorySeparatorChar + dela.Day.ToString() + Path.DirectorySeparatorChar + "pozitii_io.tmp");
+                                                    throw;
                                                 }
                                                 sw.Close();
                                                 label1.Visible = false;
