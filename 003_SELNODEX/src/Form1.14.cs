@@ -533,8 +533,8 @@ namespace SELNODEX
 				{
 					cpt++;
 					string[] linie=sInputLine.Split(new char[]{'\t'});
-					// The warning is shown for each short line but processing continues; the try
-					// block below then drops the line when it indexes a missing column.
+					// The warning is shown for each short line but processing continues; the line
+					// is then dropped because it lacks a needed column.
 					if (linie.Length<9)
 						MessageBox.Show("Linia "+cpt.ToString()+" din fisierul "+nume+".txt este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati grupul. "+
 							"Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
@@ -583,7 +583,7 @@ namespace SELNODEX
 					catch
 					{
 					}
-					if (exista)
+					if (exista && linie.Length>=9)
 					{
 						// Type code defaults to "001" when column 8 matches no row of lst_tip; the
 						// first matching row wins. The code becomes part of the element name, e.g.
