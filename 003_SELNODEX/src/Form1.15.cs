@@ -426,7 +426,7 @@ namespace SELNODEX
             coltrack col = new coltrack(this);
             string content = getPage("http://" + server + "/gps/trcarcol.php", "user=" + user + "&pass=" + pass);
             string cols = content.Trim(';');
-            if (cols.IndexOf(";") > 0)
+            if (cols.Length > 0)
             {
                 string[] linii = cols.Split(';');
                 for (int i = 0; i < linii.Length; i++)
