@@ -119,7 +119,7 @@ namespace SELNODEX
 				string line=null;
 				if ((line=file.ReadLine())!=null)
 				{
-					try{factor_distanta=double.Parse(line);}
+					try{factor_distanta=double.Parse(line,System.Globalization.CultureInfo.InvariantCulture);}
 					catch{}
 				}
 				file.Close();				
@@ -313,7 +313,7 @@ namespace SELNODEX
 				while ((line=file.ReadLine())!=null)
 				{
 					string[] mass=line.Split(new Char[] { '\t' });
-					if (mass[1].ToLower()=="capturat")
+					if (mass.Length>1 && mass[1].ToLower()=="capturat")
 					{
 						icapturat=int.Parse(mass[0].Substring(1));
 						break;
@@ -370,7 +370,9 @@ namespace SELNODEX
                     }
                     catch (Exception e)
                     {
-                        string ss1 = e.ToString().Remove(e.ToString().LastIndexOf(" in ") + 4, e.ToString().LastIndexOf("\\") - e.ToString().LastIndexOf(" in ") - 3);
+                        string ss1 = e.ToString();
+                        if (ss1.LastIndexOf(" in ") >= 0 && ss1.LastIndexOf("\\") >= ss1.LastIndexOf(" in ") + 4)
+                            ss1 = ss1.Remove(ss1.LastIndexOf(" in ") + 4, ss1.LastIndexOf("\\") - ss1.LastIndexOf(" in ") - 3);
                         label1.Visible = false;
                         if (ss1.IndexOf("The operation has timed-out") >= 0)
                         {
