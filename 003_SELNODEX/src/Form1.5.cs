@@ -97,6 +97,7 @@ namespace SELNODEX
                                         // previous point.
                                         raspuns = raspuns + "\n" + prd + "\t" + time_lat_lon[1] + "\t-1\t" + (pyd != "" ? Math.Round(dis_2p(ll_s(time_lat_lon[2]), ll_s(time_lat_lon[3]), ll_s(pyd), ll_s(pxd))) : 0);
                                         startin = time_lat_lon[1];
+                                        lin = 0;
                                     }
                                     else
                                     {
@@ -145,6 +146,7 @@ namespace SELNODEX
                                         raspuns = raspuns + "\n" + prd + "\t" + time_lat_lon[1] + "\t-1\t" + (pyd != "" ? Math.Round(dis_2p(ll_s(time_lat_lon[2]), ll_s(time_lat_lon[3]), ll_s(pyd), ll_s(pxd))) : 0);
 
                                         startout = time_lat_lon[1];
+                                        lout = 0;
                                     }
                                     else
                                     {
@@ -185,6 +187,7 @@ namespace SELNODEX
                                     }
                                     raspuns = raspuns + "\n" + prd + "\t" + time_lat_lon[1] + "\t-1\t" + (pyd != "" ? Math.Round(dis_2p(ll_s(time_lat_lon[2]), ll_s(time_lat_lon[3]), ll_s(pyd), ll_s(pxd))) : 0);
                                     startout = time_lat_lon[1];
+                                    lout = 0;
                                 }
                                 else
                                 {
