@@ -121,10 +121,9 @@ namespace SELNODEX
                 for (int i = 0; i < tableti.Length; i++)
                 {
                     string[] tableta = tableti[i].Split('\t');
-                    // Collects the distinct sensor names using a substring test, so a name that
-                    // appears inside an already collected name is treated as a duplicate and
-                    // merged with it.
-                    if (tablete.IndexOf(tableta[0]) < 0)
+                    // Collects the distinct sensor names, comparing each whole name with the
+                    // names already collected.
+                    if (Array.IndexOf(tablete.Split('\n'), tableta[0]) < 0)
                         tablete += (tablete.Length > 0 ? "\n" : "") + tableta[0];
                 }
                 if (tablete.Length > 0)
@@ -439,10 +438,10 @@ namespace SELNODEX
                                     last_ss = ll_s(split[3]);
                                     last_start = split[1];
                                     dt = TimeToSeconds(split[1]);
-                                    // Unlike the seeding step, speed and state are parsed as int
-                                    // here, so a decimal value throws.
-                                    sm_x = int.Parse(split[4]);
-                                    sm_y = split[5].IndexOf("~") > 0 ? int.Parse(split[5].Substring(0, split[5].IndexOf("~"))) : int.Parse(split[5]);
+                                    // Speed and state are parsed the same way as in the seeding
+                                    // step.
+                                    sm_x = double.Parse(split[4]);
+                                    sm_y = split[5].IndexOf("~") > 0 ? double.Parse(split[5].Substring(0, split[5].IndexOf("~"))) : double.Parse(split[5]);
                                     sm_t1 = 0;
                                     sm_t2 = 0;
                                     sm_v = 0;
@@ -488,9 +487,9 @@ namespace SELNODEX
                                                 // Finds the first table speed that is not below the
                                                 // mean speed. The row before that index supplies the
                                                 // consumption per 100000 units.
-                                                while ((xs_x + sm_x) / 2 > double.Parse(vlis_split[cr1]) && cr1 < vlis_split.Length)
+                                                while (cr1 < vlis_split.Length - 1 && (xs_x + sm_x) / 2 > double.Parse(vlis_split[cr1]))
                                                     cr1++;
-                                                if (xs_start - dt < 240 && xs_x < 65 && sm_x < 65 && xs_start - dt > 0)
+                                                if (cr1 > 0 && xs_start - dt < 240 && xs_x < 65 && sm_x < 65 && xs_start - dt > 0)
                                                 {
                                                     cultot += (xs_x + sm_x) / 2 * (xs_start - dt) * double.Parse(plis_split[cr1 - 1]) / 100000 + (Math.Exp((xs_x - sm_x) / (xs_start - dt)) - 1) * 0.0002;
                                                 }
@@ -540,9 +539,9 @@ namespace SELNODEX
                                             if (vehicul_str)
                                             {
                                                 int cr1 = 0;
-                                                while ((xs_x + sm_x) / 2 > double.Parse(vlis_split[cr1]) && cr1 < vlis_split.Length)
+                                                while (cr1 < vlis_split.Length - 1 && (xs_x + sm_x) / 2 > double.Parse(vlis_split[cr1]))
                                                     cr1++;
-                                                if (xs_start - dt < 240 && xs_x < 65 && sm_x < 65 && xs_start - dt > 0)
+                                                if (cr1 > 0 && xs_start - dt < 240 && xs_x < 65 && sm_x < 65 && xs_start - dt > 0)
                                                 {
                                                     cultot += (xs_x + sm_x) / 2 * (xs_start - dt) * double.Parse(plis_split[cr1 - 1]) / 100000 + (Math.Exp((xs_x - sm_x) / (xs_start - dt)) - 1) * 0.0002;
                                                 }
