@@ -247,10 +247,10 @@ namespace SELNODEX
 										y_anterior = cur_y_fct;
 										start = cur_timp;
 										durata_start0 = durata_fct;
-										// This path re-parses speed and state with int.Parse,
-										// unlike the double.Parse used elsewhere.
-										viteza_anterioara = int.Parse(v[4]);
-										stare_anterioara = v[5].IndexOf("~") > 0 ? int.Parse(v[5].Substring(0,v[5].IndexOf("~"))) : int.Parse(v[5]);
+										// This path re-parses speed and state with double.Parse,
+										// like the double.Parse used elsewhere.
+										viteza_anterioara = double.Parse(v[4]);
+										stare_anterioara = v[5].IndexOf("~") > 0 ? double.Parse(v[5].Substring(0,v[5].IndexOf("~"))) : double.Parse(v[5]);
 										durata_oprire = 0;
 										durata_deplasare = 0;
 										distanta_deplasare = 0;
@@ -654,8 +654,8 @@ namespace SELNODEX
 										y_anterior = cur_y_fct;
 										start = cur_timp;
 										durata_start0 = durata_fct;
-										viteza_anterioara = int.Parse(v[4]);
-										stare_anterioara = v[5].IndexOf("~") > 0 ? int.Parse(v[5].Substring(0,v[5].IndexOf("~"))) : int.Parse(v[5]);
+										viteza_anterioara = double.Parse(v[4]);
+										stare_anterioara = v[5].IndexOf("~") > 0 ? double.Parse(v[5].Substring(0,v[5].IndexOf("~"))) : double.Parse(v[5]);
 										durata_oprire = 0;
 										durata_deplasare = 0;
 										distanta_deplasare = 0;
