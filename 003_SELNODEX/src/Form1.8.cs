@@ -294,6 +294,7 @@ namespace SELNODEX
                 {
                     rule = true;
                 }
+                ingeo.Dispose();
                 ingeo = null;
             }
             return rule;
@@ -319,7 +320,7 @@ namespace SELNODEX
                     string[] specs = geo.Split('\t');
                     string[] geoz = specs[1].Split(';');
                     for (int i = 0; i < geoz.Length; i++)
-                        if (buff.IndexOf(geoz[i]) < 0)
+                        if (Array.IndexOf(("\t" + buff).Split('\t'), geoz[i]) < 0)
                         {
                             buff += (buff.Length > 0 ? "\t" : "") + geoz[i];
                         }
@@ -361,6 +362,7 @@ namespace SELNODEX
                         {
                             hartiToUse += (hartiToUse.Length > 0 ? "\t" : "") + hartigeo[jj];
                         }
+                        ingeo.Dispose();
                         ingeo = null;
                     }
                 }
@@ -385,7 +387,7 @@ namespace SELNODEX
                     string[] specs = geo.Split('\t');
                     string[] geoz = specs[1].Split(';');
                     for (int i = 0; i < geoz.Length; i++)
-                        if (buff.IndexOf(geoz[i]) < 0)
+                        if (Array.IndexOf(("\t" + buff).Split('\t'), geoz[i]) < 0)
                         {
                             buff += (buff.Length > 0 ? "\t" : "") + geoz[i];
                         }
@@ -425,6 +427,7 @@ namespace SELNODEX
                         {
                             hartiToUse += (hartiToUse.Length > 0 ? "\t" : "") + hartigeo[jj];
                         }
+                        ingeo.Dispose();
                         ingeo = null;
                     }
                 }
@@ -451,7 +454,7 @@ namespace SELNODEX
                     {
                         string[] geoz = specs[1].Split(';');
                         for (int i = 0; i < geoz.Length; i++)
-                            if (buff.IndexOf(geoz[i]) < 0)
+                            if (Array.IndexOf(("\t" + buff).Split('\t'), geoz[i]) < 0)
                             {
                                 buff += (buff.Length > 0 ? "\t" : "") + geoz[i];
                             }
@@ -495,6 +498,7 @@ namespace SELNODEX
                             // list, not a line of the file.
                             hartiToUse += (hartiToUse.Length > 0 ? "\n" : "") + jj.ToString() + "\t" + hartigeo[jj];
                         }
+                        ingeo.Dispose();
                         ingeo = null;
                     }
                 }
