@@ -702,10 +702,9 @@ namespace SELNODEX
                     splitter = linie_s_date.Split(new char[] { '\t' });
                     if (splitter.Length == 5)
                     {
-                        // lat and lon are joined with a comma, so a culture whose decimal
-                        // separator is also a comma would give a point string that no longer
-                        // splits into two numbers.
-                        rel = pvspoligon(lat.ToString() + "," + lon.ToString(), splitter[4]);
+                        // lat and lon are joined with a comma and written with the invariant
+                        // culture, so their decimal separator is always a dot.
+                        rel = pvspoligon(lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + lon.ToString(System.Globalization.CultureInfo.InvariantCulture), splitter[4]);
                         // Results 0 and 1 both count as a match, so a point on a border belongs to
                         // the first polygon listed. File order decides ties.
                         if (rel == 0 || rel == 1)
