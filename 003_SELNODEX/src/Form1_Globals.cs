@@ -364,9 +364,9 @@ public string p1intp2(string pp1, string pp2)
 						}
 						else
 						{
-							// A dead end clears row 0, not row j.
-							ins[0, 0] = "";
-							ins[0, 1] = "";
+							// A dead end clears row j.
+							ins[j, 0] = "";
+							ins[j, 1] = "";
 						}
 					}
 					int ic = 0;
@@ -507,8 +507,8 @@ public string p1intp2(string pp1, string pp2)
 						}
 						else
 						{
-							ins[0, 0] = "";
-							ins[0, 1] = "";
+							ins[j, 0] = "";
+							ins[j, 1] = "";
 						}
 					}
 					int ic = 0;
