@@ -287,7 +287,8 @@ namespace SELNODEX {
                                     String[] arin = null;                                                                   
                                     while ((lin = src.ReadLine()) != null) {
                                         arin = lin.Split('\t');
-                                        ProcessControls(this, arin[3], arin[index_limbaj + 3]);
+                                        if (arin.Length > index_limbaj + 3)
+                                            ProcessControls(this, arin[3], arin[index_limbaj + 3]);
                                     }
                                     src.Close();
                                 }
@@ -323,7 +324,8 @@ namespace SELNODEX {
                             String[] arin1 = null;
                             while ((lin1 = src.ReadLine()) != null) {
                                 arin1 = lin1.Split('\t');
-                                ProcessControls(this, arin1[oldM + 3], arin1[newM + 3]);
+                                if (arin1.Length > Math.Max(oldM, newM) + 3)
+                                    ProcessControls(this, arin1[oldM + 3], arin1[newM + 3]);
                             }
                             src.Close();
                         }
@@ -421,7 +423,7 @@ namespace SELNODEX {
                         arin = ln.Split('\t');
                         // The property line is "<prefix char><number><TAB>capturat". The first
                         // character is dropped, so "c4" gives column 4.
-                        if (arin[1].ToLower() == "capturat") {
+                        if (arin.Length > 1 && arin[1].ToLower() == "capturat") {
                             pcl = Int32.Parse(arin[0].Substring(1));
                             break;
                         }
@@ -554,8 +556,8 @@ namespace SELNODEX {
                             pcl++;
                             // The stored values are divided by 3600 to give degrees. For example,
                             // 93600 gives 26, rounded to 12 decimals.
-                            String latx = (Math.Round(Double.Parse(arin[7]) / 3600, 12)).ToString();
-                            String lonx = (Math.Round(Double.Parse(arin[8]) / 3600, 12)).ToString();
+                            String latx = (Math.Round(Double.Parse(arin[7]) / 3600, 12)).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            String lonx = (Math.Round(Double.Parse(arin[8]) / 3600, 12)).ToString(System.Globalization.CultureInfo.InvariantCulture);
                             // KML point coordinates are ordered longitude, latitude, altitude. The
                             // icon href uses an absolute path with forward slashes.
                             sw.Write("<Placemark>\n<name>S" + (pcl + 1) + "</name>\n<description><![CDATA[" + arin[1] + "<br>" + arin[4] + "s<br>" + arin[5] + "~" + arin[6] + "]]></description>\n" +
@@ -576,12 +578,12 @@ namespace SELNODEX {
                 // before the message is shown.
                 try {
                     static_call.StartInfo.FileName = "C:\\Program Files\\Google\\Google Earth\\client\\googleearth.exe";
-                    static_call.StartInfo.Arguments = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "stationari.kml";
+                    static_call.StartInfo.Arguments = "\"" + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "stationari.kml" + "\"";
                     static_call.Start();
                 } catch {
                     try {
                         static_call.StartInfo.FileName = "C:\\Program Files\\Google\\Google Earth\\GoogleEarth.exe";
-                        static_call.StartInfo.Arguments = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "stationari.kml";
+                        static_call.StartInfo.Arguments = "\"" + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "stationari.kml" + "\"";
                         static_call.Start();
                     } catch {
                         MessageBox.Show("Nu aveti instalat programul GoogleEarth sau nu ati facut instalarea standard a acestuia");
