@@ -91,10 +91,9 @@ namespace SELNODEX
 				string []temp2;
 				while((input2=sr.ReadLine())!=null) {
 					temp2=input2.Split('\t');
-					// Each zone entry is written as name/folder. Deduplication uses a substring
-					// test, so an entry that is contained in one already collected is skipped as
-					// well.
-					foreach(string st in temp2[1].Split(';')) if(temp.IndexOf(st)<0) {
+					// Each zone entry is written as name/folder. Deduplication compares whole
+					// entries with the ones already collected.
+					foreach(string st in temp2[1].Split(';')) if(Array.IndexOf(("\t"+temp).Split('\t'),st)<0) {
 						temp+=(temp.Length>0 ? "\t" : "")+st;
 					}
 				}
@@ -145,6 +144,7 @@ namespace SELNODEX
 							// ingeofcar each line holds the index and the entry.
 							rez+=(rez.Length>0 ? ";" : "")+temp1[k];
 						}
+						b.Dispose();
 						b=null;
 					}					
 				}
@@ -164,7 +164,7 @@ namespace SELNODEX
 				string []temp2;
 				while((input2=sr.ReadLine())!=null) {
 					temp2=input2.Split('\t');
-					foreach(string st in temp2[1].Split(';')) if(temp.IndexOf(st)<0) {
+					foreach(string st in temp2[1].Split(';')) if(Array.IndexOf(("\t"+temp).Split('\t'),st)<0) {
 						temp+=(temp.Length>0 ? "\t" : "")+st;
 					}
 				}
@@ -200,6 +200,7 @@ namespace SELNODEX
 						} else {
 							rez+=(rez.Length>0 ? "\t" : "")+temp1[k];
 						}
+						b.Dispose();
 						b=null;
 					}					
 				}
@@ -221,7 +222,7 @@ namespace SELNODEX
 					temp2=input2.Split('\t');
 					// Only lines whose first tab field matches the vehicle name, compared without
 					// regard to case, contribute zones.
-					if(temp2[0].ToLower()==car.ToLower()) foreach(string st in temp2[1].Split(';')) if(temp.IndexOf(st)<0) {
+					if(temp2[0].ToLower()==car.ToLower()) foreach(string st in temp2[1].Split(';')) if(Array.IndexOf(("\t"+temp).Split('\t'),st)<0) {
 						temp+=(temp.Length>0 ? "\t" : "")+st;
 					}
 				}
@@ -259,6 +260,7 @@ namespace SELNODEX
 							// order of lines in geocar.txt.
 							rez+=(rez.Length>0 ? "\n" : "")+k.ToString()+"\t"+temp1[k];
 						}
+						b.Dispose();
 						b=null;
 					}					
 				}
