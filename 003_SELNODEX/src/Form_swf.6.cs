@@ -91,9 +91,9 @@ namespace SELNODEX
 			// on the same calendar day.
 			if (nrmasina.Length>=2 && dela.Year.ToString()==panala.Year.ToString() && dela.Month.ToString()==panala.Month.ToString() && dela.Day.ToString()==panala.Day.ToString())
 			{
-				// A start after today's midnight means the day has no saved files yet, so the
+				// A start at or after today's midnight means the day has no saved files yet, so the
 				// events are requested live.
-				if (dela>new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0))
+				if (dela>=new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0))
 				{
 					// For today's events, each list item becomes "1" if checked or "0" if not, in
 					// list order, so the item order defines the bit positions.
@@ -206,11 +206,12 @@ namespace SELNODEX
 									io[8]="Vanzare";
 								}
 						
-								// With no ev_ files this holds one empty name, and opening ev_.txt
-								// below will throw.
-								string[] ioexp=ioGenerice.Split('\t');
+								// With no ev_ files this holds no names, and nothing is read below.
+								string[] ioexp=ioGenerice.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
 						
 						
+								try
+								{
 								using (System.IO.StreamWriter fs2 = System.IO.File.CreateText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar +"date"+System.IO.Path.DirectorySeparatorChar+ dela.Year.ToString() + System.IO.Path.DirectorySeparatorChar+ dela.Month.ToString() + System.IO.Path.DirectorySeparatorChar+ dela.Day.ToString() + System.IO.Path.DirectorySeparatorChar + "pozitii_io.tmp"))
 								{
 									for (int ik=0;ik<ioexp.Length;ik++)
@@ -357,6 +358,12 @@ namespace SELNODEX
 										fs.Close();
 									}
 									fs2.Close();
+								}
+								}
+								catch
+								{
+									System.IO.File.Delete(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar +"date"+System.IO.Path.DirectorySeparatorChar+ dela.Year.ToString() + System.IO.Path.DirectorySeparatorChar+ dela.Month.ToString() + System.IO.Path.DirectorySeparatorChar+ dela.Day.ToString() + System.IO.Path.DirectorySeparatorChar + "pozitii_io.tmp");
+									throw;
 								}
 								label1.Visible=false;		
 							}
