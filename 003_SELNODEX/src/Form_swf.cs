@@ -150,9 +150,9 @@ namespace SELNODEX
 				{
 					try
 					{
-						// Parsed with the current culture, so "1.07" can fail where the decimal
-						// separator is a comma; on any failure the factor stays 1.07.
-						factor_distanta=double.Parse(line);
+						// Parsed with the invariant culture, so "1.07" reads the same whatever the
+						// machine's decimal separator; on any failure the factor stays 1.07.
+						factor_distanta=double.Parse(line, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					catch
 					{
@@ -296,7 +296,7 @@ namespace SELNODEX
 				while ((line = reader.ReadLine()) != null) 
 				{
 					string[] linie=line.Split('\t');
-					if (linie[1].ToLower()=="capturat")
+					if (linie.Length>1 && linie[1].ToLower()=="capturat")
 					{
 						// Drops the first character of the first field and parses the rest, so
 						// "X7" gives 7; reading stops at the first row whose second field is
