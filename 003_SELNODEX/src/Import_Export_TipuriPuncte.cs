@@ -154,7 +154,8 @@ namespace SELNODEX
 										// Column 3 holds the text the form was designed with.
 										// Column index_limbaj + 3 holds the same text in the
 										// chosen language.
-										ProcessControls(this,cuv[3],cuv[index_limbaj+3]);
+										if(cuv.Length>index_limbaj+3)
+											ProcessControls(this,cuv[3],cuv[index_limbaj+3]);
 									}
 									sr1.Close();
 								}
@@ -197,7 +198,8 @@ namespace SELNODEX
 								cuv1=str2.Split(new Char [] {'\t'});
 								// This replacement only matches when the controls currently show
 								// texts in oldL. Texts in any other language are left unchanged.
-								ProcessControls(this,cuv1[oldlangindex+3],cuv1[newlangindex+3]);
+								if(cuv1.Length>Math.Max(oldlangindex,newlangindex)+3)
+									ProcessControls(this,cuv1[oldlangindex+3],cuv1[newlangindex+3]);
 							}
 							sr2.Close();
 						}
