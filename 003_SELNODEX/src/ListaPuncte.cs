@@ -58,7 +58,7 @@ namespace SELNODEX
 								   g[poza]);
 				// The code is the file name without ".gif"; it must match column 1 of
 				// puncte_definite.txt and is used again to reload the file on OK.
-				pozele[poza].cod.Text=g[poza].Replace(".gif", "");
+				pozele[poza].cod.Text=Path.GetFileNameWithoutExtension(g[poza]);
 			    this.panel1.Controls.Add(pozele[poza]);
 			}
 			this.panel1.ResumeLayout();
@@ -69,10 +69,10 @@ namespace SELNODEX
 											  "puncte_definite.txt");
 			String linie=null;
 			while((linie=sr.ReadLine())!=null){
-		    	// Each line is name, tab, code; a line without a tab makes endlin[1] throw.
+		    	// Each line is name, tab, code; a line without a tab is skipped.
 		    	string[] endlin=linie.Split("\t".ToCharArray());
 				for(int poza=0;poza<nrpoze;poza++){
-					if(pozele[poza].cod.Text==endlin[1]) pozele[poza].denumire.Text=endlin[0];
+					if(endlin.Length>1 && pozele[poza].cod.Text==endlin[1]) pozele[poza].denumire.Text=endlin[0];
 				}
 			}
 			sr.Close();
@@ -245,8 +245,9 @@ namespace SELNODEX
 									while((linie3=sr3.ReadLine())!=null){
 										endlin3=linie3.Split("\t".ToCharArray());
 										// meniu.txt holds the base text in column 3 and language n
-										// in column n+3; a short line throws here.
-										ProcessControls(this, endlin3[3], endlin3[index_limbaj+3]);
+										// in column n+3; a short line is skipped.
+										if(endlin3.Length>index_limbaj+3)
+											ProcessControls(this, endlin3[3], endlin3[index_limbaj+3]);
 									}
 									sr3.Close();
 								}
@@ -287,7 +288,8 @@ namespace SELNODEX
 								endlin2=linie2.Split("\t".ToCharArray());
 								// Replaces exact texts in the old language's column with the new
 								// one's, across the whole control tree.
-								this.ProcessControls(this, endlin2[oldindex+3], endlin2[newindex+3]);
+								if(endlin2.Length>Math.Max(oldindex,newindex)+3)
+									this.ProcessControls(this, endlin2[oldindex+3], endlin2[newindex+3]);
 							}
 							sr2.Close();
 						}
