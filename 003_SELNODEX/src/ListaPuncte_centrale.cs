@@ -80,9 +80,11 @@ namespace SELNODEX
             String sir = null;
             while ((sir = sr.ReadLine()) != null)
             {
-                // Each line is "<label>\t<code>", and a line with no tab throws at words[1]. When
+                // Each line is "<label>\t<code>", and a line with no tab is skipped. When
                 // a code appears more than once, the last matching line sets the label.
                 string[] words = sir.Split(new Char[] { '\t' });
+                if (words.Length < 2)
+                    continue;
                 for (int k = 0; k < nrpoze; k++)
                 {
                     if (pozele[k].cod.Text == words[1])
@@ -268,6 +270,7 @@ namespace SELNODEX
                                     while ((sirl = srl.ReadLine()) != null)
                                     {
                                         words = sirl.Split(new Char[] { '\t' });
+                                        if (words.Length > index_limbaj + 3)
                                         ProcessControls(this, words[3], words[index_limbaj + 3]);
                                     }
                                     srl.Close();
@@ -310,6 +313,7 @@ namespace SELNODEX
                             while ((sirlm = srlm.ReadLine()) != null)
                             {
                                 wordsm = sirlm.Split(new Char[] { '\t' });
+                                if (wordsm.Length > Math.Max(oldindex_limbaj, newindex_limbaj) + 3)
                                 ProcessControls(this, wordsm[oldindex_limbaj + 3], wordsm[newindex_limbaj + 3]);
                                 }//end for each part of lines readed from meniu file
                             srlm.Close();
