@@ -338,7 +338,8 @@ namespace SELNODEX
 									while((dk1=dd1.ReadLine())!=null)
 									{
 										tstr1=dk1.Split('\t');
-										ProcessControls(this,tstr1[3],tstr1[index_limbaj+3]);
+										if(tstr1.Length>index_limbaj+3)
+											ProcessControls(this,tstr1[3],tstr1[index_limbaj+3]);
 									}
 									dd1.Close();
 								}
@@ -380,7 +381,8 @@ namespace SELNODEX
 							while((dk1=dd1.ReadLine())!=null)
 							{
 								tstr1=dk1.Split('\t');
-								ProcessControls(this,tstr1[l1+3],tstr1[l2+3]);
+								if(tstr1.Length>Math.Max(l1,l2)+3)
+									ProcessControls(this,tstr1[l1+3],tstr1[l2+3]);
 							}
 							dd1.Close();
 						}
@@ -438,7 +440,7 @@ namespace SELNODEX
 						{
 							for(int j=0;j<subgrupuri_masini.Items.Count;j++)
 								if(subgrupuri_masini.Items[j].SubItems[0].Text==grupuri_subgrupuri.Items[i].SubItems[1].Text)
-									lstst+=(lstst.Replace(subgrupuri_masini.Items[j].SubItems[1].Text,"").Length==lstst.Length?(lstst.Length>0?"\t":"")+subgrupuri_masini.Items[j].SubItems[1].Text:"");
+									lstst+=(("\t"+lstst+"\t").IndexOf("\t"+subgrupuri_masini.Items[j].SubItems[1].Text+"\t")<0?(lstst.Length>0?"\t":"")+subgrupuri_masini.Items[j].SubItems[1].Text:"");
 						}
 					tstr=lstst.Split('\t');
 					for(int j=0;j<tstr.Length;j++)
@@ -601,6 +603,8 @@ namespace SELNODEX
 							{
 								p3=p2[j].Split('=');
 								if(p3.Length==3)
+								{
+									bb=true;
 									for(int k=0;k<coduri.Items.Count;k++)
 									{
 										if(p3[1]==coduri.Items[k].SubItems[0].Text)
@@ -616,9 +620,18 @@ namespace SELNODEX
 													break;
 												}
 											}
+											bb=false;
 											break;
 										}
 									}
+									if(bb)
+										for(int q=5;q<lst_rez.Columns.Count;q++)
+											if(lst_rez.Columns[q].Text==p3[1])
+											{
+												tstr[q]=p3[2];
+												break;
+											}
+								}
 							}
 						}
 					}
