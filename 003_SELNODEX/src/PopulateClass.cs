@@ -104,10 +104,11 @@ namespace SELNODEX
                                     linp = null;
                                     while ((linp = citp.ReadLine()) != null)
                                     {
-                                        // Each line of puncte_definite.txt needs at least two
-                                        // tab-separated columns: column 0 is the type name and
+                                        // A line of puncte_definite.txt with fewer than two
+                                        // tab-separated columns is skipped: column 0 is the type name and
                                         // column 1 fills the list's second column.
                                         sens = linp.Split('\t');
+                                        if (sens.Length < 2) continue;
                                         conform.tippunct.Items.Add(sens[0]);
                                         conform.lst_tip.Items.Add(new ListViewItem(new string[] { sens[0], sens[1] }));
                                     }
@@ -135,9 +136,9 @@ namespace SELNODEX
                                 {
                                     MessageBox.Show("The judete.txt file was moved, removed or renamed unauthorised!");
                                 }
-                                // This throws when judete.txt was missing or empty, because
-                                // selecting index 0 needs at least one item.
-                                conform.judet.SelectedIndex = 0;
+                                // Index 0 is selected only when judete.txt gave at least one item.
+                                if (conform.judet.Items.Count > 0)
+                                    conform.judet.SelectedIndex = 0;
                                 conform.label9.Text = myOwner.parinte.zonazoster;
                                 // Lat and lon are parsed with the current culture, so stop files
                                 // written with a '.' decimal separator fail to parse under a
@@ -216,6 +217,7 @@ namespace SELNODEX
                                     while ((linie = citdc.ReadLine()) != null)
                                     {
                                         sens = linie.Split('\t');
+                                        if (sens.Length < 2) continue;
                                         conform.tippunct.Items.Add(sens[0]);
                                         conform.lst_tip.Items.Add(new ListViewItem(new string[] { sens[0], sens[1] }));
                                     }
@@ -240,7 +242,8 @@ namespace SELNODEX
                                 {
                                     MessageBox.Show("The judete.txt file was moved, removed or renamed unauthorised!");
                                 }
-                                conform.judet.SelectedIndex = 0;
+                                if (conform.judet.Items.Count > 0)
+                                    conform.judet.SelectedIndex = 0;
                                 conform.label9.Text = myOwner.parinte.zonazoster;
                                 vect = myOwner.parinte.xy_from_latlon(myOwner.parinte.zonazoster, double.Parse(listare[0]), double.Parse(listare[1]));
                                 conform.x.Text = Math.Round(vect[0], 0).ToString();
@@ -536,8 +539,9 @@ namespace SELNODEX
                                         coloane = linmen.Split('\t');
                                         // meniu.txt holds the Romanian caption in column 3 and the
                                         // caption for language n in column n+3. A line that is too
-                                        // short throws an index error and leaves the file open.
-                                        ProcessControls(this, coloane[3], coloane[index_limbaj + 3]);
+                                        // short is skipped.
+                                        if (coloane.Length > index_limbaj + 3)
+                                            ProcessControls(this, coloane[3], coloane[index_limbaj + 3]);
                                     }
                                     menu.Close();
                                 }
@@ -589,7 +593,8 @@ namespace SELNODEX
                             while ((linmen = menu.ReadLine()) != null)
                             {
                                 coloane = linmen.Split('\t');
-                                ProcessControls(this, coloane[ol + 3], coloane[nl + 3]);
+                                if (coloane.Length > Math.Max(ol, nl) + 3)
+                                    ProcessControls(this, coloane[ol + 3], coloane[nl + 3]);
                             }
                             menu.Close();
                         }
