@@ -146,7 +146,8 @@ namespace SELNODEX
                                         // index. Column 3 is the text searched for and column
                                         // index_limbaj+3 replaces it, so index 2 puts column 5 in
                                         // place of column 3.
-                                        ProcessControls(this, command2[3], command2[index_limbaj+3]);
+                                        if(command2.Length > index_limbaj + 3)
+                                            ProcessControls(this, command2[3], command2[index_limbaj+3]);
                                     }
                                     linie2.Close();
                                 }
@@ -195,7 +196,8 @@ namespace SELNODEX
                             {
                                 command = something.Split(new char[] {'\t'});
                                 // With vechi 1 and nou 2, text equal to column 4 becomes column 5.
-                                ProcessControls(this, command[vechi + 3], command[nou + 3]);
+                                if(command.Length > Math.Max(vechi, nou) + 3)
+                                    ProcessControls(this, command[vechi + 3], command[nou + 3]);
                             }
                             linie.Close();
                         }
