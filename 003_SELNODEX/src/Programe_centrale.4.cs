@@ -124,6 +124,7 @@ namespace SELNODEX
                                         // In meniu.txt, column 3 holds the Romanian text, and a
                                         // language with index n sits in column n+3. A line with
                                         // fewer columns throws.
+                                        if (v12.Length > index_limbaj + 3)
                                         ProcessControls(this, v12[3], v12[index_limbaj + 3]);
                                     }
                                     bfbm.Close();
@@ -158,9 +159,8 @@ namespace SELNODEX
                         {
                             System.IO.StreamReader bfbm4 = System.IO.File.OpenText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "config" + System.IO.Path.DirectorySeparatorChar + "meniu.txt");
                             string vbgdbgft = null;
-                            // Both branches of this condition call int.Parse, so a non-numeric id
-                            // from either server throws FormatException, and nothing in this
-                            // handler catches it. The file is read only when a server returned a
+                            // Both branches of this condition parse the id, and a non-numeric id
+                            // from either server counts as no id. The file is read only when a server returned a
                             // positive id; if the download was skipped but an older template file
                             // is present, that file is what gets loaded.
                             string[] svc = null;
@@ -170,6 +170,7 @@ namespace SELNODEX
                                 // A switch works by matching the text currently shown against the
                                 // old language's column. Controls whose text was edited elsewhere
                                 // are left as they are.
+                                if (svc.Length > Math.Max(oldlang_index, newlang_index) + 3)
                                 ProcessControls(this, svc[oldlang_index + 3], svc[newlang_index + 3]);
                             }
                             bfbm4.Close();
@@ -357,9 +358,8 @@ namespace SELNODEX
                     str = postPage(pb[1]  + "/central/getidprog.php", "nume=" + denprog + "&firma=" + firma);
                     // The id is the text between the first "(" and the first ")". A reply with ")"
                     // before "(" counts as no id. postPage never throws and turns errors into an
-                    // HTML text, so an error page counts as a miss unless it happens to contain
-                    // parentheses.
-                    if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                    // HTML text ending in "Eroare de transmisie", so an error page counts as a miss.
+                    if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                     {
                         idprog[0] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                         idprog[1] = "1";
@@ -369,7 +369,7 @@ namespace SELNODEX
                 else { idprog[0] = ""; idprog[1] = "-1"; }
 
                 str = postPage(server_selnodex + "/central/getidprog.php", "nume=" + denprog + "&firma=" + firma);
-                if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                 {
                     idprog[2] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                     idprog[3] = "1";
@@ -390,7 +390,7 @@ namespace SELNODEX
                 if (pb[1].Length > 0)
                 {
                     str = postPage(pb[1] + "/central/getidtprog.php", "nume=" + denprog + "&firma=" + firma);
-                    if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                    if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                     {
                         idprog[0] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                         idprog[1] = "1";
@@ -400,7 +400,7 @@ namespace SELNODEX
                 else { idprog[0] = ""; idprog[1] = "-1"; }
 
                 str = postPage(server_selnodex + "/central/getidtprog.php", "nume=" + denprog + "&firma=" + firma);
-                if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                 {
                     idprog[2] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                     idprog[3] = "1";
@@ -420,7 +420,7 @@ namespace SELNODEX
                 if (pb[1].Length > 0)
                 {
                     str = postPage(pb[1] + "/central/getidtfp.php", "nume=" + dentfp + "&firma=" + firma);
-                    if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                    if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                     {
                         idprog[0] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                         idprog[1] = "1";
@@ -430,7 +430,7 @@ namespace SELNODEX
                 else { idprog[0] = ""; idprog[1] = "-1"; }
 
                 str = postPage(server_selnodex + "/central/getidtfp.php", "nume=" + dentfp + "&firma=" + firma);
-                if (str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
+                if (str.IndexOf("Eroare de transmisie") < 0 && str.IndexOf("(") >= 0 && str.IndexOf(")") > str.IndexOf("("))
                 {
                     idprog[2] = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                     idprog[3] = "1";
@@ -511,7 +511,8 @@ namespace SELNODEX
                     if (idp[1] == "1") println.DownloadFile(pb[1] + "/central/upload/tprograme/" + idp[0] + ".txt", System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "sabloane" + System.IO.Path.DirectorySeparatorChar + "central_programs" + System.IO.Path.DirectorySeparatorChar + temp_cbx_prog.Text + ".txt");
                     else if (idp[3] == "1") println.DownloadFile(server_selnodex + "/central/upload/tprograme/" + idp[2] + ".txt", System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "sabloane" + System.IO.Path.DirectorySeparatorChar + "central_programs" + System.IO.Path.DirectorySeparatorChar + temp_cbx_prog.Text + ".txt");
 
-                    if ((idp[0].Length > 0 && int.Parse(idp[0]) > 0) || (idp[2].Length > 0 && int.Parse(idp[2]) > 0))
+                    int idn;
+                    if ((idp[0].Length > 0 && int.TryParse(idp[0], out idn) && idn > 0) || (idp[2].Length > 0 && int.TryParse(idp[2], out idn) && idn > 0))
                     {
 
                         System.IO.StreamReader v12 = System.IO.File.OpenText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "sabloane" + System.IO.Path.DirectorySeparatorChar + "central_programs" + System.IO.Path.DirectorySeparatorChar + temp_cbx_prog.Text + ".txt");
