@@ -177,10 +177,11 @@ namespace SELNODEX{
 							if(idprog[3]=="1" && int.Parse(idprog[2])>0) {
 								rezultat+=",SP:"+postPage(server_selnodex+"/central/delprog.php", "idp="+idprog[2]);
 							}
-							// The local file is kept whenever no response contained "R:DA". If
+							// When a server was contacted or none answered, the local file is kept whenever no
+							// response contained "R:DA". If
 							// only one of two servers succeeds, the delete still counts as
 							// successful. The combo entry has already been removed at this point.
-							if(rezultat.IndexOf("R:DA")<0){
+							if((rezultat.Length>0 || (idprog[1]!="1" && idprog[3]!="1")) && rezultat.IndexOf("R:DA")<0){
 								MessageBox.Show("Eroare de comunicare cu serverele centrale!");
 								return;
 							}
