@@ -84,8 +84,8 @@ namespace SELNODEX
             this.parinte = parinte;
 
             // Each line of limite.txt is a tab-separated zone: its name, then the two lat bounds,
-            // then the two lon bounds, read with ll_s. A line with fewer than five fields throws
-            // here.
+            // then the two lon bounds, read with ll_s. A line with fewer than five fields is
+            // skipped.
             limite.Items.Clear();
             if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "limite.txt"))
             {
@@ -95,7 +95,8 @@ namespace SELNODEX
                 while ((linie = fis.ReadLine()) != null)
                 {
                     string[] temp = linie.Split('\t');
-                    limite.Items.Add(new ListViewItem(new string[] { temp[0], temp[1], temp[2], temp[3], temp[4]}));
+                    if (temp.Length > 4)
+                        limite.Items.Add(new ListViewItem(new string[] { temp[0], temp[1], temp[2], temp[3], temp[4]}));
                 }
                 fis.Close();
             }
@@ -644,8 +645,8 @@ namespace SELNODEX
                                     fisL.Close();
                                 }
                                 // Column 3 of meniu.txt is the text as designed, and column
-                                // index+3 is its translation. Every line must have that many
-                                // fields.
+                                // index+3 is its translation. Lines without that many
+                                // fields are skipped.
                                 if ((index_limbaj > 0) && File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt"))
                                 {
                                     StreamReader fisL = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt");
@@ -654,7 +655,8 @@ namespace SELNODEX
                                     while ((linieL = fisL.ReadLine()) != null)
                                     {
                                         temp = linieL.Split('\t');
-                                        this.ProcessControls(this, temp[3], temp[index_limbaj + 3]);
+                                        if (temp.Length > index_limbaj + 3)
+                                            this.ProcessControls(this, temp[3], temp[index_limbaj + 3]);
                                     }
                                     fisL.Close();
                                 }
@@ -704,7 +706,8 @@ namespace SELNODEX
                             while ((linieL = fisL.ReadLine()) != null)
                             {
                                 temp = linieL.Split('\t');
-                                this.ProcessControls(this, temp[old_index + 3], temp[new_index + 3]);
+                                if (temp.Length > Math.Max(old_index, new_index) + 3)
+                                    this.ProcessControls(this, temp[old_index + 3], temp[new_index + 3]);
                             }
                             fisL.Close();
                         }
@@ -766,9 +769,9 @@ namespace SELNODEX
             else
             {
                 string[] txt = ((ComboBox)fise).Text.Split('~');
-                string[] dataeste = txt[2].Split('-');
                 try
                 {
+                    string[] dataeste = txt[2].Split('-');
                     DateTime data = new DateTime(int.Parse(dataeste[0]), int.Parse(dataeste[1]), int.Parse(dataeste[2]));
                     StreamReader fis = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "import" + Path.DirectorySeparatorChar + ((ComboBox)fise).Text + ".txt");
                     string linie = null;
@@ -870,14 +873,13 @@ namespace SELNODEX
                         }
                     }
                     // Builds the distinct zone names for the harti box. The list starts with "\n"
-                    // and each added name is followed by "\n". An empty zone name always matches
-                    // at position 0, so it is never added.
+                    // and each added name is followed by "\n". An empty zone name is never added.
                     string lista_harti = "\n";
                     for (int i = 0; i < lista_clienti.Items.Count; i++)
                     {
                         string[] zz = lista_clienti.Items[i].SubItems[1].Text.Split(';');
                         for (int z = 0; z < zz.Length; z++)
-                            if (lista_harti.IndexOf(zz[z]) < 0) lista_harti += zz[z] + "\n";
+                            if (zz[z].Length > 0 && lista_harti.IndexOf("\n" + zz[z] + "\n") < 0) lista_harti += zz[z] + "\n";
                     }
                     string[] toate = lista_harti.Trim('\n').Split('\n');
                     for (int i = 0; i < toate.Length; i++) ((ComboBox)this.harti).Items.Add(toate[i]);
@@ -903,7 +905,7 @@ namespace SELNODEX
         private void xpButton6_Click_1(object sender, System.EventArgs e)
         {
             for (int i = 0; i < lista_clienti.Items.Count; i++)
-                if (lista_clienti.Items[i].Checked && lista_clienti.Items[i].SubItems[1].Text.IndexOf(((ComboBox)harti).Text) >= 0)
+                if (lista_clienti.Items[i].Checked && Array.IndexOf(lista_clienti.Items[i].SubItems[1].Text.Split(';'), ((ComboBox)harti).Text) >= 0)
                     lista_clienti.Items[i].SubItems[1].Text = ((ComboBox)harti).Text;
         }
 
