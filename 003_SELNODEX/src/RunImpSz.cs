@@ -73,7 +73,7 @@ namespace SELNODEX
 			this.parinte=parinte;
 
 			// limite.txt holds one zone per line with five tab-separated fields: name and four
-			// bounds. A line with fewer fields throws here, while the form is being built.
+			// bounds. A line with fewer fields is skipped.
 			limite.Items.Clear();
 			if(System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"limite.txt"))
 			{
@@ -82,7 +82,8 @@ namespace SELNODEX
 				while((linie=sr.ReadLine())!=null)
 				{
 					string[] q=linie.Split('\t');
-					limite.Items.Add(new ListViewItem(new string[] {q[0],q[1],q[2],q[3],q[4]}));
+					if(q.Length>4)
+						limite.Items.Add(new ListViewItem(new string[] {q[0],q[1],q[2],q[3],q[4]}));
 				}
 				sr.Close();
 			}
@@ -653,8 +654,9 @@ namespace SELNODEX
 										s=linie2.Split('\t');
 										// In meniu.txt, column 3 holds the base text and column
 										// 3+index holds its translation. Lines with too few
-										// columns throw here.
-										ProcessControls(this,s[3],s[index_limbaj+3]);
+										// columns are skipped.
+										if(s.Length>index_limbaj+3)
+											ProcessControls(this,s[3],s[index_limbaj+3]);
 									}
 									sr2.Close();
 								}
@@ -698,7 +700,8 @@ namespace SELNODEX
 							while((linie=sr.ReadLine())!=null)
 							{
 								s1=linie.Split('\t');
-								ProcessControls(this,s1[x+3],s1[y+3]);
+								if(s1.Length>Math.Max(x,y)+3)
+									ProcessControls(this,s1[x+3],s1[y+3]);
 							}
 							sr.Close();
 						}
@@ -967,13 +970,13 @@ namespace SELNODEX
 						}
 					}
 					// Builds the distinct zone list for the harti combo. Duplicates are detected
-					// by substring search in a newline-joined string, so a name contained in an
-					// earlier one is not added again.
+					// as whole lines of a newline-joined string; an empty name is never
+					// added.
 					string zones="\n";
 					for(int j=0;j<lista_clienti.Items.Count;j++)
 					{
 						string[] zoncic=lista_clienti.Items[j].SubItems[1].Text.Split(';');
-						foreach(string z in zoncic) if(zones.IndexOf(z)<0) zones+=z+"\n";
+						foreach(string z in zoncic) if(z.Length>0 && zones.IndexOf("\n"+z+"\n")<0) zones+=z+"\n";
 					}
 					string[] items=zones.Trim('\n').Split('\n');
 					foreach(string item in items) harti.Items.Add(item);
@@ -1005,7 +1008,7 @@ namespace SELNODEX
 		private void xpButton6_Click_1(object sender, System.EventArgs e)
 		{
 			for(int i=0;i<lista_clienti.Items.Count;i++)
-				if(lista_clienti.Items[i].Checked && lista_clienti.Items[i].SubItems[1].Text.IndexOf(harti.Text)>=0)
+				if(lista_clienti.Items[i].Checked && Array.IndexOf(lista_clienti.Items[i].SubItems[1].Text.Split(';'),harti.Text)>=0)
 					lista_clienti.Items[i].SubItems[1].Text=harti.Text;
 		}
 
