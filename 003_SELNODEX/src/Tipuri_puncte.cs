@@ -290,9 +290,10 @@ namespace SELNODEX
                                         // Each meniu.txt row maps one label across languages:
                                         // field 3 is matched against the current control text and
                                         // field index_limbaj + 3 replaces it. For example, index 2
-                                        // swaps field 3 for field 5. Every row must have at least
-                                        // index_limbaj + 4 tab-separated fields.
-                                        ProcessControls(this, mstrrs[3], mstrrs[index_limbaj + 3]);
+                                        // swaps field 3 for field 5. Rows with fewer than
+                                        // index_limbaj + 4 tab-separated fields are skipped.
+                                        if (mstrrs.Length > index_limbaj + 3)
+                                            ProcessControls(this, mstrrs[3], mstrrs[index_limbaj + 3]);
                                     }
                                     rs.Close();
                                 }
@@ -340,7 +341,8 @@ namespace SELNODEX
                                 // Switching between two chosen languages reads both columns by
                                 // their index plus 3. Here index 0 is accepted, so a language with
                                 // index 0 maps to field 3.
-                                ProcessControls(this, mstrsr[oldind + 3], mstrsr[newind + 3]);
+                                if (mstrsr.Length > Math.Max(oldind, newind) + 3)
+                                    ProcessControls(this, mstrsr[oldind + 3], mstrsr[newind + 3]);
                             }
                             sr.Close();
                         }
