@@ -323,9 +323,10 @@ namespace SELNODEX
 
                                         parts = line2.Split('\t');
                                         // Column 3 holds the base-language text and column
-                                        // index_limbaj+3 holds the translation. Every line is
-                                        // assumed to have that many tab-separated fields.
-                                        ProcessControls(this,  parts[3], parts[index_limbaj + 3]);
+                                        // index_limbaj+3 holds the translation. Lines with
+                                        // fewer tab-separated fields are skipped.
+                                        if (parts.Length > index_limbaj + 3)
+                                            ProcessControls(this,  parts[3], parts[index_limbaj + 3]);
                                     }
                                     sr2.Close();
                                 }
@@ -372,7 +373,8 @@ namespace SELNODEX
                         // Each label is replaced from its old-language column to its new-language
                         // column. This only matches controls whose text currently equals the
                         // old-language string.
-                        ProcessControls(this, parts2[oldindex + 3], parts2[newindex + 3]);
+                        if (parts2.Length > Math.Max(oldindex, newindex) + 3)
+                            ProcessControls(this, parts2[oldindex + 3], parts2[newindex + 3]);
                     }
                     sr.Close();
                 }
