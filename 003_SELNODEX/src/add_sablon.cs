@@ -294,7 +294,8 @@ namespace SELNODEX
 										// Column 3 of meniu.txt holds the text the designer set.
 										// Column index_limbaj+3 holds the same entry in the chosen
 										// language.
-										ProcessControls(this,vals[3],vals[index_limbaj+3]);
+										if(vals.Length>index_limbaj+3)
+											ProcessControls(this,vals[3],vals[index_limbaj+3]);
 									}
 									srm.Close();
 								}
@@ -340,7 +341,8 @@ namespace SELNODEX
 								vals=s.Split('\t');
 								// Switching languages replaces texts in the old language's column
 								// with the new one, so both indexes must come from limbaje.txt.
-								ProcessControls(this,vals[old_index+3],vals[new_index+3]);
+								if(vals.Length>Math.Max(old_index,new_index)+3)
+									ProcessControls(this,vals[old_index+3],vals[new_index+3]);
 							}
 							srm.Close();
 						}
