@@ -269,7 +269,8 @@ namespace SELNODEX
 										while ((linie=fisaux.ReadLine())!=null)
 										{
 											valori=linie.Split('	');
-											ProcessControls(this,valori[3],valori[this.index_limbaj+3]);
+											if (valori.Length>this.index_limbaj+3)
+												ProcessControls(this,valori[3],valori[this.index_limbaj+3]);
 										}
 										fisaux.Close();
 									}
@@ -311,7 +312,8 @@ namespace SELNODEX
 							while ((linie=fis.ReadLine())!=null)
 							{
 								valori=linie.Split('	');
-								ProcessControls(this,valori[indxold+3],valori[inndxnew+3]);
+								if (valori.Length>indxold+3 && valori.Length>inndxnew+3)
+									ProcessControls(this,valori[indxold+3],valori[inndxnew+3]);
 							}
 							fis.Close();
 						}
