@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace SELNODEX
 {
@@ -48,7 +49,7 @@ namespace SELNODEX
         {
             if (tip == 0)
             {
-                String raspuns = parinte.parinte.parinte.getPage("http://" + parinte.parinte.parinte.server + "/gps/rutare/adedkml.php", "car=" + analogcar.Text + "&moment=" + parinte.parinte.parinte.DateTimeToStringMySQL(moment.Value) + "&kilometraj=" + kilometraj.Value.ToString() + "&alimentare=" + alimentare.Value.ToString() + "&combustibil=" + combustibil.Text + "&pret=" + pret.Value.ToString() + "&pret=" + pret.Value.ToString() + "&pozitie=&detalii=" + detalii.Text);
+                String raspuns = parinte.parinte.parinte.getPage("http://" + parinte.parinte.parinte.server + "/gps/rutare/adedkml.php", "car=" + analogcar.Text + "&moment=" + parinte.parinte.parinte.DateTimeToStringMySQL(moment.Value) + "&kilometraj=" + kilometraj.Value.ToString(CultureInfo.InvariantCulture) + "&alimentare=" + alimentare.Value.ToString(CultureInfo.InvariantCulture) + "&combustibil=" + combustibil.Text + "&pret=" + pret.Value.ToString(CultureInfo.InvariantCulture) + "&pret=" + pret.Value.ToString(CultureInfo.InvariantCulture) + "&pozitie=&detalii=" + detalii.Text);
                 System.Windows.Forms.MessageBox.Show(raspuns);
                 // The parent's adule runs only after a new record is saved. Edits patch the list
                 // row in place instead.
@@ -59,7 +60,7 @@ namespace SELNODEX
                 {
                     // Edit mode needs a selected row in parinte.lst_rez. Subitem 0 gives the id,
                     // and subitem 7 gives the position, which is sent back unchanged.
-                    String raspuns = parinte.parinte.parinte.getPage("http://" + parinte.parinte.parinte.server + "/gps/rutare/adedkml.php", "id=" + parinte.lst_rez.SelectedItems[0].SubItems[0].Text + "&car=" + analogcar.Text + "&moment=" + parinte.parinte.parinte.DateTimeToStringMySQL(moment.Value) + "&kilometraj=" + kilometraj.Value.ToString() + "&alimentare=" + alimentare.Value.ToString() + "&combustibil=" + combustibil.Text + "&pret=" + pret.Value.ToString() + "&pret=" + pret.Value.ToString() + "&pozitie=" + parinte.lst_rez.SelectedItems[0].SubItems[7].Text + "&detalii=" + detalii.Text);
+                    String raspuns = parinte.parinte.parinte.getPage("http://" + parinte.parinte.parinte.server + "/gps/rutare/adedkml.php", "id=" + parinte.lst_rez.SelectedItems[0].SubItems[0].Text + "&car=" + analogcar.Text + "&moment=" + parinte.parinte.parinte.DateTimeToStringMySQL(moment.Value) + "&kilometraj=" + kilometraj.Value.ToString(CultureInfo.InvariantCulture) + "&alimentare=" + alimentare.Value.ToString(CultureInfo.InvariantCulture) + "&combustibil=" + combustibil.Text + "&pret=" + pret.Value.ToString(CultureInfo.InvariantCulture) + "&pret=" + pret.Value.ToString(CultureInfo.InvariantCulture) + "&pozitie=" + parinte.lst_rez.SelectedItems[0].SubItems[7].Text + "&detalii=" + detalii.Text);
                     System.Windows.Forms.MessageBox.Show(raspuns);
                     // The row is refreshed from the form values whatever text the server returned.
                     // Subitem 7 is never touched here.
