@@ -980,7 +980,8 @@ namespace SELNODEX
 									string[] vect=null;
 									while((line3=str3.ReadLine())!=null) {
 										vect=line3.Split('\t');
-										ProcessControls(this,vect[3],vect[index_limbaj+3]);
+										if(vect.Length>index_limbaj+3)
+											ProcessControls(this,vect[3],vect[index_limbaj+3]);
 									}
 									str3.Close();
 								}
@@ -1019,7 +1020,8 @@ namespace SELNODEX
 							string[] vect2=null;
 							while((line2=str2.ReadLine())!=null) {
 								vect2=line2.Split('\t');
-								ProcessControls(this,vect2[oldi+3],vect2[newi+3]);
+								if(vect2.Length>Math.Max(oldi,newi)+3)
+									ProcessControls(this,vect2[oldi+3],vect2[newi+3]);
 							}
 							str2.Close();
 						}
@@ -1132,7 +1134,8 @@ namespace SELNODEX
 			{
 				string oldString=exp.ToString();
 				string newString;
-				newString=oldString.Remove(oldString.LastIndexOf(" in ")+4,oldString.LastIndexOf("\\")-oldString.LastIndexOf(" in ")-3);
+				int pIn=oldString.LastIndexOf(" in "), pSl=oldString.LastIndexOf("\\");
+				newString=(pIn>=0 && pSl>pIn) ? oldString.Remove(pIn+4,pSl-pIn-3) : oldString;
 				MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + newString);
 				return;
 			}
@@ -1285,7 +1288,8 @@ namespace SELNODEX
 			{
 				string oldString=exp.ToString();
 				string newString;
-				newString=oldString.Remove(oldString.LastIndexOf(" in ")+4,oldString.LastIndexOf("\\")-oldString.LastIndexOf(" in ")-3);
+				int pIn=oldString.LastIndexOf(" in "), pSl=oldString.LastIndexOf("\\");
+				newString=(pIn>=0 && pSl>pIn) ? oldString.Remove(pIn+4,pSl-pIn-3) : oldString;
 				MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + newString);
 				return;
 			}
@@ -1341,7 +1345,8 @@ namespace SELNODEX
 					{
 						string oldString=exp.ToString();
 						string newString;
-						newString=oldString.Remove(oldString.LastIndexOf(" in ")+4,oldString.LastIndexOf("\\")-oldString.LastIndexOf(" in ")-3);
+						int pIn=oldString.LastIndexOf(" in "), pSl=oldString.LastIndexOf("\\");
+						newString=(pIn>=0 && pSl>pIn) ? oldString.Remove(pIn+4,pSl-pIn-3) : oldString;
 						MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + newString);
 						return;
 					}
@@ -1410,7 +1415,8 @@ namespace SELNODEX
 					{
 						string oldString=exp.ToString();
 						string newString;
-						newString=oldString.Remove(oldString.LastIndexOf(" in ")+4,oldString.LastIndexOf("\\")-oldString.LastIndexOf(" in ")-3);
+						int pIn=oldString.LastIndexOf(" in "), pSl=oldString.LastIndexOf("\\");
+						newString=(pIn>=0 && pSl>pIn) ? oldString.Remove(pIn+4,pSl-pIn-3) : oldString;
 						MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + newString);
 						return;
 					}
@@ -1471,7 +1477,7 @@ namespace SELNODEX
 			for(int i=0;i<linii.Length;i++) 
 			{
 				vect=linii[i].Split('\t');
-				if(ll_s(vect[1])<latitudine && latitudine<ll_s(vect[2]) && ll_s(vect[3])<longitudine && longitudine<ll_s(vect[4])) 
+				if(vect.Length>4 && ll_s(vect[1])<latitudine && latitudine<ll_s(vect[2]) && ll_s(vect[3])<longitudine && longitudine<ll_s(vect[4])) 
 				{
 					str1+=vect[0]+";";
 				}
