@@ -532,8 +532,9 @@ namespace SELNODEX
 										parts = temp2.Split('\t');
 										// In meniu.txt, column 3 holds the Romanian text and
 										// column 3+index holds the translation. A line with fewer
-										// columns throws here.
-										ProcessControls(this, parts[3], parts[3+index_limbaj]);
+										// columns is skipped.
+										if(parts.Length>3+index_limbaj)
+											ProcessControls(this, parts[3], parts[3+index_limbaj]);
 									}
 									f1.Close();
 								}
@@ -578,7 +579,8 @@ namespace SELNODEX
 							while((temp3 = f2.ReadLine()) != null)
 							{
 								parts1 = temp3.Split('\t');
-								ProcessControls(this, parts1[oldin+3], parts1[newin+3]);
+								if(parts1.Length>Math.Max(oldin,newin)+3)
+									ProcessControls(this, parts1[oldin+3], parts1[newin+3]);
 							}
 							f2.Close();
 						}
