@@ -189,7 +189,7 @@ namespace SELNODEX
 				WebClient nuj=new WebClient();
 				nuj.DownloadFile("http://"+parinte.server+"/gps/getdisp.php?user="+parinte.user+"&pass="+parinte.pass,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"edispssr.txt");
 				container.LoadFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"edispssr.txt",RichTextBoxStreamType.PlainText);
-				if(container.Text.IndexOf("DA(")>0)
+				if(container.Text.IndexOf("DA(")>=0)
 				{
 					if(container.Text.LastIndexOf(")")>container.Text.LastIndexOf("DA(")+3)
 					{
