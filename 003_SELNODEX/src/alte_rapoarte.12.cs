@@ -82,10 +82,12 @@ namespace SELNODEX
                                 pl = read.Split('\t');
                                 // A stop is kept if it overlaps the period at all: its end (column
                                 // 4) is not before From and its start (column 3) is not after To.
-                                // Both times are read as clock times on the cursor day, so a stop
-                                // that crosses midnight is compared against the wrong day for one
-                                // of its ends.
-                                if (DateTime.Parse(parinte.DateToStringMySQL(xIstart) + " " + pl[4]) >= this.points_from.Value && DateTime.Parse(parinte.DateToStringMySQL(xIstart) + " " + pl[3]) <= this.points_to.Value) {
+                                // Both times are read as clock times on the cursor day, and an end
+                                // earlier than the start is taken as falling on the next day.
+                                DateTime plStart = DateTime.Parse(parinte.DateToStringMySQL(xIstart) + " " + pl[3]);
+                                DateTime plEnd = DateTime.Parse(parinte.DateToStringMySQL(xIstart) + " " + pl[4]);
+                                if (plEnd < plStart) plEnd = plEnd.AddDays(1);
+                                if (plEnd >= this.points_from.Value && plStart <= this.points_to.Value) {
                                     int v = 0;
                                     bool v2 = true;
                                     // The loop also stops on v2, but v2 is never set to false, so
@@ -148,7 +150,7 @@ namespace SELNODEX
                                             // 6 empty, 7 stop duration, 8 position "lat;lon", 9
                                             // the client note. The report section below reads
                                             // these indexes, so this layout is a contract with it.
-                                            this.points_list.Items.Add(new ListViewItem(new string[] { this.points_car2.Items[this.points_car2.CheckedIndices[v]].SubItems[0].Text, pl[0] + " " + pl[3], pl[0] + " " + pl[4], pl[8], pl[9], pl[10], "", pl[7], pl[5] + ";" + pl[6], cmas }));
+                                            this.points_list.Items.Add(new ListViewItem(new string[] { this.points_car2.Items[this.points_car2.CheckedIndices[v]].SubItems[0].Text, pl[0] + " " + pl[3], (plEnd.Date > plStart.Date ? parinte.DateToStringMySQL(plEnd) : pl[0]) + " " + pl[4], pl[8], pl[9], pl[10], "", pl[7], pl[5] + ";" + pl[6], cmas }));
                                         }
 
                                         // Every checked vehicle is tried against each line, so a
