@@ -243,6 +243,13 @@ namespace SELNODEX
 						}
 					}
 
+					// The speed columns always start at bucket 0, so every day lines up with the
+					// same labels.
+					bool are_zero = false;
+					for (int i = 0; i < regvit.Items.Count; i++)
+						if (double.Parse(regvit.Items[i].SubItems[0].Text) == 0) are_zero = true;
+					if (regvit.Items.Count > 0 && !are_zero)
+						regvit.Items.Add(new ListViewItem(new string[] { "0", "0" }));
 					String aux1 = "";
 					String aux2 = "";
 					// This is an ascending exchange sort on the numeric bucket index. The gap
