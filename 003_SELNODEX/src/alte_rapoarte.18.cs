@@ -24,9 +24,9 @@ namespace SELNODEX
 					// the first good line becomes the starting point with acceleration 0.
 					if (l1 == -1) {
 						try {
-							l1 = parinte.TimeToSeconds(tok[1]);
 							l2 = double.Parse(tok[4]);
-							buf = parinte.TimeToSeconds(tok[1]) + "," + tok[4] + "," + "0";
+							l1 = parinte.TimeToSeconds(tok[1]);
+							buf = parinte.TimeToSeconds(tok[1]) + "|" + tok[4] + "|" + "0";
 						}
 						catch {
 						}
@@ -37,7 +37,7 @@ namespace SELNODEX
 							// since the previous good line, e.g. 50 to 60 over 10 s gives 1. Equal
 							// timestamps give a division by zero, which for doubles yields
 							// infinity or NaN rather than an exception.
-							buf = buf + ";" + parinte.TimeToSeconds(tok[1]) + "," + tok[4] + "," + ((double.Parse(tok[4]) - l2) / (parinte.TimeToSeconds(tok[1]) - l1));
+							buf = buf + ";" + parinte.TimeToSeconds(tok[1]) + "|" + tok[4] + "|" + ((double.Parse(tok[4]) - l2) / (parinte.TimeToSeconds(tok[1]) - l1));
 							// The previous point is updated only after the new entry is built, so
 							// a line that fails to parse leaves the last good point as the
 							// reference.
@@ -59,7 +59,7 @@ namespace SELNODEX
 				// replace them.
 				o.minmax = new double[,] {{1000000,1000000,1000000}, {-1000000,-1000000,-1000000}};
 				for (int t = 0; t < frame.Length; t++) {
-					string[] tim = (frame[t]).Split(',');
+					string[] tim = (frame[t]).Split('|');
 					o.datedesen[0,t] = double.Parse(tim[0]);
 					o.datedesen[1,t] = double.Parse(tim[1]);
 					o.datedesen[2,t] = double.Parse(tim[2]);
