@@ -56,7 +56,7 @@ namespace SELNODEX
 					}
 				}
 			}
-			string[] asdsdf=bds.Trim('\n').Split('\n');
+			string[] asdsdf=(bds.Trim('\n').Length>0)?bds.Trim('\n').Split('\n'):new string[0];
 			gfgd=new string[asdsdf.Length,8];
 
 			for(int i=0;i<asdsdf.Length;i++)
