@@ -21,7 +21,7 @@ namespace SELNODEX
 			// a is the index of the last row that received a value, so each file line starts
 			// searching just after it. That keeps the whole pass close to linear instead of
 			// rescanning from the top.
-			int a = 0;
+			int a = -1;
 			int b = 1;
 			int x = 0;
 			// Clear every value first, so rows with no matching line in the file show empty rather
@@ -59,6 +59,7 @@ namespace SELNODEX
 						x++;
 					}
 				}
+				reader.Close();
 			}
 		}
 
@@ -132,10 +133,8 @@ namespace SELNODEX
 									if (subgrupuri_masini.Items[j].SubItems[0].Text == grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
 										// Appends the vehicle only if its name is not already
-										// contained in the tab-joined string. This is a substring
-										// test, so a name contained inside an earlier, longer name
-										// is also left out.
-										toate_masinile += toate_masinile.Replace(subgrupuri_masini.Items[j].SubItems[1].Text, "").Length == toate_masinile.Length ? (toate_masinile.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[j].SubItems[1].Text : "";
+										// one of the names in the tab-joined string.
+										toate_masinile += ("\t" + toate_masinile + "\t").IndexOf("\t" + subgrupuri_masini.Items[j].SubItems[1].Text + "\t") < 0 ? (toate_masinile.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[j].SubItems[1].Text : "";
 									}
 								}
 							}
@@ -225,8 +224,9 @@ namespace SELNODEX
 				from = parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(dela_sinteze.Value) + " 00:00:01");
 				while (from <= parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(panala_sinteze.Value) + " 00:00:01"))
 				{
-					// This file is opened for every day in the range without a File.Exists check,
-					// so a day with no file throws here.
+					// A day with no file is skipped, so its rows keep "-".
+					if (File.Exists(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "conflicte" + System.IO.Path.DirectorySeparatorChar + "zile" + System.IO.Path.DirectorySeparatorChar + from.Year.ToString() + System.IO.Path.DirectorySeparatorChar + from.Month.ToString() + System.IO.Path.DirectorySeparatorChar + from.Day.ToString() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "raport_global.txt"))
+					{
 					StreamReader reader = File.OpenText(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "conflicte" + System.IO.Path.DirectorySeparatorChar + "zile" + System.IO.Path.DirectorySeparatorChar + from.Year.ToString() + System.IO.Path.DirectorySeparatorChar + from.Month.ToString() + System.IO.Path.DirectorySeparatorChar + from.Day.ToString() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "raport_global.txt");
 					string line;
 				
@@ -276,6 +276,7 @@ namespace SELNODEX
 						}
 					}
 					reader.Close();
+					}
 					
 					from = from.AddDays(1);
 				}
@@ -464,7 +465,7 @@ namespace SELNODEX
 								{
 									if (subgrupuri_masini.Items[j].SubItems[0].Text == grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
-										toate_masinile += toate_masinile.Replace(subgrupuri_masini.Items[j].SubItems[1].Text, "").Length == toate_masinile.Length ? (toate_masinile.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[j].SubItems[1].Text : "";
+										toate_masinile += ("\t" + toate_masinile + "\t").IndexOf("\t" + subgrupuri_masini.Items[j].SubItems[1].Text + "\t") < 0 ? (toate_masinile.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[j].SubItems[1].Text : "";
 									}
 								}
 							}
