@@ -13,12 +13,12 @@ namespace SELNODEX
         private void listev_me_DoubleClick(object sender, EventArgs e)
         {
             int j = 0;
-            // The selected row's date is parsed before the Count check. With nothing selected, the
-            // indexing throws before the check is reached.
-            DateTime t = parinte.StringMySQLToDateTime(listev_me.SelectedItems[0].SubItems[1].Text);
-            string g = listev_me.SelectedItems[0].SubItems[1].Text.Substring(0, 10);
+            // The selected row's date is parsed only after the Count check, so nothing happens
+            // when no row is selected.
             if (listev_me.SelectedItems.Count > 0)
             {
+            DateTime t = parinte.StringMySQLToDateTime(listev_me.SelectedItems[0].SubItems[1].Text);
+            string g = listev_me.SelectedItems[0].SubItems[1].Text.Substring(0, 10);
 
                 // The address is looked up only when column 3 holds fewer than two characters. The
                 // result is written back into the row, so a later double click reuses it.
@@ -31,7 +31,7 @@ namespace SELNODEX
                     }
                     using (StreamWriter taicadresa = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozme.html"))
                     {
-                    taicadresa.Write("<!DOCTYPE html><html><head><meta name=\"viewport\" content=\"initial-scale=1.0, user-scalable=no\"/><meta http-equiv=\"content-type\" content=\"text/html;\r\n charset=UTF-8\"/><title>" + listev_me.SelectedItems[0].SubItems[0].Text + " " + setpagelang("la momentul",index_limbaj) + " " + listev_me.SelectedItems[0].SubItems[1].Text + "</title><link href=\"http://code.google.com/apis/maps/documentation/javascript/examples/default.css\" rel=\"stylesheet\" type=\"text/css\" /><script type=\"text/javascript\" src=\"https://maps.googleapis.com/maps/api/js?" + (parinte.cheie.Length > 0 ? "key=" + parinte.cheie + "&" : "") + "v=3.9&sensor=false\"></script><script type=\"text/javascript\">function initialize() {var gPurpleIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_purple.png\");\r\nvar gGreenIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_green.png\");\r\nvar gYellowIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_yellow.png\");\r\n var myLatlng = new google.maps.LatLng(" + (parinte.gmstoseconds(listev_me.SelectedItems[0].SubItems[7].Text) / 3600d).ToString() + "," + (parinte.gmstoseconds(listev_me.SelectedItems[0].SubItems[8].Text) / 3600d).ToString() + ");\r\nvar myOptions = {zoom: 16, center: myLatlng, mapTypeId: google.maps.MapTypeId.ROADMAP};\r\n var map = new google.maps.Map(document.getElementById(\"map_canvas\"), myOptions);\r\nvar latlngbounds = new google.maps.LatLngBounds( );\r\nvar marker = new google.maps.Marker({position: myLatlng, map: map, title:\"" + listev_me.SelectedItems[0].SubItems[0].Text + "\"});\r\ngoogle.maps.event.addListener(marker, 'click', function() {var message=\"<B>" + listev_me.SelectedItems[0].SubItems[0].Text + "</B><br>" + listev_me.SelectedItems[0].SubItems[1].Text + "<br>" + listev_me.SelectedItems[0].SubItems[2].Text + "<br>" + listev_me.SelectedItems[0].SubItems[3].Text.Replace("\n", "<br>") + "\";\r\nvar infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)});\r\n infowindow.open(map,marker);\r\n});\r\n");
+                    taicadresa.Write("<!DOCTYPE html><html><head><meta name=\"viewport\" content=\"initial-scale=1.0, user-scalable=no\"/><meta http-equiv=\"content-type\" content=\"text/html;\r\n charset=UTF-8\"/><title>" + listev_me.SelectedItems[0].SubItems[0].Text + " " + setpagelang("la momentul",index_limbaj) + " " + listev_me.SelectedItems[0].SubItems[1].Text + "</title><link href=\"http://code.google.com/apis/maps/documentation/javascript/examples/default.css\" rel=\"stylesheet\" type=\"text/css\" /><script type=\"text/javascript\" src=\"https://maps.googleapis.com/maps/api/js?" + (parinte.cheie.Length > 0 ? "key=" + parinte.cheie + "&" : "") + "v=3.9&sensor=false\"></script><script type=\"text/javascript\">function initialize() {var gPurpleIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_purple.png\");\r\nvar gGreenIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_green.png\");\r\nvar gYellowIcon = new google.maps.MarkerImage( \"http://labs.google.com/ridefinder/images/mm_20_yellow.png\");\r\n var myLatlng = new google.maps.LatLng(" + (parinte.gmstoseconds(listev_me.SelectedItems[0].SubItems[7].Text) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + (parinte.gmstoseconds(listev_me.SelectedItems[0].SubItems[8].Text) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + ");\r\nvar myOptions = {zoom: 16, center: myLatlng, mapTypeId: google.maps.MapTypeId.ROADMAP};\r\n var map = new google.maps.Map(document.getElementById(\"map_canvas\"), myOptions);\r\nvar latlngbounds = new google.maps.LatLngBounds( );\r\nvar marker = new google.maps.Marker({position: myLatlng, map: map, title:\"" + listev_me.SelectedItems[0].SubItems[0].Text + "\"});\r\ngoogle.maps.event.addListener(marker, 'click', function() {var message=\"<B>" + listev_me.SelectedItems[0].SubItems[0].Text + "</B><br>" + listev_me.SelectedItems[0].SubItems[1].Text + "<br>" + listev_me.SelectedItems[0].SubItems[2].Text + "<br>" + listev_me.SelectedItems[0].SubItems[3].Text.Replace("\n", "<br>") + "\";\r\nvar infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)});\r\n infowindow.open(map,marker);\r\n});\r\n");
                     taicadresa.Flush();
                     // Daily track files are stored under date/year/month/day, with no zero
                     // padding, named after the vehicle with dashes removed, in lower case.
@@ -52,7 +52,7 @@ namespace SELNODEX
                                 // green, above 15 gives purple, and anything else, including
                                 // fractions between 0 and 15, gives yellow. The same field times
                                 // 3.6 is shown as km/h, so 15 becomes 54 km/h.
-                                taicadresa.Write("myLatlng= new google.maps.LatLng(" + (parinte.ll_s(p[2]) / 3600d) + "," + (parinte.ll_s(p[3]) / 3600d) + ");\r\nlatlngbounds.extend(myLatlng);\r\nvar marker" + j + " = new google.maps.Marker({position: myLatlng, icon: " + (p[4] == "0" ? "gGreenIcon" : double.Parse(p[4]) > 15 ? "gPurpleIcon" : "gYellowIcon") + ", map: map, title:\"" + g + " " + p[1] + "\"});\r\ngoogle.maps.event.addListener(marker" + j + ", 'click', function() {var message=\"<B>" + listev_me.SelectedItems[0].SubItems[0].Text + "</B><br>" + g + " " + p[1] + "<br>v=" + (double.Parse(p[4]) * 3.6) + "Km/h\";\r\nvar infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)});\r\n infowindow.open(map,marker" + j + ");\r\n});\r\n");
+                                taicadresa.Write("myLatlng= new google.maps.LatLng(" + (parinte.ll_s(p[2]) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + (parinte.ll_s(p[3]) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + ");\r\nlatlngbounds.extend(myLatlng);\r\nvar marker" + j + " = new google.maps.Marker({position: myLatlng, icon: " + (p[4] == "0" ? "gGreenIcon" : double.Parse(p[4]) > 15 ? "gPurpleIcon" : "gYellowIcon") + ", map: map, title:\"" + g + " " + p[1] + "\"});\r\ngoogle.maps.event.addListener(marker" + j + ", 'click', function() {var message=\"<B>" + listev_me.SelectedItems[0].SubItems[0].Text + "</B><br>" + g + " " + p[1] + "<br>v=" + (double.Parse(p[4]) * 3.6) + "Km/h\";\r\nvar infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)});\r\n infowindow.open(map,marker" + j + ");\r\n});\r\n");
                                 taicadresa.Flush();
                                 j++;
                             }
@@ -82,13 +82,15 @@ namespace SELNODEX
             // yet.
             if (this.pozmeto.Value < DateTime.Parse(DateTime.Today.Year.ToString() + "-" + DateTime.Today.Month.ToString() + "-" + DateTime.Today.Day.ToString() + " 00:00:00"))
             {
-                this.inter_me.Value = DateTime.Parse(this.pozmefrom.Value.Year.ToString() + "-" + this.pozmefrom.Value.Month.ToString() + "-" + this.pozmefrom.Value.Day.ToString() + " 00:00:00");
+                this.Invoke((MethodInvoker)delegate { this.inter_me.Value = DateTime.Parse(this.pozmefrom.Value.Year.ToString() + "-" + this.pozmefrom.Value.Month.ToString() + "-" + this.pozmefrom.Value.Day.ToString() + " 00:00:00"); });
                 // Both sides are compared at midnight, so the loop covers each calendar day from
                 // the start date to the end date, end included, whatever time the pickers hold.
                 while (DateTime.Parse(parinte.DateToStringMySQL(this.inter_me.Value) + " 00:00:00") <= DateTime.Parse(this.pozmeto.Value.Year.ToString() + "-" + this.pozmeto.Value.Month.ToString() + "-" + this.pozmeto.Value.Day.ToString() + " 00:00:00"))
                 {
                 // me_cars is rebuilt from carlist_me only when it has fewer rows. The counts sent
                 // by index assume the two lists have the same order.
+                this.Invoke((MethodInvoker)delegate
+                {
                 if (this.me_cars.Items.Count < this.carlist_me.Items.Count)
                 {
                     this.me_cars.Items.Clear();
@@ -97,6 +99,7 @@ namespace SELNODEX
                         this.me_cars.Items.Add(new ListViewItem(new string[] { this.carlist_me.Items[i].SubItems[0].Text, "" }));
                     }
                 }
+                });
                 // A day whose pozitii_me.txt already exists is skipped, so addresses are resolved
                 // at most once per day. Deleting that file forces the day to be processed again.
                 if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_me.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_me.txt"))
@@ -110,6 +113,8 @@ namespace SELNODEX
                     }
                     else
                     {
+                        try
+                        {
                         using (StreamWriter q = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_me.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_me.txt"))
                         {
                             string s = "";
@@ -212,6 +217,12 @@ namespace SELNODEX
 
                             q.Close();
                         }
+                        }
+                        catch
+                        {
+                            File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_me.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_me.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_me.txt");
+                            throw;
+                        }
                     }
                 }
                 this.controlInvoker.Invoke(new MethodCallInvoker(this.UpdateUI), new object[] { "12", "" });
@@ -228,6 +239,8 @@ namespace SELNODEX
         {
             // Address lookups for many days are slow, so the work runs on its own thread to keep
             // the form responsive.
+            if (this.myThreadMe != null && this.myThreadMe.IsAlive)
+                return;
             this.myThreadMe = new Thread(new ThreadStart(this.myMethodMe));
             this.myThreadMe.Start();
         }
@@ -250,7 +263,7 @@ namespace SELNODEX
                     // column 9.
                     if (listev_me.Items[i].SubItems[0].Text == sint_ev.SelectedItems[0].SubItems[0].Text && listev_me.Items[i].SubItems[9].Text == sint_ev.SelectedItems[0].SubItems[1].Text)
                     {
-                        taicadresa.Write("myLatlng= new google.maps.LatLng(" + (parinte.gmstoseconds(listev_me.Items[i].SubItems[7].Text) / 3600d) + "," + (parinte.gmstoseconds(listev_me.Items[i].SubItems[8].Text) / 3600d) + ");latlngbounds.extend(myLatlng);var marker" + j + " = new google.maps.Marker({position: myLatlng, map: map, title:\"" + listev_me.Items[i].SubItems[1].Text + "\"});google.maps.event.addListener(marker" + j + ", 'click', function() {var message=\"<B>" + listev_me.Items[i].SubItems[0].Text + "</B><br>" + listev_me.Items[i].SubItems[1].Text + "<br>" + listev_me.Items[i].SubItems[2].Text + "<br>" + listev_me.Items[i].SubItems[3].Text.Replace("\n", "<br>") + "\";var infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)}); infowindow.open(map,marker" + j + ");});");
+                        taicadresa.Write("myLatlng= new google.maps.LatLng(" + (parinte.gmstoseconds(listev_me.Items[i].SubItems[7].Text) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + (parinte.gmstoseconds(listev_me.Items[i].SubItems[8].Text) / 3600d).ToString(System.Globalization.CultureInfo.InvariantCulture) + ");latlngbounds.extend(myLatlng);var marker" + j + " = new google.maps.Marker({position: myLatlng, map: map, title:\"" + listev_me.Items[i].SubItems[1].Text + "\"});google.maps.event.addListener(marker" + j + ", 'click', function() {var message=\"<B>" + listev_me.Items[i].SubItems[0].Text + "</B><br>" + listev_me.Items[i].SubItems[1].Text + "<br>" + listev_me.Items[i].SubItems[2].Text + "<br>" + listev_me.Items[i].SubItems[3].Text.Replace("\n", "<br>") + "\";var infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)}); infowindow.open(map,marker" + j + ");});");
                         taicadresa.Flush();
                         j++;
                     }
@@ -325,7 +338,7 @@ namespace SELNODEX
                             {
                                 for (int l = 0; l < subgrupuri_masini.Items.Count; l++)
                                     if (subgrupuri_masini.Items[l].SubItems[0].Text == grupuri_subgrupuri.Items[k].SubItems[1].Text)
-                                        h += ((h.Replace(subgrupuri_masini.Items[l].SubItems[1].Text, "")).Length == h.Length ? ((h.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[l].SubItems[1].Text) : "");
+                                        h += (("\t" + h + "\t").IndexOf("\t" + subgrupuri_masini.Items[l].SubItems[1].Text + "\t") < 0 ? ((h.Length > 0 ? "\t" : "") + subgrupuri_masini.Items[l].SubItems[1].Text) : "");
                             }
                         }
                         // When the group has no vehicles, h is empty and Split still returns one
