@@ -191,7 +191,13 @@ namespace SELNODEX
 				}
 				catch (Exception fge)
 				{
-					string ssds=fge.ToString().Remove(fge.ToString().LastIndexOf(" in ")+4,fge.ToString().LastIndexOf(@"\")-fge.ToString().LastIndexOf(" in ")-3);
+					string ssds=fge.ToString();
+					int pin=ssds.LastIndexOf(" in ");
+					int pbs=ssds.LastIndexOf(@"\");
+					if (pin>=0 && pbs-pin-3>=0)
+					{
+						ssds=ssds.Remove(pin+4,pbs-pin-3);
+					}
 					MessageBox.Show(ssds+"\n\n\nConnect error. Try later!","Probleme",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 					this.Close();
 				}
