@@ -93,16 +93,16 @@ namespace SELNODEX
 							SW.Write("<tr><td>" + data_crt.Day + "</td><td>" + (on[2]!="-"?parinte.s_to_t(double.Parse(on[2])):"-") + "</td><td>" + (on[1]!="-" ? Math.Round(decimal.Parse(on[1]),0).ToString() : "-")+ "</td><td>" + on[3] + "</td><td>" + on[0] + "</td><td>" + (off[2]!="-"?parinte.s_to_t(double.Parse(off[2])):"-") + "</td><td>" + (off[1]!="-" ? Math.Round(decimal.Parse(off[1]),0).ToString() : "-")+ "</td><td>" + off[3] + "</td><td>" + off[0] + "</td></tr>");
 							SW.Flush();
 							// Only days whose engine-on field 0 is not "-" go into the totals.
-							// Both on and off values are parsed then, so off fields must be
-							// numeric as well.
+							// Both on and off values are parsed then; a duration or distance
+							// marked "-" adds nothing.
 							if (on[0] != "-")
 							{
-								sums[0] += double.Parse(on[2]);
-								sums[1] +=(double)Math.Round(decimal.Parse(on[1]),0);
+								sums[0] += on[2] != "-" ? double.Parse(on[2]) : 0;
+								sums[1] += on[1] != "-" ? (double)Math.Round(decimal.Parse(on[1]),0) : 0;
 								sums[2] +=double.Parse(on[3]);
 								sums[3] +=double.Parse(on[0]);
-								sums[4] += double.Parse(off[2]);
-								sums[5] +=(double)Math.Round(decimal.Parse(off[1]),0);
+								sums[4] += off[2] != "-" ? double.Parse(off[2]) : 0;
+								sums[5] += off[1] != "-" ? (double)Math.Round(decimal.Parse(off[1]),0) : 0;
 								sums[6] += double.Parse(off[3]);
 								sums[7] += double.Parse(off[0]);
 							}
