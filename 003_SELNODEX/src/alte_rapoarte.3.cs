@@ -182,7 +182,7 @@ namespace SELNODEX
 						// The day advances here unless it already moved for the morning piece.
 						// With zz==1 and no second piece, x_g is "", so it still advances. This
 						// keeps the loop from stopping or skipping days.
-						if (zz==0 || (zz==1 && x_g.Length<6))
+						if (zz==0 || (zz==1 && (x_g.Length<6 || x_g==x_h)))
 							x=x.AddDays(1);
 					}
 					// The second pass covers the opposite set of times, outside the chosen
@@ -307,7 +307,7 @@ namespace SELNODEX
 							else
 								if (zz==1)
 									x=x.AddDays(1);
-							if (zz==0 ||(zz==1 && x_g.Length<6))
+							if (zz==0 ||(zz==1 && (x_g.Length<6 || x_g==x_h)))
 								x=x.AddDays(1);
 						}
 					}
