@@ -35,13 +35,13 @@ namespace SELNODEX {
 					ora1 = parinte.TimeToStringMySQL(h1_s.Value);
 					ora2 = parinte.TimeToStringMySQL(h2_s.Value);
 					} else {
-					// With a midnight-crossing window, "IN" uses h2 to end of day and start of day
-					// to h1. Example: h1 22:00 and h2 06:00 give 06:00~23:59:59 and
-					// 00:00:00~22:00.
-					ora1 = parinte.TimeToStringMySQL(h2_s.Value);
+					// With a midnight-crossing window, "IN" uses h1 to end of day and start of day
+					// to h2. Example: h1 22:00 and h2 06:00 give 22:00~23:59:59 and
+					// 00:00:00~06:00.
+					ora1 = parinte.TimeToStringMySQL(h1_s.Value);
 					ora2 = "23:59:59";
 					ora3 = "00:00:00";
-					ora4 = parinte.TimeToStringMySQL(h1_s.Value);
+					ora4 = parinte.TimeToStringMySQL(h2_s.Value);
 					}
 				} else {
 				if (ju==0) {
