@@ -307,7 +307,7 @@ namespace SELNODEX
                                     // The address is "-" only if a movement, stop, blind zone or
                                     // no-data event came before this first stop. That partial leg
                                     // before the first stop gets its own row. If the stop was the
-                                    // first event, only the departure address is set.
+                                    // first event, it becomes the trip start with its address and no row.
                                     if (adr == "-")
                                     {
                                         sir_adr = parinte.getadresa(double.Parse(sir[4]), "N", double.Parse(sir[5]), "E");
@@ -368,6 +368,11 @@ namespace SELNODEX
                                             if (sir_adr[1].Length > 0) adr = adr + (adr.Length > 0 ? "<br>" : "") + "POI: " + WebUtility.HtmlEncode(sir_adr[1]);
                                             if (sir_adr[2].Length > 0) adr = adr + (adr.Length > 0 ? "<br>" : "") + "Street: " + WebUtility.HtmlEncode(sir_adr[2]);
                                         }
+
+                                        last_x = double.Parse(sir[4]);
+                                        last_y = double.Parse(sir[5]);
+                                        sir3 = sir[2];
+                                        sir2 = sir[3];
                                     }
 
                                     // The raw address parts of the accepted stop are kept in kmx.
