@@ -234,9 +234,9 @@ namespace SELNODEX
 				for (int i = 0; i < this.analoglist.Items.Count; i++)
 				{
 					val = double.Parse(this.analoglist.Items[i].SubItems[2].Text);
-					// When param is null, because no matching analog sensor was found, this access
-					// throws before any row is written.
-					if (param[0] == "L")
+					// When param is null, because no matching analog sensor was found, the raw
+					// value is printed.
+					if (param != null && param[0] == "L")
 					{
 						// With type "L" the raw reading is converted as (raw - param[1]) /
 						// param[2], rounded to one decimal. For example, raw 1250 with offset 250
