@@ -119,10 +119,10 @@ namespace SELNODEX
 				}
 				else
 				{
-					sh = parinte.TimeToStringMySQL(h2_s.Value);
+					sh = parinte.TimeToStringMySQL(h1_s.Value);
 					sm = "23:59:59";
 					sh1 = "00:00:00";
-					sm1 = parinte.TimeToStringMySQL(h1_s.Value);
+					sm1 = parinte.TimeToStringMySQL(h2_s.Value);
 				}
 			}
 			else
@@ -181,7 +181,7 @@ namespace SELNODEX
 					{
 						// For a wrapping window a skipped weekday still has to advance, because
 						// the shared increment below does not run when sh1 is set.
-						if (intreaga_ziua == 1)
+						if (intreaga_ziua == 1 && sh1.Length > 6)
 							data = data.AddDays(1);
 					}
 					// This advances one day, except in the wrapping two-span case, where the
