@@ -21,7 +21,7 @@ namespace SELNODEX
             System.DateTime ds = System.DateTime.Parse(System.DateTime.Today.Year.ToString() + "-" + System.DateTime.Today.Month.ToString() + "-" + System.DateTime.Today.Day.ToString() + " 00:00:00");
             if (pozsenzto.Value < ds)
             {
-                intermediate.Value = System.DateTime.Parse(pozsenzfrom.Value.Year.ToString() + "-" + pozsenzfrom.Value.Month.ToString() + "-" + pozsenzfrom.Value.Day.ToString() + " 00:00:00");
+                this.Invoke((MethodInvoker)delegate { intermediate.Value = System.DateTime.Parse(pozsenzfrom.Value.Year.ToString() + "-" + pozsenzfrom.Value.Month.ToString() + "-" + pozsenzfrom.Value.Day.ToString() + " 00:00:00"); });
                 // The loop ends only because UpdateUI case "11", run at the bottom of each pass,
                 // moves intermediate forward one day. Removing that call, or returning before it,
                 // leaves the day unchanged and the same day is tested again.
@@ -30,12 +30,15 @@ namespace SELNODEX
                     // The progress list is rebuilt from points_car_s only when it has fewer rows
                     // than that list. Its row indexes are what the "40" messages address, so they
                     // must line up with points_car_s.
+                    this.Invoke((MethodInvoker)delegate
+                    {
                     if (poz_cars.Items.Count < points_car_s.Items.Count)
                     {
                         poz_cars.Items.Clear();
                         for (int j = 0; j < points_car_s.Items.Count; j++)
                             poz_cars.Items.Add(new ListViewItem(new string[2] { points_car_s.Items[j].SubItems[0].Text, "" }));
                     }
+                    });
                     // An existing pozitii_io.txt means the day was already done, so it is skipped
                     // and no lookups are repeated. To rebuild a day, delete that output file.
                     if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_io.txt"))
@@ -48,6 +51,8 @@ namespace SELNODEX
                             // is reached.
                             return;
                         }
+                        try
+                        {
                         using (StreamWriter sw = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_io.txt"))
                         {
                             string mao = "";
@@ -105,8 +110,8 @@ namespace SELNODEX
                                     // line.
                                     sw.WriteLine(input + "\t" + adresa[0] + "\t" + adresa[1] + "\t" + adresa[2]);
                                     // Flushing after every line keeps what has been written on
-                                    // disk if a later lookup throws. The partial file then makes
-                                    // the day look done on the next run.
+                                    // disk. If a later lookup throws, the partial file is deleted
+                                    // so the day is processed again on the next run.
                                     sw.Flush();
                                 }
                             }
@@ -121,12 +126,21 @@ namespace SELNODEX
                                 }
                             sw.Close();
                         }
+                        }
+                        catch
+                        {
+                            File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_io.txt");
+                            throw;
+                        }
                     }
 
                     if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_mo.txt"))
                     {
                         if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "raport_mo.txt"))
-                            return;
+                            MessageBox.Show("Nu aveti backup-ul facut pentru:" + parinte.DateToStringMySQL(intermediate.Value));
+                        else
+                        try
+                        {
                         using (StreamWriter sw = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_mo.txt"))
                         {
                             string mao = "";
@@ -173,6 +187,12 @@ namespace SELNODEX
                                 }
                             sw.Close();
                         }
+                        }
+                        catch
+                        {
+                            File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediate.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediate.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_mo.txt");
+                            throw;
+                        }
                     }
 
                     // This call advances intermediate to the next day, and the while condition
@@ -189,9 +209,10 @@ namespace SELNODEX
 
         private void xpButton7_Click(object sender, EventArgs e)
         {
-            // Each click starts a new thread. Nothing here stops a second click from running
-            // alongside a pass that is still going, and both would write to the same files and
-            // controls.
+            // Each click starts a new thread, unless a pass started earlier is still running,
+            // since both would write to the same files and controls.
+            if (this.myThreadSenz != null && this.myThreadSenz.IsAlive)
+                return;
             this.myThreadSenz = new Thread(new ThreadStart(this.myMethodSenz));
             this.myThreadSenz.Start();
         }
@@ -273,21 +294,26 @@ namespace SELNODEX
             System.DateTime ds = System.DateTime.Parse(System.DateTime.Today.Year.ToString() + "-" + System.DateTime.Today.Month.ToString() + "-" + System.DateTime.Today.Day.ToString() + " 00:00:00");
             if (pozstatto.Value < ds)
             {
-                intermediare.Value = System.DateTime.Parse(pozstatfrom.Value.Year.ToString() + "-" + pozstatfrom.Value.Month.ToString() + "-" + pozstatfrom.Value.Day.ToString() + " 00:00:00");
+                this.Invoke((MethodInvoker)delegate { intermediare.Value = System.DateTime.Parse(pozstatfrom.Value.Year.ToString() + "-" + pozstatfrom.Value.Month.ToString() + "-" + pozstatfrom.Value.Day.ToString() + " 00:00:00"); });
                 while (System.DateTime.Parse(parinte.DateToStringMySQL(intermediare.Value) + " 00:00:00") <= System.DateTime.Parse(pozstatto.Value.Year.ToString() + "-" + pozstatto.Value.Month.ToString() + "-" + pozstatto.Value.Day.ToString() + " 00:00:00"))
                 {
+                    this.Invoke((MethodInvoker)delegate
+                    {
                     if (poz_car2.Items.Count < points_car2.Items.Count)
                     {
                         poz_car2.Items.Clear();
                         for (int j = 0; j < points_car2.Items.Count; j++)
                             poz_car2.Items.Add(new ListViewItem(new string[2] { points_car2.Items[j].SubItems[0].Text, "" }));
                     }
+                    });
                     if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediare.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_stationari.txt"))
                     {
                         if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediare.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "raport_stationari.txt"))
                             MessageBox.Show("Nu aveti backup-ul facut pentru:" + parinte.DateToStringMySQL(intermediare.Value));
                         else
                         {
+                            try
+                            {
                             using (StreamWriter sw = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediare.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_stationari.txt"))
                             {
                                 string mao = "";
@@ -344,6 +370,12 @@ namespace SELNODEX
                                     }
                                 sw.Close();
                             }
+                            }
+                            catch
+                            {
+                                File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + intermediare.Value.Year.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Month.ToString() + Path.DirectorySeparatorChar + intermediare.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_stationari.txt");
+                                throw;
+                            }
                         }
                     }
 
@@ -360,6 +392,8 @@ namespace SELNODEX
 
         private void xpButton8_Click(object sender, EventArgs e)
         {
+            if (this.myThreadStat != null && this.myThreadStat.IsAlive)
+                return;
             this.myThreadStat = new Thread(new ThreadStart(this.myMethodStat));
             this.myThreadStat.Start();
         }
