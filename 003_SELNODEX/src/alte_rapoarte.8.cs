@@ -106,6 +106,7 @@ namespace SELNODEX
 									total_peMasina++;
 								}
 							}
+							infile.Close();
 						}
 						else
 						{
@@ -290,6 +291,7 @@ namespace SELNODEX
 										}
 								}
 							}
+							infile.Close();
 						}
 						else zilefaralog+=parinte.DateToStringMySQL(current)+"\n";
 						current=current.AddDays(1);
@@ -488,6 +490,7 @@ namespace SELNODEX
 										}
 								}
 							}
+							infile.Close();
 						}
 						current=current.AddDays(1);
 					}
