@@ -233,7 +233,10 @@ namespace SELNODEX
 										if(coloana==10)
 											aux=((double.Parse(matr[j,4*l])+double.Parse(matr[j,4*l+1]))*100/(double.Parse(matr[egal,4*l])+double.Parse(matr[egal,4*l+1]))).ToString()+"%";
 										else
-											aux=(Math.Round(double.Parse(matr[j,4*l+coloana])*100/double.Parse(matr[egal,4*l+coloana]),2)).ToString()+"%";
+											if(!string.IsNullOrEmpty(matr[j,4*l+coloana]) && !string.IsNullOrEmpty(matr[egal,4*l+coloana]))
+												aux=(Math.Round(double.Parse(matr[j,4*l+coloana])*100/double.Parse(matr[egal,4*l+coloana]),2)).ToString()+"%";
+											else
+												aux="";
 									}
 									sw.Write("<td><font color='black'>"+aux+"</font></td>");
 									sw.Flush();
@@ -444,10 +447,10 @@ namespace SELNODEX
 				rez[6]=rez[6]+"\n"+nm+"\t"+regvit.Items[i].SubItems[1].Text;
 			}
 
-			rez[0]=rez[0].Trim('\n');
-			rez[1]=rez[1].Trim('\n');
-			rez[2]=rez[2].Trim('\n');
-			rez[3]=rez[3].Trim('\n');
+			rez[0]=(rez[0]??"").Trim('\n');
+			rez[1]=(rez[1]??"").Trim('\n');
+			rez[2]=(rez[2]??"").Trim('\n');
+			rez[3]=(rez[3]??"").Trim('\n');
 			// Totals in the order negative, zero-rate, positive, stationary seconds.
 			rez[4]=acc1.ToString()+"\t"+egal1.ToString()+"\t"+dec1.ToString()+"\t"+egal.ToString();
 			rez[5]=Math.Round(cons,2).ToString();
