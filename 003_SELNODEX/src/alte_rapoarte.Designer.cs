@@ -52,9 +52,11 @@ namespace SELNODEX
             }
             else
             {
-                this.inter_sonda.Value = DateTime.Parse(this.pozsondafrom.Value.Year.ToString() + "-" + this.pozsondafrom.Value.Month.ToString() + "-" + this.pozsondafrom.Value.Day.ToString() + " 00:00:00");
+                this.Invoke((MethodInvoker)delegate { this.inter_sonda.Value = DateTime.Parse(this.pozsondafrom.Value.Year.ToString() + "-" + this.pozsondafrom.Value.Month.ToString() + "-" + this.pozsondafrom.Value.Day.ToString() + " 00:00:00"); });
                 while (DateTime.Parse(this.parinte.DateToStringMySQL(this.inter_sonda.Value) + " 00:00:00") <= DateTime.Parse(this.pozsondato.Value.Year.ToString() + "-" + this.pozsondato.Value.Month.ToString() + "-" + this.pozsondato.Value.Day.ToString() + " 00:00:00"))
                 {
+                    this.Invoke((MethodInvoker)delegate
+                    {
                     if (this.sonda_cars.Items.Count < this.carlist_sonda.Items.Count)
                     {
                         this.sonda_cars.Items.Clear();
@@ -63,6 +65,7 @@ namespace SELNODEX
                             this.sonda_cars.Items.Add(new ListViewItem(new string[] { this.carlist_sonda.Items[k].SubItems[0].Text, "" }));
                         }
                     }
+                    });
                     if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_sonda.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_sonda.txt"))
                     {
                         if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_sonda.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "raport_sonda.txt"))
@@ -131,6 +134,12 @@ namespace SELNODEX
                                 }
                             }
                             writer.Close();
+                        }
+                        catch
+                        {
+                            writer.Close();
+                            File.Delete(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + this.inter_sonda.Value.Year.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Month.ToString() + Path.DirectorySeparatorChar + this.inter_sonda.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_sonda.txt");
+                            throw;
                         }
                         finally
                         {
@@ -219,6 +228,8 @@ namespace SELNODEX
 
         private void xpButton46_Click(object sender, EventArgs e)
         {
+            if (this.myThreadSonda != null && this.myThreadSonda.IsAlive)
+                return;
             this.myThreadSonda = new Thread(new ThreadStart(this.myMethodSonda));
             this.myThreadSonda.Start();
         }
@@ -266,6 +277,10 @@ namespace SELNODEX
                         while ((str4 = reader.ReadLine()) != null)
                         {
                             string[] strArray = str4.Split(new char[] { '\t' });
+                            if (strArray.Length < ((num == 1) ? 12 : 9))
+                            {
+                                continue;
+                            }
                             if ((this.parinte.StringMySQLToDateTime(strArray[0] + " " + strArray[2]) >= this.dela_sonda.Value) && (this.parinte.StringMySQLToDateTime(strArray[0] + " " + strArray[2]) <= this.panala_sonda.Value))
                             {
                                 text2 = "";
