@@ -272,7 +272,8 @@ namespace SELNODEX
 										// and one column per language after it, so language index
 										// n is read from column n+3. For example, index_limbaj 2
 										// replaces column 3 text with column 5 text.
-										ProcessControls(this,A2[3],A2[index_limbaj+3]);
+										if(A2.Length > index_limbaj+3)
+											ProcessControls(this,A2[3],A2[index_limbaj+3]);
 									}
 									SR2.Close();
 								}
@@ -320,7 +321,8 @@ namespace SELNODEX
 								// This swaps between two non-Romanian languages directly. Controls
 								// must currently show the oldL text, because matching is by exact
 								// text, not by control name.
-								ProcessControls(this,A2[IOld+3],A2[INew+3]);
+								if(A2.Length > Math.Max(IOld,INew)+3)
+									ProcessControls(this,A2[IOld+3],A2[INew+3]);
 							}
 							SR2.Close();
 						}
