@@ -158,8 +158,9 @@ namespace SELNODEX
 									{
 										rrd = rdmeniu.Split('\t');
 										// A line in meniu.txt with fewer columns than index_limbaj
-										// + 4 throws here.
-										this.ProcessControls(this, rrd[3], rrd[index_limbaj + 3]);
+										// + 4 is skipped here.
+										if (rrd.Length>index_limbaj+3)
+											this.ProcessControls(this, rrd[3], rrd[index_limbaj + 3]);
 									}
 									fsmeniu.Close();
 								}
@@ -201,7 +202,8 @@ namespace SELNODEX
 							while ((rdmeniu = fsmeniu.ReadLine()) != null)
 							{
 								rrd = rdmeniu.Split('\t');
-								this.ProcessControls(this, rrd[oldindex + 3], rrd[newindex + 3]);
+								if (rrd.Length>Math.Max(oldindex,newindex)+3)
+									this.ProcessControls(this, rrd[oldindex + 3], rrd[newindex + 3]);
 							}
 							fsmeniu.Close();
 						}
@@ -389,8 +391,7 @@ namespace SELNODEX
 			// drawn as Height - (v - miny) * multiplicatory.
 			multiplicatory = panel1.Size.Height * 2 / (3 * (maxy - miny));
 			if (g != null) g.Dispose();
-			// This drawing is not redone on repaint; it is redrawn only when resizing, zooming or
-			// scrolling.
+			// This drawing is redone on repaint, and also when resizing, zooming or scrolling.
 			g = panel1.CreateGraphics();
 			g.Clear(Color.White);
 			if (minx <= 0 && maxx >= 0)
@@ -424,6 +425,11 @@ namespace SELNODEX
 			// zoom.
 			hScrollBar1.Location = new Point(0, panel1.Size.Height);
 			hScrollBar1.Width = this.Width - 16;
+			redeseneaza();
+		}
+
+		private void panel1_Paint(object sender, PaintEventArgs e)
+		{
 			redeseneaza();
 		}
 
@@ -504,6 +510,7 @@ namespace SELNODEX
 			this.panel1.TabIndex = 0;
 			this.panel1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseClick);
 			this.panel1.Resize += new System.EventHandler(this.panel1_Resize);
+			this.panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
 			// 
 			// hScrollBar1
 			// 
