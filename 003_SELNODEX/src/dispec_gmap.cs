@@ -235,7 +235,8 @@ namespace SELNODEX
                                         args = inputLine1.Split('\t');
                                         // meniu.txt column 3 holds the default text, and column
                                         // index+3 holds the same text in language index.
-                                        ProcessControls(this, args[3], args[index_limbaj + 3]);
+                                        if (args.Length > index_limbaj + 3)
+                                            ProcessControls(this, args[3], args[index_limbaj + 3]);
                                     }
                                     rd.Close();
                                 }
@@ -278,7 +279,8 @@ namespace SELNODEX
                             while ((inputLine2 = rd.ReadLine()) != null)
                             {
                                 args2 = inputLine2.Split('\t');
-                                ProcessControls(this, args2[ii_oldL + 3], args2[ii_newL + 3]);
+                                if (args2.Length > Math.Max(ii_oldL, ii_newL) + 3)
+                                    ProcessControls(this, args2[ii_oldL + 3], args2[ii_newL + 3]);
                             }
                             rd.Close();
                         }
