@@ -557,8 +557,8 @@ namespace SELNODEX
 				{
 					if(dgmap.nralocari >0)
 					{
-						string[] ccv = calinecar.Trim(';').Split(';');
-						string[] aav = aliniealarme.Trim(';').Split(';'); 
+						string[] ccv = calinecar.Trim(';').Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries);
+						string[] aav = aliniealarme.Trim(';').Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries); 
 						string cullocp="#", locrealcoord = "", cullocp2="", locrealcoord2 = "";string[] tccv;
 						for(int i = 0; i < dgmap.nralocari; i++)
 						{
@@ -687,7 +687,8 @@ namespace SELNODEX
 										// and column index+3 holds the translation. Rows apply in
 										// file order, so a row whose old text equals an earlier
 										// row's new text changes that control again.
-										ProcessControls(this,slang[3],slang[index_limbaj + 3]);
+										if(slang.Length>index_limbaj + 3)
+											ProcessControls(this,slang[3],slang[index_limbaj + 3]);
 									}
 									reader2.Close();
 								}
@@ -735,7 +736,8 @@ namespace SELNODEX
 							while((line3 = reader3.ReadLine()) != null)
 							{
 								slang2 = line3.Split('\t');
-								ProcessControls(this,slang2[oldl + 3],slang2[newl + 3]);
+								if(slang2.Length>Math.Max(oldl,newl)+3)
+									ProcessControls(this,slang2[oldl + 3],slang2[newl + 3]);
 							}
 							reader3.Close();
 						}
