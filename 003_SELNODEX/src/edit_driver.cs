@@ -272,10 +272,10 @@ namespace SELNODEX
                                     string[] vec_ = null;
                                     while ((line_b = browse_.ReadLine()) != null) {
                                         vec_ = line_b.Split("\t".ToCharArray());
-                                        // Every meniu.txt line needs at least index_limbaj + 4
-                                        // columns, or indexing throws IndexOutOfRangeException. A
-                                        // blank line is enough to fail.
-                                        ProcessControls(this, vec_[3], vec_[index_limbaj + 3]);
+                                        // Lines with fewer than index_limbaj + 4 columns, blank
+                                        // lines included, are skipped.
+                                        if (vec_.Length > index_limbaj + 3)
+                                            ProcessControls(this, vec_[3], vec_[index_limbaj + 3]);
                                     }
                                     browse_.Close();
                                 }
@@ -312,7 +312,8 @@ namespace SELNODEX
                             string[] vec_2 = null;
                             while ((line_b_2 = browse_2.ReadLine()) != null) {
                                 vec_2 = line_b_2.Split("\t".ToCharArray());
-                                ProcessControls(this, vec_2[oldinde + 3], vec_2[newinde + 3]);
+                                if (vec_2.Length > Math.Max(oldinde, newinde) + 3)
+                                    ProcessControls(this, vec_2[oldinde + 3], vec_2[newinde + 3]);
                             }
                             browse_2.Close();
                         }
