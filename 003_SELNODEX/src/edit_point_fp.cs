@@ -307,7 +307,8 @@ namespace SELNODEX
 										// language, so language index n is at column n + 3; with
 										// index 2, a label in column 3 becomes the text in column
 										// 5.
-										ProcessControls(this, linieS[3], linieS[index_limbaj + 3]);
+										if (linieS.Length > index_limbaj + 3)
+											ProcessControls(this, linieS[3], linieS[index_limbaj + 3]);
 									}
 									fr.Close();
 								}
@@ -351,7 +352,8 @@ namespace SELNODEX
 							while ((linieX_meniu = fr.ReadLine()) != null)
 							{
 								linieS_meniu = linieX_meniu.Split('\t');
-								ProcessControls(this, linieS_meniu[oldIndex + 3], linieS_meniu[newIndex + 3]);
+								if (linieS_meniu.Length > Math.Max(oldIndex, newIndex) + 3)
+									ProcessControls(this, linieS_meniu[oldIndex + 3], linieS_meniu[newIndex + 3]);
 							}
 							fr.Close();
 						}
