@@ -64,7 +64,7 @@ namespace SELNODEX
 			else
 			{
 				MessageBox.Show("The harti.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 				
 			}
 		}
@@ -472,7 +472,8 @@ namespace SELNODEX
 									while((buf3=reader3.ReadLine())!=null)
 									{
 										buf4=buf3.Split('\t');
-										this.ProcessControls(this,buf4[3],buf4[index_limbaj+3]);
+										if(buf4.Length>index_limbaj+3)
+											this.ProcessControls(this,buf4[3],buf4[index_limbaj+3]);
 									}
 									reader3.Close();
 								}
@@ -516,7 +517,8 @@ namespace SELNODEX
 							while((buf5=reader3.ReadLine())!=null)
 							{
 								buf4=buf5.Split('\t');
-								this.ProcessControls(this,buf4[index_oldL+3],buf4[index_newL+3]);
+								if(buf4.Length>Math.Max(index_oldL,index_newL)+3)
+									this.ProcessControls(this,buf4[index_oldL+3],buf4[index_newL+3]);
 							}
 							reader3.Close();
 						}
@@ -671,7 +673,7 @@ namespace SELNODEX
 				{
 					string[] atribs=parinte.lst_ourcars.Items[i].SubItems[1].Text.Split(';');
 					for(int k=0;k<atribs.Length;k++)
-						if(foldere.IndexOf(atribs[k])<0)
+						if(atribs[k].Length>0 && Array.IndexOf(foldere.Split('\t'),atribs[k])<0)
 					{
 						foldere=foldere+(foldere.Length>0?"\t":"")+atribs[k];
 					}
@@ -694,7 +696,7 @@ namespace SELNODEX
 								{
 									// Only the first position where the area occurs counts for
 									// this car, so a name appears at most once per row.
-									if(geofs[k]==atribs[i])
+									if(geofs[k]==atribs[i] && k+1<this.gecar.Items[this.gecar.Items.Count-1].SubItems.Count)
 									{
 										this.gecar.Items[this.gecar.Items.Count-1].SubItems[k+1].Text=
 											this.gecar.Items[this.gecar.Items.Count-1].SubItems[k+1].Text+(
@@ -729,7 +731,7 @@ namespace SELNODEX
 				{
 					string[] atribs=parinte.lstdisp.Items[i].SubItems[3].Text.Split(';');
 					for(int k=0;k<atribs.Length;k++)
-						if(foldere.IndexOf(atribs[k])<0)
+						if(atribs[k].Length>0 && Array.IndexOf(foldere.Split('\t'),atribs[k])<0)
 					{
 						foldere=foldere+(foldere.Length>0?"\t":"")+atribs[k];
 					}
@@ -748,7 +750,7 @@ namespace SELNODEX
 								string[] geofs=parinte.lstdisp.Items[j].SubItems[3].Text.Split(';');
 								for(int k=0;k<geofs.Length;k++)
 								{
-									if(geofs[k]==atribs[i])
+									if(geofs[k]==atribs[i] && k+1<this.gecar.Items[this.gecar.Items.Count-1].SubItems.Count)
 									{
 										this.gecar.Items[this.gecar.Items.Count-1].SubItems[k+1].Text=
 											this.gecar.Items[this.gecar.Items.Count-1].SubItems[k+1].Text+(
