@@ -35,6 +35,7 @@ namespace SELNODEX
 			else{
 				MessageBox.Show("The fencing.swf file was moved, removed or renamed unauthorised!");
 				Close();
+				return;
 			}
 			cbx_harta.Items.Clear();
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"harti.txt")==true)
@@ -48,6 +49,7 @@ namespace SELNODEX
 			{
 				MessageBox.Show("The harti.txt file was moved, removed or renamed unauthorised!");
 				Close();
+				return;
 			}
 
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"zone.txt")==true)
@@ -61,6 +63,7 @@ namespace SELNODEX
 			{
 				MessageBox.Show("The zone.txt file was moved, removed or renamed unauthorised!");
 				Close();
+				return;
 			}
 
 			if(File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"masini.txt")==true)
@@ -96,6 +99,7 @@ namespace SELNODEX
 			{
 				MessageBox.Show("The pb.txt file was moved, removed or renamed unauthorised!");
 				Close();
+				return;
 			}
 			if(pb[2].Length>0)
 			{
@@ -229,6 +233,7 @@ namespace SELNODEX
 			string user_url=Uri.EscapeDataString(up[0]);
 			string pass_url=Uri.EscapeDataString(up[1]);
 			string firma_url=Uri.EscapeDataString(firma==null?"":firma);
+			try{
 			if(pb[1].Length>0)//fara baza de date
 				{
 
@@ -249,6 +254,8 @@ namespace SELNODEX
 				WebClient wsll8=new WebClient();wsll8.DownloadFile(server_selnodex+"/central/getgrupuri.php?user="+user_url+"&pass="+pass_url+"&firma="+firma_url, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"grupuri_centrale.txt");
 				WebClient wsll10=new WebClient();wsll10.DownloadFile(server_selnodex+"/central/getprograme.php?user="+user_url+"&pass="+pass_url+"&firma="+firma_url, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"programe_centrale.txt");			
 				}
+			}
+			catch(System.Exception cpm){MessageBox.Show("Eroare2:\r\n"+cpm.ToString());}
 			}
 
 
