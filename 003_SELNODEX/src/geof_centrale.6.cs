@@ -15,8 +15,8 @@ namespace SELNODEX
         internal string[] getgeozona(string denzona, string harta)
         {
             string[] detalii = new string[6];
-            // One try covers both servers, so an exception at the second server also sets the
-            // first server's slots to "-2".
+            // One try covers both servers. An exception at the second server keeps whatever the
+            // first server's slots already hold.
             try {
                     //Genereaza id
                     if (pb[1].Length > 0) {
@@ -91,9 +91,11 @@ namespace SELNODEX
                     }
             }
             catch {
-                detalii[0] = "";
-                detalii[1] = "";
-                detalii[2] = "-2";
+                if (detalii[2] == null) {
+                    detalii[0] = "";
+                    detalii[1] = "";
+                    detalii[2] = "-2";
+                }
                 detalii[3] = "";
                 detalii[4] = "";
                 detalii[5] = "-2";
@@ -381,8 +383,9 @@ namespace SELNODEX
                 nrl++;
                 string[] array = input.Split(new char[] { '\t' });
                 if (array.Length < 21) {
-                    // The message does not stop the loop, so the same line is still indexed below.
+                    // After the message the line is skipped and the loop goes on.
                     MessageBox.Show("Linia " + nrl.ToString() + " din fisierul clienti_centrali.txt este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati clientii. Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
+                    continue;
                 }
                 bool ok = false;
                 string x = "";
