@@ -75,7 +75,11 @@ namespace SELNODEX
 				 	nr_inreg++;
 					string[] sast=S.Split('\t');
 					if(sast.Length<9)
+					{
 						MessageBox.Show("Linia "+nr_inreg.ToString()+" din grupul "+lst_grup.SelectedItems[0].SubItems[0].Text+" este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati clientii grupului. Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
+						SR.Close();
+						return;
+					}
 					bool corect=false;
 					string russx="";
 					string russy="";
@@ -218,6 +222,8 @@ namespace SELNODEX
 					idprog=idprog.Substring(idprog.IndexOf("(")+1,idprog.IndexOf(")")-idprog.IndexOf("(")-1);
 					client.DownloadFile(pb[1]+"/central/upload/programe/"+idprog+".txt",Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"points"+Path.DirectorySeparatorChar+"programe_centrale"+Path.DirectorySeparatorChar+lst_prog.SelectedItems[0].SubItems[0].Text+".txt");
 				}
+				else
+					idprog="";
 			}
 			if(idprog=="")
 			{
@@ -227,6 +233,8 @@ namespace SELNODEX
 					idprog=idprog.Substring(idprog.IndexOf("(")+1,idprog.IndexOf(")")-idprog.IndexOf("(")-1);
 					client.DownloadFile(server_selnodex+"/central/upload/programe/"+idprog+".txt",Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"points"+Path.DirectorySeparatorChar+"programe_centrale"+Path.DirectorySeparatorChar+lst_prog.SelectedItems[0].SubItems[0].Text+".txt");
 				}
+				else
+					idprog="";
 			}
 			if(idprog!="")
 			{
@@ -248,7 +256,11 @@ namespace SELNODEX
 				 	nr_inreg++;
 					string[] sast=S.Split('\t');
 					if(sast.Length<9)
+					{
 						MessageBox.Show("Linia "+nr_inreg.ToString()+" din grupul "+lst_prog.SelectedItems[0].SubItems[0].Text+" este prost formatata. Pana la remedierea acestui fapt nu pot fi vizualizati clientii grupului. Daca nu puteti remedia acest fapt apelati la furnizorul soft-ului");
+						SR.Close();
+						return;
+					}
 					bool corect=false;
 					string russx="";
 					string russy="";
