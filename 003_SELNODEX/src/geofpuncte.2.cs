@@ -69,7 +69,8 @@ namespace SELNODEX
 										while ((tt = ff.ReadLine()) != null)
 										{
 											aa=tt.Split('\t');
-											this.ProcessControls(this,aa[3],aa[index_limbaj+3]);
+											if(aa.Length>index_limbaj+3)
+												this.ProcessControls(this,aa[3],aa[index_limbaj+3]);
 										}
 										ff.Close();
 									}
@@ -118,7 +119,8 @@ namespace SELNODEX
 								while ((tt1 = ff1.ReadLine()) != null)
 								{
 									aa1=tt1.Split('\t');
-									this.ProcessControls(this,aa1[i+3],aa1[j+3]);
+									if(aa1.Length>Math.Max(i,j)+3)
+										this.ProcessControls(this,aa1[i+3],aa1[j+3]);
 								}
 								ff1.Close();
 							}
