@@ -175,7 +175,7 @@ namespace SELNODEX
 				// After the message the window is asked to close. The remaining files in this
 				// constructor are still read.
 				System.Windows.Forms.MessageBox.Show("The fencing_puncte.swf file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 
 			cbx_harta.Items.Clear();
@@ -194,7 +194,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The harti.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 
 			if(System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar + "zone.txt") == true)
@@ -210,7 +210,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The zone.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 
 			if(System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar + "clienti.txt") == true)
@@ -233,7 +233,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The clienti.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 
 			if(System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar +  "proprietati.txt") == true)
@@ -306,7 +306,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The proprietati.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 			
 			tippunct.Items.Clear();
@@ -333,7 +333,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The puncte_definite.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 			// After loading, every category starts unchecked.
 			for(int i = 0;i<lst_tip.Items.Count;i++)
@@ -355,7 +355,7 @@ namespace SELNODEX
 			else
 			{
 				System.Windows.Forms.MessageBox.Show("The judete.txt file was moved, removed or renamed unauthorised!");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 			}
 			// The first county is selected only when at least one was loaded. Setting
 			// SelectedIndex on an empty list would throw.
