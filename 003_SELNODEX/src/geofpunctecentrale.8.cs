@@ -55,8 +55,8 @@ namespace SELNODEX
 						// Columns 9 and 10 hold arc-seconds; dividing by 3600 gives degrees, e.g.
 						// 162000 becomes 45. Column 9 is written as latitude and column 10 as
 						// longitude.
-						String x=Math.Round(Double.Parse(puncte[1+6*a+4])/3600,12).ToString();
-						String y=Math.Round(Double.Parse(puncte[1+6*a+5])/3600,12).ToString();
+						String x=Math.Round(Double.Parse(puncte[1+6*a+4])/3600,12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+						String y=Math.Round(Double.Parse(puncte[1+6*a+5])/3600,12).ToString(System.Globalization.CultureInfo.InvariantCulture);
 						gtext.AppendText("<Placemark>\n<name>P"+(a+1)+"</name>\n<description><![CDATA["+puncte[1+6*a]+"<br>"+puncte[1+6*a+1]+"<br>d="+puncte[1+6*a+2]+";t="+puncte[1+6*a+3]+"]]></description>\n<LookAt>\n<longitude>"+y+"</longitude>\n<latitude>"+x+"</latitude>\n<range>1000</range>\n<tilt>12.99787999810844</tilt>\n<heading>0</heading>\n</LookAt>\n<Style><IconStyle><Icon><href>"+Directory.GetCurrentDirectory().Replace("\\","/")+"/image/GIF/"+culoare+".gif</href></Icon></IconStyle></Style><Point><coordinates>"+y+","+x+",0</coordinates>\n</Point>\n</Placemark>\n");
 					}
 					catch
@@ -84,7 +84,7 @@ namespace SELNODEX
 			{
 				
 				proces.StartInfo.FileName = @"C:\Program Files\Google\Google Earth\client\googleearth.exe";
-				proces.StartInfo.Arguments = Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"goog"+Path.DirectorySeparatorChar+"puncte.kml";
+				proces.StartInfo.Arguments = "\""+Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"goog"+Path.DirectorySeparatorChar+"puncte.kml"+"\"";
 				proces.Start();
 			}
 			catch
@@ -94,7 +94,7 @@ namespace SELNODEX
 				try
 				{
 					proces.StartInfo.FileName = @"C:\Program Files\Google\Google Earth\GoogleEarth.exe";
-					proces.StartInfo.Arguments = Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"goog"+Path.DirectorySeparatorChar+"puncte.kml";
+					proces.StartInfo.Arguments = "\""+Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+@"goog"+Path.DirectorySeparatorChar+"puncte.kml"+"\"";
 					proces.Start();
 				}
 				catch
