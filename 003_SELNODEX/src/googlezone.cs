@@ -434,9 +434,9 @@ namespace SELNODEX
                                         elemente = MyString_limb.Split('\t');
                                         // In meniu.txt, column 3 holds the Romanian text and the
                                         // column for language index i is at i + 3. Example: index
-                                        // 2 reads column 5. A line with too few columns throws
-                                        // IndexOutOfRangeException.
-                                        ProcessControls(this, elemente[3], elemente[index_limbaj + 3]);
+                                        // 2 reads column 5. A line with too few columns is skipped.
+                                        if (elemente.Length > index_limbaj + 3)
+                                            ProcessControls(this, elemente[3], elemente[index_limbaj + 3]);
                                     }
 
                                     MyFile_limb.Close();
@@ -486,7 +486,8 @@ namespace SELNODEX
                             while ((MyString_limb = MyFile_limb.ReadLine()) != null)
                             {
                                 elemente = MyString_limb.Split('\t');
-                                ProcessControls(this, elemente[index_limbaj1 + 3], elemente[index_limbaj2 + 3]);
+                                if (elemente.Length > Math.Max(index_limbaj1, index_limbaj2) + 3)
+                                    ProcessControls(this, elemente[index_limbaj1 + 3], elemente[index_limbaj2 + 3]);
                             }
 
                             MyFile_limb.Close();
