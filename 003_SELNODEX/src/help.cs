@@ -751,8 +751,9 @@ namespace SELNODEX
                                         linie2 = input2.Split('\t');
                                         // meniu.txt columns start at index 3 with the base text;
                                         // language n is in column n+3. Lines with too few columns
-                                        // throw here.
-                                        ProcessControls(this,linie2[3],linie2[index_limbaj+3]);
+                                        // are skipped here.
+                                        if (linie2.Length>index_limbaj+3)
+                                            ProcessControls(this,linie2[3],linie2[index_limbaj+3]);
                                     }
                                     sr2.Close();
                                 }
@@ -799,7 +800,8 @@ namespace SELNODEX
                                 while ((input2 = sr2.ReadLine()) != null)
                                 {
                                     linie2 = input2.Split('\t');
-                                    ProcessControls(this, linie2[old_index + 3], linie2[new_index + 3]);
+                                    if (linie2.Length>Math.Max(old_index,new_index)+3)
+                                        ProcessControls(this, linie2[old_index + 3], linie2[new_index + 3]);
                                 }
                                 sr2.Close();
                             }
@@ -1557,9 +1559,9 @@ namespace SELNODEX
                                     evenimente[15] = "I16";
                                     evenimente[16] = "Vanzare";
                                 }
-                                // With no ev_ files gg is empty and the split yields one empty
-                                // name, so the loop opens "ev_.txt".
-                                string[] lppx = gg.Split('\t');
+                                // With no ev_ files gg is empty and the split yields no names,
+                                // so the cache is written empty.
+                                string[] lppx = gg.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
                                 System.IO.StreamWriter da = System.IO.File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar
                                            + "date" + Path.DirectorySeparatorChar + data1.Year.ToString() + Path.DirectorySeparatorChar +
                                            data1.Month.ToString() + Path.DirectorySeparatorChar + data1.Day.ToString() + Path.DirectorySeparatorChar + "pozitii_io.tmp");
