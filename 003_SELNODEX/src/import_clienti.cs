@@ -105,10 +105,10 @@ namespace SELNODEX {
 				sr.Close( );
 			}
 			else {
-				// When the file is absent, the user is told and Close is called from inside the
-				// constructor. The caller still receives the form object.
+				// When the file is absent, the user is told and the form closes itself as soon as
+				// it loads. The caller still receives the form object.
 				System.Windows.Forms.MessageBox.Show( "The clienti.txt file was moved, removed or renamed unauthorised!" );
-				this.Close( );
+				this.Load += new System.EventHandler( delegate( System.Object sender, System.EventArgs e ) { this.Close( ); } );
 			}
 		}
 		
@@ -523,9 +523,10 @@ namespace SELNODEX {
                                         // the designer, and column index+3 holds the translation.
                                         // For example, index_limbaj 2 replaces the text in column
                                         // 3 with the text in column 5. A row with too few columns
-                                        // throws IndexOutOfRange.
+                                        // is skipped.
                                         sarray = sline.Split( new char[] { '\t' } );
-                                        ProcessControls( this, sarray[3], sarray[index_limbaj+3] );
+                                        if (sarray.Length>index_limbaj+3)
+                                            ProcessControls( this, sarray[3], sarray[index_limbaj+3] );
                                     }
                                     read.Close( );
                                 }
@@ -568,7 +569,8 @@ namespace SELNODEX {
                                 // Translates from the old language's column to the new one's. For
                                 // example, oldi 1 and newi 2 map column 4 to column 5. Captions
                                 // that do not currently equal the old text stay as they are.
-                                ProcessControls( this, menuArray[oldi+3], menuArray[newi+3] );
+                                if (menuArray.Length>Math.Max(oldi,newi)+3)
+                                    ProcessControls( this, menuArray[oldi+3], menuArray[newi+3] );
                             }
                             readMenu.Close( );
                         }
