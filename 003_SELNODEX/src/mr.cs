@@ -681,9 +681,10 @@ namespace SELNODEX
                                         // Column 3 of each meniu.txt line holds the Romanian label
                                         // and column index_limbaj + 3 holds the translation. With
                                         // index_limbaj = 2, "Alarma" at column 3 is replaced by
-                                        // the text in column 5. A line with fewer columns throws
-                                        // IndexOutOfRangeException.
-                                        ProcessControls(this, meniu[3], meniu[index_limbaj + 3]);
+                                        // the text in column 5. A line with fewer columns is
+                                        // skipped.
+                                        if (meniu.Length > index_limbaj + 3)
+                                            ProcessControls(this, meniu[3], meniu[index_limbaj + 3]);
                                     }
                                     mn.Close();
                                 }
@@ -743,7 +744,8 @@ namespace SELNODEX
                             // Swaps labels from one translated column to another, so it only
                             // matches controls still showing the old language's text. With vechi =
                             // 1 and nou = 2, columns 4 and 5 are used.
-                            ProcessControls(this, meniu[vechi + 3], meniu[nou + 3]);
+                            if (meniu.Length > System.Math.Max(vechi, nou) + 3)
+                                ProcessControls(this, meniu[vechi + 3], meniu[nou + 3]);
                         }
                         mn.Close();
                     }
