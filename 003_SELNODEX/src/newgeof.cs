@@ -240,8 +240,7 @@ namespace SELNODEX
                                 }
                                 // meniu.txt column 3 holds the Romanian text, and the column for
                                 // language n is n + 3. With index 2, column 3 maps to column 5.
-                                // Each line must have at least index_limbaj + 4 columns, or the
-                                // lookup throws.
+                                // Lines with fewer than index_limbaj + 4 columns are skipped.
                                 if (index_limbaj > 0 && File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt"))
                                 {
                                     StreamReader srl = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "config" + Path.DirectorySeparatorChar + "meniu.txt");
@@ -250,7 +249,8 @@ namespace SELNODEX
                                     while ((sirl = srl.ReadLine()) != null)
                                     {
                                         words = sirl.Split(new Char[] { '\t' });
-                                        ProcessControls(this, words[3], words[index_limbaj + 3]);
+                                        if (words.Length > index_limbaj + 3)
+                                            ProcessControls(this, words[3], words[index_limbaj + 3]);
                                     }
                                     srl.Close();
                                 }
@@ -299,7 +299,8 @@ namespace SELNODEX
                             while ((sirlm = srlm.ReadLine()) != null)
                             {
                                 wordsm = sirlm.Split(new Char[] { '\t' });
-                                ProcessControls(this, wordsm[oldindex_limbaj + 3], wordsm[newindex_limbaj + 3]);
+                                if (wordsm.Length > Math.Max(oldindex_limbaj, newindex_limbaj) + 3)
+                                    ProcessControls(this, wordsm[oldindex_limbaj + 3], wordsm[newindex_limbaj + 3]);
                             }//end for each part of lines readed from meniu file
                             srlm.Close();
                         }//end if meniu file exists && both old and new index_limbaj >=0 
