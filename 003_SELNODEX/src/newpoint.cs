@@ -504,8 +504,8 @@ namespace SELNODEX
                 {
                   par = str1.Split(new char[] { '\t' });
                   // meniu.txt holds one label per column, and language index k is read from column
-                  // k + 3. Every line must reach column index_limbaj + 3, or the indexer throws.
-                  ProcessControls(this, par[3], par[index_limbaj+3]);
+                  // k + 3. Lines that do not reach column index_limbaj + 3 are skipped.
+                  if (par.Length > index_limbaj + 3) ProcessControls(this, par[3], par[index_limbaj+3]);
                 }
                 f1.Close();
               }
@@ -549,7 +549,7 @@ namespace SELNODEX
             while ((str2 = f2.ReadLine()) != null)
             {
               par2 = str2.Split(new char[] { '\t' });
-              ProcessControls(this, par2[ofs+3], par2[nfs+3]);
+              if (par2.Length > Math.Max(ofs, nfs) + 3) ProcessControls(this, par2[ofs+3], par2[nfs+3]);
             }
             f2.Close();
           }
@@ -738,9 +738,9 @@ namespace SELNODEX
       {
         string mesStringtmp = e3.ToString();
         // The text between the last " in " and the last backslash of the exception text is cut
-        // out, to keep the path out of the message box. This assumes both markers are present,
-        // with the backslash after " in ".
-        string mesString = mesStringtmp.Remove(mesStringtmp.ToString().LastIndexOf(" in ") + 4, mesStringtmp.ToString().LastIndexOf(@"\") - mesStringtmp.ToString().LastIndexOf(" in ") -3);
+        // out, to keep the path out of the message box. When either marker is missing, or the
+        // backslash does not come after " in ", the text is shown whole.
+        string mesString = (mesStringtmp.LastIndexOf(" in ") >= 0 && mesStringtmp.LastIndexOf(@"\") >= mesStringtmp.LastIndexOf(" in ") + 3) ? mesStringtmp.Remove(mesStringtmp.ToString().LastIndexOf(" in ") + 4, mesStringtmp.ToString().LastIndexOf(@"\") - mesStringtmp.ToString().LastIndexOf(" in ") -3) : mesStringtmp;
         MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + mesString);
         return;
       }
@@ -765,7 +765,7 @@ namespace SELNODEX
       catch (Exception e3)
       {
         string mesStringtmp = e3.ToString();
-        string mesString = mesStringtmp.Remove(mesStringtmp.ToString().LastIndexOf(" in ") + 4, mesStringtmp.ToString().LastIndexOf(@"\") - mesStringtmp.ToString().LastIndexOf(" in ") -3);
+        string mesString = (mesStringtmp.LastIndexOf(" in ") >= 0 && mesStringtmp.LastIndexOf(@"\") >= mesStringtmp.LastIndexOf(" in ") + 3) ? mesStringtmp.Remove(mesStringtmp.ToString().LastIndexOf(" in ") + 4, mesStringtmp.ToString().LastIndexOf(@"\") - mesStringtmp.ToString().LastIndexOf(" in ") -3) : mesStringtmp;
         MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + mesString);
         return;
       }
@@ -827,7 +827,7 @@ namespace SELNODEX
         string[] filmapx = filmaps[i].Split(new char[] { '\t' });
         // Each line of limite.txt is a map name followed by four bounds read with ll_s. The point
         // must lie strictly inside them, so a point on a border matches no map.
-        if (parinte.ll_s(filmapx[1]) < ex[0] && ex[0] < parinte.ll_s(filmapx[2]) && parinte.ll_s(filmapx[3]) < ex[1] && ex[1] < parinte.ll_s(filmapx[4]))
+        if (filmapx.Length > 4 && parinte.ll_s(filmapx[1]) < ex[0] && ex[0] < parinte.ll_s(filmapx[2]) && parinte.ll_s(filmapx[3]) < ex[1] && ex[1] < parinte.ll_s(filmapx[4]))
         {
           filemaps += filmapx[0] + ";";
         }
