@@ -143,6 +143,7 @@ namespace SELNODEX
                                         // In meniu.txt, column 3 holds the text currently shown
                                         // and column index+3 holds its translation. Every line
                                         // needs at least index+4 fields.
+                                        if (aLineii.Length > index_limbaj + 3)
                                         ProcessControls(this, aLineii[3], aLineii[index_limbaj + 3]);
                                     }
                                     SRmeniu.Close();
@@ -190,6 +191,7 @@ namespace SELNODEX
                                 aLineii = mpath.Split('\t');
                                 // Labels are swapped from the old language column to the new one.
                                 // Both indexes are offset by 3, in the same way as above.
+                                if (aLineii.Length > Math.Max(oldlang, newlang) + 3)
                                 ProcessControls(this, aLineii[oldlang + 3], aLineii[newlang + 3]);
                             }
                             SRmenu.Close();
@@ -551,24 +553,35 @@ namespace SELNODEX
             string[] resp1 = getidgrup(def_cbx_points.Text);
             string resprugare = "";
             string resprugareh="";
-            if (resp1[1] == "1")
+            int idcentral;
+            if (resp1[1] == "1" && int.TryParse(resp1[0], out idcentral))
             {
                 // A positive id means the group already exists on that server, so only the file is
                 // uploaded. An id of 0 means it must first be created through addgrup.php. The id
                 // must parse as an integer.
-                if (int.Parse(resp1[0]) > 0)
+                if (idcentral > 0)
                 {
                     string fnew = Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "points" + System.IO.Path.DirectorySeparatorChar + "central_points" + System.IO.Path.DirectorySeparatorChar
                     + def_cbx_points.Text + ".txt";
                     // The file is copied into temp under the id as its name, because the upload
                     // keeps the file name. The copy is removed after the upload.
                     File.Copy(fnew, Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[0] + ".txt", true);
-                    resprugare = UploadFilesToRemoteUrl(pb[1] + "/central/upload.php?updir=grupuri", resp1[0] + ".txt", 
-                        Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp");
-                    File.Delete(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[0] + ".txt");
-                    MessageBox.Show("The group was successfuly updated on your central server");
+                    try
+                    {
+                        resprugare = UploadFilesToRemoteUrl(pb[1] + "/central/upload.php?updir=grupuri", resp1[0] + ".txt", 
+                            Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp");
+                        MessageBox.Show("The group was successfuly updated on your central server");
+                    }
+                    catch (WebException err)
+                    {
+                        MessageBox.Show(err.Message);
+                    }
+                    finally
+                    {
+                        File.Delete(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[0] + ".txt");
+                    }
                 }
-                else if (int.Parse(resp1[0]) == 0)
+                else if (idcentral == 0)
                 {
                     // upsloggeofpuncte must hold the user and password separated by a tab.
                     string[] spuser = upsloggeofpuncte.Split('\t');
@@ -590,19 +603,29 @@ namespace SELNODEX
             }
             // The same update-or-create steps are repeated against server_selnodex, using [2] and
             // [3].
-            if (resp1[3] == "1")
+            if (resp1[3] == "1" && int.TryParse(resp1[2], out idcentral))
             {
-                if (int.Parse(resp1[2]) > 0)
+                if (idcentral > 0)
                 {
                     string fnew = Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "points" + System.IO.Path.DirectorySeparatorChar + "central_points" + System.IO.Path.DirectorySeparatorChar
                     + def_cbx_points.Text + ".txt";
                     File.Copy(fnew, Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[2] + ".txt", true);
-                    resprugareh = UploadFilesToRemoteUrl(server_selnodex + "/central/upload.php?updir=grupuri", resp1[2] + ".txt",
-                        Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp");
-                    File.Delete(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[2] + ".txt");
-                    MessageBox.Show("The group was successfuly updated on central server");
+                    try
+                    {
+                        resprugareh = UploadFilesToRemoteUrl(server_selnodex + "/central/upload.php?updir=grupuri", resp1[2] + ".txt",
+                            Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp");
+                        MessageBox.Show("The group was successfuly updated on central server");
+                    }
+                    catch (WebException err)
+                    {
+                        MessageBox.Show(err.Message);
+                    }
+                    finally
+                    {
+                        File.Delete(Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + resp1[2] + ".txt");
+                    }
                 }
-                else if (int.Parse(resp1[2]) == 0)
+                else if (idcentral == 0)
                 {
                     string[] spuser = upsloggeofpuncte.Split('\t');
                     resprugareh = postPage(server_selnodex + "/central/addgrup.php", "nume=" + def_cbx_points.Text + "&firma="+firma  + "&user=" + spuser[0] + "&pass=" + spuser[1]);
