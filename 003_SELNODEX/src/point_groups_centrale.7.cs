@@ -510,7 +510,7 @@ namespace SELNODEX
                                                     // than twice the radius. With a radius of 100,
                                                     // samples from 100 to 199.99 m count, and the
                                                     // minimum distance is kept.
-                                                    if (neverInside && distance < (2 * radius))
+                                                    if (neverInside && distance < (2 * radius) && distance < minDistance)
                                                     {
                                                         minDistance = Math.Min(minDistance, distance);
                                                         nearestTime = parinte.DateToStringMySQL(day) + " " + dataFields[1];
