@@ -62,10 +62,18 @@ namespace SELNODEX
         {
             WebClient myWebClient = new WebClient();
             string[] pgroup = getidgrup(points_group.Text);
-            // DownloadFile throws on a network or HTTP error, and nothing here catches it, so the
-            // error check below is not reached in that case.
-            if (pgroup[1] == "1") myWebClient.DownloadFile(pb[1] + "/central/upload/grupuri/" + pgroup[0] + ".txt", Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "points" + Path.DirectorySeparatorChar + "central_points" + Path.DirectorySeparatorChar + points_group.Text + ".txt");
-            else if (pgroup[3] == "1") myWebClient.DownloadFile(server_selnodex + "/central/upload/grupuri/" + pgroup[2] + ".txt", Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "points" + Path.DirectorySeparatorChar + "central_points" + Path.DirectorySeparatorChar + points_group.Text + ".txt");
+            // DownloadFile throws on a network or HTTP error; that error is caught here and
+            // reported with the same message as the check below.
+            try
+            {
+                if (pgroup[1] == "1") myWebClient.DownloadFile(pb[1] + "/central/upload/grupuri/" + pgroup[0] + ".txt", Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "points" + Path.DirectorySeparatorChar + "central_points" + Path.DirectorySeparatorChar + points_group.Text + ".txt");
+                else if (pgroup[3] == "1") myWebClient.DownloadFile(server_selnodex + "/central/upload/grupuri/" + pgroup[2] + ".txt", Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "points" + Path.DirectorySeparatorChar + "central_points" + Path.DirectorySeparatorChar + points_group.Text + ".txt");
+            }
+            catch (WebException)
+            {
+                MessageBox.Show("Eroare de comunicare cu serverele centrale");
+                return;
+            }
             // The error shows only when neither id is a positive number, for example "" and "0". A
             // non-numeric id makes Int32.Parse throw.
             if ((pgroup[0].Length == 0 || Int32.Parse(pgroup[0]) <= 0) && (pgroup[2].Length == 0 || Int32.Parse(pgroup[2]) <= 0))
