@@ -263,9 +263,10 @@ namespace SELNODEX
                                     {
                                         limbv = line1.Split('\t');
                                         // In the menu file, column 3 holds the Romanian text and
-                                        // column index_limbaj+3 holds its translation. Each line
-                                        // needs at least index_limbaj+4 tab-separated fields, or
-                                        // the indexing throws.
+                                        // column index_limbaj+3 holds its translation. Lines with
+                                        // fewer than index_limbaj+4 tab-separated fields are
+                                        // skipped.
+                                        if (limbv.Length > index_limbaj + 3)
                                         ProcessControls(this, limbv[3], limbv[index_limbaj + 3]);
                                     }
                                     s1.Close();
@@ -313,6 +314,7 @@ namespace SELNODEX
                                 // Texts are mapped from the old language's column to the new
                                 // one's, so controls must currently show exactly the old texts for
                                 // a match to happen.
+                                if (limbv1.Length > Math.Max(oL, nL) + 3)
                                 ProcessControls(this, limbv1[oL + 3], limbv1[nL + 3]);
                             }
                             s1.Close();
