@@ -155,7 +155,8 @@ namespace SELNODEX
 									elements3=null;
 									while((line3 = sr3.ReadLine()) != null){
 										elements3 = line3.Split('\t');
-										ProcessControls(this, elements3[3],elements3[index_limbaj+3]);
+										if(elements3.Length>index_limbaj+3)
+											ProcessControls(this, elements3[3],elements3[index_limbaj+3]);
 									}
 									sr3.Close();
 								}
@@ -189,7 +190,8 @@ namespace SELNODEX
 							elements3=null;
 							while((line3 = sr3.ReadLine()) != null){
 								elements3 = line3.Split('\t');
-								ProcessControls(this, elements3[index1+3],elements3[index2+3]);
+								if(elements3.Length>Math.Max(index1,index2)+3)
+									ProcessControls(this, elements3[index1+3],elements3[index2+3]);
 							}
 							sr3.Close();
 						}
@@ -249,6 +251,8 @@ namespace SELNODEX
 			FileInfo rfile;
 			String[] subdirs;
 			bool modified;
+			if(!Directory.Exists(targetDirectory))
+				return;
 			FileInfo[] fi = di.GetFiles("*."+tip);
 			for(int i=0;i<fi.Length;i++)
 			{
