@@ -363,7 +363,8 @@ namespace SELNODEX
 										// designer set, and column index_limbaj+3 holds the
 										// translation. For example, with index_limbaj 2 the text
 										// in column 3 is replaced by the text in column 5.
-										this.ProcessControls(this, vstrr[3], vstrr[index_limbaj+3]);
+										if (vstrr.Length>index_limbaj+3)
+											this.ProcessControls(this, vstrr[3], vstrr[index_limbaj+3]);
 									}
 									fr.Close();
 								} // translatare limba specificata
@@ -410,7 +411,8 @@ namespace SELNODEX
 								vstrr=strr.Split(new char[]{'	'});
 								// Replacement matches on the text of the language now shown, so
 								// the shown language must be oldL or no control changes.
-								this.ProcessControls(this, vstrr[index_limbaj1+3], vstrr[index_limbaj2+3]);
+								if (vstrr.Length>Math.Max(index_limbaj1, index_limbaj2)+3)
+									this.ProcessControls(this, vstrr[index_limbaj1+3], vstrr[index_limbaj2+3]);
 							}
 							fr.Close();
 						} // translatare limba specificata
