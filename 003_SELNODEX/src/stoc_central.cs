@@ -354,10 +354,10 @@ namespace SELNODEX
 									{
 										parts2 = input2.Split('\t');
 										// Column 3 of meniu.txt holds the Romanian label and
-										// column index_limbaj + 3 the translated one; every line
-										// needs that many tab-separated columns or the index
-										// throws.
-										ProcessControls(this, parts2[3],parts2[index_limbaj + 3]);
+										// column index_limbaj + 3 the translated one; a line
+										// with fewer tab-separated columns is skipped.
+										if(parts2.Length > index_limbaj + 3)
+											ProcessControls(this, parts2[3],parts2[index_limbaj + 3]);
 									}
 									sr2.Close();
 								}
@@ -406,7 +406,8 @@ namespace SELNODEX
 							while ((input = sr.ReadLine()) != null)
 							{
 								parts = input.Split('\t');
-								ProcessControls(this, parts[oldLindex + 3],parts[newLindex + 3]);
+								if(parts.Length > Math.Max(oldLindex, newLindex) + 3)
+									ProcessControls(this, parts[oldLindex + 3],parts[newLindex + 3]);
 							}
 							sr.Close();
 						}
