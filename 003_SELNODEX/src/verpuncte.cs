@@ -306,7 +306,8 @@ namespace SELNODEX            /// verificare_puncte
 											// and the chosen language sits index_limbaj columns
 											// further on; with index 2, column 3 is replaced by
 											// column 5.
-											ProcessControls(this,array2[3],array2[this.index_limbaj + 3]);
+											if (array2.Length > this.index_limbaj + 3)
+												ProcessControls(this,array2[3],array2[this.index_limbaj + 3]);
 										}
 										streamReader3.Close();
 									}
@@ -361,7 +362,8 @@ namespace SELNODEX            /// verificare_puncte
 								{
 									'\t'
 								});
-								ProcessControls(this,array4[num + 3],array4[num2 + 3]);
+								if (array4.Length > Math.Max(num, num2) + 3)
+									ProcessControls(this,array4[num + 3],array4[num2 + 3]);
 							}
 							streamReader5.Close();
 						}
