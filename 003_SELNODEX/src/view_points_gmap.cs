@@ -220,7 +220,8 @@ namespace SELNODEX
                                     while ((linel = fs1.ReadLine()) != null)
                                     {
                                         paramsl = linel.Split('\t');
-                                        ProcessControls(this, paramsl[3], paramsl[index_limbaj + 3]);
+                                        if (paramsl.Length > index_limbaj + 3)
+                                            ProcessControls(this, paramsl[3], paramsl[index_limbaj + 3]);
                                     }
                                     fs1.Close();
                                 }
@@ -271,7 +272,8 @@ namespace SELNODEX
                             {
                                 params1 = line.Split('\t');
                                 // Control texts must currently be in oldL's column to be matched.
-                                ProcessControls(this, params1[ki + 3], params1[kn + 3]);
+                                if (params1.Length > Math.Max(ki, kn) + 3)
+                                    ProcessControls(this, params1[ki + 3], params1[kn + 3]);
                             }
 
                             fs.Close();
