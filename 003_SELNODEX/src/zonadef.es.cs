@@ -407,8 +407,9 @@ namespace SELNODEX
                               coloane11 = linie11.Split('\t');
                               // Column 3 of each meniu.txt line holds the Romanian label and
                               // column index_limbaj+3 the target language; a line with too few
-                              // tab-separated columns throws here.
-                              ProcessControls(this, coloane11[3], coloane11[index_limbaj+3]);
+                              // tab-separated columns is skipped.
+                              if (coloane11.Length > index_limbaj + 3)
+                                 ProcessControls(this, coloane11[3], coloane11[index_limbaj+3]);
                            }
                            sr11.Close();
                         }
@@ -453,7 +454,8 @@ namespace SELNODEX
                         // Translates from the old language column to the new one, both offset by 3
                         // as in the startup path; this relies on labels having the exact text of
                         // the old language.
-                        ProcessControls(this, coloane11[index_old+3], coloane11[index_new+3]);
+                        if (coloane11.Length > Math.Max(index_old, index_new) + 3)
+                           ProcessControls(this, coloane11[index_old+3], coloane11[index_new+3]);
                      }
                      sr11.Close();
                   }
