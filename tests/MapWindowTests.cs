@@ -155,6 +155,9 @@ public class MapWindowTests : IDisposable
         Ui.Click(m, "xpButton6");
         Assert.StartsWith("evenimente;dela=" + T(DateTime.Today, "07_00_00") + "&", Flash(m).GetVariable("_root.temp2"));
         Assert.Contains("&tip_cerere=6&tips=1000&rand_dom=", Flash(m).GetVariable("_root.temp2"));
+        Raise(m, "cereruta", Q(T(DateTime.Today, "00_00_00"), T(DateTime.Today, "18_00_00")));
+        Assert.Empty(Ui.Modals(() => Ui.Click(m, "xpButton6")));
+        Assert.StartsWith("evenimente;dela=" + T(DateTime.Today, "00_00_00") + "&", Flash(m).GetVariable("_root.temp2"));
         Raise(m, "cereruta", Q(T(D, "07_00_00"), T(D, "18_00_00")).Replace("panala=" + Z, "panala=" + D.AddDays(1).ToString("yyyy-MM-dd")));
         Ui.Click(m, "xpButton3");
         Ui.Get<ListView>(m, "lst_tip").Items[2].Checked = true;
