@@ -141,6 +141,12 @@ public class MapWindowTests : IDisposable
         Assert.Equal("B-01-ABC", e.Element("Nume").Value);
         Assert.True(File.Exists(Dir + "pozitii_io.tmp"));
         Assert.Equal("gata", Flash(m).GetVariable("_root.evente"));
+
+        // a saved day with positions but no event file shows no events
+        W("date/2024/5/13/b01abc.txt", File.ReadAllText(Dir + "b01abc.txt"));
+        Raise(m, "cereruta", Q(T(D.AddDays(-1), "07_00_00"), T(D.AddDays(-1), "18_00_00")));
+        Ui.Modals(() => Ui.Click(m, "xpButton6"));
+        Assert.Empty(XDocument.Load("temp/events.xml").Descendants("Events").Elements());
     }
 
     [Fact]
