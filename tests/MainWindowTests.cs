@@ -199,6 +199,17 @@ public class MainWindowTests : IDisposable
         });
         Assert.Equal(new[] { "B-01-ABC,FF0000", "B-02-XYZ,0000FF", "CJ-03-DEF,", "123456" }, rows);
         Assert.Contains("CJ-03-DEF\t123456", File.ReadAllText(Path.Combine(data, "culori.txt")));
+        // a user with a single car gets its colour too
+        SELNODEX.Form1 g = null;
+        Ui.Modals(() => g = new SELNODEX.Form1(Ui.Get<string>(f, "server"), "2024-05-13;2024-05-13;sofer;sofer"));
+        Ui.Get<System.Timers.Timer>(g, "RefreshTimerD").Stop();
+        Ui.Modals(() => Ui.Get<ToolStripMenuItem>(g, "culoriTrackingToolStripMenuItem").PerformClick(), m =>
+        {
+            if (m is SELNODEX.coltrack) rows = Ui.Get<ListView>(m, "lst_car").Items.Cast<ListViewItem>().Select(i => i.Text + "," + i.SubItems[1].Text).ToArray();
+            return false;
+        });
+        g.Dispose();
+        Assert.Equal(new[] { "CJ-03-DEF,123456" }, rows);
     }
 
     [Fact]
