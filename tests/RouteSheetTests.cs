@@ -54,6 +54,8 @@ public class RouteSheetTests : IDisposable
         Open("sabloane/S1.txt", "P1\tBucharest\tStr 1\t09:00:00\t17:00:00\tNealocat\tNealocat\t-\t-\t-\t\t1\t2\t3\t4\n",
              "geofencing/Bucharest/Z1.tif", "", "geofencing/Bucharest/Z1.mas", "B-02-XYZ\tFP\nkeep\n");
         Assert.Contains("Nu ati ales nici un sablon", M("genereaza")[0]);
+        K("xpButton9");
+        K("xpButton10");
         C<ComboBox>("cbxSablon2").Text = "S1";
         C<DateTimePicker>("dtpData").Value = Day(14);
         K("genereaza");
