@@ -172,6 +172,12 @@ public class RouteSheetTests : IDisposable
         C<ListBox>("lb_sinteza_g").Items.Clear();
         K("view_sinteza_g");
         Assert.Single(C<ListBox>("lb_sinteza_g").Items);
+        // two windows excluded on one day: the day keeps what lies outside both
+        C<ListBox>("lb_ore_g").Items.Clear();
+        C<CheckBox>("chb_io_g").Checked = false;
+        foreach (int[] w in new[] { new[] { 8, 10 }, new[] { 14, 16 } }) { Pick("dtp_dela_g", DateTime.Today.AddHours(w[0])); Pick("dtp_panala_g", DateTime.Today.AddHours(w[1])); K("add_ore_g"); }
+        K("add_zile_g");
+        Assert.Equal(new[] { "00:00:00\t08:00:00\t1", "10:00:00\t14:00:00\t1", "16:00:00\t23:59:59\t1" }, C<ListBox>("lb_ore_g").Items.Cast<string>());
     }
 
     const string Conflicts = "2024-05-14\tB-01-ABC\tPop Ion\t09:00:00\t1~M~I7=Marfa - DA\tPunctul P1 a fost vizitat la alta ora\n" +
