@@ -326,6 +326,9 @@ public class RouteSheetTests : IDisposable
         Assert.Equal(new[] { "P1|Romania|A|1|B-01-ABC: 14([09:00:00...09:10:00]Pop)", "P2|Romania|B|1|B-01-ABC: 14([10:00:00...10:10:00]Pop)", "P3|Romania|C|NEVIZITAT|-" }, l.Items.Cast<ListViewItem>().Select(Row));
         K("xpButton44");
         Assert.Matches("<td>P2</td><td>Pop{[^<]*}</td><td>12,5 Km</td><td>12,5 Km</td>", File.ReadAllText("temp/raportare.html"));
+        File.AppendAllText(day + "raport_stationari.txt", "14\tB-01-ABC\tPop\t11:00:00\t11:10:00\t" + ll(5000) + "\t600\n");
+        K("xpButton44");
+        Assert.DoesNotContain("(P3)", File.ReadAllText("temp/raportare.html"));
         C<ListView>("senzori").Items[3].Checked = true;
         K("xpButton46");
         Assert.Contains("<td>09:02:00 - deschis<br>09:05:00 - inchis<br>Inchis: 00:07:00<br>Deschis: 00:03:00</td>", File.ReadAllText("temp/raportare.html"));
