@@ -138,6 +138,13 @@ public class FuelTests : IDisposable
             Assert.Equal("800|", r.Items[1].SubItems[5].Text + "|" + r.Items[1].SubItems[6].Text);
             Assert.Contains("Unitate de masura: rpm", OpenDialog.Msg(o, "xpButton3"));
             Assert.Contains("100 grame aer", OpenDialog.Msg(o, "xpButton4"));
+            // a code missing from the code table gets its own column, filled with its values
+            Directory.CreateDirectory("date/2024/5/15");
+            File.WriteAllText("date/2024/5/15/b01abc.txt", "1\t08:00:00\t44261000\t26061000\t10\t0~~x=0C=2000Ix=7F=55\n");
+            Ui.Get<DateTimePicker>(o, "pozstatto").Value = new DateTime(2024, 5, 15, 23, 0, 0);
+            Ui.Get<DateTimePicker>(o, "pozstatfrom").Value = new DateTime(2024, 5, 15);
+            Ui.Click(o, "xpButton1");
+            Assert.Equal("7F|55", r.Columns[6].Text + "|" + r.Items[0].SubItems[6].Text);
         });
     }
 
