@@ -183,7 +183,11 @@ public class FuelTests : IDisposable
             Ui.Get<ListView>(c, "carlist").Items.Cast<ListViewItem>().First(x => x.Text == "B-01-ABC").Checked = true;
             Ui.Click(c, "xpButton29");
             OpenDialog.Shell(c, "xpButton13");
+            // a top acceleration of 0.5 m/s2 (3 sixths) falls in the last bar of the acceleration chart
+            File.WriteAllText("date/2024/5/14/b01abc.txt", "1\t08:00:00\t44261000\t26061000\t0\t0~~\n2\t08:00:10\t44261000\t26061000\t5\t0~~\n3\t08:00:20\t44261000\t26061000\t5\t0~~\n");
+            OpenDialog.Shell(c, "xpButton18");
         });
+        Assert.Contains("['[0.5<>0.83)', 10, ", Temp("regacc2.html"));
         Assert.Contains("<td><font color='red'>2024-05-14 07:00:00</font></td><td><font color='red'>40</font></td><td><font color='red'>Plin</font></td><td><font color='red'>55</font></td>", Temp("CONSAL.html"));
         Assert.Contains("Total alimentari: 40 litri", Temp("CONSAL.html"));
         Assert.Contains("[new Date(2024, 4, 14, 8, 0, 10),36,1]", Temp("grafva1.html"));
