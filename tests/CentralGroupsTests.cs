@@ -93,6 +93,12 @@ public class CentralGroupsTests : IDisposable
             C<DateTimePicker>(g, "points_to").Value = Day(14, 23);
             Assert.Empty(M(g, "points_get"));
             Assert.Equal(new[] { "P1|Romania|A|1|B-01-ABC: 14([09:00:00...09:10:00]Pop)", "P2|Romania|B|NEVIZITAT|-" }, L(g, "points_list").Items.Cast<ListViewItem>().Select(Row));
+            // RProx: the car passes P1 (radius 200) at 8" then at 12" of latitude, never inside; the time shown is that of the nearest pass.
+            double[] p1 = ll(100).Split('\t').Select(double.Parse).ToArray();
+            Func<double, string> s = v => (Math.Floor(v / 3600) * 1000000 + (v % 3600) / 60 * 10000).ToString("R");
+            File.WriteAllText(Directory.CreateDirectory("date/2024/5/14").FullName + "/b01abc.txt", "1\t09:00:00\t" + s(p1[0] + 8) + "\t" + s(p1[1]) + "\n2\t10:00:00\t" + s(p1[0] + 12) + "\t" + s(p1[1]) + "\n");
+            Assert.Empty(M(g, "points_print"));
+            Assert.Equal("P1|Romania|A|B-01-ABC|247m(200)/2024-05-14 09:00:00", Row(L(g, "points_list").Items.Cast<ListViewItem>().First(i => i.Text == "P1")));
             return null;
         });
     }
