@@ -140,6 +140,13 @@ public class CentralGroupsTests : IDisposable
             Type(C<ComboBox>(p, "def_cbx_progs"), "P1");
             K(p, "xpButton57");
             Assert.Equal(new[] { "B", "A" }, dp.Items.Cast<ListViewItem>().Select(i => i.Text));
+            // A program kept only locally (both servers answer id 0) is deleted when confirmed.
+            File.WriteAllText("points/programe_centrale/P2.txt", Prog);
+            var dc = C<ComboBox>(p, "def_cbx_progs");
+            dc.Text = "P2";
+            dc.Items.Add("P2");
+            Assert.Contains("Programul a fost sters", Ui.Modals(() => K(p, "xpButton54"), f => { Button y = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes"); if (y != null) y.PerformClick(); return y != null; }).Last());
+            Assert.False(File.Exists("points/programe_centrale/P2.txt"));
             return null;
         });
     }
