@@ -90,6 +90,9 @@ public class PointsTests : IDisposable
     public void P1_PointEditedFromTheListThenDeletedByType()
     {
         Open();
+        // English menus, with a blank line at the end of the menu file.
+        File.WriteAllText("config/setari_curente.txt", "Limbaj:\tengleza\n");
+        File.AppendAllText("config/meniu.txt", "\n");
         ListView lv = L(g, "listView1");
         lv.Items[0].Selected = true;
         Assert.Single(In<Edit_puncte>(() => DoubleClick(lv), f =>
