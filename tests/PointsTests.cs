@@ -360,6 +360,8 @@ public class PointsTests : IDisposable
         string[] p = File.ReadAllLines("clienti.txt")[0].Split('\t');
         Assert.Equal("Romania", p[1]);
         Assert.Equal(new[] { 159948.0, 93960.0 }, ((double[])Ui.Call(g, "latlon_from_xy", double.Parse(p[3]), double.Parse(p[4]), "Romania")).Select(v => Math.Round(v)));
+        // The street page unreachable: the error is shown, not thrown.
+        Assert.Contains(In<adresa>(() => K(g, "xpButton7"), f => { server.Stop(); Pick(f, "localitati", "Bucuresti"); }), x => x.Contains("Server sau pagina indisponibila"));
     }
 
     [Fact]
