@@ -186,6 +186,21 @@ public class GeofenceTests : IDisposable
             Ui.Click(c, "save");
         });
         Assert.Equal("Dispecer Noapte\tA/Bucharest", File.ReadAllText(Path.Combine("geofencing", "geodisp.txt")).Trim());
+
+        // "A/Bucharest" is part of the name "AA/Bucharest" listed before it, and still gets its own row.
+        using (Bitmap b = new Bitmap(4, 4)) b.Save(Path.Combine("geofencing", "Bucharest", "AA.tif"), System.Drawing.Imaging.ImageFormat.Tiff);
+        Lv(g, "lst_ourcars").Items[0].Selected = true;
+        Dlg<GeoCar>(() => Ui.Click(g, "xpButton4"), c =>
+        {
+            Box(c, "cbx_harta").SelectedItem = "Bucharest";
+            Box(c, "cbx_geof").SelectedItem = "AA";
+            Ui.Click(c, "add");
+            Ui.Get<ListBox>(c, "lst_geof").SelectedIndex = 2;
+            Ui.Click(c, "xpButton4");
+            Ui.Click(c, "save");
+            rows = Lv(c, "gecar").Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text + ":" + i.SubItems[2].Text + ":" + i.SubItems[3].Text).ToArray();
+        });
+        Assert.Equal(new[] { "B/Bucharest:B-01-ABC::", "AA/Bucharest::B-01-ABC:", "A/Bucharest:B-02-XYZ::B-01-ABC" }, rows);
     }
 
     [Fact]
