@@ -133,11 +133,13 @@ public class FleetTests : IDisposable
 			Assert.Equal(50, Ui.Get<NumericUpDown>(z, "viteza").Value);
 			Assert.Equal("44.1,26.1\n44.2,26.2\n44.3,26.1\n44.1,26.1", Ui.Get<RichTextBox>(z, "coordonate").Text);
 			Ui.Get<TextBox>(z, "adresa").Text = "e@demo.example";
+			Ui.Get<RichTextBox>(z, "detalii").Text = "livrari & service";
 			Ui.Click(z, "xpButton1");
 			return false;
 		});
 		Assert.DoesNotContain(seen, s => s.Contains("coordonae"));
 		Assert.Equal("e@demo.example", server.Row("zona.txt", "B-02-XYZ")[6]);
+		Assert.Equal("livrari & service", server.Row("zona.txt", "B-02-XYZ")[2]);
 
 		Ui.Modals(() => Ui.Click(g, "xpButton5"), z => { if (z is zonadef) Ui.Click(z, "xpButton3"); return false; });
 		Assert.Null(server.Row("zona.txt", "B-02-XYZ"));
