@@ -243,6 +243,19 @@ public class ReportTests : IDisposable
         Assert.Contains("<b>Tabel accelerari/decelerari cumulate raportate la accelerarile/decelerarile cumulate ale masinii: B-01-ABC (procente)</b>", Temp("accel.html"));
         Assert.Contains("<th><font color='red'>B-01-ABC</font></th><th><font color='black'>B-02-XYZ</font></th>", Temp("accel.html"));
         Assert.Contains("<td><font color='red'>2</font></td><td><font color='black'>200%</font></td>", Temp("accel.html"));
+        // the other kinds of comparison: consumption on a day with no global report, and braking
+        Report("regimDeMersToolStripMenuItem", a =>
+        {
+            Ui.Get<DateTimePicker>(a, "from_compar").Value = Ui.Get<DateTimePicker>(a, "to_compar").Value = new DateTime(2024, 5, 14);
+            Check(a, "regim_cars", 1);
+            Ui.Get<ComboBox>(a, "etalon").SelectedItem = "B-01-ABC";
+            Ui.Get<ComboBox>(a, "tipcomparatie").SelectedItem = "Consum";
+            Ui.Click(a, "xpButton10");
+            Assert.Contains("<b>Tabel consumuri raportate la consumul masinii: B-01-ABC (procente)</b>", Temp("accel.html"));
+            Ui.Get<ComboBox>(a, "tipcomparatie").SelectedIndex = 2;
+            Ui.Click(a, "xpButton10");
+            Assert.Contains("<b>Tabel decelerari raportate la decelerarile masinii: B-01-ABC (procente)</b>", Temp("accel.html"));
+        });
     }
 
     [Fact]
