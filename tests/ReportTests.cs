@@ -182,6 +182,15 @@ public class ReportTests : IDisposable
             Ui.Click(a, "xpButton35");
         });
         Assert.Contains("m2mkm.php\tid=501&zi=2024-05-14&km=1234&consum=9.5", Received);
+        // a range that starts on a day with no global report
+        Report("sintezeToolStripMenuItem", a =>
+        {
+            Check(a, "masini_sinteze", 0);
+            Ui.Get<DateTimePicker>(a, "dela_sinteze").Value = new DateTime(2024, 5, 13);
+            Ui.Get<DateTimePicker>(a, "panala_sinteze").Value = new DateTime(2024, 5, 14);
+            Ui.Click(a, "xpButton34");
+            Assert.Equal(new[] { "2024-05-13|-", "2024-05-14|1234" }, Ui.Get<ListView>(a, "lista_sinteze").Items.Cast<ListViewItem>().Select(x => x.SubItems[1].Text + "|" + x.SubItems[5].Text));
+        });
     }
 
     [Fact]
