@@ -163,6 +163,18 @@ public class ReportTests : IDisposable
         });
         Assert.Contains("Motor</td><td>1h 0m 0s</td><td>1h 0m 0s</td><td>1</td><td>1</td>", Temp("TREI.html"));
         Assert.Contains("<tr><td>14</td><td>1h 5m 0s</td><td>4261</td><td>1</td>", Temp("lunar.html"));
+        // a night window, 09:00 to 08:00 of the next day
+        Report("digitaliToolStripMenuItem", a =>
+        {
+            Check(a, "points_car_s", 0);
+            Check(a, "zile_s", 1);
+            Ui.Get<DateTimePicker>(a, "from_s").Value = Ui.Get<DateTimePicker>(a, "to_s").Value = new DateTime(2024, 5, 14);
+            Ui.Get<DateTimePicker>(a, "h1_s").Value = DateTime.Today.AddHours(9);
+            Ui.Get<DateTimePicker>(a, "h2_s").Value = DateTime.Today.AddHours(8);
+            Ui.Click(a, "xpButton3");
+        });
+        Assert.Contains("<tr><td>2024-05-14 09:30:00</td><td>Motor</td><td>deschis</td>", Temp("TREI.html"));
+        Assert.Contains("<tr><td>Motor</td><td>30m 0s</td><td>14h 29m 59s</td><td>1</td><td>0</td></tr>", Temp("TREI.html"));
     }
 
     [Fact]
