@@ -218,8 +218,9 @@ namespace SELNODEX {
 									while ((str = reader3.ReadLine()) != null) {
 										strArray = str.Split(new char[] { '\t' });
 										// Each meniu.txt line needs at least index_limbaj + 4
-										// tab-separated fields, or indexing throws.
-										this.ProcessControls(this, strArray[3], strArray[this.index_limbaj + 3]);
+										// tab-separated fields, or it is skipped.
+										if (strArray.Length>this.index_limbaj+3)
+											this.ProcessControls(this, strArray[3], strArray[this.index_limbaj + 3]);
 									}
 									reader3.Close();
 								}
@@ -253,7 +254,8 @@ namespace SELNODEX {
 						strArray = str.Split(new char[] { '\t' });
 						// Labels are switched from the old language's column to the new one's, so
 						// the current texts must match the oldL column exactly.
-						this.ProcessControls(this, strArray[index + 3], strArray[num2 + 3]);
+						if (strArray.Length>System.Math.Max(index,num2)+3)
+							this.ProcessControls(this, strArray[index + 3], strArray[num2 + 3]);
 					}
 					reader4.Close();
 				}
