@@ -837,7 +837,8 @@ namespace SELNODEX
 									{ 
 										parts1 = line1.Split(new Char[] { '\t' }); 
 										
-										this.ProcessControls(this, parts1[3], parts1[index_limbaj + 3]); 
+										if (parts1.Length>index_limbaj+3)
+											this.ProcessControls(this, parts1[3], parts1[index_limbaj + 3]); 
 									} 
 									sr1.Close(); 
 								} 
@@ -884,7 +885,8 @@ namespace SELNODEX
 							{ 
 								parts2 = line2.Split(new Char[] { '\t' }); 
 								
-								this.ProcessControls(this, parts2[oldL_index+3], parts2[newL_index+3]); 
+								if (parts2.Length>Math.Max(oldL_index,newL_index)+3)
+									this.ProcessControls(this, parts2[oldL_index+3], parts2[newL_index+3]); 
 							} 
 							sr2.Close(); 
 						} 
