@@ -693,7 +693,8 @@ namespace SELNODEX
                                     while ((liniemeniu = srm.ReadLine()) != null)
                                     {
                                         linie_meniu = liniemeniu.Split('\t');
-                                        ProcessControls(this, linie_meniu[3], linie_meniu[index_limbaj + 3]);
+                                        if (linie_meniu.Length>index_limbaj+3)
+                                            ProcessControls(this, linie_meniu[3], linie_meniu[index_limbaj + 3]);
 
                                     }
                                     srm.Close();
@@ -737,7 +738,8 @@ namespace SELNODEX
                             while ((liniemeniu = srm.ReadLine()) != null)
                             {
                                 linie_meniu = liniemeniu.Split('\t');
-                                ProcessControls(this, linie_meniu[linia_curenta + 3], linie_meniu[linia_noua + 3]);
+                                if (linie_meniu.Length>Math.Max(linia_curenta,linia_noua)+3)
+                                    ProcessControls(this, linie_meniu[linia_curenta + 3], linie_meniu[linia_noua + 3]);
 
                             }
                             srm.Close();
