@@ -199,7 +199,8 @@ namespace SELNODEX
 									{
 										vline3=line3.Split('\t');
 
-										ProcessControls(this, vline3[3], vline3[index_limbaj+3]);
+										if (vline3.Length>index_limbaj+3)
+											ProcessControls(this, vline3[3], vline3[index_limbaj+3]);
 									}
 
 									file3.Close();
@@ -248,7 +249,8 @@ namespace SELNODEX
 							{
 								vline3=line3.Split('\t');
 
-								ProcessControls(this, vline3[old_index+3], vline3[new_index+3]);
+								if (vline3.Length>Math.Max(old_index,new_index)+3)
+									ProcessControls(this, vline3[old_index+3], vline3[new_index+3]);
 							}
 
 							file3.Close();
