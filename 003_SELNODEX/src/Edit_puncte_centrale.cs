@@ -1111,7 +1111,8 @@ namespace SELNODEX
 										while ((sirt2=sr3.ReadLine())!=null)
 										{
 											sirs2=sirt2.Split('\t');
-											this.ProcessControls(this,sirs2[3],sirs2[3+index_limbaj]);
+											if (sirs2.Length>index_limbaj+3)
+												this.ProcessControls(this,sirs2[3],sirs2[3+index_limbaj]);
 										}
 										sr3.Close();
 									}
@@ -1154,7 +1155,8 @@ namespace SELNODEX
 							while ((sirt3=sr3.ReadLine())!=null)
 							{
 								sirs3=sirt3.Split('\t');
-								this.ProcessControls(this,sirs3[old_limba+3],sirs3[new_limba+3]);
+								if (sirs3.Length>Math.Max(old_limba,new_limba)+3)
+									this.ProcessControls(this,sirs3[old_limba+3],sirs3[new_limba+3]);
 							}
 							sr3.Close();
 						}
@@ -1716,7 +1718,9 @@ namespace SELNODEX
 				}
 				catch (Exception ppo)
 				{
-					string err0=ppo.ToString().Remove(ppo.ToString().LastIndexOf(" in ")+4,ppo.ToString().LastIndexOf("\\")-ppo.ToString().LastIndexOf(" in ")-3);
+					string err0=ppo.ToString();
+					if(err0.LastIndexOf(" in ")>=0 && err0.LastIndexOf("\\")>=err0.LastIndexOf(" in ")+4)
+						err0=err0.Remove(err0.LastIndexOf(" in ")+4,err0.LastIndexOf("\\")-err0.LastIndexOf(" in ")-3);
 					MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n"+err0);
 					return;
 				}
