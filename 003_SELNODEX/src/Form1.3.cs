@@ -178,7 +178,8 @@ namespace SELNODEX
                                         // In meniu.txt column 3 holds the built-in text and
                                         // language k sits at column k+3, so each line must have at
                                         // least index_limbaj+4 fields.
-                                        ProcessControls(this, elems[3], elems[index_limbaj + 3]);
+                                        if (elems.Length>index_limbaj+3)
+                                            ProcessControls(this, elems[3], elems[index_limbaj + 3]);
                                     }
                                     r.Close();
                                 }
@@ -224,7 +225,8 @@ namespace SELNODEX
                             {
                                 elems = ls.Split('\t');
 
-                                ProcessControls(this, elems[oldI + 3], elems[newI + 3]);
+                                if (elems.Length>Math.Max(oldI,newI)+3)
+                                    ProcessControls(this, elems[oldI + 3], elems[newI + 3]);
                             }
                             r.Close();
                         }
