@@ -51,7 +51,8 @@ namespace SELNODEX
 			while ((s = r.ReadLine()) != null)
 			{
 				string[] elems = s.Split('\t');
-				ProcessControls(this, elems[3], elems[newI + 3]);
+				if (elems.Length>newI+3)
+					ProcessControls(this, elems[3], elems[newI + 3]);
 			}
 			r.Close();
 		}
