@@ -317,8 +317,9 @@ namespace SELNODEX
                                         linie_baza_1 = linie_den.Split('\t');
                                         // In meniu.txt, column 3 holds the base text and column
                                         // index+3 holds its translation. A line with too few
-                                        // columns throws IndexOutOfRangeException.
-                                        ProcessControls(this, linie_baza_1[3], linie_baza_1[this.index_limbaj + 3]);
+                                        // columns is skipped.
+                                        if (linie_baza_1.Length>this.index_limbaj+3)
+                                            ProcessControls(this, linie_baza_1[3], linie_baza_1[this.index_limbaj + 3]);
                                     }
                                     strmm.Close();
                                 }
@@ -366,7 +367,8 @@ namespace SELNODEX
                                 linie_baza_1 = linie_den.Split('\t');
                                 // Each label showing the oldL text is replaced with the newL text
                                 // on the same line.
-                                ProcessControls(this, linie_baza_1[index1 + 3], linie_baza_1[index2 + 3]);
+                                if (linie_baza_1.Length>Math.Max(index1,index2)+3)
+                                    ProcessControls(this, linie_baza_1[index1 + 3], linie_baza_1[index2 + 3]);
                             }
                             strmm.Close();
                         }
