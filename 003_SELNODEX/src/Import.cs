@@ -741,7 +741,8 @@ private Joaqs.UI.XpButton xpButton9;
 										s2v = s2.Split('\t');
 										// Column 3 of meniu.txt holds the text the controls start
 										// with, and column index_limbaj + 3 holds its translation.
-										this.ProcessControls(this, s2v[3], s2v[index_limbaj + 3]);
+										if (s2v.Length>index_limbaj+3)
+											this.ProcessControls(this, s2v[3], s2v[index_limbaj + 3]);
 									}
 									sr2.Close();
 								}
@@ -787,7 +788,8 @@ private Joaqs.UI.XpButton xpButton9;
 							while((s2 = sr2.ReadLine()) != null)
 							{
 								s2v = s2.Split('\t');
-								this.ProcessControls(this, s2v[3+index_oldL], s2v[3+index_newL]);
+								if (s2v.Length>Math.Max(index_oldL,index_newL)+3)
+									this.ProcessControls(this, s2v[3+index_oldL], s2v[3+index_newL]);
 							}
 							sr2.Close();
 						}
