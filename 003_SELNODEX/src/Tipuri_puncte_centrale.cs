@@ -312,7 +312,8 @@ namespace SELNODEX
                       while ((input2 = sr2.ReadLine()) != null) 
                       {
                         words2 = input2.Split('\t');
-                        ProcessControls(this, words2[3], words2[index_limbaj+3]);
+                        if (words2.Length>index_limbaj+3)
+                            ProcessControls(this, words2[3], words2[index_limbaj+3]);
                       }
                       sr2.Close();
                     }
@@ -361,7 +362,8 @@ namespace SELNODEX
                     // Translates from the old language's column to the new one's, so text already
                     // shown in the old language is found again. Example: old 1 and new 2 map
                     // column 4 to column 5.
-                    ProcessControls(this, words3[index_limba_curenta+3], words3[index_limba_noua+3]);
+                    if (words3.Length>Math.Max(index_limba_curenta,index_limba_noua)+3)
+                        ProcessControls(this, words3[index_limba_curenta+3], words3[index_limba_noua+3]);
                   }
                   sr3.Close();
                 }
