@@ -338,8 +338,9 @@ namespace SELNODEX
                                         // meniu.txt columns from index 3 onward hold one text per
                                         // language. With index_limbaj 2, column 3 is replaced by
                                         // column 5. A line with too few tab-separated fields
-                                        // throws IndexOutOfRangeException.
-                                        ProcessControls(this, w3[3], w3[index_limbaj + 3]);
+                                        // is skipped.
+                                        if (w3.Length>index_limbaj+3)
+                                            ProcessControls(this, w3[3], w3[index_limbaj + 3]);
                                     }
                                     SR3.Close();
                                 }
@@ -385,7 +386,8 @@ namespace SELNODEX
                                 w3 = q3.Split('\t');
                                 // The controls must currently show the oldL texts, because a
                                 // translation only happens when the text matches exactly.
-                                ProcessControls(this, w3[index_oldL + 3], w3[index_newL + 3]);
+                                if (w3.Length>Math.Max(index_oldL,index_newL)+3)
+                                    ProcessControls(this, w3[index_oldL + 3], w3[index_newL + 3]);
                             }
                             SR3.Close();
                         }
