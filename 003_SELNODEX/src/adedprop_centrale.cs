@@ -314,8 +314,9 @@ namespace SELNODEX
 										linieS=linie_curentaS.Split('\t');
 										// meniu.txt columns are offset by 3: for language index n,
 										// the text is in column n+3. A line with too few columns
-										// throws.
-										ProcessControls(this, linieS[3], linieS[index_limbaj+3]);
+										// is skipped.
+										if (linieS.Length>index_limbaj+3)
+											ProcessControls(this, linieS[3], linieS[index_limbaj+3]);
 									}
 									masinaS.Close();
 								}
@@ -363,7 +364,8 @@ namespace SELNODEX
 							while ((linie_curenta2=masinaS2.ReadLine())!=null) 
 							{
 								linie2=linie_curenta2.Split('\t');
-								ProcessControls(this, linie2[index_limbaj1+3], linie2[index_limbaj2+3]);
+								if (linie2.Length>Math.Max(index_limbaj1,index_limbaj2)+3)
+									ProcessControls(this, linie2[index_limbaj1+3], linie2[index_limbaj2+3]);
 							}
 							masinaS2.Close();
 						}
