@@ -507,8 +507,9 @@ namespace SELNODEX {
 										o=line2.Split('\t');
 										// Each line of meniu.txt holds the Romanian text in column
 										// 3 and the text for language n in column n+3. A line with
-										// too few columns throws here.
-										ProcessControls(this,o[3],o[index_limbaj+3]);
+										// too few columns is skipped here.
+										if (o.Length>index_limbaj+3)
+											ProcessControls(this,o[3],o[index_limbaj+3]);
 									}
 									SR2.Close();
 								}
@@ -543,7 +544,8 @@ namespace SELNODEX {
 							string[] o=null;
 							while((line1=SR1.ReadLine())!=null) {
 								o=line1.Split('\t');
-								ProcessControls(this,o[old_l+3],o[new_l+3]);
+								if (o.Length>Math.Max(old_l,new_l)+3)
+									ProcessControls(this,o[old_l+3],o[new_l+3]);
 							}
 							SR1.Close();
 						}
