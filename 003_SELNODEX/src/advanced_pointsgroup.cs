@@ -512,7 +512,8 @@ namespace SELNODEX
 										// index+3 holds the translation. With index 2, column 5
 										// replaces column 3. Every line must have enough columns
 										// for that index.
-										ProcessControls(this,strcfg_[3],strcfg_[index_limbaj+3]);
+										if (strcfg_.Length>index_limbaj+3)
+											ProcessControls(this,strcfg_[3],strcfg_[index_limbaj+3]);
 									}
 									file_M.Close();
 								}
@@ -555,7 +556,8 @@ namespace SELNODEX
 							while((txt_M=file_M.ReadLine()) != null)
 							{
 								strcfg_ =txt_M.Split(new Char [] {'\t'});
-								ProcessControls(this,strcfg_[old_index_limbaj+3],strcfg_[new_index_limbaj+3]);
+								if (strcfg_.Length>Math.Max(old_index_limbaj,new_index_limbaj)+3)
+									ProcessControls(this,strcfg_[old_index_limbaj+3],strcfg_[new_index_limbaj+3]);
 							}
 							file_M.Close();
 						}
