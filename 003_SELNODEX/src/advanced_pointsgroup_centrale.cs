@@ -657,7 +657,8 @@ public class advanced_pointsgroup_centrale : System.Windows.Forms.Form
                                     Linesokx = Lineok.Split('\t');
                                     // In meniu.txt, column 3 holds the Romanian caption and column
                                     // index + 3 holds the caption for language index.
-                                    ProcessControls(this, Linesokx[3], Linesokx[index_limbaj + 3]);
+                                    if (Linesokx.Length>index_limbaj+3)
+                                        ProcessControls(this, Linesokx[3], Linesokx[index_limbaj + 3]);
                                 }
                                 oSRok.Close();
                             }
@@ -703,7 +704,8 @@ public class advanced_pointsgroup_centrale : System.Windows.Forms.Form
                         while ((Lineok = oSRok.ReadLine()) != null)
                         {
                             Linesokx = Lineok.Split('\t');
-                            ProcessControls(this, Linesokx[oldind + 3], Linesokx[newind + 3]);
+                            if (Linesokx.Length>Math.Max(oldind,newind)+3)
+                                ProcessControls(this, Linesokx[oldind + 3], Linesokx[newind + 3]);
                         }
                         oSRok.Close();
                     }
