@@ -144,9 +144,9 @@ namespace SELNODEX
                                         texte = linie.Split('\t');
                                         // Column 3 holds the Romanian text and the language with
                                         // index n sits in column n + 3; e.g. index 2 reads column
-                                        // 5. A line with too few columns throws
-                                        // IndexOutOfRangeException.
-                                        ProcessControls(this, texte[3], texte[index_limbaj + 3]);
+                                        // 5. A line with too few columns is skipped.
+                                        if (texte.Length>index_limbaj+3)
+                                            ProcessControls(this, texte[3], texte[index_limbaj + 3]);
                                     }
                                     R2.Close();
                                 }
@@ -192,7 +192,8 @@ namespace SELNODEX
                             while ((linie = R.ReadLine()) != null)
                             {
                                 texte = linie.Split('\t');
-                                ProcessControls(this, texte[poz_old + 3], texte[poz_new + 3]);
+                                if (texte.Length>Math.Max(poz_old,poz_new)+3)
+                                    ProcessControls(this, texte[poz_old + 3], texte[poz_new + 3]);
                             }
                             R.Close();
                         }
