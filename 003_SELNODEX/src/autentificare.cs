@@ -276,7 +276,8 @@ namespace SELNODEX
 									while ((s1=bie1.ReadLine())!=null)
 									{
 										vect1=s1.Split('\t');
-										ProcessControls(this,vect1[3],vect1[index_limbaj+3]);
+										if (vect1.Length>index_limbaj+3)
+											ProcessControls(this,vect1[3],vect1[index_limbaj+3]);
 									}
 									bie1.Close();
 								}							
@@ -321,7 +322,8 @@ namespace SELNODEX
 							while ((s1=bie2.ReadLine())!=null)
 							{
 								vect1=s1.Split('\t');
-								ProcessControls(this,vect1[vechi+3],vect1[nou+3]);
+								if (vect1.Length>Math.Max(vechi,nou)+3)
+									ProcessControls(this,vect1[vechi+3],vect1[nou+3]);
 							}
 							bie2.Close();
 						}
