@@ -286,8 +286,9 @@ namespace SELNODEX
 									{
 										sset=line1.Split('\t');
 										// Each meniu.txt line must have at least index_limbaj+4
-										// tab-separated fields, or the indexing throws.
-										ProcessControls(this, sset[3],sset[index_limbaj+3]);
+										// tab-separated fields, or it is skipped.
+										if (sset.Length>index_limbaj+3)
+											ProcessControls(this, sset[3],sset[index_limbaj+3]);
 									}
 									dr1.Close();
 								}
@@ -336,7 +337,8 @@ namespace SELNODEX
 							while ((line1=dr1.ReadLine())!=null)
 							{
 								sset=line1.Split('\t');
-								ProcessControls(this, sset[oldindex+3],sset[newindex+3]);
+								if (sset.Length>Math.Max(oldindex,newindex)+3)
+									ProcessControls(this, sset[oldindex+3],sset[newindex+3]);
 							}
 							dr1.Close();
 						}
