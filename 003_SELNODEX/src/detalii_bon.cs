@@ -119,8 +119,9 @@ namespace SELNODEX
 										// Each meniu.txt line needs at least index_limbaj + 4
 										// tab-separated columns: column 3 holds the text the
 										// designer set, and column index_limbaj + 3 holds its
-										// translation. A shorter line throws here.
-										ProcessControls(this, linie[3], linie[index_limbaj+3]);
+										// translation. A shorter line is skipped here.
+										if (linie.Length>index_limbaj+3)
+											ProcessControls(this, linie[3], linie[index_limbaj+3]);
 									}
 									fis.Close();		
 								}
@@ -172,7 +173,8 @@ namespace SELNODEX
 								// This swaps the texts from the old language's column to the new
 								// one's. It only matches controls that currently show exactly the
 								// old language's text.
-								ProcessControls(this, linie2[oldIndex+3], linie2[newIndex+3]);
+								if (linie2.Length>Math.Max(oldIndex,newIndex)+3)
+									ProcessControls(this, linie2[oldIndex+3], linie2[newIndex+3]);
 							}
 							fis2.Close();		
 						}
