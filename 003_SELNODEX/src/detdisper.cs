@@ -257,7 +257,8 @@ namespace SELNODEX
 									while ((sr3 = sr2.ReadLine()) != null)
 									{
 										sr31 = sr3.Split('\t');
-										ProcessControls(this, sr31[3], sr31[index_limbaj + 3]);
+										if (sr31.Length>index_limbaj+3)
+											ProcessControls(this, sr31[3], sr31[index_limbaj + 3]);
 									}
 									sr2.Close();
 								}
@@ -298,7 +299,8 @@ namespace SELNODEX
 							while ((sr32 = sr21.ReadLine()) != null)
 							{
 								sr311 = sr32.Split('\t');
-								ProcessControls(this, sr311[oldl + 3], sr311[newl + 3]);
+								if (sr311.Length>Math.Max(oldl,newl)+3)
+									ProcessControls(this, sr311[oldl + 3], sr311[newl + 3]);
 							}
 							sr21.Close();
 						}
