@@ -203,7 +203,8 @@ namespace SELNODEX
                                     string[] vec_ = null;
                                     while ((line_b = browse_.ReadLine()) != null) {
                                         vec_ = line_b.Split("\t".ToCharArray());
-                                        ProcessControls(this, vec_[3], vec_[index_limbaj + 3]);
+                                        if (vec_.Length>index_limbaj+3)
+                                            ProcessControls(this, vec_[3], vec_[index_limbaj + 3]);
                                     }
                                     browse_.Close();
                                 }
@@ -239,7 +240,8 @@ namespace SELNODEX
                             string[] vec_2 = null;
                             while ((line_b_2 = browse_2.ReadLine()) != null) {
                                 vec_2 = line_b_2.Split("\t".ToCharArray());
-                                ProcessControls(this, vec_2[oldinde + 3], vec_2[newinde + 3]);
+                                if (vec_2.Length>Math.Max(oldinde,newinde)+3)
+                                    ProcessControls(this, vec_2[oldinde + 3], vec_2[newinde + 3]);
                             }
                             browse_2.Close();
                         }
