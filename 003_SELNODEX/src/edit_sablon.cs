@@ -284,7 +284,8 @@ namespace SELNODEX
                                     while((something2 = linie2.ReadLine()) != null)
                                     {
                                         command2 = something2.Split(new char[] {'\t'});
-                                        ProcessControls(this, command2[3], command2[index_limbaj+3]);
+                                        if (command2.Length>index_limbaj+3)
+                                            ProcessControls(this, command2[3], command2[index_limbaj+3]);
                                     }
                                     linie2.Close();
                                 }
@@ -327,7 +328,8 @@ namespace SELNODEX
                             while((something = linie.ReadLine()) != null)
                             {
                                 command = something.Split(new char[] {'\t'});
-                                ProcessControls(this, command[vechi + 3], command[nou + 3]);
+                                if (command.Length>Math.Max(vechi,nou)+3)
+                                    ProcessControls(this, command[vechi + 3], command[nou + 3]);
                             }
                             linie.Close();
                         }
