@@ -1070,7 +1070,8 @@ namespace SELNODEX
 									while((s= sr.ReadLine())!=null)
 									{
 										sp = s.Split('\t');
-										ProcessControls(this,sp[3],sp[index_limbaj+3]);
+										if (sp.Length>index_limbaj+3)
+											ProcessControls(this,sp[3],sp[index_limbaj+3]);
 									}
 									sr.Close();
 								}
@@ -1113,7 +1114,8 @@ namespace SELNODEX
 							while((s1= sr1.ReadLine())!=null)
 							{
 								sp1 = s1.Split('\t');
-								ProcessControls(this,sp1[index_old+3], sp1[index_new+3]);
+								if (sp1.Length>Math.Max(index_old,index_new)+3)
+									ProcessControls(this,sp1[index_old+3], sp1[index_new+3]);
 							}
 							sr1.Close();
 						}
@@ -2257,7 +2259,7 @@ namespace SELNODEX
 			{
 				string[] geofs=lst_ourcars.Items[i].SubItems[1].Text.Split(';');
 				for(int j =0;j<geofs.Length;j++)
-					if(all_geofs.IndexOf(geofs[j])<0)
+					if(geofs[j].Length>0 && Array.IndexOf(all_geofs.Split('\t'),geofs[j])<0)
 				{
 					all_geofs = all_geofs+((all_geofs.Length>0)?"\t":"")+geofs[j];
 				}
@@ -2278,7 +2280,7 @@ namespace SELNODEX
 							string[] geofs = lst_ourcars.Items[j].SubItems[1].Text.Split(';');
 							for(int k=0;k<geofs.Length;k++)
 							{
-								if(geofs[k]==geofs_name[i])
+								if(geofs[k]==geofs_name[i] && k+1<x.gecar.Items[x.gecar.Items.Count-1].SubItems.Count)
 								{
 									x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text=x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text +((x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text.Length>0)?";":"")+lst_ourcars.Items[j].SubItems[0].Text;
 									break;
@@ -2314,7 +2316,7 @@ namespace SELNODEX
 			{
 				string[] geofs=lst_ourcars.Items[i].SubItems[1].Text.Split(';');
 				for(int j =0;j<geofs.Length;j++)
-					if(all_geofs.IndexOf(geofs[j])<0)
+					if(geofs[j].Length>0 && Array.IndexOf(all_geofs.Split('\t'),geofs[j])<0)
 				{
 					all_geofs = all_geofs+((all_geofs.Length>0)?"\t":"")+geofs[j];
 				}
@@ -2333,7 +2335,7 @@ namespace SELNODEX
 							string[] geofs = lst_ourcars.Items[j].SubItems[1].Text.Split(';');
 							for(int k=0;k<geofs.Length;k++)
 							{
-								if(geofs[k]==geofs_name[i])
+								if(geofs[k]==geofs_name[i] && k+1<x.gecar.Items[x.gecar.Items.Count-1].SubItems.Count)
 								{
 									x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text=x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text +((x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text.Length>0)?";":"")+lst_ourcars.Items[j].SubItems[0].Text;
 									break;
@@ -2405,7 +2407,7 @@ namespace SELNODEX
 			{
 				string[] geofs=lstdisp.Items[i].SubItems[3].Text.Split(';');
 				for(int j =0;j<geofs.Length;j++)
-					if(all_geofs.IndexOf(geofs[j])<0)
+					if(geofs[j].Length>0 && Array.IndexOf(all_geofs.Split('\t'),geofs[j])<0)
 					{
 						all_geofs = all_geofs+((all_geofs.Length>0)?"\t":"")+geofs[j];
 					}
@@ -2424,7 +2426,7 @@ namespace SELNODEX
 							string[] geofs = lstdisp.Items[j].SubItems[3].Text.Split(';');
 							for(int k=0;k<geofs.Length;k++)
 							{
-								if(geofs[k]==geofs_name[i])
+								if(geofs[k]==geofs_name[i] && k+1<x.gecar.Items[x.gecar.Items.Count-1].SubItems.Count)
 								{
 									x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text=x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text +((x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text.Length>0)?";":"")+lstdisp.Items[j].SubItems[0].Text;
 									break;
@@ -2460,7 +2462,7 @@ namespace SELNODEX
 			{
 				string[] geofs=lstdisp.Items[i].SubItems[3].Text.Split(';');
 				for(int j =0;j<geofs.Length;j++)
-					if(all_geofs.IndexOf(geofs[j])<0)
+					if(geofs[j].Length>0 && Array.IndexOf(all_geofs.Split('\t'),geofs[j])<0)
 					{
 						all_geofs = all_geofs+((all_geofs.Length>0)?"\t":"")+geofs[j];
 					}
@@ -2479,7 +2481,7 @@ namespace SELNODEX
 							string[] geofs = lstdisp.Items[j].SubItems[3].Text.Split(';');
 							for(int k=0;k<geofs.Length;k++)
 							{
-								if(geofs[k]==geofs_name[i])
+								if(geofs[k]==geofs_name[i] && k+1<x.gecar.Items[x.gecar.Items.Count-1].SubItems.Count)
 								{
 									x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text=x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text +((x.gecar.Items[x.gecar.Items.Count-1].SubItems[k+1].Text.Length>0)?";":"")+lstdisp.Items[j].SubItems[0].Text;
 									break;
