@@ -64,8 +64,9 @@ namespace SELNODEX
                   {
                     cosmar = linie.Split(('\t'));
                     // meniu.txt column 3 is the base-language text and column index+3 is the
-                    // translation. Short lines throw IndexOutOfRange.
-                    ProcessControls(this, cosmar[3], cosmar[index_limbaj + 3]);
+                    // translation. Short lines are skipped.
+                    if (cosmar.Length>index_limbaj+3)
+                        ProcessControls(this, cosmar[3], cosmar[index_limbaj + 3]);
                   }
                   reader2.Close();
                 }
@@ -113,7 +114,8 @@ namespace SELNODEX
                 cosmar = linie.Split(('\t'));
                 // Relabels from old-language text to new-language text, so the controls must
                 // currently show oldL.
-                ProcessControls(this, cosmar[cindex_oldL + 3], cosmar[cindex_newL + 3]);
+                if (cosmar.Length>Math.Max(cindex_oldL,cindex_newL)+3)
+                    ProcessControls(this, cosmar[cindex_oldL + 3], cosmar[cindex_newL + 3]);
               }
               reader2.Close();
             }
