@@ -58,8 +58,9 @@ namespace SELNODEX
 										tokens1 = line1.Split(new char[]{'\t'});
 										// Column 3 of meniu.txt holds the Romanian text and column
 										// index_limbaj+3 the translation; a line with fewer
-										// columns throws IndexOutOfRangeException.
-										ProcessControls( this, tokens1[3], tokens1[index_limbaj+3]);
+										// columns is skipped.
+										if (tokens1.Length>index_limbaj+3)
+											ProcessControls( this, tokens1[3], tokens1[index_limbaj+3]);
 									}
 									tr1.Close();														
 								}
@@ -106,8 +107,9 @@ namespace SELNODEX
 							{
 								tokens2 = line2.Split(new char[]{'\t'});
 								// Every meniu.txt line must have at least max(old,new)+4
-								// tab-separated columns or the loop throws.
-								ProcessControls( this, tokens2[old_index_limbaj+3], tokens2[new_index_limbaj+3]);
+								// tab-separated columns or it is skipped.
+								if (tokens2.Length>Math.Max(old_index_limbaj,new_index_limbaj)+3)
+									ProcessControls( this, tokens2[old_index_limbaj+3], tokens2[new_index_limbaj+3]);
 							}
 							tr2.Close();														
 						}
