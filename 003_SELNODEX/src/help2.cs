@@ -326,7 +326,8 @@ namespace SELNODEX
                     while ((input2 = sr2.ReadLine()) != null)
                     {
                       items2 = input2.Split('\t');
-                      this.ProcessControls(this, items2[3], items2[index_limbaj + 3]);
+                      if (items2.Length>index_limbaj+3)
+                          this.ProcessControls(this, items2[3], items2[index_limbaj + 3]);
                     }
                     sr2.Close();
                   }
@@ -377,7 +378,8 @@ namespace SELNODEX
               while ((input = sr.ReadLine()) != null)
               {
                 items = input.Split('\t');
-                this.ProcessControls(this, items[cur_put_1 + 3], items[cur_put_2 + 3]);
+                if (items.Length>Math.Max(cur_put_1,cur_put_2)+3)
+                    this.ProcessControls(this, items[cur_put_1 + 3], items[cur_put_2 + 3]);
               }
               sr.Close();
             }
