@@ -249,8 +249,9 @@ namespace SELNODEX
                                         // The column at index 3 of meniu.txt holds the text
                                         // currently on the controls, and column index_limbaj + 3
                                         // holds the translation. For example, index_limbaj 2 reads
-                                        // column 5. A line with too few columns throws.
-                                        ProcessControls(this, l[3], l[index_limbaj + 3]);
+                                        // column 5. A line with too few columns is skipped.
+                                        if (l.Length>index_limbaj+3)
+                                            ProcessControls(this, l[3], l[index_limbaj + 3]);
                                     }
                                     SR1.Close();
                                 }
@@ -303,7 +304,8 @@ namespace SELNODEX
                                 // Here captions are swapped between two languages by matching the
                                 // old language's column to the new one's. For example, old index 1
                                 // and new index 2 map column 4 to column 5.
-                                ProcessControls(this, l1[old_index + 3], l1[new_index + 3]);
+                                if (l1.Length>Math.Max(old_index,new_index)+3)
+                                    ProcessControls(this, l1[old_index + 3], l1[new_index + 3]);
                             }
                             SR.Close();
                         }
