@@ -586,7 +586,8 @@ namespace SELNODEX
 									while((buf2 = sr2.ReadLine()) != null)
 									{
 										words2=buf2.Split('\t');
-										ProcessControls(this,words2[3], words2[index_limbaj+3]);
+										if (words2.Length>index_limbaj+3)
+											ProcessControls(this,words2[3], words2[index_limbaj+3]);
 									}
 									sr2.Close();
 								}
@@ -630,7 +631,8 @@ namespace SELNODEX
 							while((buf3 = sr3.ReadLine()) != null)
 							{
 								words3=buf3.Split('\t');
-								ProcessControls(this,words3[indoldlang+3], words3[indnewlang+3]);
+								if (words3.Length>Math.Max(indoldlang,indnewlang)+3)
+									ProcessControls(this,words3[indoldlang+3], words3[indnewlang+3]);
 							}
 							sr3.Close();
 						}
