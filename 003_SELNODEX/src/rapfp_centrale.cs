@@ -591,7 +591,8 @@ namespace SELNODEX
 										// the translations from column 4 onward, chosen by the
 										// language's index from limbaje.txt. This is why
 										// index_limbaj is offset by 3.
-										ProcessControls(this,toatetraducerile[3],toatetraducerile[index_limbaj+3]);
+										if (toatetraducerile.Length>index_limbaj+3)
+											ProcessControls(this,toatetraducerile[3],toatetraducerile[index_limbaj+3]);
 
 									}
 
@@ -650,7 +651,8 @@ namespace SELNODEX
 						while((p=of.ReadLine())!=null)
 						{
 							toatetraducerile=p.Split('\t');
-							ProcessControls(this,toatetraducerile[index_oldlimb+3],toatetraducerile[index_newlimb+3]);
+							if (toatetraducerile.Length>Math.Max(index_oldlimb,index_newlimb)+3)
+								ProcessControls(this,toatetraducerile[index_oldlimb+3],toatetraducerile[index_newlimb+3]);
 						}
 
 						of.Close();
