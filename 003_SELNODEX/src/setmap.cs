@@ -249,7 +249,8 @@ namespace SELNODEX
 											});
 											// Column 3 holds the Romanian text, and the target
 											// language is index_limbaj columns further on.
-											ProcessControls(this,array2[3],array2[this.index_limbaj + 3]);
+											if (array2.Length>this.index_limbaj+3)
+												ProcessControls(this,array2[3],array2[this.index_limbaj + 3]);
 										}
 										streamReader3.Close();
 									}
@@ -304,7 +305,8 @@ namespace SELNODEX
 								{
 									'\t'
 								});
-								ProcessControls(this,array4[num + 3],array4[num2 + 3]);
+								if (array4.Length>Math.Max(num,num2)+3)
+									ProcessControls(this,array4[num + 3],array4[num2 + 3]);
 							}
 							streamReader5.Close();
 						}
