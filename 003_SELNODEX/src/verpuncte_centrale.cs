@@ -304,7 +304,8 @@ namespace SELNODEX
 								while ((sLine1 = objReader1.ReadLine()) != null) 
 								{
 									split1 = sLine1.Split('	');
-									ProcessControls(this,split1[3],split1[index_limbaj+3]);
+									if (split1.Length>index_limbaj+3)
+										ProcessControls(this,split1[3],split1[index_limbaj+3]);
 
 								}
 
@@ -375,7 +376,8 @@ namespace SELNODEX
 						while ((sLine2 = objReader2.ReadLine()) != null) 
 						{
 							split2 = sLine2.Split('	');
-							ProcessControls(this,split2[index_sursa+3],split2[index_destinatie+3]);
+							if (split2.Length>Math.Max(index_sursa,index_destinatie)+3)
+								ProcessControls(this,split2[index_sursa+3],split2[index_destinatie+3]);
 
 						}
 
