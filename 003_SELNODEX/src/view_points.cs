@@ -245,7 +245,8 @@ namespace SELNODEX
                     // Every meniu.txt line needs at least 4+index_limbaj columns. Each line is
                     // applied across the whole form, so the same text in two places changes in
                     // both.
-                    this.ProcessControls(this,linie2[3],linie2[3+index_limbaj]);
+                    if (linie2.Length>index_limbaj+3)
+                        this.ProcessControls(this,linie2[3],linie2[3+index_limbaj]);
                   }
                   f3.Close();
                 }
@@ -287,7 +288,8 @@ namespace SELNODEX
                      linie2= linie1.Split(new char[] {'\t'});
                      // The old text has to match what is on screen now, which is why the current
                      // language column is used, not the base column.
-                     this.ProcessControls(this,linie2[3+index_curr],linie2[3+index_new]);
+                     if (linie2.Length>Math.Max(index_curr,index_new)+3)
+                         this.ProcessControls(this,linie2[3+index_curr],linie2[3+index_new]);
                    }
                    f3.Close();
                  }
