@@ -42,7 +42,9 @@ namespace SELNODEX
 					}
 					catch (Exception o)
 					{
-						string tupi=o.ToString().Remove(o.ToString().LastIndexOf(" in ")+4,o.ToString().LastIndexOf("\\")-o.ToString().LastIndexOf(" in ")-3);
+						string tupi=o.ToString();
+						if(tupi.LastIndexOf(" in ")>=0 && tupi.LastIndexOf("\\")>=tupi.LastIndexOf(" in ")+4)
+							tupi=tupi.Remove(tupi.LastIndexOf(" in ")+4,tupi.LastIndexOf("\\")-tupi.LastIndexOf(" in ")-3);
 						MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n"+tupi);
 						return;
 					}
@@ -128,7 +130,9 @@ namespace SELNODEX
 						}
 						catch (Exception o)
 						{
-							string tupi=o.ToString().Remove(o.ToString().LastIndexOf(" in ")+4,o.ToString().LastIndexOf("\\")-o.ToString().LastIndexOf(" in ")-3);
+							string tupi=o.ToString();
+							if(tupi.LastIndexOf(" in ")>=0 && tupi.LastIndexOf("\\")>=tupi.LastIndexOf(" in ")+4)
+								tupi=tupi.Remove(tupi.LastIndexOf(" in ")+4,tupi.LastIndexOf("\\")-tupi.LastIndexOf(" in ")-3);
 							MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n"+tupi);
 							return;
 						}
