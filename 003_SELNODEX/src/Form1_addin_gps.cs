@@ -28,7 +28,9 @@ namespace SELNODEX
                     // Cuts the exception text from just after the last " in " up to the last
                     // backslash. This removes the directory part of the source path from the
                     // message.
-                    string msg = ex1.ToString().Remove(ex1.ToString().LastIndexOf(" in ") + 4, ex1.ToString().LastIndexOf(@"\") - ex1.ToString().LastIndexOf(" in ") - 3);
+                    string msg = ex1.ToString();
+                    if (msg.LastIndexOf(" in ") >= 0 && msg.LastIndexOf(@"\") >= msg.LastIndexOf(" in ") + 4)
+                        msg = msg.Remove(msg.LastIndexOf(" in ") + 4, msg.LastIndexOf(@"\") - msg.LastIndexOf(" in ") - 3);
                     MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + msg);
                     return;
                 }
