@@ -80,7 +80,7 @@ namespace SELNODEX
             try
             {
                 ggg.StartInfo.FileName = "C:\\Program Files\\Google\\Google Earth\\client\\googleearth.exe";
-                ggg.StartInfo.Arguments = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml";
+                ggg.StartInfo.Arguments = "\"" + System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml" + "\"";
                 ggg.Start();
             }
             catch
@@ -88,7 +88,7 @@ namespace SELNODEX
                 try
                 {
                     ggg.StartInfo.FileName = "C:\\Program Files\\Google\\Google Earth\\GoogleEarth.exe";
-                    ggg.StartInfo.Arguments = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml";
+                    ggg.StartInfo.Arguments = "\"" + System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml" + "\"";
                     ggg.Start();
                 }
                 catch
@@ -96,7 +96,7 @@ namespace SELNODEX
                     try
                     {
                         ggg.StartInfo.FileName = "C:\\Program Files (x86)\\Google\\Google Earth\\client\\googleearth.exe";
-                        ggg.StartInfo.Arguments = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml";
+                        ggg.StartInfo.Arguments = "\"" + System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "puncte.kml" + "\"";
                         ggg.Start();
                     }
                     catch
@@ -205,8 +205,10 @@ namespace SELNODEX
             {
                 string cutare;
                 // Cuts the exception text from after " in " up to the last backslash, leaving only
-                // the file name in the shown message; if either marker is missing, Remove throws.
-                cutare = fdd.ToString().Remove(fdd.ToString().LastIndexOf(" in ") + 4, fdd.ToString().LastIndexOf("\\") - fdd.ToString().LastIndexOf(" in ") - 3);
+                // the file name in the shown message; without a backslash after " in ", the text is shown whole.
+                cutare = fdd.ToString();
+                if (cutare.LastIndexOf(" in ") >= 0 && cutare.LastIndexOf("\\") >= cutare.LastIndexOf(" in ") + 4)
+                    cutare = cutare.Remove(cutare.LastIndexOf(" in ") + 4, cutare.LastIndexOf("\\") - cutare.LastIndexOf(" in ") - 3);
                 System.Windows.Forms.MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + cutare);
                 return;
             }
@@ -231,7 +233,9 @@ namespace SELNODEX
             catch (System.Exception fdd)
             {
                 string cutare;
-                cutare = fdd.ToString().Remove(fdd.ToString().LastIndexOf(" in ") + 4, fdd.ToString().LastIndexOf("\\") - fdd.ToString().LastIndexOf(" in ") - 3);
+                cutare = fdd.ToString();
+                if (cutare.LastIndexOf(" in ") >= 0 && cutare.LastIndexOf("\\") >= cutare.LastIndexOf(" in ") + 4)
+                    cutare = cutare.Remove(cutare.LastIndexOf(" in ") + 4, cutare.LastIndexOf("\\") - cutare.LastIndexOf(" in ") - 3);
                 System.Windows.Forms.MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + cutare);
                 return;
             }
