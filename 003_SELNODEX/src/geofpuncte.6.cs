@@ -233,6 +233,7 @@ namespace SELNODEX{
     string line=null;
     while ((line=fl.ReadLine())!=null){ //pana ajunge la sfarsit
     string[] chestii=line.Split(System.Convert.ToChar("\t")); //sparge line pe taburi
+    if(chestii.Length<3) continue;
     switch(chestii[0]){
     case "P1":
     edp.label_p1.Text=chestii[1];
@@ -596,6 +597,7 @@ namespace SELNODEX{
     while ((line=fl.ReadLine())!=null){ //pana ajunge la sfarsit
     string[] chestii=line.Split(System.Convert.ToChar("\t")); //sparge line pe taburi
     // Each line of puncte_definite.txt holds a type name and its icon code, separated by a tab.
+    if(chestii.Length<2) continue;
     tp.puncteexistente.Items.Add(new System.Windows.Forms.ListViewItem(new string[]{chestii[0],chestii[1]}));
     }
     fl.Close();
@@ -620,6 +622,7 @@ namespace SELNODEX{
     string line=null;
     while ((line=fl.ReadLine())!=null){ //pana ajunge la sfarsit
     string[] chestii=line.Split(System.Convert.ToChar("\t")); //sparge line pe taburi
+    if(chestii.Length<3) continue;
     // Each line of proprietati.txt holds a key (P1 to P10), a label and a description, separated
     // by tabs.
     prop.props.Items.Add(new System.Windows.Forms.ListViewItem(new string[]{chestii[0],chestii[1],chestii[2]}));
