@@ -450,9 +450,9 @@ internal double[] xy_from_latlon(string localitate,double latitudine,double long
 						line= null;
 						while( (line = sr.ReadLine()) != null ) 
 						{
-							// Each line must have at least three tab-separated fields, because
-							// spatii[1] and spatii[2] are read without a length check.
+							// Lines with fewer than three tab-separated fields are skipped.
 							string[] spatii=line.Split("\t"[0]);
+							if (spatii.Length<3) continue;
 
 							switch (spatii[0])
 							{
