@@ -56,8 +56,8 @@ namespace SELNODEX
                   gtext.AppendText("<Folder>\n<name>" + v2[0] + "</name>\n<open>1</open>\n");
                   for (int j = 0; j < (v2.Length - 1) / 4; j++)
                   {
-                    string lat = System.Math.Round(Double.Parse(v2[1 + 4 * j + 2]) / 3600.0,12).ToString();
-                    string lon = System.Math.Round(Double.Parse(v2[1 + 4 * j + 3]) / 3600.0, 12).ToString();
+                    string lat = System.Math.Round(Double.Parse(v2[1 + 4 * j + 2]) / 3600.0,12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    string lon = System.Math.Round(Double.Parse(v2[1 + 4 * j + 3]) / 3600.0, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     gtext.AppendText("<Placemark>\n<name>P" + (j + 1) + "</name>\n" + "<description><![CDATA["+ v2[1 + 4 * j] + "<br>" + (v2[1 + 4 * j + 1] == "0" ? "Stationare" : "Deplasare cu " + (Double.Parse(v2[1 + 4 * j + 1]) * 3.6).ToString() + " Km/h") + "]]></description>\n<LookAt>\n<longitude>" + lon + "</longitude>\n<latitude>" + lat + "</latitude>\n<range>1000</range>\n<tilt>12.99787999810844</tilt>\n<heading>0</heading>\n</LookAt>\n<Style><IconStyle><Icon><href>" + System.IO.Directory.GetCurrentDirectory().Replace("\\", "/") + "/goog/" + (v2[1 + 4 * j+1] == "0" ? "verde" : Double.Parse(v2[1 + 4 * j+1]) > 20 ? "rosu" : "galben") + ".gif</href></Icon></IconStyle></Style><Point><coordinates>" + lon + "," + lat + ",0</coordinates>\n</Point>\n</Placemark>\n");
                   }
                   gtext.AppendText("</Folder>\n");
@@ -78,8 +78,8 @@ namespace SELNODEX
                   {
                     double[] aux=latlon_from_xy(Double.Parse(v2[4]),Double.Parse(v2[5]),localitatea);
 
-                    string lat = System.Math.Round(aux[0] / 3600.0, 12).ToString();
-                    string lon = System.Math.Round(aux[1] / 3600.0, 12).ToString();
+                    string lat = System.Math.Round(aux[0] / 3600.0, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    string lon = System.Math.Round(aux[1] / 3600.0, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     string icon = "001";
                     for (int k = 0; k < lst_tip.Items.Count; k++)
                     {
@@ -108,8 +108,8 @@ namespace SELNODEX
                   {
                     double[] aux = latlon_from_xy(Double.Parse(v2[4]), Double.Parse(v2[5]), localitatea);
 
-                    string lat = System.Math.Round(aux[0] / 3600.0, 12).ToString();
-                    string lon = System.Math.Round(aux[1] / 3600.0, 12).ToString();
+                    string lat = System.Math.Round(aux[0] / 3600.0, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    string lon = System.Math.Round(aux[1] / 3600.0, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     string icon = "generic";
                     switch(v2[1])
                     {
@@ -145,7 +145,7 @@ namespace SELNODEX
             gtext.SaveFile(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "traseu.kml", RichTextBoxStreamType.PlainText);
             System.Diagnostics.Process p = new System.Diagnostics.Process();
             p.StartInfo.FileName = "C:\\Program Files\\Google\\Google Earth\\GoogleEarth.exe";
-            p.StartInfo.Arguments = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "traseu.kml";
+            p.StartInfo.Arguments = "\"" + System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "goog" + System.IO.Path.DirectorySeparatorChar + "traseu.kml" + "\"";
             p.Start();
             gmes.Visible = false;
             break;
