@@ -208,8 +208,8 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                                                                 else
                                                                 {
                                                                     //scrie la parcurs
-                                                                    lat = Math.Round(lat_old / 3600, 12).ToString();
-                                                                    lng = Math.Round(lng_old / 3600, 12).ToString();
+                                                                    lat = Math.Round(lat_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                                                    lng = Math.Round(lng_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                                                     // kk numbers the placemarks P1, P2 and so on. It
                                                                     // restarts for each vehicle.
                                                                     kk++;
@@ -264,8 +264,8 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                             // so it is written here with the same icon rules.
                             if (status == 1)
                             {
-                                lat = Math.Round(lat_old / 3600, 12).ToString();
-                                lng = Math.Round(lng_old / 3600, 12).ToString();
+                                lat = Math.Round(lat_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                lng = Math.Round(lng_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 kk++;
                                 if (opritold > 0)
                                 {
@@ -287,8 +287,8 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                             // are unwritten, so each is written in that order.
                             if (status == 2)
                             {
-                                lat = Math.Round(lat_old / 3600, 12).ToString();
-                                lng = Math.Round(lng_old / 3600, 12).ToString();
+                                lat = Math.Round(lat_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                lng = Math.Round(lng_old / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 kk++;
                                 if (opritold > 0)
                                 {
@@ -307,8 +307,8 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                                 outfile.Flush();
 
                                 // "mid" uses its own date, time, stop time and speed.
-                                lat = Math.Round(lat_mid / 3600, 12).ToString();
-                                lng = Math.Round(lng_mid / 3600, 12).ToString();
+                                lat = Math.Round(lat_mid / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                lng = Math.Round(lng_mid / 3600, 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 kk++;
                                 if (opritmid > 0)
                                 {
@@ -346,7 +346,7 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                     try
                     {
                         xls.StartInfo.FileName = @"C:\Program Files\Google\Google Earth\client\googleearth.exe";
-                        xls.StartInfo.Arguments = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml";
+                        xls.StartInfo.Arguments = "\"" + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml" + "\"";
                         xls.Start();
                     }
                     catch
@@ -354,7 +354,7 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                         try
                         {
                             xls.StartInfo.FileName = @"C:\Program Files\Google\Google Earth\GoogleEarth.exe";
-                            xls.StartInfo.Arguments = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml";
+                            xls.StartInfo.Arguments = "\"" + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml" + "\"";
                             xls.Start();
                         }
                         catch
@@ -362,7 +362,7 @@ public partial class alte_rapoarte : System.Windows.Forms.Form
                             try
                             {
                                 xls.StartInfo.FileName = @"C:\Program Files (x86)\Google\Google Earth\client\googleearth.exe";
-                                xls.StartInfo.Arguments = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml";
+                                xls.StartInfo.Arguments = "\"" + Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "goog" + Path.DirectorySeparatorChar + "traseu.kml" + "\"";
                                 xls.Start();
                             }
                             catch
