@@ -89,11 +89,10 @@ namespace SELNODEX
 									if (this.subgrupuri_masini.Items[ii].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
 										// Collects the vehicles of all subgroups in the group as a
-										// tab-separated string. A name is skipped when it already
-										// occurs anywhere inside the string, including as part of
-										// a longer name, so a vehicle shared by two subgroups is
-										// listed once.
-										mm = mm + ((mm.Replace(this.subgrupuri_masini.Items[ii].SubItems[1].Text,"").Length != mm.Length) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
+										// tab-separated string. A name is skipped when it is
+										// already in the list, so a vehicle shared by two subgroups
+										// is listed once.
+										mm = mm + ((("\t" + mm + "\t").IndexOf("\t" + this.subgrupuri_masini.Items[ii].SubItems[1].Text + "\t") >= 0) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
 									}
 							}
 						}
@@ -259,7 +258,7 @@ namespace SELNODEX
 								for (int ii = 0; ii < this.subgrupuri_masini.Items.Count; ii++)
 									if (this.subgrupuri_masini.Items[ii].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
-										mm = mm + ((mm.Replace(this.subgrupuri_masini.Items[ii].SubItems[1].Text,"").Length != mm.Length) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
+										mm = mm + ((("\t" + mm + "\t").IndexOf("\t" + this.subgrupuri_masini.Items[ii].SubItems[1].Text + "\t") >= 0) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
 									}
 							}
 						}
@@ -354,7 +353,7 @@ namespace SELNODEX
 								for (int ii = 0; ii < this.subgrupuri_masini.Items.Count; ii++)
 									if (this.subgrupuri_masini.Items[ii].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
-										mm = mm + ((mm.Replace(this.subgrupuri_masini.Items[ii].SubItems[1].Text,"").Length != mm.Length) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
+										mm = mm + ((("\t" + mm + "\t").IndexOf("\t" + this.subgrupuri_masini.Items[ii].SubItems[1].Text + "\t") >= 0) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
 									}
 							}
 						}
@@ -449,7 +448,7 @@ namespace SELNODEX
 								for (int ii = 0; ii < this.subgrupuri_masini.Items.Count; ii++)
 									if (this.subgrupuri_masini.Items[ii].SubItems[0].Text == this.grupuri_subgrupuri.Items[i].SubItems[1].Text)
 									{
-										mm = mm + ((mm.Replace(this.subgrupuri_masini.Items[ii].SubItems[1].Text,"").Length != mm.Length) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
+										mm = mm + ((("\t" + mm + "\t").IndexOf("\t" + this.subgrupuri_masini.Items[ii].SubItems[1].Text + "\t") >= 0) ? "" : ((mm.Length > 0) ? "\t" : "") + this.subgrupuri_masini.Items[ii].SubItems[1].Text);
 									}
 							}
 						}
