@@ -73,14 +73,14 @@ namespace SELNODEX
 					string hartac="";
 					// zonazoster is dropped whenever another map also contains the point, so a
 					// more specific map wins. It is kept only when it is the sole match. If
-					// several other maps match, their names are joined with no separator.
+					// several other maps match, the first of them is used.
 					if (puncte=="~"+zonazoster+"~")
 					{
 						hartac=zonazoster;
 					}
 					else
 					{
-						hartac=puncte.Replace("~"+zonazoster+"~","").Replace("~","");
+						hartac=primaHarta(puncte,zonazoster);
 
 					}
 					vp.harta=hartac;
@@ -212,7 +212,7 @@ namespace SELNODEX
 					}
 					else
 					{
-						hartac=hartac.Replace("~"+zonazoster+"~","").Replace("~","");
+						hartac=primaHarta(hartac,zonazoster);
 					}
 					
 
