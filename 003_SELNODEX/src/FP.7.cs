@@ -270,6 +270,7 @@ namespace SELNODEX
 			// complement within the day. Example: 08:00:00-17:00:00 with flag 0 gives
 			// ";0,28800;61200,86399".
 			string s="";
+			string exc=null;
 			for (int i=0; i<lb_ore_io.Items.Count; i++)
 			{	string[] dat=lb_ore_io.Items[i].ToString().Split('\t');
 							//[0]  ora initiala
@@ -281,18 +282,21 @@ namespace SELNODEX
 				{	s+=";"+TimeToSeconds(dat[0])+","+TimeToSeconds(dat[1]);
 				}
 				else
-				{	if (dat[0]=="00:00:00")
+				{	string compl="";
+					if (dat[0]=="00:00:00")
 					{	if (dat[1]!="23:59:59") 
-							s+=";"+TimeToSeconds(dat[1])+","+TimeToSeconds("23:59:59");
+							compl+=";"+TimeToSeconds(dat[1])+","+TimeToSeconds("23:59:59");
 					}
 					else
 					{	if (dat[1]=="23:59:59") 
-							s+=";"+TimeToSeconds("00:00:00")+","+TimeToSeconds(dat[0]);
+							compl+=";"+TimeToSeconds("00:00:00")+","+TimeToSeconds(dat[0]);
 						else
-						s+=";"+TimeToSeconds("00:00:00")+","+TimeToSeconds(dat[0])+ ";"+TimeToSeconds(dat[1])+","+TimeToSeconds("23:59:59");
+						compl+=";"+TimeToSeconds("00:00:00")+","+TimeToSeconds(dat[0])+ ";"+TimeToSeconds(dat[1])+","+TimeToSeconds("23:59:59");
 					}
+					exc=Intersecteaza(exc,compl);
 				}
 			}
+			if (exc!=null) s+=exc;
 
 //aici vom reface intervalele, evitand suprapunerirea lor
 			lb_ore_io.Items.Clear();
