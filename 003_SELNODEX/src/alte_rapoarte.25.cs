@@ -11,7 +11,7 @@ namespace SELNODEX
     {
         /// <summary>
         /// Runs on the worker thread started by xpButton38_Click, so every control change goes
-        /// through controlInvoker. For each day in the range it adds street addresses to that day's
+        /// through Invoke or controlInvoker. For each day in the range it adds street addresses to that day's
         /// raport_tc.txt lines and writes them to pozitii_tc.txt next to it.
         /// </summary>
         public void myMethodTc()
@@ -21,7 +21,7 @@ namespace SELNODEX
             DateTime dtt = DateTime.Parse(DateTime.Today.Year.ToString() + "-" + DateTime.Today.Month.ToString() + "-" + DateTime.Today.Day.ToString() + " 00:00:00"); ;
             if (poztcto.Value < dtt)
             {
-                inter_tc.Value = DateTime.Parse(poztcfrom.Value.Year.ToString() + "-" + poztcfrom.Value.Month.ToString() + "-" + poztcfrom.Value.Day.ToString() + " 00:00:00");
+                this.Invoke((MethodInvoker)delegate { inter_tc.Value = DateTime.Parse(poztcfrom.Value.Year.ToString() + "-" + poztcfrom.Value.Month.ToString() + "-" + poztcfrom.Value.Day.ToString() + " 00:00:00"); });
                 // Both sides are cut to midnight, so a time of day on either picker does not drop
                 // or add a day. Nothing else in this loop changes inter_tc.Value, so the loop
                 // moves forward only through the UpdateUI call at the end of each pass.
@@ -29,12 +29,15 @@ namespace SELNODEX
                 {
                     // Rebuilds tc_cars from the full car list whenever it has fewer rows, so the
                     // row index j sent to UpdateUI below matches a real row.
+                    this.Invoke((MethodInvoker)delegate
+                    {
                     if (tc_cars.Items.Count < carlist_tc.Items.Count)
                     {
                         tc_cars.Items.Clear();
                         int i = 0;
                         while (i < carlist_tc.Items.Count) { tc_cars.Items.Add(new ListViewItem(new string[] { carlist_tc.Items[i].SubItems[0].Text, "" })); i++; }
                     }
+                    });
                     // A day that already has pozitii_tc.txt is skipped, so addresses are looked up
                     // only once per day.
                     if (!File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_tc.txt"))
@@ -124,7 +127,8 @@ namespace SELNODEX
         private void xpButton38_Click(object sender, EventArgs e)
         {
             // Runs the lookup off the UI thread so the form stays responsive during the address
-            // lookups.
+            // lookups. A second click while a run is still going is ignored.
+            if (myThreadTc != null && myThreadTc.IsAlive) return;
             myThreadTc = new Thread(new ThreadStart(this.myMethodTc));
             myThreadTc.Start();
         }
