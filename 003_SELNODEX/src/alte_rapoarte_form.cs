@@ -87,8 +87,12 @@ namespace SELNODEX
 								// Keeps a stop only if it overlaps the period: it must end (field
 								// 4) at or after points_from and start (field 3) at or before
 								// points_to. Times are joined with curr_date, not with the date in
-								// field 0.
-								if (parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(curr_date)+" "+info_car[4])>=points_from.Value && parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(curr_date)+" "+info_car[3])<=points_to.Value)
+								// field 0, and an end earlier than the start is taken as falling on
+								// the next day.
+								DateTime t_start=parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(curr_date)+" "+info_car[3]);
+								DateTime t_end=parinte.StringMySQLToDateTime(parinte.DateToStringMySQL(curr_date)+" "+info_car[4]);
+								if (t_end<t_start) t_end=t_end.AddDays(1);
+								if (t_end>=points_from.Value && t_start<=points_to.Value)
 								{
 									// Starts far above any real distance so the first client with
 									// valid coordinates always becomes the nearest one.
@@ -153,7 +157,7 @@ namespace SELNODEX
 									// 3 area, 4 POI, 5 street, 6 empty, 7 stop duration in
 									// seconds, 8 "coord1;coord2", 9 client remark, 10 address, or
 									// empty when the line has only eleven fields.
-									points_list.Items.Add(new ListViewItem(new string[]{curr_car, info_car[0]+" "+info_car[3], info_car[0]+" "+info_car[4], info_car[8], info_car[9], info_car[10], "", info_car[7], info_car[5]+";"+info_car[6], wd_rf, info_car.Length>11 ? info_car[11] : ""}));
+									points_list.Items.Add(new ListViewItem(new string[]{curr_car, info_car[0]+" "+info_car[3], (t_end.Date>t_start.Date ? parinte.DateToStringMySQL(t_end) : info_car[0])+" "+info_car[4], info_car[8], info_car[9], info_car[10], "", info_car[7], info_car[5]+";"+info_car[6], wd_rf, info_car.Length>11 ? info_car[11] : ""}));
 								}
 							}
 							streader.Close();
