@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-// S10 and F9/F6: the shipped sample day 2024-05-14 (a Tuesday) of B-01-ABC backed up from the Backup window:
+// The shipped sample day 2024-05-14 (a Tuesday) of B-01-ABC backed up from the Backup window:
 // the day reports it derives, then the route-sheet window's reports on them (stops at a group's points with
 // the km between them, sensors at the stops, exceptions). The day: home, a drive reaching 90 km/h, Client1,
 // a drive, a one-minute stop where the cargo door (I7) opens, a drive, home; a module alarm.

@@ -9,7 +9,7 @@ using AxShockwaveFlashObjects;
 using SELNODEX;
 using Xunit;
 
-// D1-D6: the dispatch console (disper), opened by the map window when its movie sends the dispatcher's login and
+// The dispatch console (disper), opened by the map window when its movie sends the dispatcher's login and
 // id, with its alarms, actions, alarm windows and web maps. No code fills the console's rows, so the tests add
 // the rows a feed would add.
 public class DispatchTests : IDisposable
@@ -80,7 +80,7 @@ public class DispatchTests : IDisposable
 	detdisper Unit() { return Row(false, "B-02-XYZ", "44.44#26.11#30#C02~Str. Unirii 2~Dan~99~Duba~0722111111~A2~Echipaj 2#2024-05-14 10:01:00#-"); }
 
 	[Fact]
-	public void D1_AlarmIsAssignedDisjoinedAndSolved()
+	public void AlarmIsAssignedDisjoinedAndSolved()
 	{
 		Unit();
 		detdisper a = CarAlarm();
@@ -114,7 +114,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D1_AlarmIsSentToAnotherDispatcherAndPointCamerasAreShown()
+	public void AlarmIsSentToAnotherDispatcherAndPointCamerasAreShown()
 	{
 		CarAlarm();
 		var seen = Ui.Modals(() => Ui.Click(Ui.Get<detdisper[]>(d, "alarme")[0], "actiuni"), cd =>
@@ -147,7 +147,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D1_LogIsShown()
+	public void LogIsShown()
 	{
 		Assert.Contains("Nu aveti log-uri.", Ui.Modals(() => Ui.Click(d, "xpButton6"))[0]);
 		File.WriteAllText(Path.Combine("temp", "logdisp.txt"), "10:00 alarma B-01-ABC");
@@ -156,7 +156,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D2_PointIsArmedDisarmedAndSearched()
+	public void PointIsArmedDisarmedAndSearched()
 	{
 		File.WriteAllText("clienti.txt", "Magazin Central\tBucuresti\tStr. Lipscani 1\t1\t2\t100\t600\t-\tMagazin\t159948\t93960\t1\tP001\t0700000001\tIon\t1234\tA1\t\t\t\t\n" +
 			"Depozit\tBucuresti\tStr. Mare 2\t1\t2\t100\t600\t-\tDepozit\t159948\t93960\t0\tP002\t-\t-\t-\t-\t\t\t\t\n");
@@ -194,7 +194,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D3_WatchedCarIsAlarmed()
+	public void WatchedCarIsAlarmed()
 	{
 		Ui.Click(d, "xpButton2");
 		AlarmareMasina a = Open<AlarmareMasina>();
@@ -209,7 +209,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D4_TrackerIsFoundAndAlarmed()
+	public void TrackerIsFoundAndAlarmed()
 	{
 		Ui.Click(d, "xpButton4");
 		AlarmareTracker a = Open<AlarmareTracker>();
@@ -230,7 +230,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D5_WebMapShowsCarsAlarmsAndAllocations()
+	public void WebMapShowsCarsAlarmsAndAllocations()
 	{
 		Unit();
 		detdisper a = CarAlarm();
@@ -267,7 +267,7 @@ public class DispatchTests : IDisposable
 	}
 
 	[Fact]
-	public void D6_CarSettingsAreSavedAndDetailsShown()
+	public void CarSettingsAreSavedAndDetailsShown()
 	{
 		detdisper u = Unit();
 		Ui.Click(u, "actiuni");

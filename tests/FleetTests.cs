@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SELNODEX;
 using Xunit;
 
-// E1: groups, subgroups and cars on the server, the report zone and the odometer of a car (EditGroup,
+// Groups, subgroups and cars on the server, the report zone and the odometer of a car (EditGroup,
 // opened by the main window's button6), against the stand-in server's tables.
 public class FleetTests : IDisposable
 {

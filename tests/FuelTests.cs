@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using SELNODEX;
 using Xunit;
 
-// C1-C7: consumption (Consum, from the main window's Consum button), fuel receipts (Bonuri) and OBD readings.
+// Consumption (Consum, from the main window's Consum button), fuel receipts (Bonuri) and OBD readings.
 public class FuelTests : IDisposable
 {
     GpsServer.Server server;
@@ -27,7 +27,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C1SpeedBandProfileIsSavedAndSent()
+    public void SpeedBandProfileIsSavedAndSent()
     {
         Consum(c =>
         {
@@ -59,7 +59,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C2MakeModelTypeFromTheServerLists()
+    public void MakeModelTypeFromTheServerLists()
     {
         Consum(c =>
         {
@@ -78,7 +78,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C4SensorConsumptionIsSent()
+    public void SensorConsumptionIsSent()
     {
         Consum(c =>
         {
@@ -96,7 +96,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C6ReceiptAddedAndCardsShown()
+    public void ReceiptAddedAndCardsShown()
     {
         File.WriteAllText("bonuri.txt", "2024-05-14 07:00:00\tB-01-ABC\t40\t300\t12000\t1\t-\n2024-05-10 07:00:00\tB-02-XYZ\t30\t12500\t0\t-\n");
         Consum(c => OpenDialog.Open<Bonuri>(() => Ui.Click(c, "bonuri"), b =>
@@ -119,7 +119,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C7ObdReadingsOneColumnPerCode()
+    public void ObdReadingsOneColumnPerCode()
     {
         // OBD codes ten seconds apart, which the shipped day (fixes minutes apart, no codes) does not have
         Directory.CreateDirectory("date/2024/5/14");
@@ -149,7 +149,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C3PhysicsFittedFromEstimcons()
+    public void PhysicsFittedFromEstimcons()
     {
         File.WriteAllLines("estimcons.txt", new[] { "10\t1\t1000\t10000\t100000\t21.5", "20\t2\t500\t20000\t200000\t41.5", "5\t3\t2000\t5000\t150000\t29.75",
             "15\t0.5\t1500\t30000\t50000\t19.25", "8\t4\t800\t15000\t300000\t51.8", "12\t2.5\t1200\t25000\t120000\t29.7" }.Select(r => "B-01-ABC\t" + r));
@@ -169,7 +169,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C5ReceiptsAgainstConsumptionAndSpeedDiagram()
+    public void ReceiptsAgainstConsumptionAndSpeedDiagram()
     {
         File.WriteAllText("bonuri.txt", "2024-05-14 07:00:00\tB-01-ABC\t40\t300\t12000\t1\t-\n");
         Directory.CreateDirectory("date/2024/5/14");
@@ -194,7 +194,7 @@ public class FuelTests : IDisposable
     }
 
     [Fact]
-    public void C6SixImportFormatsAndTheReceiptCheck()
+    public void SixImportFormatsAndTheReceiptCheck()
     {
         File.WriteAllText("bonuri.txt", "2024-05-10 07:00:00\tB-01-ABC\t40\t300\t11500\t1\t-\n");
         string[] files = {

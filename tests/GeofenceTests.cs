@@ -8,7 +8,7 @@ using AxShockwaveFlashObjects;
 using SELNODEX;
 using Xunit;
 
-// G1-G5: geofences, opened from the main window's Areas button after logging in to the editors.
+// Geofences, opened from the main window's Areas button after logging in to the editors.
 public class GeofenceTests : IDisposable
 {
     GpsServer.Server server;

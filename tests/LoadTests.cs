@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Xunit;
 
-// L1: load.exe's database login against the MariaDB that tests/db-setup.sh starts.
+// load.exe's database login against the MariaDB that tests/db-setup.sh starts.
 public class LoadTests
 {
     static load.FormAutentificare Login(string server, string baza, string cont, string parola)

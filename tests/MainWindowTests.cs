@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// S1-S10: SELNODEX's main window, its menus and launchers, and the backup, against the stand-in server.
+// SELNODEX's main window, its menus and launchers, and the backup, against the stand-in server.
 public class MainWindowTests : IDisposable
 {
     GpsServer.Server server;
@@ -240,7 +240,7 @@ public class MainWindowTests : IDisposable
         Assert.StartsWith("2024-05-14\tB-02-XYZ\t", File.ReadAllText("conflicte/zile/2024/5/14/temp/raport_conflicte.txt"));
     }
 
-    // S10: log in, list the cars, download two days of two cars, derive the day reports, delete a day.
+    // Log in, list the cars, download two days of two cars, derive the day reports, delete a day.
     [Fact]
     public void BackupOfTwoDaysForTwoCarsThenDeleteADay()
     {

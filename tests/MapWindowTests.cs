@@ -9,7 +9,7 @@ using AxShockwaveFlashObjects;
 using SELNODEX;
 using Xunit;
 
-// M1-M6, W1: the Flash map window (Form_swf) opened from the main window, its map commands over
+// The Flash map window (Form_swf) opened from the main window, its map commands over
 // a day of local backup, and the report viewer (Form_ie) they open.
 public class MapWindowTests : IDisposable
 {

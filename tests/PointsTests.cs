@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SELNODEX;
 using Xunit;
 
-// P1-P8: client points (geofpuncte and its dialogs) and the firm's central copy (geofpunctecentrale).
+// Client points (geofpuncte and its dialogs) and the firm's central copy (geofpunctecentrale).
 public class PointsTests : IDisposable
 {
     GpsServer.Server server;
@@ -39,7 +39,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P1_PointAddedByMapClickIsSavedShownAndExported()
+    public void PointAddedByMapClickIsSavedShownAndExported()
     {
         Open();
         Assert.Equal("demo\tdemo\t" + Srv, Ui.Get<string>(g, "upsloggeofpuncte"));
@@ -70,7 +70,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P1_SaveChecksItsFieldsAndNames()
+    public void SaveChecksItsFieldsAndNames()
     {
         Open();
         Func<string> save = () => string.Join(";", Ui.Modals(() => K(g, "save")));
@@ -87,7 +87,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P1_PointEditedFromTheListThenDeletedByType()
+    public void PointEditedFromTheListThenDeletedByType()
     {
         Open();
         // English menus, with a blank line at the end of the menu file.
@@ -119,7 +119,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P2_PointTypesLocalAndCentralAndCopiedBetweenThem()
+    public void PointTypesLocalAndCentralAndCopiedBetweenThem()
     {
         Open();
         File.Copy("image/GIF/001.gif", "image/GIF/003.gif");
@@ -167,7 +167,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P3_CustomPropertyWithStockDetailsFilledOnAPoint()
+    public void CustomPropertyWithStockDetailsFilledOnAPoint()
     {
         Open();
         Assert.Contains("Structura stocului a fost salvata", Ui.Modals(() => K(g, "xpButton2"), f =>
@@ -207,7 +207,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P5_NearDuplicatePointsArePaired()
+    public void NearDuplicatePointsArePaired()
     {
         Open("Vecin\tBucharest\t#\t0\t0\t50\t60\t\tgeneric\t159948.2\t93960" + new string('\t', 10) + "\nDeparte\tBucharest\t#\t0\t0\t50\t60\t\tgeneric\t159990\t93960" + new string('\t', 10));
         Assert.Single(In<verpuncte>(() => K(g, "xpButton5"), f =>
@@ -221,7 +221,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P6_VisitPlanTurnedIntoPointsFromStopsAndSensors()
+    public void VisitPlanTurnedIntoPointsFromStopsAndSensors()
     {
         Open();
         string d = "conflicte/zile/2024/5/14/temp/";
@@ -266,7 +266,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P7_CentralPointsSyncWithMariaDbCopiedExportedAndEditedWithAddressAndMapPickers()
+    public void CentralPointsSyncWithMariaDbCopiedExportedAndEditedWithAddressAndMapPickers()
     {
         Open();
         var c = Central();
@@ -323,7 +323,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P4_AddressPickedByStreetAndByCoordinatesThenMapChanged()
+    public void AddressPickedByStreetAndByCoordinatesThenMapChanged()
     {
         Open();
         Ui.Get<ComboBox>(g, "judet").SelectedIndex = 0;
@@ -365,7 +365,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P7_CentralPointsThroughTheServerPages()
+    public void CentralPointsThroughTheServerPages()
     {
         Open();
         File.WriteAllText("pb.txt", "PATH:\nSITE:http://" + Srv + "/gps\nTIPB:\n");
@@ -387,7 +387,7 @@ public class PointsTests : IDisposable
     }
 
     [Fact]
-    public void P8_PointsShownOnTheFlashMapAndOnTheWebMap()
+    public void PointsShownOnTheFlashMapAndOnTheWebMap()
     {
         List<string> d;
         main = Ui.Main(out server, out data, out d);

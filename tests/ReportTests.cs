@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SELNODEX;
 using Xunit;
 
-// A1-A16: the report dialog (alte_rapoarte) opened from the main window's report menus.
+// The report dialog (alte_rapoarte) opened from the main window's report menus.
 public class ReportTests : IDisposable
 {
     GpsServer.Server server;
@@ -26,7 +26,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A1WorkReport()
+    public void WorkReport()
     {
         Shipped("b01abc", "b02xyz");
         Report("raportDeLucruToolStripMenuItem", a =>
@@ -42,7 +42,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A2TripSheetNamesTheClientOfAStop()
+    public void TripSheetNamesTheClientOfAStop()
     {
         Derived("2024-05-14", "pozitii_stationari", "2024-05-14\tB-01-ABC\t1\t08:15:00\t09:15:00\t159948\t93960\t3600\t\t\t\tLipscani 1 la 5m");
         Report("foiDeParcursToolStripMenuItem", a =>
@@ -59,7 +59,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A3AutomatedTripSheetIsMailed()
+    public void AutomatedTripSheetIsMailed()
     {
         Derived("2024-05-14", "pozitii_stationari", "2024-05-14\tB-01-ABC\t1\t08:15:00\t09:15:00\t159948\t93960\t3600\t\t\t\tLipscani 1 la 5m");
         Report("automateToolStripMenuItem", a =>
@@ -87,7 +87,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A6SpeedingTodayFromTheServer()
+    public void SpeedingTodayFromTheServer()
     {
         DateTime n = DateTime.Now;
         string dir = Path.Combine(data, "firme", n.Year.ToString(), n.Month.ToString(), n.Day.ToString(), "DemoFirma");
@@ -102,7 +102,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A11DispatcherActivity()
+    public void DispatcherActivity()
     {
         File.WriteAllText(Path.Combine(data, "actdisp.txt"), "7\t2024-05-14 10:00:00\t2024-05-14\tuser=demo&pass=demo&idd=7&tip=4&nume=Usa&x=1&altedetalii=Ion\n");
         Report("dispeceratToolStripMenuItem", a =>
@@ -117,7 +117,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A16CloseStopsAliveAndOdometer()
+    public void CloseStopsAliveAndOdometer()
     {
         Derived("2024-05-14", "raport_stationari", "2024-05-14\tB-01-ABC\t1\t08:00:00\t09:00:00\t159948\t93960\t3600", "2024-05-14\tB-02-XYZ\t1\t08:30:00\t10:00:00\t159949\t93960\t5400");
         Day("2024-05-14", "b01abc", "1\t08:00:00\t44261000\t26061000\t0\t0~~", "2\t08:10:00\t44262000\t26062000\t15\t90~~", "3\t08:20:00\t44263000\t26063000\t0\t0~~");
@@ -146,7 +146,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A4DigitalSensorActivity()
+    public void DigitalSensorActivity()
     {
         Derived("2024-05-14", "pozitii_io", "2024-05-14\tB-01-ABC\t08:30:00\tMotor\tinchis\t44g26m6s\t26g6m0s\t\t\tLipscani", "2024-05-14\tB-01-ABC\t09:30:00\tMotor\tdeschis\t44g26m6s\t26g6m0s\t\t\tLipscani");
         Report("digitaliToolStripMenuItem", a =>
@@ -178,7 +178,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A10SynthesisExportedToTheCrm()
+    public void SynthesisExportedToTheCrm()
     {
         Derived("2024-05-14", "raport_global", "2024-05-14\tb01abc\tDistanta totala parcursa\t1234", "2024-05-14\tb01abc\tConsum estimat\t9.5");
         Report("sintezeToolStripMenuItem", a =>
@@ -206,7 +206,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A12TemperatureReport()
+    public void TemperatureReport()
     {
         Derived("2024-05-14", "raport_tc", "2024-05-14\tb01abc\t08:00:00\t1\t215\t159948\t93960\tS1", "2024-05-14\tb01abc\t09:00:00\t1\t2050\t159948\t93960\tS1");
         Report("temperaturaToolStripMenuItem", a =>
@@ -222,7 +222,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A5SensorEventsAgainstAZoneGroup()
+    public void SensorEventsAgainstAZoneGroup()
     {
         Derived("2024-05-14", "pozitii_io", "2024-05-14\tB-01-ABC\t08:30:00\tMotor\tinchis\t44g26m6s\t26g6m0s\t\t\tLipscani", "2024-05-14\tB-01-ABC\t09:30:00\tMotor\tdeschis\t45g0m0s\t26g6m0s\t\t\tPloiesti");
         Directory.CreateDirectory("goog/geof");
@@ -245,7 +245,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A7AccelerationComparedWithAReferenceCar()
+    public void AccelerationComparedWithAReferenceCar()
     {
         // fixes two seconds apart, an acceleration the shipped day (fixes minutes apart) does not have; the kind of
         // comparison is the one the window presets
@@ -280,7 +280,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A8PointRoute()
+    public void PointRoute()
     {
         File.WriteAllText("points/Depou.txt", "Magazin\tBucharest\t-\t-2148\t6366\t100\t600\n");
         Day("2024-05-14", "b01abc", "1\t08:00:00\t44263000\t26060000\t10\t0~~", "2\t08:10:00\t44258000\t26060000\t0\t0~~", "3\t08:40:00\t44258000\t26060000\t0\t0~~", "4\t08:50:00\t44263000\t26060000\t10\t0~~");
@@ -299,7 +299,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A9CarAgainstAZone()
+    public void CarAgainstAZone()
     {
         Directory.CreateDirectory("goog/geof");
         File.WriteAllText("goog/geof/Depou.txt", "44.42~26.09#44.45~26.09#44.45~26.12#44.42~26.12\n");
@@ -323,7 +323,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A13FuelProbeDropsAndRefills()
+    public void FuelProbeDropsAndRefills()
     {
         Derived("2024-05-14", "raport_sonda", "2024-05-14\tb01abc\t08:00:00\t1\t20\t200\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t08:05:00\t1\t20\t100\t44g26m6s\t26g6m0s\t0",
             "2024-05-14\tb01abc\t08:55:00\t1\t20\t100\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t09:00:00\t1\t20\t180\t44g26m6s\t26g6m0s\t0", "2024-05-14\tb01abc\t09:30:00\t1\t20\t180\t44g26m6s\t26g6m0s\t0");
@@ -342,7 +342,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A14MobilEyeEvents()
+    public void MobilEyeEvents()
     {
         Derived("2024-05-14", "raport_me", "2024-05-14\tb01abc\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72", "2024-05-14\tb02xyz\t08:00:00\tx\t15\t1\t2\t44g26m6s\t26g6m0s\t72");
         Report("mobilEyeToolStripMenuItem", a =>
@@ -361,7 +361,7 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
-    public void A15AnalogSensorChart()
+    public void AnalogSensorChart()
     {
         Shipped("b01abc", "txt_b01abc");
         Report("analogiciToolStripMenuItem", a =>

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
-// R1-R4: rules.exe against the stand-in GPS server.
+// rules.exe against the stand-in GPS server.
 public class RulesTests : IDisposable
 {
     GpsServer.Server server;
