@@ -175,7 +175,7 @@ public class GeofenceTests : IDisposable
         Assert.Equal(new[] { "B-01-ABC\tB/Bucharest;A/Bucharest", "B-02-XYZ\tA/Bucharest", "CJ-03-DEF\t" }, File.ReadAllLines(Path.Combine("geofencing", "geocar.txt")));
         Assert.Equal(new[] { "B/Bucharest:B-01-ABC:", "A/Bucharest:B-02-XYZ:B-01-ABC" }, rows);
 
-        // geodisp.txt did not exist: Form1 created it empty on opening (Form1.11.cs:117) and must have closed it.
+        // geodisp.txt did not exist: Form1 created it empty on opening (geofencing_Click in Form1.Toolbar.cs) and must have closed it.
         Assert.Equal("Dispecer Noapte", Lv(g, "lstdisp").Items[0].Text);
         Lv(g, "lstdisp").Items[0].Selected = true;
         Dlg<GeoCar>(() => Ui.Click(g, "xpButton6"), c =>
