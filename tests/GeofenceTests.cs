@@ -261,7 +261,7 @@ public class GeofenceTests : IDisposable
     [Fact]
     public void CentralGeofencesListedFromMariaDB()
     {
-        Ui.Sql(File.ReadAllText(Path.Combine(Ui.Root, "003_SELNODEX", "data", "schema.sql")));
+        Ui.Sql(File.ReadAllText(Path.Combine(Ui.Root, "SELNODEX", "data", "schema.sql")));
         Ui.Sql("delete from geozone where firma=@p0; insert into geozone (denumire,harta,tip,firma) values (@p2,@p3,@p4,@p0),(@p5,@p6,@p7,@p0),(@p8,@p3,@p4,@p1)",
             "DemoFirma", "AltaFirma", "Zona Db", "Bucharest", "0", "Alta", "Romania", "1", "Straina");
         try

@@ -12,14 +12,14 @@ static class Ui
 {
     public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
 
-    // A fresh working folder with the given files of 003_SELNODEX/data copied in, made the current directory.
+    // A fresh working folder with the given files of SELNODEX/data copied in, made the current directory.
     public static string WorkDir(params string[] dataFiles)
     {
         string d = Path.Combine(Path.GetTempPath(), "selnodex-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(d, "temp"));
         foreach (string f in dataFiles)
         {
-            string src = Path.Combine(Root, "003_SELNODEX", "data", f);
+            string src = Path.Combine(Root, "SELNODEX", "data", f);
             if (Directory.Exists(src)) CopyDir(src, Path.Combine(d, f));
             else { Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(d, f))); File.Copy(src, Path.Combine(d, f)); }
         }
@@ -41,14 +41,14 @@ static class Ui
     }
 
     // SELNODEX's main window started as Program.Main starts it, in a fresh working folder holding
-    // 003_SELNODEX/data, against the stand-in server (the fixed hosts reached through it as a proxy).
+    // SELNODEX/data, against the stand-in server (the fixed hosts reached through it as a proxy).
     // The modal dialogs of the start are read and closed into startDialogs.
     public static SELNODEX.Form1 Main(out GpsServer.Server server, out string data, out List<string> startDialogs, string pass = "demo", string lastbackup = null)
     {
         int port = Server(out server, out data);
         System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", port);
         WorkDir();
-        CopyDir(Path.Combine(Root, "003_SELNODEX", "data"), Directory.GetCurrentDirectory());
+        CopyDir(Path.Combine(Root, "SELNODEX", "data"), Directory.GetCurrentDirectory());
         string y = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
         SELNODEX.Form1 f = null;
         startDialogs = Modals(() => f = new SELNODEX.Form1("127.0.0.1:" + port, (lastbackup ?? y) + ";" + y + ";demo;" + pass));

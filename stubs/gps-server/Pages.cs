@@ -1,4 +1,4 @@
-// gps-server (plain stand-in): the pages that 003_SELNODEX requests, each answered from the data folder.
+// gps-server (plain stand-in): the pages that SELNODEX requests, each answered from the data folder.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// gps-server (plain stand-in): the four pages that 002_rules (rules.exe) requests.
+// gps-server (plain stand-in): the four pages that rules.exe requests.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // gps-server: a plain stand-in for the GPS tracking server (and the fixed hosts' pages) that
-// 002_rules and 003_SELNODEX talk to. Not the real server: it answers each page the code requests
+// rules and SELNODEX talk to. Not the real server: it answers each page the code requests
 // in the layout the code parses, from a data folder of plain text files, and records what it is sent.
 // Start: mono gps-server.exe PORT DATADIR   (listens on 127.0.0.1:PORT; clients reach the fixed hosts
 // through http_proxy=http://127.0.0.1:PORT; the stand-in answers by path, whatever the host).
