@@ -240,6 +240,23 @@ public class MainWindowTests : IDisposable
         Assert.StartsWith("2024-05-14\tB-02-XYZ\t", File.ReadAllText("conflicte/zile/2024/5/14/temp/raport_conflicte.txt"));
     }
 
+    [Fact]
+    public void RenameACarOnADayWithNoConflictsFolder()
+    {
+        Start();
+        SampleDay("b99old");
+        var said = Ui.Modals(() => Ui.Get<ToolStripMenuItem>(f, "redenumireMasiniToolStripMenuItem").PerformClick(), m =>
+        {
+            if (!(m is SELNODEX.rencar)) return false;
+            Ui.Get<TextBox>(m, "oldnumber").Text = "B-99-OLD";
+            ComboBox nou = Ui.Get<ComboBox>(m, "newnumber");
+            nou.SelectedIndex = nou.Items.IndexOf("B-02-XYZ");
+            Ui.Click(m, "xpButton6");
+            return false;
+        });
+        Assert.Contains(said, d => d.Contains("schimbat in 0 fisiere din conflicte"));
+    }
+
     // Log in, list the cars, download two days of two cars, derive the day reports, delete a day.
     [Fact]
     public void BackupOfTwoDaysForTwoCarsThenDeleteADay()

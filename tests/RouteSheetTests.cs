@@ -178,6 +178,12 @@ public class RouteSheetTests : IDisposable
         foreach (int[] w in new[] { new[] { 8, 10 }, new[] { 14, 16 } }) { Pick("dtp_dela_g", DateTime.Today.AddHours(w[0])); Pick("dtp_panala_g", DateTime.Today.AddHours(w[1])); K("add_ore_g"); }
         K("add_zile_g");
         Assert.Equal(new[] { "00:00:00\t08:00:00\t1", "10:00:00\t14:00:00\t1", "16:00:00\t23:59:59\t1" }, C<ListBox>("lb_ore_g").Items.Cast<string>());
+        // and so for a sensor rule
+        C<ListBox>("lb_ore_io").Items.Clear();
+        C<CheckBox>("chb_io_io").Checked = false;
+        foreach (int[] w in new[] { new[] { 8, 10 }, new[] { 14, 16 } }) { Pick("dtp_dela_io", DateTime.Today.AddHours(w[0])); Pick("dtp_panala_io", DateTime.Today.AddHours(w[1])); K("add_ora_io"); }
+        K("add_zile_io");
+        Assert.Equal(new[] { "00:00:00\t08:00:00\t1", "10:00:00\t14:00:00\t1", "16:00:00\t23:59:59\t1" }, C<ListBox>("lb_ore_io").Items.Cast<string>());
     }
 
     const string Conflicts = "2024-05-14\tB-01-ABC\tPop Ion\t09:00:00\t1~M~I7=Marfa - DA\tPunctul P1 a fost vizitat la alta ora\n" +
@@ -453,6 +459,20 @@ public class RouteSheetTests : IDisposable
             Assert.Equal(new[] { 0, 0, 255 }, new[] { b.GetPixel(10, 10).R, b.GetPixel(20, 20).R, b.GetPixel(15, 15).R }.Select(x => (int)x));
         Assert.Equal("Romania;;;0,0,100", File.ReadAllText("geofencing/Romania/AB.txt"));
         Assert.True(File.Exists("geofencing/Romania/AB.mas"));
+        // a piece taken out again: the rest of the new zone stays white
+        zone("C", 30);
+        Dlg(() => new SELNODEX.Concatenate().ShowDialog(), f =>
+        {
+            Ui.Get<ComboBox>(f, "cbx_harta").SelectedItem = "Romania";
+            var l = Ui.Get<ListView>(f, "lst_geof");
+            foreach (string n in new[] { "A", "B", "C" }) { var i = l.Items.Cast<ListViewItem>().First(x => x.Text == n); i.Selected = true; Ui.Click(f, "ADD"); i.Selected = false; }
+            Ui.Get<ListView>(f, "lst_geofsel").Items[1].Selected = true;
+            Ui.Click(f, "DEL");
+            Set(f, "geofname", "AC");
+            return M(f, "xpButton1");
+        });
+        using (var b = new G.Bitmap("geofencing/Romania/AC.tif"))
+            Assert.Equal(new[] { 0, 255, 0, 255 }, new[] { b.GetPixel(10, 10).R, b.GetPixel(20, 20).R, b.GetPixel(30, 30).R, b.GetPixel(15, 15).R }.Select(x => (int)x));
     }
 
     // helpers
