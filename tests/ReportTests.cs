@@ -364,6 +364,7 @@ public class ReportTests : IDisposable
     public void AnalogSensorChart()
     {
         Shipped("b01abc", "txt_b01abc");
+        File.AppendAllText("date/2024/5/14/txt_b01abc.txt", "08:11:00\tUser\tan(1,650)\n08:12:00\tUser\tan(1,700)\n");   // two readings between the fixes of 08:10 and 08:15
         Report("analogiciToolStripMenuItem", a =>
         {
             Assert.Contains("Nu ati ales nici o masina", OpenDialog.Msg(a, "xpButton21"));
@@ -375,6 +376,7 @@ public class ReportTests : IDisposable
         });
         Assert.Contains("Sonda (C)');", Temp("grafan.html"));
         Assert.Contains("[44.44333,26.09333,new Date(2024, 4, 14, 8, 10, 0),54,50]", Temp("grafan.html"));
+        Assert.Contains(",60]", Temp("grafan.html"));
     }
 
     // ---- helpers ----

@@ -288,6 +288,7 @@ namespace SELNODEX
 							longp_lalt=long_lalt;
 							vitparc=vit_lalt;
 						}
+					}
 						// Only an "L" sensor definition is converted, as (raw - interval2[1]) /
 						// interval2[2], rounded to 1 decimal. Example: raw 600, offset 100,
 						// divisor 10 gives 50.0. Otherwise mediepond keeps its previous value,
@@ -302,12 +303,9 @@ namespace SELNODEX
 						// 0-based, hence Month-1.
 						sw.Write("\r\n\t\t["+Math.Round(latp_lalt/3600,5)+","+Math.Round(longp_lalt/3600,5)+",new Date("+dd.Year+", "+(dd.Month-1)+", "+dd.Day+
 						         ", "+dd.Hour+", "+dd.Minute+", "+dd.Second+"),"+Math.Round(vitparc*3.6)+","+mediepond+"]");
-						// A comma is added only between rows. Reading from the first branch writes
-						// no row but is still counted, so the array can end with a trailing comma
-						// or write no row at all.
+						// A comma is added only between rows.
 						if(i<analoglist.Items.Count-1)
 							sw.Write(",");
-					}
 				}
 				sw.Write("\r\n\t\t]);\r\n\t\t");
 				sw.Write("var formatter3 = new google.visualization.DateFormat({pattern: \"yyyy-MMM-dd, HH:mm:ss\"});\r\n\t\tformatter3.format(geoData, 2);\r\n\t\t");
