@@ -14,9 +14,11 @@ public class PointsTests : IDisposable
     Form1 main;
     geofpuncte g;
     string Srv { get { return Ui.Get<string>(main, "server"); } }
+    System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
     public void Dispose()
     {
+        System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f != main) f.Dispose();
         if (main != null) { Ui.Get<System.Timers.Timer>(main, "RefreshTimerD").Stop(); main.Dispose(); }
         server.Stop();
@@ -46,6 +48,7 @@ public class PointsTests : IDisposable
         Set(g, "cbx_harta", "Bucharest");
         K(g, "load");
         Assert.Equal("Bucharest", Flash(g).GetVariable("_root.textul"));
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");   // a decimal comma
         Raise(g, "coordonate", "100~-50~12800");
         Assert.Equal("200|-100", C(g, "x").Text + "|" + C(g, "y").Text);
         Set(g, "nume", "Depozit Nord", "adresa", "Str. Lunga 5", "distanta", "80", "timp", "300", "tippunct", "Magazin");
@@ -67,6 +70,7 @@ public class PointsTests : IDisposable
         Assert.Contains("<name>Tip Magazin(1)</name>", kml);
         Assert.Contains("<description><![CDATA[Depozit Nord<br>Bucuresti#Str. Lunga 5<br>d=80;t=300]]>", kml);
         Assert.Contains("/image/GIF/002.gif", kml);
+        Assert.Matches(@"<coordinates>-?\d+\.\d+,-?\d+\.\d+,0</coordinates>", kml);
     }
 
     [Fact]

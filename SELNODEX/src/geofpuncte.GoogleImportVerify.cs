@@ -44,10 +44,10 @@ namespace SELNODEX
                     {
                         // The sixth and seventh fields (list columns 9 and 10) hold coordinates in
                         // seconds of arc; dividing by 3600 gives decimal degrees, e.g. 93600
-                        // becomes 26. Parsing and ToString use the current culture, so a comma
-                        // decimal separator would end up inside the KML coordinates.
-                        lat = System.Math.Round((double.Parse(file[1 + 6 * l + 4])) / (3600.000), 12).ToString();
-                        lon = System.Math.Round((double.Parse(file[1 + 6 * l + 5])) / (3600.000), 12).ToString();
+                        // becomes 26. They are parsed in the current culture, as they were written,
+                        // and written to the KML with a decimal point.
+                        lat = System.Math.Round((double.Parse(file[1 + 6 * l + 4])) / (3600.000), 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        lon = System.Math.Round((double.Parse(file[1 + 6 * l + 5])) / (3600.000), 12).ToString(System.Globalization.CultureInfo.InvariantCulture);
                         this.gtext.AppendText("<Placemark>\n<name>P" + (l + 1) + "</name>\n<description><![CDATA[" + file[1 + 6 * l] + "<br>" + file[1 + 6 * l + 1] + "<br>d=" + file[1 + 6 * l + 2] + ";t=" + file[1 + 6 * l + 3] + "]]></description>" +
                             "\n<LookAt>\n<longitude>" + lon + "</longitude>\n<latitude>" + lat + "</latitude>\n<range>1000</range>\n<tilt>12.99787999810844</tilt>\n<heading>0</heading>\n</LookAt>\n" +
                             "<Style><IconStyle><Icon><href>" + System.IO.Directory.GetCurrentDirectory().Replace("\\", "/") + "/image/GIF/" + markername + ".gif</href></Icon></IconStyle></Style><Point><coordinates>" + lon + "," + lat + ",0</coordinates>\n</Point>\n</Placemark>\n"
