@@ -46,6 +46,17 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void StartAndBackupLogInWithAPasswordOfSigns()
+    {
+        f = Ui.Main(out server, out data, out dialogs, user: "ana", pass: "p#1+2");
+        Assert.Equal("8", Ui.Get<string>(f, "id_user"));
+        Assert.Equal(new[] { "B-01-ABC", "B-02-XYZ", "CJ-03-DEF" }, File.ReadAllLines("masini.txt"));
+        SELNODEX.Backup b = OpenBackup(f);
+        LogIn(b, "p#1+2", "ana");
+        Assert.Equal(3, Ui.Get<ListView>(b, "listView1").Items.Count);
+    }
+
+    [Fact]
     public void LanguageMenusTranslateTheCaptionsAndTheChoiceIsKeptForTheNextStart()
     {
         Start();
@@ -306,9 +317,9 @@ public class MainWindowTests : IDisposable
     static DateTimePicker From(SELNODEX.Backup b) { return Ui.Get<DateTimePicker>(b, "from"); }
     static DateTimePicker To(SELNODEX.Backup b) { return Ui.Get<DateTimePicker>(b, "to"); }
 
-    internal static string LogIn(SELNODEX.Backup b, string pass)
+    internal static string LogIn(SELNODEX.Backup b, string pass, string user = "demo")
     {
-        Ui.Get<TextBox>(b, "user").Text = "demo";
+        Ui.Get<TextBox>(b, "user").Text = user;
         Ui.Get<TextBox>(b, "pass").Text = pass;
         Ui.Modals(() => Ui.Click(b, "button1"));
         return Ui.Get<Label>(b, "label3").Text;

@@ -44,6 +44,9 @@ public class RulesTests : IDisposable
         Assert.Equal("B-01-ABC", Cars.Items[0].Text);
         Assert.Equal("Y", Cars.Items[0].SubItems[1].Text);
         Assert.Equal("N", Cars.Items[1].SubItems[1].Text);
+        Ui.Get<TextBox>(f, "user").Text = "ana";
+        Assert.Empty(LogIn("p#1+2"));
+        Assert.Equal(3, Cars.Items.Count);
     }
 
     [Fact]

@@ -43,7 +43,7 @@ static class Ui
     // SELNODEX's main window started as Program.Main starts it, in a fresh working folder holding
     // SELNODEX/data, against the stand-in server (the fixed hosts reached through it as a proxy).
     // The modal dialogs of the start are read and closed into startDialogs.
-    public static SELNODEX.Form1 Main(out GpsServer.Server server, out string data, out List<string> startDialogs, string pass = "demo", string lastbackup = null)
+    public static SELNODEX.Form1 Main(out GpsServer.Server server, out string data, out List<string> startDialogs, string pass = "demo", string lastbackup = null, string user = "demo")
     {
         int port = Server(out server, out data);
         System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", port);
@@ -51,7 +51,7 @@ static class Ui
         CopyDir(Path.Combine(Root, "SELNODEX", "data"), Directory.GetCurrentDirectory());
         string y = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
         SELNODEX.Form1 f = null;
-        startDialogs = Modals(() => f = new SELNODEX.Form1("127.0.0.1:" + port, (lastbackup ?? y) + ";" + y + ";demo;" + pass));
+        startDialogs = Modals(() => f = new SELNODEX.Form1("127.0.0.1:" + port, (lastbackup ?? y) + ";" + y + ";" + user + ";" + pass));
         Get<System.Timers.Timer>(f, "RefreshTimerD").Stop();
         return f;
     }

@@ -848,7 +848,7 @@ namespace SELNODEX
 				}
 				try
 				{
-					cam.DownloadFile("http://"+serv+"/gps/camere.php?user="+lg[0]+"&pass="+lg[1]+"&numep="+p1[0]+"&cod="+p1[1],Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"camere.txt");
+					cam.DownloadFile("http://"+serv+"/gps/camere.php?user="+Uri.EscapeDataString(lg[0])+"&pass="+Uri.EscapeDataString(lg[1])+"&numep="+p1[0]+"&cod="+p1[1],Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"camere.txt");
 					if (((disper)((detdisper)this.parinte).parinte).cineeparinte == 1)
 					{
 						((disper)((detdisper)this.parinte).parinte).parinte1.getPage("http://" + ((disper)((detdisper)this.parinte).parinte).parinte1.server + "/gps/actiune_dispecerat.php", "user=" + ((disper)((detdisper)this.parinte).parinte).parinte1.user + "&pass=" + ((disper)((detdisper)this.parinte).parinte).parinte1.pass + "&idd=" + ((disper)((detdisper)this.parinte).parinte).parinte1.iddisp + "&tip=21&nume=" + ((TextBox)nume).Text + "&cod=" + ((TextBox)cod).Text + "&random=" + System.DateTime.Now.Millisecond.ToString() + "&altedetalii=");

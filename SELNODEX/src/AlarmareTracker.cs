@@ -109,7 +109,7 @@ namespace SELNODEX
             }
             try
             {
-                wc.DownloadFile("http://" + server + "/gps/gettrackers.php?user=" + linieuser[0] + "&pass=" + linieuser[1], Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "trackers.txt");
+                wc.DownloadFile("http://" + server + "/gps/gettrackers.php?user=" + Uri.EscapeDataString(linieuser[0]) + "&pass=" + Uri.EscapeDataString(linieuser[1]), Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "trackers.txt");
             }
             catch (Exception netex)
             {
@@ -944,7 +944,7 @@ namespace SELNODEX
                 try
                 {
                     wc.DownloadFile("http://" + server + "/gps/bipmobil.php?car=" + this.nume.Text + "&telcom=0700000000&semnif=100&tip=0&ippro=192.168.1.35&client=" + datetracker[4] + "&datella=" + datetracker[1] + "&ran_dom=" + System.DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "pentru_protel.txt");
-                    wc.DownloadFile("http://" + server + "/gps/alpoints.php?user=" + linieuser[0] + "&pass=" + linieuser[1] + "&numep=" + this.nume.Text + "&cod=" + this.cod.Text, Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "alp.txt");
+                    wc.DownloadFile("http://" + server + "/gps/alpoints.php?user=" + Uri.EscapeDataString(linieuser[0]) + "&pass=" + Uri.EscapeDataString(linieuser[1]) + "&numep=" + this.nume.Text + "&cod=" + this.cod.Text, Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "temp" + System.IO.Path.DirectorySeparatorChar + "alp.txt");
                     
                     if (this.parinte.cineeparinte == 1)
                     {

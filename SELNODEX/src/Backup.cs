@@ -676,7 +676,7 @@ namespace SELNODEX
 					for(int i=0;i<servere.Length;i++)
 					{
 						System.Net.ServicePointManager.Expect100Continue =false;
-						WebRequest objReq = WebRequest.Create("http://"+servere[i]+"/gps/logare.php?user="+user.Text+"&pass="+pass.Text);
+						WebRequest objReq = WebRequest.Create("http://"+servere[i]+"/gps/logare.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text));
 						if(parinte.sproxy.Length>0 && parinte.sport.Length>0)
 						{
 							objReq.Proxy= new WebProxy(parinte.sproxy, int.Parse(parinte.sport));
@@ -789,7 +789,7 @@ namespace SELNODEX
 								MessageBox.Show("Your computer have no all needed libraries\nor have some internet access restriction or some local restriction on your user\nWe will try to connect using another library and your browser settings");
 								container.Text="";
 								WebClient Client = new WebClient ();
-								Client.DownloadFile ("http://"+servere[i]+"/gps/logare.php?user="+user.Text+"&pass="+pass.Text ,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt");
+								Client.DownloadFile ("http://"+servere[i]+"/gps/logare.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text) ,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt");
 								container.LoadFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt",RichTextBoxStreamType.PlainText);
 								String str=container.Text.Replace("<html><body>","").Replace("</body></html>","");
 								par=false;
@@ -851,7 +851,7 @@ namespace SELNODEX
 						{
 							container.Text="";
 							WebClient Client = new WebClient ();
-							Client.DownloadFile ("http://"+servere[i]+"/gps/logare.php?user="+user.Text+"&pass="+pass.Text ,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt");
+							Client.DownloadFile ("http://"+servere[i]+"/gps/logare.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text) ,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt");
 							container.LoadFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"ssr.txt",RichTextBoxStreamType.PlainText);
 							String str=container.Text.Replace("<html><body>","").Replace("</body></html>","");
 							String rez=str.Substring(0,3);

@@ -59,7 +59,7 @@ namespace SELNODEX
       WebClient MyWebClient = new WebClient();
       try
       {
-        MyWebClient.DownloadFile("http://" + server + "/gps/edisp.php?user=" + log[0] + "&pass=" + log[1],
+        MyWebClient.DownloadFile("http://" + server + "/gps/edisp.php?user=" + Uri.EscapeDataString(log[0]) + "&pass=" + Uri.EscapeDataString(log[1]),
            System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar +
                   "temp" + System.IO.Path.DirectorySeparatorChar + "edisp.txt");
       }

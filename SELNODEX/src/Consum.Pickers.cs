@@ -163,7 +163,7 @@ namespace SELNODEX
 			{
 				wc.DownloadFile("http://"+server+"/gps/update_conscar.php?car="+car_io.Text+"&senzor="+senzori.Items[i].SubItems[2].Text+"&tip="+senzori.Items[i].SubItems[3].Text+"&consum="+senzori.Items[i].SubItems[1].Text,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"upconsio_"+car_io.Text+"_"+senzori.Items[i].SubItems[3].Text+senzori.Items[i].SubItems[2].Text+".txt");
 			}
-			wc.DownloadFile("http://"+server+"/gps/cars_io.php?user="+parinte.user+"&pass="+parinte.pass,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"cars_io.txt");
+			wc.DownloadFile("http://"+server+"/gps/cars_io.php?user="+Uri.EscapeDataString(parinte.user)+"&pass="+Uri.EscapeDataString(parinte.pass),Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"cars_io.txt");
 			gtext.Text="";
 			gtext.LoadFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"cars_io.txt",RichTextBoxStreamType.PlainText);
 			gtext.Text=gtext.Text.Replace("<html><body>","").Replace("</body></html>","").Replace("<br>","\r\n").Replace(";","\t");

@@ -1044,9 +1044,9 @@ namespace SELNODEX
 				WebClient wb = new WebClient();
 				try
 				{
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/cars_g_sg.php?user="+user.Text+"&pass="+pass.Text+"&ident="+getident(),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"cars.txt");
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/cars_io.php?user="+user.Text+"&pass="+pass.Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"cars_io.txt");
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/edisp.php?user="+user.Text+"&pass="+pass.Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"edisp.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/cars_g_sg.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text)+"&ident="+getident(),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"cars.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/cars_io.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"cars_io.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/edisp.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"edisp.txt");
 				}
 				catch(Exception wb_ex_click)
 				{
@@ -1436,7 +1436,7 @@ namespace SELNODEX
 			{
 				string[] servs=servere.Split('\t');
 				WebClient wb = new WebClient();
-				wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/getzonacar.php?user="+user.Text+"&pass="+pass.Text+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"zonacar.txt");
+				wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/getzonacar.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text)+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"zonacar.txt");
 				container.LoadFile(Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"zonacar.txt",RichTextBoxStreamType.PlainText);
 				if(container.Text.IndexOf("[")>=0 && container.Text.IndexOf("]")>container.Text.IndexOf("["))
 				{
@@ -1483,13 +1483,13 @@ namespace SELNODEX
 				if (this.actiunezona=="save" && zonaveche.Length>0)
 				{
 					string[] date=zonaveche.Replace("<br>","\n").Split('\n');
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/putzonacar.php?user="+user.Text+"&pass="+pass.Text+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text+"&nume_zona="+Uri.EscapeDataString(date[0])+"&detalii_zona="+Uri.EscapeDataString(date[1])+"&pozitionare_zona="+Uri.EscapeDataString(date[2])+"&eveniment="+Uri.EscapeDataString(date[3])+"&tip_actiune="+Uri.EscapeDataString(date[4])+"&adresa_actiune="+Uri.EscapeDataString(date[5]),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/putzonacar.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text)+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text+"&nume_zona="+Uri.EscapeDataString(date[0])+"&detalii_zona="+Uri.EscapeDataString(date[1])+"&pozitionare_zona="+Uri.EscapeDataString(date[2])+"&eveniment="+Uri.EscapeDataString(date[3])+"&tip_actiune="+Uri.EscapeDataString(date[4])+"&adresa_actiune="+Uri.EscapeDataString(date[5]),Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt");
 					container.LoadFile(Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"newzonacar.txt",RichTextBoxStreamType.PlainText);
 					MessageBox.Show(container.Text);
 				}
 				if (this.actiunezona=="delete")
 				{
-					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/delzonacar.php?user="+user.Text+"&pass="+pass.Text+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"delzonacar.txt");
+					wb.DownloadFile("http://"+servs[server.SelectedIndex]+"/gps/delzonacar.php?user="+Uri.EscapeDataString(user.Text)+"&pass="+Uri.EscapeDataString(pass.Text)+"&car="+lst_masini.SelectedItems[0].SubItems[0].Text,Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"delzonacar.txt");
 					container.LoadFile(Directory.GetCurrentDirectory()+ Path.DirectorySeparatorChar+"temp"+ Path.DirectorySeparatorChar+"delzonacar.txt",RichTextBoxStreamType.PlainText);
 					MessageBox.Show(container.Text);
 				}

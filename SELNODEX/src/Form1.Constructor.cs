@@ -160,7 +160,7 @@ namespace SELNODEX
 			string[] ss=dets.Split(new Char[] { ';' });
 			lastbackup=ss[0];lastconflict=ss[1];user=ss[2];pass=ss[3];
 
-			id_user=getPage("http://"+serv+"/gps/auttrack.php?utilizator="+user+"&parola="+pass,"");
+			id_user=getPage("http://"+serv+"/gps/auttrack.php?utilizator="+Uri.EscapeDataString(user)+"&parola="+Uri.EscapeDataString(pass),"");
 
             if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "proxy.txt"))
             {
@@ -420,9 +420,9 @@ namespace SELNODEX
 			WebClient client = new WebClient();
             try
             {
-                client.DownloadFile("http://" + server + "/gps/cars_g_sg.php?user=" + user + "&pass=" + pass, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
-                client.DownloadFile("http://" + server + "/gps/cars_io.php?user=" + user + "&pass=" + pass, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars_io.txt");
-                client.DownloadFile("http://" + server + "/gps/cars_cons.php?user=" + user + "&pass=" + pass, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars_cons.txt");
+                client.DownloadFile("http://" + server + "/gps/cars_g_sg.php?user=" + Uri.EscapeDataString(user) + "&pass=" + Uri.EscapeDataString(pass), Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
+                client.DownloadFile("http://" + server + "/gps/cars_io.php?user=" + Uri.EscapeDataString(user) + "&pass=" + Uri.EscapeDataString(pass), Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars_io.txt");
+                client.DownloadFile("http://" + server + "/gps/cars_cons.php?user=" + Uri.EscapeDataString(user) + "&pass=" + Uri.EscapeDataString(pass), Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars_cons.txt");
 
                 //caut sa citesc firma
                 gtext.Text = "";

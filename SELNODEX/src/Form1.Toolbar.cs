@@ -38,7 +38,7 @@ namespace SELNODEX
 					WebClient wc = new WebClient();
 					try 
 					{
-						wc.DownloadFile("http://"+locupd[2]+"/gps/edisp.php?user="+locupd[0]+"&pass="+locupd[1], System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"edisp.txt");
+						wc.DownloadFile("http://"+locupd[2]+"/gps/edisp.php?user="+Uri.EscapeDataString(locupd[0])+"&pass="+Uri.EscapeDataString(locupd[1]), System.IO.Directory.GetCurrentDirectory()+System.IO.Path.DirectorySeparatorChar+"temp"+System.IO.Path.DirectorySeparatorChar+"edisp.txt");
 					}
 					catch (Exception o)
 					{

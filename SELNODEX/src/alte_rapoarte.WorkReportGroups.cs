@@ -187,7 +187,7 @@ namespace SELNODEX
 				label34.Text="";
 				container.Text="";
 				WebClient nuj=new WebClient();
-				nuj.DownloadFile("http://"+parinte.server+"/gps/getdisp.php?user="+parinte.user+"&pass="+parinte.pass,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"edispssr.txt");
+				nuj.DownloadFile("http://"+parinte.server+"/gps/getdisp.php?user="+Uri.EscapeDataString(parinte.user)+"&pass="+Uri.EscapeDataString(parinte.pass),Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"edispssr.txt");
 				container.LoadFile(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"edispssr.txt",RichTextBoxStreamType.PlainText);
 				if(container.Text.IndexOf("DA(")>=0)
 				{

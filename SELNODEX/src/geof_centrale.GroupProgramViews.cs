@@ -459,13 +459,13 @@ private void refreshgz()
 		if(pb[1].Length>0)
 		{
 			WebClient client = new WebClient();
-					client.DownloadFile(pb[1]+"/central/getgeozone.php?user="+usloggeof[0]+"&pass="+usloggeof[1]+"&firma="+firma,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"geozone_centrale.txt");
+					client.DownloadFile(pb[1]+"/central/getgeozone.php?user="+Uri.EscapeDataString(usloggeof[0])+"&pass="+Uri.EscapeDataString(usloggeof[1])+"&firma="+firma,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"geozone_centrale.txt");
 
 		}
 		else
 		{
 			WebClient client = new WebClient();
-			client.DownloadFile(server_selnodex+"/central/getgeozone.php?user="+usloggeof[0]+"&pass="+usloggeof[1]+"&firma="+firma,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"geozone_centrale.txt");
+			client.DownloadFile(server_selnodex+"/central/getgeozone.php?user="+Uri.EscapeDataString(usloggeof[0])+"&pass="+Uri.EscapeDataString(usloggeof[1])+"&firma="+firma,Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"temp"+Path.DirectorySeparatorChar+"geozone_centrale.txt");
 
 		}
 	}

@@ -314,17 +314,17 @@ namespace SELNODEX
 			else if(pb[1].Length>0)
 			{
 				System.Net.WebClient Client = new WebClient ();
-				Client.DownloadFile(pb[1]+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
-				Client.DownloadFile(pb[1]+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
-				Client.DownloadFile(pb[1]+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
+				Client.DownloadFile(pb[1]+"/central/getclienti.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
+				Client.DownloadFile(pb[1]+"/central/getprop.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
+				Client.DownloadFile(pb[1]+"/central/getpunctedef.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 			}
 			else
 			{
 				MessageBox.Show("doarcentrale");
 				System.Net.WebClient Client = new WebClient ();
-				Client.DownloadFile(server_selnodex+"/central/getclienti.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
-				Client.DownloadFile(server_selnodex+"/central/getprop.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
-				Client.DownloadFile(server_selnodex+"/central/getpunctedef.php?user="+autentificare[0]+"&pass="+autentificare[1]+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
+				Client.DownloadFile(server_selnodex+"/central/getclienti.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt");
+				Client.DownloadFile(server_selnodex+"/central/getprop.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"proprietati_centrale.txt");
+				Client.DownloadFile(server_selnodex+"/central/getpunctedef.php?user="+Uri.EscapeDataString(autentificare[0])+"&pass="+Uri.EscapeDataString(autentificare[1])+"&firma="+firma, Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"image"+Path.DirectorySeparatorChar+"puncte_definite_centrale.txt");
 			}
 			if(System.IO.File.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"clienti_centrali.txt")==true)
 			{

@@ -1047,7 +1047,7 @@ namespace rules
                 WebClient req = new WebClient();
                 try
                 {
-                    req.DownloadFile("http://" + pp[server.SelectedIndex] + "/gps/cars_rules.php?user=" + user.Text + "&pass=" + pass.Text + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
+                    req.DownloadFile("http://" + pp[server.SelectedIndex] + "/gps/cars_rules.php?user=" + Uri.EscapeDataString(user.Text) + "&pass=" + Uri.EscapeDataString(pass.Text) + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
                 }
                 catch (Exception E) { MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + E.ToString()); return; }
                 container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt", System.Windows.Forms.RichTextBoxStreamType.PlainText);
@@ -1376,7 +1376,7 @@ namespace rules
                 WebClient req = new WebClient();
                 try
                 {
-                    req.DownloadFile("http://" + pp2[server.SelectedIndex] + "/gps/restart.php?cars=" + masinile + "&user=" + user.Text + "&pass=" + pass.Text + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "restart.txt");
+                    req.DownloadFile("http://" + pp2[server.SelectedIndex] + "/gps/restart.php?cars=" + masinile + "&user=" + Uri.EscapeDataString(user.Text) + "&pass=" + Uri.EscapeDataString(pass.Text) + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "restart.txt");
                 }
                 catch (Exception E) { MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + E.ToString()); return; }
                 container.Text = "";
@@ -1397,7 +1397,7 @@ namespace rules
             WebClient req = new WebClient();
             try
             {
-                req.DownloadFile("http://" + pp[server.SelectedIndex] + "/gps/cars_rules.php?user=" + user.Text + "&pass=" + pass.Text + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
+                req.DownloadFile("http://" + pp[server.SelectedIndex] + "/gps/cars_rules.php?user=" + Uri.EscapeDataString(user.Text) + "&pass=" + Uri.EscapeDataString(pass.Text) + "&ran_dom=" + DateTime.Now.Millisecond, Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt");
             }
             catch (Exception E) { MessageBox.Show("Server sau pagina indisponibila\n  Eroare:\r\n\r\n" + E.ToString()); return; }
             container.LoadFile(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "cars.txt", System.Windows.Forms.RichTextBoxStreamType.PlainText);
