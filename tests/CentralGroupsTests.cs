@@ -185,6 +185,17 @@ public class CentralGroupsTests : IDisposable
             Assert.Contains("<td rowspan='2'>Program</td><td>Vizitate</td><td>Nevizitate</td><td>TOTAL</td></tr><tr><td>1</td><td>1</td><td>2</td>", h);
             Assert.Contains("<tr><td>A</td><td>a</td><td>generic</td><td>1</td>", h);
             Assert.Contains("<tr><td>B</td><td>b</td><td>generic</td><td>NEVIZITAT</td>", h);
+            // The car's first sample of the 08:00-12:00 window comes at 09:00, outside zone Z1: the hour
+            // before is a blind zone with no distance.
+            double[] xy = (double[])Ui.Call(fp, "xy_from_latlon", "Romania", 159960.0, 93960.0);
+            File.WriteAllText("geofencing_centrale/Romania/Z1.txt", "Romania;;;" + (xy[0] / 256 + 1000) + "," + xy[1] / 256 + ",100");
+            File.WriteAllText(Directory.CreateDirectory("date/2024/5/14").FullName + "/b01abc.txt", "1\t09:00:00\t44260000\t26060000\n");
+            Assert.Empty(Dlg(() => K(p, "xpButton69"), r => { Ui.Get<CheckBox>(r, "detaliate").Checked = true; return M(r, "xpButton1"); }));
+            Assert.Contains("<tr><td>BLIND ZONE</td><td>3600sec</td><td>08:00:00<->09:00:00</td><td>0 metri</td></tr>", File.ReadAllText("temp/raport_programe.html"));
+            // A program left with no points: the stop is still listed, with no nearest point.
+            File.WriteAllText("points/programe_centrale/P1.txt", "");
+            Assert.Empty(Dlg(() => K(p, "xpButton69"), r => { Ui.Get<CheckBox>(r, "detaliate").Checked = true; return M(r, "xpButton1"); }));
+            Assert.Contains("<tr><td>oprire</td><td>600(s)</td><td>09:00:00<->09:10:00</td><td>ZERO</td><td></td></th>", File.ReadAllText("temp/raport_programe.html"));
             return null;
         });
     }
@@ -227,6 +238,15 @@ public class CentralGroupsTests : IDisposable
     public void CentralFormsRefuseIncompleteInput()
     {
         Open(false);
+        // The central database refusing the login: its error is shown, then each form opens with no points.
+        string site = File.ReadAllText("pb.txt");
+        File.WriteAllText("pb.txt", "TIPB:mysql\nHOST:127.0.0.1\nBAZA:selnodex\nUSER:selnodex\nPASS:wrong\n");
+        var shown = new List<Form>();
+        Assert.Contains("Eroare2", Ui.Modals(() => K(fp, "xpButton74"), f => { shown.Add(f); return false; })[0]);
+        Assert.Empty(L(shown.OfType<SELNODEX.point_groups_centrale>().Single(), "allpoints").Items);
+        Assert.Contains("Eroare2", Ui.Modals(() => K(fp, "xpButton75"), f => { shown.Add(f); return false; })[0]);
+        Assert.Empty(L(shown.OfType<SELNODEX.Programe_centrale>().Single(), "allpoints_p").Items);
+        File.WriteAllText("pb.txt", site);
         Central("xpButton74", g =>
         {
             Assert.Contains("Nu ati ales nici un sablon", M(g, "xpButton33")[0]);

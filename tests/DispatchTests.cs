@@ -19,6 +19,7 @@ public class DispatchTests : IDisposable
 	Form1 f;
 	Form_swf m;
 	disper d;
+	System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
 	public DispatchTests()
 	{
@@ -38,6 +39,7 @@ public class DispatchTests : IDisposable
 
 	public void Dispose()
 	{
+		System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 		foreach (Form x in Application.OpenForms.Cast<Form>().Where(x => x != f).ToList())
 		{
 			if (x is dispaloc_gmap) Set(x, "closeok", 1);
@@ -84,12 +86,14 @@ public class DispatchTests : IDisposable
 	{
 		Unit();
 		detdisper a = CarAlarm();
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");   // a decimal comma; the feed's coordinates have a point
 		var seen = Ui.Modals(() => Ui.Click(a, "actiuni"), act =>
 		{
 			if (act is MR) Ui.Click(act, "xpButton2");
 			if (!(act is Actiuni)) return false;
 			ListView cars = Ui.Get<ListView>(act, "listView1");
 			Assert.Equal("B-02-XYZ", cars.Items[0].Text);
+			Assert.Equal("0", cars.Items[0].SubItems[2].Text);   // 44.44#26.11 is 0.01" from 44.43#26.10, well under a metre
 			Assert.Equal("C01", Ui.Get<TextBox>(act, "cod").Text);
 			Ui.Click(act, "alocare");
 			cars.Items[0].Checked = true;
@@ -117,12 +121,18 @@ public class DispatchTests : IDisposable
 	public void AlarmIsSentToAnotherDispatcherAndPointCamerasAreShown()
 	{
 		CarAlarm();
+		// Dispecer Noapte's zone on the Romania map, around the alarm's 44.43#26.10 (level 110: a window of 8 x 600 about -50351,132709)
+		File.WriteAllText(Path.Combine("geofencing", "Romania", "Noapte.txt"), "Romania;1,1;2,2;3,3;-50351,132709,110\n");
+		using (var b = new System.Drawing.Bitmap(1200, 1200)) { System.Drawing.Graphics.FromImage(b).Clear(System.Drawing.Color.White); b.Save(Path.Combine("geofencing", "Romania", "Noapte.tif"), System.Drawing.Imaging.ImageFormat.Tiff); }
+		File.WriteAllText(Path.Combine("geofencing", "geodisp.txt"), "Dispecer Noapte\tNoapte/Romania\n");
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");   // a decimal comma; the feed's coordinates have a point
 		var seen = Ui.Modals(() => Ui.Click(Ui.Get<detdisper[]>(d, "alarme")[0], "actiuni"), cd =>
 		{
 			if (cd is Actiuni) Ui.Click(cd, "xpButton2");
 			if (!(cd is CD)) return false;
 			ListView l = Ui.Get<ListView>(cd, "lstdisp");
 			Assert.Equal(new[] { "Dispecer Noapte" }, l.Items.Cast<ListViewItem>().Select(i => i.Text));
+			Assert.Equal(new object[] { "Noapte/Romania" }, Ui.Get<ComboBox>(cd, "geofs").Items.Cast<object>());
 			l.Items[0].Checked = true;
 			Ui.Click(cd, "aloca");
 			return false;

@@ -201,6 +201,10 @@ public class GeofenceTests : IDisposable
             rows = Lv(c, "gecar").Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text + ":" + i.SubItems[2].Text + ":" + i.SubItems[3].Text).ToArray();
         });
         Assert.Equal(new[] { "B/Bucharest:B-01-ABC::", "AA/Bucharest::B-01-ABC:", "A/Bucharest:B-02-XYZ::B-01-ABC" }, rows);
+
+        // With the geofencing folder gone, Form1 cannot set geocar.txt up: no window, and the user is told why.
+        Directory.Delete("geofencing", true);
+        Assert.Contains("geocar.txt", Ui.Modals(() => Ui.Click(f, "geofencing")).Single());
     }
 
     [Fact]

@@ -304,6 +304,8 @@ public class PointsTests : IDisposable
             return Yes(f);
         }).Last());
         Assert.Equal(new[] { "Magazin Central", "Sediu", "Filiala" }, File.ReadAllLines("clienti.txt").Select(l => l.Split('\t')[0]));
+        // limite.txt ending in a blank line: the map picker skips it.
+        File.AppendAllText("limite.txt", "\n");
         Sel(c, "listView1", "Sediu");
         List<string> said = Ui.Modals(() => DoubleClick(cl), f =>
         {

@@ -12,6 +12,7 @@ public class ReportTests : IDisposable
     GpsServer.Server server;
     string data;
     Form1 f;
+    System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
     public ReportTests()
     {
@@ -21,6 +22,7 @@ public class ReportTests : IDisposable
 
     public void Dispose()
     {
+        System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         foreach (Form o in Application.OpenForms.Cast<Form>().Where(o => o != f).ToList()) o.Dispose();
         f.Dispose(); server.Stop();
     }
@@ -184,6 +186,7 @@ public class ReportTests : IDisposable
         Report("sintezeToolStripMenuItem", a =>
         {
             Assert.Contains("There is no car checked!", OpenDialog.Msg(a, "xpButton34"));
+            Assert.Contains("There is no car checked!", OpenDialog.Msg(a, "xpButton36"));   // Activitate
             Check(a, "masini_sinteze", 0);
             Ui.Get<DateTimePicker>(a, "dela_sinteze").Value = Ui.Get<DateTimePicker>(a, "panala_sinteze").Value = new DateTime(2024, 5, 14);
             Ui.Click(a, "xpButton34");
@@ -219,6 +222,20 @@ public class ReportTests : IDisposable
         });
         Assert.Contains("<tr><td>2024-05-14 08:00:00</td><td>21.5</td>", Temp("raptc.html"));
         Assert.Contains("<tr><td>2024-05-14 09:00:00</td><td>-5</td>", Temp("raptc.html"));
+        // a day whose file holds a blank line; its row's map, under a culture with a decimal comma
+        Derived("2024-05-15", "raport_tc", "", "2024-05-15\tb01abc\t08:00:00\t1\t300\t44g25m30s\t26g5m24s\tS1");
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");
+        Report("temperaturaToolStripMenuItem", a =>
+        {
+            Check(a, "carlist_tc", 0);
+            Ui.Get<DateTimePicker>(a, "dela_tc").Value = new DateTime(2024, 5, 15);
+            Ui.Get<DateTimePicker>(a, "panala_tc").Value = new DateTime(2024, 5, 15, 23, 0, 0);
+            Ui.Click(a, "xpButton39");
+            Ui.Get<ListView>(a, "listev_tc").Items[0].Selected = true;
+            Ui.Call(a, "listev_tc_DoubleClick", a, EventArgs.Empty);
+        });
+        Assert.Contains("<tr><td>2024-05-15 08:00:00</td><td>30</td>", Temp("raptc.html"));
+        Assert.Contains("new google.maps.LatLng(44.425,26.09);", Temp("poztc.html"));
     }
 
     [Fact]
@@ -320,6 +337,27 @@ public class ReportTests : IDisposable
         Assert.Contains("<tr><td>2024-05-14 08:04:00</td><td>2024-05-14 08:20:00</td><td>Indecis</td>", h);
         Assert.Contains("<tr><td>2024-05-14 08:20:00</td><td>2024-05-14 08:25:00</td><td>Afara</td><td>0m</td></tr>", h);
         Assert.Contains("<tr><td>Inauntru</td><td>0m</td><td>4m 0s</td><td>4m 0s</td><td>1</td></tr>", h);
+        // a drawn zone of the Bucharest map, 300 map units around the depot (all of its mask black), and Depou; B-02-XYZ goes in and
+        // moves, out after a gap and moves, back in after a gap and stands, out again after a gap
+        Directory.CreateDirectory("geofencing/Bucharest");
+        using (var b = new System.Drawing.Bitmap(1200, 1200)) { using (var g = System.Drawing.Graphics.FromImage(b)) g.Clear(System.Drawing.Color.Black); b.Save("geofencing/Bucharest/Garaj.tif", System.Drawing.Imaging.ImageFormat.Tiff); }
+        double[] c = (double[])Ui.Call(f, "xy_from_latlon", "Bucharest", 159948.0, 93960.0);
+        File.WriteAllText("geofencing/Bucharest/Garaj.txt", "Garaj;" + c[0].ToString("R") + "," + c[1].ToString("R") + ",116\n");
+        Day("2024-05-14", "b02xyz", "1\t08:00:00\t44258000\t26060000\t0\t0~~", "2\t08:02:00\t44258200\t26060000\t0\t0~~", "3\t08:10:00\t44300000\t26060000\t0\t0~~",
+            "4\t08:12:00\t44310000\t26060000\t0\t0~~", "5\t08:20:00\t44258000\t26060000\t0\t0~~", "6\t08:30:00\t44300000\t26060000\t0\t0~~");
+        Report("activitatePeZoneToolStripMenuItem", a =>
+        {
+            Ui.Get<ListView>(a, "geof_cars").Items.Cast<ListViewItem>().Single(x => x.Text == "B-02-XYZ").Checked = true;
+            Ui.Get<ListView>(a, "geofs_group").Items.Cast<ListViewItem>().Where(x => x.SubItems[1].Text == "Garaj" || x.SubItems[1].Text == "Depou").ToList().ForEach(x => x.Checked = true);
+            Ui.Get<DateTimePicker>(a, "geof_from").Value = new DateTime(2024, 5, 14, 8, 0, 0);
+            Ui.Get<DateTimePicker>(a, "geof_to").Value = new DateTime(2024, 5, 14, 8, 31, 0);
+            Ui.Click(a, "xpButton16");
+            Ui.Click(a, "xpButton17");
+        });
+        h = Temp("GC.html");
+        // in both zones, each run after a gap starts its distance from zero
+        Assert.Equal(2, h.Split(new[] { "<tr><td>2024-05-14 08:20:00</td><td>2024-05-14 08:20:00</td><td>Inauntru</td><td>0m</td></tr>" }, StringSplitOptions.None).Length - 1);
+        Assert.Equal(2, h.Split(new[] { "<tr><td>2024-05-14 08:30:00</td><td>2024-05-14 08:31:00</td><td>Afara</td><td>0m</td></tr>" }, StringSplitOptions.None).Length - 1);
     }
 
     [Fact]
@@ -364,7 +402,9 @@ public class ReportTests : IDisposable
     public void AnalogSensorChart()
     {
         Shipped("b01abc", "txt_b01abc");
-        File.AppendAllText("date/2024/5/14/txt_b01abc.txt", "08:11:00\tUser\tan(1,650)\n08:12:00\tUser\tan(1,700)\n");   // two readings between the fixes of 08:10 and 08:15
+        // two readings between the fixes of 08:10 and 08:15, a reading of 655 (55.5), and a sensor the car has no definition for
+        File.AppendAllText("date/2024/5/14/txt_b01abc.txt", "08:11:00\tUser\tan(1,650)\n08:12:00\tUser\tan(1,700)\n08:20:00\tUser\tan(1,655)\n08:30:00\tUser\tan(2,300)\n");
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");   // a decimal comma
         Report("analogiciToolStripMenuItem", a =>
         {
             Assert.Contains("Nu ati ales nici o masina", OpenDialog.Msg(a, "xpButton21"));
@@ -373,10 +413,18 @@ public class ReportTests : IDisposable
             Ui.Get<DateTimePicker>(a, "dela_analogday").Value = new DateTime(2024, 5, 14);
             Ui.Get<DateTimePicker>(a, "panala_analogday").Value = new DateTime(2024, 5, 14, 23, 0, 0);
             OpenDialog.Shell(a, "xpButton21");
+            Assert.Contains("Sonda (C)');", Temp("grafan.html"));
+            Assert.Contains("[44.44333,26.09333,new Date(2024, 4, 14, 8, 10, 0),54,50]", Temp("grafan.html"));
+            Assert.Contains(",60]", Temp("grafan.html"));
+            Assert.Contains(",55.5]", Temp("grafan.html"));
+            // the smoothed chart (Grafic): 600 and 700 are taken to the mean, 651, then (651-100)/10 = 55.1
+            OpenDialog.Shell(a, "xpButton22");
+            Assert.Equal(4, Temp("grafan.html").Split(new[] { "new Date(" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("[44.44333,26.09333,new Date(2024, 4, 14, 8, 10, 0),54,55.1]", Temp("grafan.html"));
+            Ui.Get<ComboBox>(a, "analogsenzor").SelectedIndex = 1;
+            OpenDialog.Shell(a, "xpButton22");
+            Assert.Equal(1, Temp("grafan.html").Split(new[] { "new Date(" }, StringSplitOptions.None).Length - 1);
         });
-        Assert.Contains("Sonda (C)');", Temp("grafan.html"));
-        Assert.Contains("[44.44333,26.09333,new Date(2024, 4, 14, 8, 10, 0),54,50]", Temp("grafan.html"));
-        Assert.Contains(",60]", Temp("grafan.html"));
     }
 
     // ---- helpers ----

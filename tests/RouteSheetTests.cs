@@ -46,6 +46,11 @@ public class RouteSheetTests : IDisposable
         Type(C<ComboBox>("cbxSablon1"), "S1");
         K("alege");
         Assert.Equal("Q|M|A|10:00:00|11:00:00|X|Y|-|-|-||1|2|3|4", Row(l.Items.Cast<ListViewItem>().Single()));
+        // without the templates folder the window says so once and does not open
+        fp.Dispose();
+        Directory.Delete("sabloane", true);
+        Assert.Contains("Directorul sabloane", Ui.Modals(() => Ui.Click(main, "button4")).Single());
+        Assert.Empty(Application.OpenForms.OfType<SELNODEX.FP>());
     }
 
     [Fact]
@@ -193,7 +198,9 @@ public class RouteSheetTests : IDisposable
     [Fact]
     public void ExceptionReportsFilterTheDaysConflictsByMarker()
     {
-        Open("conflicte/zile/2024/5/14/temp/raport_conflicte.txt", Conflicts);
+        Open("conflicte/zile/2024/5/14/temp/raport_conflicte.txt", Conflicts, "conflicte/zile/2024/5/14/temp/raport_global.txt", "2024-05-14\tb01abc\tConsum estimat\t12\n",
+             "conflicte/zile/2024/5/15/temp/raport_conflicte.txt", Door("09:00:00", "48g12m0s~16g22m0s") + Door("10:00:00", "46g46m0s~23g35m0s") + Door("11:00:00", "44g26m0s~26g5m0s"),
+             "limite.txt", "Bucharest\t44200000\t44320000\t25580000\t26140000\nRomania\t43370000\t48160000\t20150000\t29420000\nAustria\t46220000\t49010000\t09320000\t17100000\n");
         Tab("Conflict");
         C<ComboBox>("tip_raport").SelectedIndex = 4;
         Assert.Equal("Raport 5", C<TabControl>("tabControl2").SelectedTab.Text);
@@ -223,7 +230,29 @@ public class RouteSheetTests : IDisposable
         K("get1");
         Assert.Equal("09:00:00", C<ListView>("raport1").Items.Cast<ListViewItem>().Single().SubItems[3].Text);
         Assert.Contains("vizitat la alta ora", File.ReadAllText("conflicte/selectii/selectie1.html"));
+        // consumption: no reported consumption is read, so it and the deviations are "-" in the page, as in the list and in the other rows
+        C<ComboBox>("tip_raport").SelectedIndex = 8;
+        Pick("from9", Day(14));
+        Pick("to9", Day(14, 23));
+        K("get9");
+        Assert.Contains("<td><font size='1' color='#3366FF'>12</font></td><td><font size='1' color='#3366FF'>-</font></td><td><font size='1' color='#3366FF'>-</font></td><td><font size='1' color='#3366FF'>-%</font></td></tr>", File.ReadAllText("conflicte/selectii/selectie9.html"));
+        // the cargo door opened in Vienna, then in Cluj and in Bucharest: no map holds all three, so they are shown on the country's map
+        C<ComboBox>("tip_raport").SelectedIndex = 2;
+        Pick("from3", Day(15));
+        Pick("to3", Day(15, 23));
+        C<ComboBox>("grup3").SelectedItem = "Toate";
+        C<ComboBox>("car3").Text = "B-01-ABC";
+        K("get3");
+        var tv3 = C<TreeView>("treeView3");
+        tv3.SelectedNode = tv3.Nodes[0].Nodes[0];
+        ((TabControl)C<TabPage>("tabPage84").Parent).SelectedTab = C<TabPage>("tabPage84");
+        C<ListView>("listView5").Items[0].Selected = true;
+        string harta = null;
+        Ui.Modals(() => Raise(C<ListView>("listView5"), "OnDoubleClick"), f => { if (f is SELNODEX.view_points) harta = Ui.Get<string>(f, "harta"); return false; });
+        Assert.Equal("Romania", harta);
     }
+
+    static string Door(string time, string position) { return "2024-05-15\tB-01-ABC\tPop Ion\t" + time + "\t" + position + "~I7~Marfa~G1\tUsa de marfa s-a deschis in afara punctelor de lucru la " + time + "\n"; }
 
     [Fact]
     public void ReportListIsHandedToThePrintForm()
@@ -365,7 +394,10 @@ public class RouteSheetTests : IDisposable
     public void DayPlanIsSavedAndReportedAgainstTheStops()
     {
         Open("points/programe/R1.txt", Program, "goog/geof/GZ.txt", "44.0~26.0#44.1~26.0#44.1~26.1", "sabloane/fp/TF.txt", "R1\tB-02-XYZ\tGoogle~GZ\t08:00:00\t12:00:00\n",
-             "conflicte/zile/2024/5/14/temp/raport_deplasare.txt", "14\tB-01-ABC\toprire\t-\t09:00:00\t09:10:00\t160000\t93600\t600\n");
+             "conflicte/zile/2024/5/14/temp/raport_deplasare.txt", "14\tB-01-ABC\toprire\t-\t09:00:00\t09:10:00\t160000\t93600\t600\n",
+             // in GZ, moving; out after a gap, moving; back in after a gap, still; out again after a gap
+             "date/2024/5/14/b01abc.txt", "1\t08:00:00\t44048000\t26012000\t0\t0~~\n2\t08:02:00\t44054000\t26006000\t0\t0~~\n3\t08:10:00\t44180000\t26000000\t0\t0~~\n" +
+             "4\t08:12:00\t44200000\t26000000\t0\t0~~\n5\t08:20:00\t44048000\t26012000\t0\t0~~\n6\t08:30:00\t44180000\t26000000\t0\t0~~\n");
         Tab("Programe");
         Type(C<ComboBox>("temp_cbx_tfp"), "TF");
         K("selfp");
@@ -388,6 +420,13 @@ public class RouteSheetTests : IDisposable
         Assert.Contains("<td rowspan='2'>Program</td><td>Vizitate</td><td>Nevizitate</td><td>Total</td></tr><tr><td>1</td><td>3</td><td>4</td>", h);
         Assert.Contains("<tr><td>oprire</td><td>600(s)</td><td>09:00:00<->09:10:00</td><td>1</td>", h);
         Assert.Contains("<tr><td>B</td><td>b</td><td>generic</td><td>NEVIZITAT</td><td></td></th>", h);
+        // each run after a gap starts its distance from zero
+        Assert.Contains("<tr><td>IN</td><td>0sec</td><td>08:20:00<->08:20:00</td><td>0 metri</td></tr>", h);
+        Assert.Contains("<tr><td>OUT</td><td>0sec</td><td>08:30:00<->08:30:00</td><td>0 metri</td></tr>", h);
+        // a program left with no points: the stop is still listed, with no nearest point
+        File.WriteAllText("points/programe/R1.txt", "");
+        Dlg("xpButton69", f => { Ui.Get<CheckBox>(f, "detaliate").Checked = true; return M(f, "xpButton1"); });
+        Assert.Contains("<td>09:00:00<->09:10:00</td><td>ZERO</td><td></td></th>", File.ReadAllText("temp/raport_programe.html"));
     }
 
     [Fact]
@@ -425,6 +464,13 @@ public class RouteSheetTests : IDisposable
             Ui.Click(f, "xpButton1");
             var r = Ui.Get<ListView>(f, "lst_rez");
             Assert.Equal(new[] { "B-01-ABC|2024-05-14|120500|120545.3|45.3|120800|45", "B-01-ABC|2024-05-15|120545.3|-|-||" }, r.Items.Cast<ListViewItem>().Select(Row));
+            // the server writes the odometer with a decimal point, whatever the culture here
+            File.WriteAllText(Path.Combine(data, "kilometraj.txt"), "B-01-ABC\t20240501080000\t120500.5\n");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");   // a decimal comma
+            try { Ui.Click(f, "xpButton1"); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(new[] { "B-01-ABC|2024-05-14|120500.5|120545,8|45,3|120800|45", "B-01-ABC|2024-05-15|120545.8|-|-||" }, r.Items.Cast<ListViewItem>().Select(Row));
             Dlg(() => Ui.Click(f, "xpButton3"), a =>
             {
                 Set(a, "masina", "B-01-ABC");

@@ -99,12 +99,12 @@ namespace SELNODEX
         string gf = "";
         if (parinte.parinte.parinte.cineeparinte == 1)
             gf = parinte.parinte.parinte.parinte1.ingeofd(
-            double.Parse(user_loc[0]),
-            double.Parse(user_loc[1]));
+            double.Parse(user_loc[0], System.Globalization.CultureInfo.InvariantCulture),
+            double.Parse(user_loc[1], System.Globalization.CultureInfo.InvariantCulture));
         else
             gf = parinte.parinte.parinte.parinte2.ingeofd(
-            double.Parse(user_loc[0]),
-            double.Parse(user_loc[1]));
+            double.Parse(user_loc[0], System.Globalization.CultureInfo.InvariantCulture),
+            double.Parse(user_loc[1], System.Globalization.CultureInfo.InvariantCulture));
 
 
 

@@ -1774,7 +1774,7 @@ namespace SELNODEX
 			for(int i=0;i<limitex.Length;i++)
 			{
 				string[] limity=limitex[i].Split('\t');
-				if(parinte.ll_s(limity[1])<plat_plon[0] && plat_plon[0]<parinte.ll_s(limity[2]) &&
+				if(limity.Length>4 && parinte.ll_s(limity[1])<plat_plon[0] && plat_plon[0]<parinte.ll_s(limity[2]) &&
 					parinte.ll_s(limity[3])<plat_plon[1] && plat_plon[1]<parinte.ll_s(limity[4]))
 				{
 					hartiact=hartiact+limity[0]+";";

@@ -198,9 +198,9 @@ namespace SELNODEX
                         }
                       }
                     }
-                    // If no map is shared, harta becomes "~", which reduces to an empty map name
-                    // below.
-                    harta=Ht;
+                    // If no map is shared, harta falls back to zonazoster, which is then kept
+                    // like above.
+                    harta=(Ht.Length>1?Ht:"~"+zonazoster+"~");
                   }
                 }
                 else

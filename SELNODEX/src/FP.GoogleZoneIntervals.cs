@@ -91,6 +91,7 @@ namespace SELNODEX
 											}
 											continut=continut+"\n"+d2+"\t"+DateToStringMySQL(wtimestampstart)+" "+scrietura[1]+"\t-1\t"+(stzv!=""?Math.Round(dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze))).ToString():"0");
 											zilast=DateToStringMySQL(wtimestampstart)+" "+scrietura[1];
+											kmzilast=0;
 										}
 										else
 										{
@@ -133,6 +134,7 @@ namespace SELNODEX
 											}
 											continut=continut+"\n"+d2+"\t"+DateToStringMySQL(wtimestampstart)+" "+scrietura[1]+"\t-1\t"+(stzv!=""?Math.Round(dis_2p(ll_s(scrietura[2]), ll_s(scrietura[3]), ll_s(stzv), ll_s(stze))).ToString():"0");
 											zilstav=DateToStringMySQL(wtimestampstart)+" "+scrietura[1];
+											kmzilstav=0;
 										}
 										else
 										{

@@ -366,11 +366,9 @@ namespace SELNODEX
 						{
                             if (driver9.Text == "Toti")
                             {
-                                // The reported consumption is always 0 in this output, so the
-                                // deviation is minus the estimate and the percentage is that value
-                                // times 100. For example, an estimate of 12.5 prints -12.5 and
-                                // -1250%.
-                                myFile.WriteLine("<tr><td><font size='1' color='#3366FF'>" + car9.Items[i].ToString() + "</font></td><td><font size='1' color='#3366FF'>" + (mn[i].Length > 0 ? mn[i] : "-") + "</font></td><td><font size='1' color='#3366FF'>" + cons[i] + "</font></td><td><font size='1' color='#3366FF'>0</font></td><td><font size='1' color='#3366FF'>" + (new decimal(0) - cons[i]) + "</font></td><td><font size='1' color='#3366FF'>" + ((new decimal(0) - cons[i]) * new decimal(100)) + "%</font></td></tr>");
+                                // No reported consumption is read, so as in the other rows the
+                                // reported value and both deviations are "-".
+                                myFile.WriteLine("<tr><td><font size='1' color='#3366FF'>" + car9.Items[i].ToString() + "</font></td><td><font size='1' color='#3366FF'>" + (mn[i].Length > 0 ? mn[i] : "-") + "</font></td><td><font size='1' color='#3366FF'>" + cons[i] + "</font></td><td><font size='1' color='#3366FF'>-</font></td><td><font size='1' color='#3366FF'>-</font></td><td><font size='1' color='#3366FF'>-%</font></td></tr>");
                                 myFile.Flush();
                                 raport9.Items.Add(new ListViewItem(new string[] { car9.Items[i].ToString(), (mn[i].Length > 0 ? mn[i] : "-"), cons[i].ToString(), "-", "-", "-", "" }));
                             }

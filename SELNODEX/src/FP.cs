@@ -37,9 +37,8 @@ namespace SELNODEX
 		/// <summary>
 		/// Builds every list and combo box of the screen from files under the current working
 		/// directory, so the form depends on the process being started from the application folder.
-		/// Each missing required folder or file shows a message and calls Close, yet construction
-		/// carries on to the next step, so later steps still run against whatever was loaded
-		/// before.
+		/// Each missing required folder or file shows a message, calls Close and ends construction
+		/// there.
 		/// </summary>
 		public FP(string server)
 		{
@@ -193,6 +192,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Directorul sabloane fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
+				return;
 			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"orare"+Path.DirectorySeparatorChar+"sabloane")) 
 			{
@@ -206,6 +206,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Directorul orare/sabloane fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face orare");
 				this.Close();
+				return;
 			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"sabloane"+Path.DirectorySeparatorChar+"points")) 
 			{
@@ -218,6 +219,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Directorul sabloane/points a fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face multimi de puncte");
 				this.Close();
+				return;
 			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"points")) 
 			{
@@ -231,6 +233,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Directorul points a fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face multimi de puncte");
 				this.Close();
+				return;
 			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"goog"+Path.DirectorySeparatorChar+"grupuri")) 
 			{
@@ -243,6 +246,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Directorul goog/grupuri a fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face multimi de puncte");
 				this.Close();
+				return;
 			}
 			if(Directory.Exists(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"sabloane"+Path.DirectorySeparatorChar+"programs")) 
 			{
@@ -312,6 +316,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Fisierul masini.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
+				return;
 			}
 
 			this.cbxSofer.Items.Clear();
@@ -397,6 +402,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Fisierul soferi.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
+				return;
 			}
 
 			this.listView1.cmbBoxEveniment1.Items.Clear();this.listView1.cmbBoxEveniment2.Items.Clear();this.listView1.cmbBoxEveniment3.Items.Clear();this.smK_EditListView1.cmbBoxEveniment1.Items.Clear();this.smK_EditListView1.cmbBoxEveniment2.Items.Clear();this.smK_EditListView1.cmbBoxEveniment3.Items.Clear();
@@ -428,6 +434,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Fisierul inputuri.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
+				return;
 			}
 
 			this.cbxHarti.Items.Clear();this.listView1.cmbBoxHarta.Items.Clear();this.smK_EditListView1.cmbBoxHarta.Items.Clear();
@@ -445,6 +452,7 @@ namespace SELNODEX
 			} else {
 				MessageBox.Show("Fisierul harti.txt fost mutat din directorul aplicatiei sau a fost redenumit.\nPana la remedierea acestui fapt nu puteti face foi de parcurs");
 				this.Close();
+				return;
 			}
 			this.lstZone.Items.Clear();this.zonefoi.Items.Clear();this.geofs_group.Items.Clear();
 			ProcessDirectory(Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"geofencing","tif","");

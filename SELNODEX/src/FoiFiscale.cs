@@ -290,12 +290,14 @@ namespace SELNODEX
                                if (raspuns.IndexOf("]T[") > 0) {kmparcursi = ((double.Parse(raspuns.Substring(0, raspuns.IndexOf("]T["))))/1000).ToString();}
                         }
 
-                        // The start odometer is the raw reply for the day at 000000. double.Parse
-                        // throws on text that is not a number in the current culture.
-                        lst_rez.Items[ixx].SubItems[2].Text = parinte.getPage("http://" + parinte.server + "/gps/firme/kilometraj.php?car=" + lst_rez.Items[ixx].SubItems[0].Text + "&la=" + lst_rez.Items[ixx].SubItems[1].Text.Replace("-", "") + "000000", "");
-                        // The end odometer is the start plus the distance, and it is "-" when the
-                        // distance is unknown.
-                        if (kmparcursi != "-") { lst_rez.Items[ixx].SubItems[3].Text = (double.Parse(lst_rez.Items[ixx].SubItems[2].Text) + double.Parse(kmparcursi)).ToString(); }
+                        // The start odometer is the reply for the day at 000000, a number with a
+                        // decimal point; any other reply leaves "-".
+                        double kminceput;
+                        raspuns = parinte.getPage("http://" + parinte.server + "/gps/firme/kilometraj.php?car=" + lst_rez.Items[ixx].SubItems[0].Text + "&la=" + lst_rez.Items[ixx].SubItems[1].Text.Replace("-", "") + "000000", "");
+                        lst_rez.Items[ixx].SubItems[2].Text = double.TryParse(raspuns, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out kminceput) ? raspuns : "-";
+                        // The end odometer is the start plus the distance, and it is "-" when
+                        // either is unknown.
+                        if (kmparcursi != "-" && lst_rez.Items[ixx].SubItems[2].Text != "-") { lst_rez.Items[ixx].SubItems[3].Text = (kminceput + double.Parse(kmparcursi)).ToString(); }
                         else {lst_rez.Items[ixx].SubItems[3].Text = "-" ;}
                         lst_rez.Items[ixx].SubItems[4].Text = kmparcursi;
 

@@ -107,6 +107,7 @@ namespace SELNODEX
                                             }
                                             rezultat = rezultat + "\n" + ultim_timp + "\t" + DateToStringMySQL(data) + " " + n[1] + "\t" + "-1" + "\t" + (coord_intrare_in_poly_lng != "" ? Math.Round(dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat))).ToString() : "0");
                                             timp_intrare_in_poly = DateToStringMySQL(data) + " " + n[1];
+                                            dist_intrare_in_poly = 0;
                                         }
                                         else
                                         {
@@ -148,6 +149,7 @@ namespace SELNODEX
                                             }
                                             rezultat = rezultat + "\n" + ultim_timp + "\t" + DateToStringMySQL(data) + " " + n[1] + "\t" + "-1" + "\t" + (coord_intrare_in_poly_lng != "" ? Math.Round(dis_2p(ll_s(n[2]), ll_s(n[3]), ll_s(coord_intrare_in_poly_lng), ll_s(coord_intrare_in_poly_lat))).ToString() : "0");
                                             timp_iesire_din_poly = DateToStringMySQL(data) + " " + n[1];
+                                            dist_iesire_din_poly = 0;
                                         }
                                         else
                                         {

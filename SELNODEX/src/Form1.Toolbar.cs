@@ -167,8 +167,9 @@ namespace SELNODEX
 					}
 					a.Show();
 				} 
-				catch
+				catch(Exception exx)
 				{
+					MessageBox.Show(exx.ToString());
 				}
 			}
 		}
@@ -263,6 +264,7 @@ namespace SELNODEX
 		private void button4_Click(object sender, System.EventArgs e)
 		{
 			FP a=new FP(server);
+			if(a.IsDisposed) return;
 			a.firma=firma;
 			a.upsloggeofpuncte=user+"	"+pass+"	"+server;
 			if(sender.Equals(grupuriDePuncteToolStripMenuItem))

@@ -273,17 +273,19 @@ namespace SELNODEX
             // This manager is built before the list is filled, with no sort order.
             poi_sortMgr1 = new ListViewSortManager(allpoints_p, new Type[] { typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort),typeof(SELNODEX.ListViewTextSort) }, 0, System.Windows.Forms.SortOrder.None);
             
-            // The file is opened without an existence check; if it is absent,
-            // FileNotFoundException leaves the constructor.
-            StreamReader sw = System.IO.File.OpenText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "clienti_centrali.txt");
-            String ss2 = null;
-            while ((ss2 = sw.ReadLine()) != null)
+            // Without the file (the central database could not be read) the list stays empty.
+            if (System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "clienti_centrali.txt"))
             {
-                s = ss2.Split((char)9);
-                // Every line needs at least 11 tab-separated fields, because index 10 is read.
-                allpoints_p.Items.Add(new System.Windows.Forms.ListViewItem(new string[] { s[0], s[1], s[2], s[9], s[10], s[5], s[6], s[7], s[8] }));
+                StreamReader sw = System.IO.File.OpenText(System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "clienti_centrali.txt");
+                String ss2 = null;
+                while ((ss2 = sw.ReadLine()) != null)
+                {
+                    s = ss2.Split((char)9);
+                    // Every line needs at least 11 tab-separated fields, because index 10 is read.
+                    allpoints_p.Items.Add(new System.Windows.Forms.ListViewItem(new string[] { s[0], s[1], s[2], s[9], s[10], s[5], s[6], s[7], s[8] }));
+                }
+                sw.Close();
             }
-            sw.Close();
             // This manager is rebuilt after filling, so the list ends up sorted ascending by
             // column 0.
             poi_sortMgr1 = new ListViewSortManager(allpoints_p, new Type[] { typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort), typeof(SELNODEX.ListViewTextSort) }, 0, System.Windows.Forms.SortOrder.Ascending);

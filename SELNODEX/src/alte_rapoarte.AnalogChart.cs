@@ -307,8 +307,7 @@ namespace SELNODEX
 						// Runs when the reading falls inside the current GPS bracket (text9 to
 						// text10). Position and speed are interpolated linearly back from the
 						// later fix. For example, a fix of 100 at 10:00:00, a fix of 110 at
-						// 10:00:10 and a reading at 10:00:04 give 110 - 6/10*(110-100) = 104. In
-						// this branch no row is written.
+						// 10:00:10 and a reading at 10:00:04 give 110 - 6/10*(110-100) = 104.
 						if (parinte.StringMySQLToDateTime(text10) >= parinte.StringMySQLToDateTime(analoglist.Items[j].SubItems[0].Text) && parinte.StringMySQLToDateTime(analoglist.Items[j].SubItems[0].Text) >= parinte.StringMySQLToDateTime(text9))
 						{
 							// A zero latitude or longitude on the earlier fix counts as "no
@@ -383,11 +382,12 @@ namespace SELNODEX
 								num12 = num8;
 								num13 = num9;
 							}
+						}
 							// Applies the calibration from masini_io.txt when its first field is
 							// "L": (raw - offset) / divisor, rounded to 1 decimal. For example,
-							// 520 with "L,500,10" gives 2.0. Otherwise num keeps its previous
-							// value.
-							if (array[0] == "L")
+							// 520 with "L,500,10" gives 2.0. Otherwise, also when the vehicle has no
+							// definition for the sensor, num keeps its previous value.
+							if (array != null && array[0] == "L")
 							{
 								num = Math.Round((double.Parse(analoglist.Items[j].SubItems[2].Text) - double.Parse(array[1])) / double.Parse(array[2]), 1);
 							}
@@ -395,8 +395,10 @@ namespace SELNODEX
 							// Latitude and longitude from ll_s are divided by 3600 and rounded to
 							// 5 decimals. Speed is multiplied by 3.6, so 10 m/s becomes 36 km/h.
 							// JavaScript Date months start at zero, hence Month - 1. The row time
-							// is the position time in text11, not the reading time.
-							streamWriter.Write("\r\n\t\t[" + Math.Round(num11 / 3600.0, 5) + "," + Math.Round(num12 / 3600.0, 5) + ",new Date(" + dateTime2.Year + ", " + (dateTime2.Month - 1) + ", " + dateTime2.Day + ", " + dateTime2.Hour + ", " + dateTime2.Minute + ", " + dateTime2.Second + ")," + Math.Round(num13 * 3.6) + "," + num + "]");
+							// is the position time in text11, not the reading time. Numbers are
+							// written with a decimal point, whatever the culture, since a comma
+							// would split them in the JavaScript row.
+							streamWriter.Write("\r\n\t\t[" + Math.Round(num11 / 3600.0, 5).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + Math.Round(num12 / 3600.0, 5).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",new Date(" + dateTime2.Year + ", " + (dateTime2.Month - 1) + ", " + dateTime2.Day + ", " + dateTime2.Hour + ", " + dateTime2.Minute + ", " + dateTime2.Second + ")," + Math.Round(num13 * 3.6).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + num.ToString(System.Globalization.CultureInfo.InvariantCulture) + "]");
 							streamWriter.Flush();
 							// Writes a comma after every row except the last reading, keeping the
 							// JavaScript array literal valid.
@@ -405,7 +407,6 @@ namespace SELNODEX
 								streamWriter.Write(",");
 								streamWriter.Flush();
 							}
-						}
 					}
 					streamWriter.Write("\r\n\t\t]);\r\n\t\t");
 					streamWriter.Flush();

@@ -300,9 +300,10 @@ namespace SELNODEX
 						DateTime dd=parinte.StringMySQLToDateTime(dvdz);
 						// Coordinates are stored in arc-seconds, so dividing by 3600 gives
 						// degrees. Speed in m/s times 3.6 gives km/h. JavaScript Date months are
-						// 0-based, hence Month-1.
-						sw.Write("\r\n\t\t["+Math.Round(latp_lalt/3600,5)+","+Math.Round(longp_lalt/3600,5)+",new Date("+dd.Year+", "+(dd.Month-1)+", "+dd.Day+
-						         ", "+dd.Hour+", "+dd.Minute+", "+dd.Second+"),"+Math.Round(vitparc*3.6)+","+mediepond+"]");
+						// 0-based, hence Month-1. Numbers are written with a decimal point, whatever
+						// the culture, since a comma would split them in the JavaScript row.
+						sw.Write("\r\n\t\t["+Math.Round(latp_lalt/3600,5).ToString(System.Globalization.CultureInfo.InvariantCulture)+","+Math.Round(longp_lalt/3600,5).ToString(System.Globalization.CultureInfo.InvariantCulture)+",new Date("+dd.Year+", "+(dd.Month-1)+", "+dd.Day+
+						         ", "+dd.Hour+", "+dd.Minute+", "+dd.Second+"),"+Math.Round(vitparc*3.6).ToString(System.Globalization.CultureInfo.InvariantCulture)+","+mediepond.ToString(System.Globalization.CultureInfo.InvariantCulture)+"]");
 						// A comma is added only between rows.
 						if(i<analoglist.Items.Count-1)
 							sw.Write(",");

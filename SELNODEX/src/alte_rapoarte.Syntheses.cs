@@ -391,11 +391,11 @@ namespace SELNODEX
 		
 		/// <summary>
 		/// Shows the activity value at index 6 and the fuel breakdown for the first checked
-		/// vehicle. Index 6 is shown as the sum of indexes 8, 9 and 10 plus the remainder. This
-		/// throws if no vehicle is checked in points_car2.
+		/// vehicle. Index 6 is shown as the sum of indexes 8, 9 and 10 plus the remainder.
 		/// </summary>
 		private void xpButton36_Click(object sender, System.EventArgs e)
 		{
+			if (points_car2.CheckedItems.Count < 1) { MessageBox.Show("There is no car checked!"); return; }
 			double[] activitate = parinte.supra_activitate(points_car2.CheckedItems[0].SubItems[0].Text, parinte.DateTimeToStringMySQL(points_from.Value), parinte.DateTimeToStringMySQL(points_to.Value));
 			double[] consum = parinte.supra_consum(points_car2.CheckedItems[0].SubItems[0].Text, parinte.DateTimeToStringMySQL(points_from.Value), parinte.DateTimeToStringMySQL(points_to.Value));
 			MessageBox.Show(activitate[6].ToString() + "\r\n" + consum[6].ToString() + "=" + consum[8].ToString() + "+" + consum[9].ToString() + "+" + consum[10].ToString() + "+" + (consum[6] - consum[8] - consum[9] - consum[10]).ToString());

@@ -49,7 +49,9 @@ namespace SELNODEX
                             MessageBox.Show("Nu aveti backup-ul facut pentru:" + parinte.DateToStringMySQL(inter_tc.Value));
                             return;
                         }
-                        using (StreamWriter outfile = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_tc.txt"))
+                        // Written under another name and renamed only once complete, so a day cut
+                        // short by a failed lookup or by closing is looked up again on the next run.
+                        using (StreamWriter outfile = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_tc.tmp"))
                         {
                             string lastmsisdn = ""; int counter = 0;
                             using (StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "raport_tc.txt"))
@@ -116,6 +118,7 @@ namespace SELNODEX
                             }
                             outfile.Close();
                         }
+                        File.Move(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_tc.tmp", Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "conflicte" + Path.DirectorySeparatorChar + "zile" + Path.DirectorySeparatorChar + inter_tc.Value.Year.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Month.ToString() + Path.DirectorySeparatorChar + inter_tc.Value.Day.ToString() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "pozitii_tc.txt");
                     }
                     controlInvoker.Invoke(new MethodCallInvoker(this.UpdateUI), new object[] { "15", "" });
                 }
@@ -181,8 +184,9 @@ namespace SELNODEX
                     {
                         at = input.Split('\t');
                         // Field 0 is the date and field 2 the time. The line is kept only if that
-                        // moment lies inside the chosen range, ends included.
-                        if (parinte.StringMySQLToDateTime(at[0] + " " + at[2]) >= dela_tc.Value && parinte.StringMySQLToDateTime(at[0] + " " + at[2]) <= panala_tc.Value)
+                        // moment lies inside the chosen range, ends included. A blank or short
+                        // line is skipped, as the address lookup skips it.
+                        if (at.Length >= 8 && parinte.StringMySQLToDateTime(at[0] + " " + at[2]) >= dela_tc.Value && parinte.StringMySQLToDateTime(at[0] + " " + at[2]) <= panala_tc.Value)
                         {
                             current_car = "";
                             for (int i = 0; i < carlist_tc.CheckedItems.Count; i++)
@@ -281,9 +285,9 @@ namespace SELNODEX
                 using (StreamWriter outfile = File.CreateText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar + "poztc.html"))
                 {
                     // gmstoseconds gives seconds, and dividing by 3600 gives decimal degrees, for
-                    // example 162000 gives 45. The key parameter is added only when parinte.cheie
-                    // is not empty.
-                    outfile.Write("<!DOCTYPE html><html><head><meta name=\"viewport\" content=\"initial-scale=1.0, user-scalable=no\"/><meta http-equiv=\"content-type\" content=\"text/html; charset=UTF-8\"/><title>" + listev_tc.SelectedItems[0].SubItems[0].Text + " " + setpagelang("la momentul", index_limbaj) + " " + listev_tc.SelectedItems[0].SubItems[1].Text + "</title><link href=\"http://code.google.com/apis/maps/documentation/javascript/examples/default.css\" rel=\"stylesheet\" type=\"text/css\" /><script type=\"text/javascript\" src=\"https://maps.googleapis.com/maps/api/js?" + (parinte.cheie.Length > 0 ? "key=" + parinte.cheie + "&" : "") + "v=3.9&sensor=false\"></script><script type=\"text/javascript\">function initialize() {var myLatlng = new google.maps.LatLng(" + (parinte.gmstoseconds(listev_tc.SelectedItems[0].SubItems[5].Text) / 3600).ToString() + "," + (parinte.gmstoseconds(listev_tc.SelectedItems[0].SubItems[6].Text) / 3600).ToString() + ");var myOptions = {zoom: 16, center: myLatlng, mapTypeId: google.maps.MapTypeId.ROADMAP}; var map = new google.maps.Map(document.getElementById(\"map_canvas\"), myOptions);var marker = new google.maps.Marker({position: myLatlng, map: map, title:\"Super\"});google.maps.event.addListener(marker, 'click', function() {var message=\"<B>" + listev_tc.SelectedItems[0].SubItems[0].Text + "</B><br>" + listev_tc.SelectedItems[0].SubItems[1].Text + "<br>" + listev_tc.SelectedItems[0].SubItems[2].Text + "<br>" + listev_tc.SelectedItems[0].SubItems[3].Text.Replace("\n", "<br>") + "\";var infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)}); infowindow.open(map,marker);});}</script></head><body onload=\"initialize()\"> <div id=\"map_canvas\" style=\"height: 100%;\"></div></body></html>");
+                    // example 162000 gives 45, written with a decimal point whatever the culture.
+                    // The key parameter is added only when parinte.cheie is not empty.
+                    outfile.Write("<!DOCTYPE html><html><head><meta name=\"viewport\" content=\"initial-scale=1.0, user-scalable=no\"/><meta http-equiv=\"content-type\" content=\"text/html; charset=UTF-8\"/><title>" + listev_tc.SelectedItems[0].SubItems[0].Text + " " + setpagelang("la momentul", index_limbaj) + " " + listev_tc.SelectedItems[0].SubItems[1].Text + "</title><link href=\"http://code.google.com/apis/maps/documentation/javascript/examples/default.css\" rel=\"stylesheet\" type=\"text/css\" /><script type=\"text/javascript\" src=\"https://maps.googleapis.com/maps/api/js?" + (parinte.cheie.Length > 0 ? "key=" + parinte.cheie + "&" : "") + "v=3.9&sensor=false\"></script><script type=\"text/javascript\">function initialize() {var myLatlng = new google.maps.LatLng(" + (parinte.gmstoseconds(listev_tc.SelectedItems[0].SubItems[5].Text) / 3600).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + (parinte.gmstoseconds(listev_tc.SelectedItems[0].SubItems[6].Text) / 3600).ToString(System.Globalization.CultureInfo.InvariantCulture) + ");var myOptions = {zoom: 16, center: myLatlng, mapTypeId: google.maps.MapTypeId.ROADMAP}; var map = new google.maps.Map(document.getElementById(\"map_canvas\"), myOptions);var marker = new google.maps.Marker({position: myLatlng, map: map, title:\"Super\"});google.maps.event.addListener(marker, 'click', function() {var message=\"<B>" + listev_tc.SelectedItems[0].SubItems[0].Text + "</B><br>" + listev_tc.SelectedItems[0].SubItems[1].Text + "<br>" + listev_tc.SelectedItems[0].SubItems[2].Text + "<br>" + listev_tc.SelectedItems[0].SubItems[3].Text.Replace("\n", "<br>") + "\";var infowindow = new google.maps.InfoWindow({ content: message, size: new google.maps.Size(50,50)}); infowindow.open(map,marker);});}</script></head><body onload=\"initialize()\"> <div id=\"map_canvas\" style=\"height: 100%;\"></div></body></html>");
                     outfile.Flush();
                     outfile.Close();
                 }

@@ -374,14 +374,14 @@ namespace SELNODEX
 					String dis = "0";
 					if (parinte.cineeparinte == 1)
 					{
-						double distanta = parinte.parinte1.dis_2p(double.Parse(rd[0]), double.Parse(rd[1]),
-																  double.Parse(rd2[0]), double.Parse(rd2[1]));
+						double distanta = parinte.parinte1.dis_2p(double.Parse(rd[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd[1], System.Globalization.CultureInfo.InvariantCulture),
+																  double.Parse(rd2[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd2[1], System.Globalization.CultureInfo.InvariantCulture));
 						dis = Math.Round(distanta, 0).ToString();
 					}
 					else
 					{
-						double distanta = parinte.parinte2.dis_2p(double.Parse(rd[0]), double.Parse(rd[1]),
-																  double.Parse(rd2[0]), double.Parse(rd2[1]));
+						double distanta = parinte.parinte2.dis_2p(double.Parse(rd[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd[1], System.Globalization.CultureInfo.InvariantCulture),
+																  double.Parse(rd2[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd2[1], System.Globalization.CultureInfo.InvariantCulture));
 						dis = Math.Round(distanta, 0).ToString();
 					}
 					act.listView1.Items.Add(new ListViewItem(new String[]{
@@ -392,11 +392,11 @@ namespace SELNODEX
 				String geofencing = "";
 				if (parinte.cineeparinte == 1)
 				{
-					geofencing = parinte.parinte1.ingeof(double.Parse(rd[0]), double.Parse(rd[1]));
+					geofencing = parinte.parinte1.ingeof(double.Parse(rd[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd[1], System.Globalization.CultureInfo.InvariantCulture));
 				}
 				else
 				{
-					geofencing = parinte.parinte2.ingeof(double.Parse(rd[0]), double.Parse(rd[1]));
+					geofencing = parinte.parinte2.ingeof(double.Parse(rd[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(rd[1], System.Globalization.CultureInfo.InvariantCulture));
 				}
 				if (geofencing.Length > 0)
 				{

@@ -101,6 +101,7 @@ namespace SELNODEX
                                                 }
                                                 a = a + "\n" + lastt + "\t" + DateToStringMySQL(b) + " " + curvals[1] + "\t-1\t" + (lastlp == "" ? "0" : Math.Round(dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp))).ToString());
                                                 start = DateToStringMySQL(b) + " " + curvals[1];
+                                                geof = 0;
                                             }
                                             else
                                             {
@@ -150,6 +151,7 @@ namespace SELNODEX
                                                 }
                                                 a = a + "\n" + lastt + "\t" + DateToStringMySQL(b) + " " + curvals[1] + "\t-1\t" + (lastlp == "" ? "0" : Math.Round(dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp))).ToString());
                                                 stop = DateToStringMySQL(b) + " " + curvals[1];
+                                                pasg = 0;
                                             }
                                             else
                                             {
@@ -189,6 +191,7 @@ namespace SELNODEX
                                             }
                                             a = a + "\n" + lastt + "\t" + DateToStringMySQL(b) + " " + curvals[1] + "\t-1\t" + (lastlp == "" ? "0" : Math.Round(dis_2p(ll_s(curvals[2]), ll_s(curvals[3]), ll_s(lastlp), ll_s(lastdp))).ToString());
                                             stop = DateToStringMySQL(b) + " " + curvals[1];
+                                            pasg = 0;
                                         }
                                         else
                                         {

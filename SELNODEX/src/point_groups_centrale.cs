@@ -279,11 +279,13 @@ namespace SELNODEX {
                 sr.Close();
             }
             poi_sortMgr1 = new ListViewSortManager(allpoints, new System.Type[] { typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort), typeof(ListViewTextSort) }, 0, SortOrder.None);
+            if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti_centrali.txt"))
             using (StreamReader sr = File.OpenText(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "clienti_centrali.txt")) {
                 string input;
                 while ((input = sr.ReadLine()) != null) {
                     string[] atab = input.Split(new char[] { '\t' });
-                    allpoints.Items.Add(new ListViewItem(new string[] { atab[0], atab[1], atab[2], atab[3], atab[4], atab[5], atab[6], atab[7], atab[8] }));
+                    if (atab.Length > 8)
+                        allpoints.Items.Add(new ListViewItem(new string[] { atab[0], atab[1], atab[2], atab[3], atab[4], atab[5], atab[6], atab[7], atab[8] }));
                 }
                 sr.Close();
             }

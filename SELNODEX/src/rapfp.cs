@@ -809,7 +809,7 @@ namespace SELNODEX
 						if(def_stat.Items[indstat].SubItems[6].Text=="" || def_stat.Items[indstat].SubItems[6].Text=="0")
 						{
 							string[] wordv=def_stat.Items[indstat].SubItems[8].Text.Replace("<>","\t").Split('\t');
-							rezultat2+="<tr><td>"+def_stat.Items[indstat].SubItems[0].Text+"</td><td>"+def_stat.Items[indstat].SubItems[1].Text+"(s)</td><td>"+def_stat.Items[indstat].SubItems[2].Text+"<->"+def_stat.Items[indstat].SubItems[3].Text+"</td><td>"+this.setpagelang("ZERO",this.index_limbaj)+"</td><td>"+this.setpagelang("Cel mai apropiat",this.index_limbaj)+":<br>"+wordv[0]+"("+wordv[1]+") "+this.setpagelang("la",this.index_limbaj)+" "+def_stat.Items[indstat].SubItems[9].Text+"(m)</td></th>";
+							rezultat2+="<tr><td>"+def_stat.Items[indstat].SubItems[0].Text+"</td><td>"+def_stat.Items[indstat].SubItems[1].Text+"(s)</td><td>"+def_stat.Items[indstat].SubItems[2].Text+"<->"+def_stat.Items[indstat].SubItems[3].Text+"</td><td>"+this.setpagelang("ZERO",this.index_limbaj)+"</td><td>"+(wordv.Length<2?"":this.setpagelang("Cel mai apropiat",this.index_limbaj)+":<br>"+wordv[0]+"("+wordv[1]+") "+this.setpagelang("la",this.index_limbaj)+" "+def_stat.Items[indstat].SubItems[9].Text+"(m)")+"</td></th>";
 							if(def_stat.Items[indstat].SubItems[0].Text.ToLower()=="oprire")indo++;
 							if(def_stat.Items[indstat].SubItems[0].Text.ToLower()=="stationare")ind++;
 						}

@@ -744,13 +744,14 @@ namespace SELNODEX
 									// Consecutive log points more than 300 seconds apart count as
 									// a blind gap rather than a zone change. The open outside run
 									// is closed at the last point, and the gap is reported as its
-									// own -1 line carrying the straight-line distance across it.
+									// own -1 line carrying the straight-line distance across it
+									// (0 when no earlier sample in the window gives its start).
 									if(parinte.parinte.TimeToSeconds(tl[1])-parinte.parinte.TimeToSeconds(ultimatime)>300)
 									{
 										if(pl!="")
 											returnare+="\n"+pl+"\t"+ultimatime+"\t0\t"+Math.Round(ldirezultat);
 
-										returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon)));
+										returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+(ultimalatlon==""?0:Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon))));
 										pl2=tl[1];
 									}
 										else
@@ -797,7 +798,7 @@ namespace SELNODEX
 										if(pl2!="")
 											returnare+="\n"+pl2+"\t"+ultimatime+"\t1\t"+Math.Round(ldinista);
 
-										returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon)));
+										returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+(ultimalatlon==""?0:Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon))));
 										pl=tl[1];
 									}
 										else
@@ -835,7 +836,7 @@ namespace SELNODEX
 									if(pl2!="")
 										returnare+="\n"+pl2+"\t"+ultimatime+"\t1\t"+Math.Round(ldinista);
 
-									returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon)));
+									returnare+="\n"+ultimatime+"\t"+tl[1]+"\t-1\t"+(ultimalatlon==""?0:Math.Round(parinte.parinte.dis_2p(parinte.parinte.ll_s(tl[2]),parinte.parinte.ll_s(tl[3]),parinte.parinte.ll_s(ultimalatlon),parinte.parinte.ll_s(ultimalonlon))));
 									pl=tl[1];
 								}
 								else
@@ -1114,7 +1115,7 @@ namespace SELNODEX
 							// raportez ca nebifate
 							string[] infoss=def_stat.Items[o].SubItems[8].Text.Replace("<>","\t").Split('\t');
 							sstr2+="<tr><td>"+def_stat.Items[o].SubItems[0].Text+"</td><td>"+def_stat.Items[o].SubItems[1].Text+"(s)</td><td>"+def_stat.Items[o].SubItems[2].Text+"<->"+def_stat.Items[o].SubItems[3].Text+"</td><td>ZERO</td><td>"
-								+"Cel mai apropiat:<br>"+infoss[0]+"("+infoss[1]+") la "+def_stat.Items[o].SubItems[9].Text+"(m)</td></th>";
+								+(infoss.Length<2?"":"Cel mai apropiat:<br>"+infoss[0]+"("+infoss[1]+") la "+def_stat.Items[o].SubItems[9].Text+"(m)")+"</td></th>";
 
 							if(def_stat.Items[o].SubItems[0].Text.ToLower()=="oprire") opriri++;
 							if(def_stat.Items[o].SubItems[0].Text.ToLower()=="stationare") stationari++;
